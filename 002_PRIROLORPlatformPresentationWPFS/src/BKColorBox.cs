@@ -1,0 +1,52 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace PRIROLOR.Platform.Presentation.WPFStyles
+{
+    /// <summary>
+    ///     This class represents a colored button.
+    /// </summary>
+    public class BKColorBox : Button
+    {
+        #region Fields
+
+        // The 'Color' dependency property.
+        public static readonly DependencyProperty ColorProperty;
+
+        #endregion
+
+
+        #region Constructors
+        
+        /// <summary>
+        ///     Static constructor. Resets 'DefaultStyleKey' value as the
+        ///     styles are defined in this project, not the base class.
+        /// </summary>
+        static BKColorBox()
+        {
+            // Create the 'Color' dependency property.
+            ColorProperty = DependencyProperty.Register("Color", typeof(Color), typeof(BKColorBox), new PropertyMetadata(null));
+
+            // Make sure that this control uses this style, even though it derives from another.
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(BKColorBox), new FrameworkPropertyMetadata(typeof(BKColorBox)));
+        }
+
+        #endregion
+
+
+        #region Color property
+
+        /// <summary>
+        ///     Gets or sets the color that is displayed.
+        /// </summary>
+        public Color Color
+        {
+            // Color is a struct. The getter unboxes the stored value, so it never returns null.
+            get { return (Color)GetValue(ColorProperty); }
+            set { SetValue(ColorProperty, value); }
+        }
+
+        #endregion
+    }
+}

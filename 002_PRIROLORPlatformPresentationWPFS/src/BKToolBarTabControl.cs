@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Automation.Peers;
+using System.Windows.Controls;
+
+namespace PRIROLOR.Platform.Presentation.WPFStyles
+{
+    /// <summary>
+    /// No default style override, so it keeps the TabControl style unless one is applied.
+    /// </summary>
+    public class BKToolBarTabControl : TabControl
+    {
+        public BKToolBarTabControl() : base()
+        {
+        }
+
+    }
+}

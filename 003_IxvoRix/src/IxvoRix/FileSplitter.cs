@@ -1,0 +1,9 @@
+namespace IxvoRix
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class FileSplitter
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace IxvoRix
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class IEC60268
+    {
+    }
+}

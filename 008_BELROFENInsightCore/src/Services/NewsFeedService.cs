@@ -1,0 +1,303 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using BELROFEN.Insight.Common;
+using BELROFEN.Insight.Models;
+
+namespace BELROFEN.Insight.Core.Services
+{
+    public class NewsFeedService : INewsFeedService
+    {
+        private readonly string SOFTWARE_UPDATE_URL_LABSHOP = @"http://update.vendor.example/pulselabshop/latest/version.xml";
+        private readonly string SOFTWARE_UPDATE_URL_BKCONNECT = @"http://update.vendor.example/bkconnect/latest/version.xml";
+        private readonly string NEWS_URL_LABSHOP = @"http://update.vendor.example/pulselabshop/News/news.xml";
+        private readonly string NEWS_URL_BKCONNECT = @"http://update.vendor.example/BKConnect/News/news.xml";
+
+        #region Methods
+
+        /// <inheritdoc />
+        public List<SoftwareUpdateItemModel> GetLatestSoftwareUpdates(ApplicationName applicationName)
+        {
+            var softwareUpdateItems = new List<SoftwareUpdateItemModel>();
+            var updatesFeedUrl = string.Empty;
+            updatesFeedUrl = GetSoftwareUpdateUrl(applicationName, updatesFeedUrl);
+            FetchLatestSoftwareUpdates(softwareUpdateItems, updatesFeedUrl);
+
+            return softwareUpdateItems;
+        }
+
+        /// <inheritdoc />
+        public List<NewsItemModel> GetLatestNews(ApplicationName applicationName)
+        {
+            var newsUpdateItems = new List<NewsItemModel>();
+            var newsFeedUrl = string.Empty;
+            newsFeedUrl = GetNewsUrl(applicationName, newsFeedUrl);
+            FetchLatestNews(newsUpdateItems, newsFeedUrl);
+
+            return newsUpdateItems;
+        }
+
+        private void FetchLatestSoftwareUpdates(List<SoftwareUpdateItemModel> newsFeedItems, string newsFeedUrl)
+        {
+            var feedSource = newsFeedUrl;
+
+            // Stream the file from the server
+            var settings = new XmlReaderSettings
+            {
+                Async = true
+            };
+
+            using (var reader = XmlReader.Create(feedSource, settings))
+            {
+                var newsFeedItem = new SoftwareUpdateItemModel();
+                while (reader.Read())
+                {
+                    var nodeType = reader.NodeType;
+
+                    if (nodeType == XmlNodeType.Element)
+                    {
+                        switch (reader.Name)
+                        {
+                            case "Software":
+                            {
+                                newsFeedItem.ApplicationName = reader.GetAttribute("Name");
+                                break;
+                            }
+                            case "Version":
+                            {
+                                reader.MoveToContent();
+                                newsFeedItem.ApplicationVersion = reader.ReadElementContentAsString();
+                                break;
+                            }
+                            case "InfoURL":
+                            {
+                                reader.MoveToContent();
+                                newsFeedItem.InformationUrl = reader.ReadElementContentAsString();
+                                break;
+                            }
+                            case "DownloadUrl":
+                            {
+                                reader.MoveToContent();
+                                newsFeedItem.DownloadUrl = reader.ReadElementContentAsString();
+                                break;
+                            }
+                            case "DialogTitle":
+                            {
+                                reader.MoveToContent();
+                                newsFeedItem.DialogTitle = reader.ReadElementContentAsString();
+                                break;
+                            }
+                        }
+                    }
+                }
+
+                newsFeedItems.Add(newsFeedItem);
+            }
+        }
+
+        public void FetchLatestNews(List<NewsItemModel> updateFeedItems, string updatesFeedUrl)
+        {
+            var feedSource = updatesFeedUrl;
+
+            // Stream the file from the server
+            var settings = new XmlReaderSettings
+            {
+                Async = true
+            };
+
+            using (var reader = XmlReader.Create(feedSource, settings))
+            {
+                var newsUpdateItem = new NewsItemModel();
+                while (reader.Read())
+                {
+                    var nodeType = reader.NodeType;
+
+                    if (nodeType == XmlNodeType.Element)
+                    {
+                        var elementName = reader.Name;
+                        switch (elementName)
+                        {
+                            case "NewsItem":
+                            {
+                                newsUpdateItem.ShowIn = reader.GetAttribute("ShowIn");
+                                break;
+                            }
+
+                            case "ID":
+                            {
+                                reader.MoveToContentAsync();
+                                newsUpdateItem.Identification = reader.ReadElementContentAsString();
+                                break;
+                            }
+                            case "MaxVersion":
+                            {
+                                reader.MoveToContentAsync();
+                                newsUpdateItem.MaxVersion = reader.ReadElementContentAsString();
+                                break;
+                            }
+                            case "StartDate":
+                            {
+                                reader.MoveToContentAsync();
+                                var date = reader.ReadElementContentAsString();
+
+                                try
+                                {
+                                    newsUpdateItem.StartDate = Convert.ToDateTime(date);
+                                }
+                                catch (FormatException ex)
+                                {
+                                    SetDefaultValueInDate(newsUpdateItem, ex);
+                                }
+
+                                break;
+                            }
+                            case "EndDate":
+                            {
+                                reader.MoveToContentAsync();
+                                var date = reader.ReadElementContentAsString();
+
+                                try
+                                {
+                                    newsUpdateItem.EndDate = Convert.ToDateTime(date);
+                                }
+                                catch (FormatException ex)
+                                {
+                                    SetDefaultValueInDate(newsUpdateItem, ex);
+                                }
+
+                                break;
+                            }
+                            case "DialogTitle":
+                            {
+                                reader.MoveToContent();
+                                newsUpdateItem.DialogTitle = reader.ReadElementContentAsString();
+                                break;
+                            }
+                            case "DialogWidth":
+                            {
+                                reader.MoveToContent();
+
+                                try
+                                {
+                                    newsUpdateItem.WindowWidth = Convert.ToInt32(reader.ReadElementContentAsString());
+                                }
+                                catch (FormatException)
+                                {
+                                    newsUpdateItem.WindowWidth = 500;
+                                }
+
+                                break;
+                            }
+                            case "DialogHeight":
+                            {
+                                reader.MoveToContent();
+
+                                try
+                                {
+                                    newsUpdateItem.WindowHeight = Convert.ToInt32(reader.ReadElementContentAsString());
+                                }
+                                catch (FormatException)
+                                {
+                                    newsUpdateItem.WindowHeight = 700;
+                                }
+
+                                break;
+                            }
+                            case "DialogMinHeight":
+                            {
+                                reader.MoveToContent();
+
+                                try
+                                {
+                                    newsUpdateItem.WindowMinWidth = Convert.ToInt32(reader.ReadElementContentAsString());
+                                }
+                                catch (FormatException)
+                                {
+                                    newsUpdateItem.WindowWidth = 500;
+                                }
+
+                                break;
+                            }
+                            case "DialogMinWidth":
+                            {
+                                reader.MoveToContent();
+
+                                try
+                                {
+                                    newsUpdateItem.WindowMinHeight = Convert.ToInt32(reader.ReadElementContentAsString());
+                                }
+                                catch (FormatException)
+                                {
+                                    newsUpdateItem.WindowWidth = 700;
+                                }
+
+                                break;
+                            }
+                            case "ShowCloseButton":
+                            {
+                                reader.MoveToContent();
+                                newsUpdateItem.ShowCloseButton =
+                                    reader.ReadElementContentAsString() == "Yes" ? true : false;
+                                break;
+                            }
+                            case "InfoURL":
+                            {
+                                reader.MoveToContent();
+                                newsUpdateItem.InformationUrl = reader.ReadElementContentAsString();
+                                break;
+                            }
+                        }
+                    }
+                }
+
+                updateFeedItems.Add(newsUpdateItem);
+            }
+        }
+
+        private void SetDefaultValueInDate(NewsItemModel newsItem, Exception exception)
+        {
+            newsItem.EndDate = DateTime.MinValue;
+            newsItem.StartDate = DateTime.MinValue;
+        }
+
+        #endregion
+
+        #region Private Methods
+
+        private string GetSoftwareUpdateUrl(ApplicationName applicationName, string newsFeedUrl)
+        {
+            switch (applicationName)
+            {
+                case ApplicationName.BKConnect:
+                    newsFeedUrl = SOFTWARE_UPDATE_URL_BKCONNECT;
+                    break;
+                case ApplicationName.PULSELabShop:
+                    newsFeedUrl = SOFTWARE_UPDATE_URL_LABSHOP;
+                    break;
+                case ApplicationName.Unknown:
+                    throw new NotImplementedException();
+            }
+
+            return newsFeedUrl;
+        }
+
+        private string GetNewsUrl(ApplicationName application, string updatesFeedUrl)
+        {
+            switch (application)
+            {
+                case ApplicationName.BKConnect:
+                    updatesFeedUrl = NEWS_URL_BKCONNECT;
+                    break;
+                case ApplicationName.PULSELabShop:
+                    updatesFeedUrl = NEWS_URL_LABSHOP;
+                    break;
+                case ApplicationName.Unknown:
+                    throw new NotImplementedException();
+            }
+
+            return updatesFeedUrl;
+        }
+
+        #endregion
+    }
+}
