@@ -42,6 +42,8 @@ namespace BELROFEN.Insight.Common {
         /// </summary>
         public static readonly string NBKWindow_Closed = "BKWindow_Closed";
         
+        public static readonly string Name_NotifyDialogView = "name_NotifyDialogView";
+        
         public static readonly string Name_NotifyDialogView_CloseButtonClick = "Name_NotifyDialogView_CloseButtonClick";
         
         public static readonly string CancelRequest = "CancelRequest";

@@ -2,6 +2,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using BELROFEN.Insight.Common;
+using Resources = BELROFEN.Insight.Common.Resources;
 using BELROFEN.Insight.Core.Environment;
 using BELROFEN.Insight.Core.Extensions;
 using BELROFEN.Insight.Core.Services;
@@ -186,7 +187,7 @@ namespace BELROFEN.Insight.ViewModel
 
             _logger.Log($"Notify again in {nextNotification.ToLongDateString()} days");
             
-            RegistryEditor.SetTimeBeforeNextReminder(ApplicationName.Updater, nextNotification);
+            RegistryEditor.SetTimeBeforeNextReminder(ApplicationName.News, nextNotification);
         }
 
         public InputArgumentModel ApplicationStartupCommandAction(string[] arguments)
@@ -249,7 +250,7 @@ namespace BELROFEN.Insight.ViewModel
         
         private bool IsNextReminderExceeded()
         {
-            var nextReminderDate = RegistryEditor.ReadTimeBeforeNextReminder(ApplicationName.Updater);
+            var nextReminderDate = RegistryEditor.ReadTimeBeforeNextReminder(ApplicationName.News);
             DateTime? currentDate = DateTime.Now;
             
             _logger.Log($"Next reminder: {nextReminderDate?.ToLongDateString()}");
@@ -315,10 +316,10 @@ namespace BELROFEN.Insight.ViewModel
             string applicationVersion = string.Empty;
 
             // Comparison ignores case; the LabShop argument reads the version stored under
-            // ApplicationName.PinPad.
+            // ApplicationName.PulseLabShop.
             if (AppState.Arguments.Application.ToLowerInvariant() == DefinitionsTable.ApplicationName_LabShop.ToLowerInvariant())
             {
-                applicationVersion = RegistryEditor.ReadInstalledApplicationVersion(ApplicationName.PinPad);
+                applicationVersion = RegistryEditor.ReadInstalledApplicationVersion(ApplicationName.PulseLabShop);
             }
             else if (AppState.Arguments.Application.ToLowerInvariant() == DefinitionsTable.ApplicationName_BKConnect.ToLowerInvariant())
             {
@@ -349,7 +350,7 @@ namespace BELROFEN.Insight.ViewModel
             if (AppState.Arguments.Application.ToLowerInvariant() == DefinitionsTable.ApplicationName_LabShop.ToLowerInvariant())
             {
                 _logger.Log($"Getting news regarding LabShop!");
-                _newsItems = _newsFeedService.GetLatestNews(ApplicationName.PinPad);
+                _newsItems = _newsFeedService.GetLatestNews(ApplicationName.PulseLabShop);
             }
             else if (AppState.Arguments.Application.ToLowerInvariant() == DefinitionsTable.ApplicationName_BKConnect.ToLowerInvariant())
             {

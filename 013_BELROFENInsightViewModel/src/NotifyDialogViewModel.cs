@@ -2,6 +2,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using BELROFEN.Insight.Common;
+using Resources = BELROFEN.Insight.Common.Resources;
 using BELROFEN.Insight.Core.Environment;
 using BELROFEN.Insight.Core.Services;
 using BELROFEN.Insight.Models;
@@ -52,7 +53,7 @@ namespace BELROFEN.Insight.ViewModel
             
             // Texts and choices are filled only for the en-US culture; under any other culture
             // ComboboxNotifyItems stays null.
-            if (Core.Environment.Environment.GetSystemCulture() == EnvironmentCulture.EnUS)
+            if (Core.Environment.Environment.GetSystemCulture() == EnvironmentCulture.en_US)
             {
                 NotifyMeAgainButtonContent = Resources.en_US.NotifyMeAgainButtonContent;
                 HeadingContent = Resources.en_US.HeadingContentSettingsDialog;

@@ -187,7 +187,7 @@ namespace BELROFEN.Insight.ViewModel
         /// </summary>
         public void ApplicationLoadedCommandActionV2()
         {
-            _softwareUpdates = _newsFeedService.GetLatestSoftwareUpdates(ApplicationName.LabShop);
+            _softwareUpdates = _newsFeedService.GetLatestSoftwareUpdates(ApplicationName.PulseLabShop);
 
             var dialogTitle = _softwareUpdates
                 .FirstOrDefault()?
@@ -195,7 +195,7 @@ namespace BELROFEN.Insight.ViewModel
 
             var dialogTextHeader = DefinitionsTable.ApplicationNameLong_LabShop;
 
-            var currentVersion = RegistryEditor.ReadInstalledApplicationVersion(ApplicationName.LabShop);
+            var currentVersion = RegistryEditor.ReadInstalledApplicationVersion(ApplicationName.PulseLabShop);
 
             // Called on an empty string only to reach the extension method; the result is built
             // from the three arguments.
@@ -216,14 +216,14 @@ namespace BELROFEN.Insight.ViewModel
                 .ConvertToSHA256();
 
             AppState.InfoDigestLocalApplicationVersionSHA256 = RegistryEditor
-                .ReadRegisteredApplicationVersion(ApplicationName.LabShop);
+                .ReadRegisteredApplicationVersion(ApplicationName.PulseLabShop);
 
             AppState.InfoDigestInstalledApplicationVersionSHA256 = RegistryEditor
-                .ReadInstalledApplicationVersion(ApplicationName.LabShop)
+                .ReadInstalledApplicationVersion(ApplicationName.PulseLabShop)
                 .ConvertToSHA256();
 
             AppState.InstalledApplicationVersion = RegistryEditor
-                .ReadInstalledApplicationVersion(ApplicationName.LabShop);
+                .ReadInstalledApplicationVersion(ApplicationName.PulseLabShop);
 
             AppState.AvailableApplicationVersion = _softwareUpdates
                 .FirstOrDefault()?
@@ -282,9 +282,9 @@ namespace BELROFEN.Insight.ViewModel
             if (AppState.InstalledApplicationVersion.IsInstalledVersionGreaterThan(AppState.AvailableApplicationVersion))
             {
                 _logger.Log($"Current version is already up to date!");
-                var softwareUpdates = _newsFeedService.GetLatestSoftwareUpdates(ApplicationName.LabShop);
+                var softwareUpdates = _newsFeedService.GetLatestSoftwareUpdates(ApplicationName.PulseLabShop);
                 RegistryEditor.SetRegisteredApplicationVersion(
-                    ApplicationName.LabShop,
+                    ApplicationName.PulseLabShop,
                     softwareUpdates
                     .FirstOrDefault()
                     .ApplicationVersion
@@ -322,7 +322,7 @@ namespace BELROFEN.Insight.ViewModel
         /// </summary>
         private bool IsNextReminderExceeded()
         {
-            var nextSuggestionDate = RegistryEditor.ReadTimeBeforeNextReminder(ApplicationName.NotifyUpdateSchedule);
+            var nextSuggestionDate = RegistryEditor.ReadTimeBeforeNextReminder(ApplicationName.ApplicationUpdater);
             var deltaSuggestionDate = DateTime.Now;
 
             // DateTime.Compare returns -1, 0 or 1, so the final return false only covers values
@@ -355,11 +355,11 @@ namespace BELROFEN.Insight.ViewModel
             var keyValue = string.Empty;
 
             if (AppState.Arguments.Application.ToLowerInvariant() == DefinitionsTable.ApplicationName_LabShop.ToLowerInvariant())
-                keyValue = RegistryEditor.ReadRegisteredVersionToSkip(ApplicationName.LabShop);
+                keyValue = RegistryEditor.ReadRegisteredVersionToSkip(ApplicationName.PulseLabShop);
             else if (AppState.Arguments.Application.ToLowerInvariant() == DefinitionsTable.ApplicationName_BKConnect.ToLowerInvariant())
                 keyValue = RegistryEditor.ReadRegisteredVersionToSkip(ApplicationName.BKConnect);
             else if (AppState.Arguments.Application.ToLowerInvariant() == DefinitionsTable.ApplicationName_DAQH.ToLowerInvariant())
-                keyValue = RegistryEditor.ReadRegisteredVersionToSkip(ApplicationName.Daqh);
+                keyValue = RegistryEditor.ReadRegisteredVersionToSkip(ApplicationName.DAQH);
             else
                 return false;
 
@@ -379,7 +379,7 @@ namespace BELROFEN.Insight.ViewModel
         /// </summary>
         private async Task DownloadButtonCommandAction(bool closeWindow = false)
         {
-            var softwareUpdates = _newsFeedService.GetLatestSoftwareUpdates(ApplicationName.LabShop);
+            var softwareUpdates = _newsFeedService.GetLatestSoftwareUpdates(ApplicationName.PulseLabShop);
 
             await _networkService.NavigateToAsync(softwareUpdates
                 .FirstOrDefault().DownloadUrl);
@@ -397,11 +397,11 @@ namespace BELROFEN.Insight.ViewModel
         /// </summary>
         private void CloseButtonCommandAction(bool closeWindow = true)
         {
-            var softwareUpdates = _newsFeedService.GetLatestSoftwareUpdates(ApplicationName.LabShop);
+            var softwareUpdates = _newsFeedService.GetLatestSoftwareUpdates(ApplicationName.PulseLabShop);
             if (AppState.Arguments.Application.ToLowerInvariant() == DefinitionsTable.ApplicationName_LabShop.ToLowerInvariant())
             {
                 RegistryEditor.SetRegisteredApplicationVersion(
-                ApplicationName.LabShop,
+                ApplicationName.PulseLabShop,
                 softwareUpdates
                 .FirstOrDefault()
                 .ApplicationVersion
@@ -419,7 +419,7 @@ namespace BELROFEN.Insight.ViewModel
             else if (AppState.Arguments.Application.ToLowerInvariant() == DefinitionsTable.ApplicationName_DAQH.ToLowerInvariant())
             {
                 RegistryEditor.SetRegisteredApplicationVersion(
-                ApplicationName.Daqh,
+                ApplicationName.DAQH,
                 softwareUpdates
                 .FirstOrDefault()
                 .ApplicationVersion
@@ -474,7 +474,7 @@ namespace BELROFEN.Insight.ViewModel
                 }
 
                 //Set registry key
-                RegistryEditor.SetTimeBeforeNextReminder(ApplicationName.NotifyUpdateSchedule, notifyDate);
+                RegistryEditor.SetTimeBeforeNextReminder(ApplicationName.ApplicationUpdater, notifyDate);
                 // The remind-me-later flag is set whichever index was chosen.
                 RegistryEditor.SetRemindMeLaterFlag(1);
             }

@@ -65,7 +65,7 @@ namespace BELROFEN.Insight.Core.Environment
 
             if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
             {
-                if (appName == ApplicationName.LabShop) result = ReadRegistryKeyFromLocalMachine(RegistryEditor.LabShopVersionRegistrationKey, RegistryEditor.LabShopVersionRegistrationKeyValue);
+                if (appName == ApplicationName.PulseLabShop) result = ReadRegistryKeyFromLocalMachine(RegistryEditor.LabShopVersionRegistrationKey, RegistryEditor.LabShopVersionRegistrationKeyValue);
                 else if (appName == ApplicationName.BKConnect) result = ReadRegistryKeyFromLocalMachine(RegistryEditor.BKConnectVersionRegistrationKey, RegistryEditor.BKConnectVersionRegistrationKeyValue);
                 else if (appName == ApplicationName.DAQH) result = ReadRegistryKeyFromLocalMachine(RegistryEditor.DAQHVersionRegistrationKey, RegistryEditor.DAQHVersionRegistrationKeyValue);                
                 else result = string.Empty;
@@ -92,7 +92,7 @@ namespace BELROFEN.Insight.Core.Environment
 
             if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
             { 
-                if (appName == ApplicationName.LabShop) result = ReadRegistryKeyFromCurrentUser(BELROFENInsightRootRegistrationKey, LabShopRegisteredVersionRegistrationKey);
+                if (appName == ApplicationName.PulseLabShop) result = ReadRegistryKeyFromCurrentUser(BELROFENInsightRootRegistrationKey, LabShopRegisteredVersionRegistrationKey);
                 else if (appName == ApplicationName.BKConnect) result = ReadRegistryKeyFromCurrentUser(BELROFENInsightRootRegistrationKey, BKConnectRegisteredVersionRegistrationKey);
                 else if (appName == ApplicationName.DAQH) result = ReadRegistryKeyFromCurrentUser(BELROFENInsightRootRegistrationKey, DAQHRegisteredVersionRegistrationKey);
                 else result = string.Empty;
@@ -180,7 +180,7 @@ namespace BELROFEN.Insight.Core.Environment
             { 
                 using (RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(BELROFENInsightRootRegistrationKey))
                 {
-                    if (appName == ApplicationName.LabShop) key.SetValue(LabShopRegisteredVersionRegistrationKey, keyValue);
+                    if (appName == ApplicationName.PulseLabShop) key.SetValue(LabShopRegisteredVersionRegistrationKey, keyValue);
                     else if (appName == ApplicationName.BKConnect) key.SetValue(BKConnectRegisteredVersionRegistrationKey, keyValue);
                     else if (appName == ApplicationName.DAQH) key.SetValue(DAQHRegisteredVersionRegistrationKey, keyValue);
                     else result = string.Empty;
@@ -482,7 +482,7 @@ namespace BELROFEN.Insight.Core.Environment
                     case ApplicationName.BKConnect:
                         result = (string)ReadRegistryKeyValueInCurrentUserAsObject(BELROFENInsightRootRegistrationKey, BKConnectRegisteredVersionRegistrationKey);
                         break;
-                    case ApplicationName.LabShop:
+                    case ApplicationName.PulseLabShop:
                         result = (string)ReadRegistryKeyValueInCurrentUserAsObject(BELROFENInsightRootRegistrationKey, LabShopRegisteredVersionRegistrationKey);
                         break;
                     case ApplicationName.DAQH:

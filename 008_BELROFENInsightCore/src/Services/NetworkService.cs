@@ -178,8 +178,8 @@ namespace BELROFEN.Insight.Core.Services
                     DontFragment = true
                 };
                 
-                // Host: Google
-                var host = "172.217.17.67";
+                // Host: the appSetting "InsightPingHost" when it is set.
+                var host = System.Configuration.ConfigurationManager.AppSettings["InsightPingHost"] ?? "172.217.17.67";
 
                 result = ping.Send(host).Status == IPStatus.Success;
                 _logger.Log($"Sending a ping request to {host} width the result [{result}]");

@@ -8,10 +8,12 @@ namespace BELROFEN.Insight.Core.Services
 {
     public class NewsFeedService : INewsFeedService
     {
-        private readonly string SOFTWARE_UPDATE_URL_LABSHOP = @"http://update.vendor.example/pulselabshop/latest/version.xml";
-        private readonly string SOFTWARE_UPDATE_URL_BKCONNECT = @"http://update.vendor.example/bkconnect/latest/version.xml";
-        private readonly string NEWS_URL_LABSHOP = @"http://update.vendor.example/pulselabshop/News/news.xml";
-        private readonly string NEWS_URL_BKCONNECT = @"http://update.vendor.example/BKConnect/News/news.xml";
+        // The feed host comes from the appSetting "InsightFeedHost" when it is set.
+        private static readonly string FEED_HOST = System.Configuration.ConfigurationManager.AppSettings["InsightFeedHost"] ?? @"http://update.vendor.example";
+        private readonly string SOFTWARE_UPDATE_URL_LABSHOP = FEED_HOST + @"/pulselabshop/latest/version.xml";
+        private readonly string SOFTWARE_UPDATE_URL_BKCONNECT = FEED_HOST + @"/bkconnect/latest/version.xml";
+        private readonly string NEWS_URL_LABSHOP = FEED_HOST + @"/pulselabshop/News/news.xml";
+        private readonly string NEWS_URL_BKCONNECT = FEED_HOST + @"/BKConnect/News/news.xml";
 
         #region Methods
 
@@ -271,10 +273,10 @@ namespace BELROFEN.Insight.Core.Services
                 case ApplicationName.BKConnect:
                     newsFeedUrl = SOFTWARE_UPDATE_URL_BKCONNECT;
                     break;
-                case ApplicationName.PULSELabShop:
+                case ApplicationName.PulseLabShop:
                     newsFeedUrl = SOFTWARE_UPDATE_URL_LABSHOP;
                     break;
-                case ApplicationName.Unknown:
+                case ApplicationName.None:
                     throw new NotImplementedException();
             }
 
@@ -288,10 +290,10 @@ namespace BELROFEN.Insight.Core.Services
                 case ApplicationName.BKConnect:
                     updatesFeedUrl = NEWS_URL_BKCONNECT;
                     break;
-                case ApplicationName.PULSELabShop:
+                case ApplicationName.PulseLabShop:
                     updatesFeedUrl = NEWS_URL_LABSHOP;
                     break;
-                case ApplicationName.Unknown:
+                case ApplicationName.None:
                     throw new NotImplementedException();
             }
 
