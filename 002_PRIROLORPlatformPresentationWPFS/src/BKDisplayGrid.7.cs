@@ -28,7 +28,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 	        {
 	            var childRow = GetRow(child);
 	            var childCol = GetColumn(child);
-	            if (child is BKGridSplitter && ((BKGridSplitter)child).Orientation == BKGridSplitterOrientation.Horizontal)
+	            if (child is BKGridSplitter && ((BKGridSplitter)child).Orientation == Orientation.Horizontal)
 	            {
 	                if (childRow == row)
 	                {

@@ -815,7 +815,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 
                 // Dragging is armed only when the direct logical parent is a display grid whose
                 // rearrangement is enabled.
-                if (this.Parent is BKDisplayGrid && ((BKDisplayGrid)this.Parent).RearrangmentOptions != DisplayGridRearrangmentOptions.None)
+                if (this.Parent is BKDisplayGrid && ((BKDisplayGrid)this.Parent).RearrangmentOptions != BKRearrangmentOptions.None)
                 {
                     //We are in a display grid panel supporting rearrangement
                     //A drag may start when mouse is pressed inside panel header or title

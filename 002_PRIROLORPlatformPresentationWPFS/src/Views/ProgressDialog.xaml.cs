@@ -109,7 +109,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles.Views
         /// <param name="e"></param>
         private static void OnAllowCancelPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            (d as ProgressDialog).btnCancel.Visibility = Visibility.Collapsed;
+            (d as ProgressDialog).btnCancel.Visibility = (bool)e.NewValue ? Visibility.Visible : Visibility.Collapsed;
         }
 
         /// <summary>
