@@ -812,4 +812,139 @@ namespace LicenseUpdateWebServiceProd {
             }
         }
     }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("dotnet-svcutil", "1.0.0.1")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:v1.webservices.operations.flexnet.com")]
+    public class entitlementLineItemIdentifierType : object {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("dotnet-svcutil", "1.0.0.1")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:v1.webservices.operations.flexnet.com")]
+    public class ServerIDsType : object {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("dotnet-svcutil", "1.0.0.1")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:v1.webservices.operations.flexnet.com")]
+    public class CustomHostIDType : object {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("dotnet-svcutil", "1.0.0.1")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:v1.webservices.operations.flexnet.com")]
+    public class licenseTechnologyIdentifierType : object {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("dotnet-svcutil", "1.0.0.1")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:v1.webservices.operations.flexnet.com")]
+    public class attributeDescriptorType : object {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("dotnet-svcutil", "1.0.0.1")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:v1.webservices.operations.flexnet.com")]
+    public enum SupportLicenseType {
+        
+        // The service's own values are nowhere in this tree; XmlSerializer needs at least one member.
+        unspecified,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("dotnet-svcutil", "1.0.0.1")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:v1.webservices.operations.flexnet.com")]
+    public enum StateType {
+        
+        // The service's own values are nowhere in this tree; XmlSerializer needs at least one member.
+        unspecified,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("dotnet-svcutil", "1.0.0.1")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:v1.webservices.operations.flexnet.com")]
+    public enum FulfillmentSourceType {
+        
+        // The service's own values are nowhere in this tree; XmlSerializer needs at least one member.
+        unspecified,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("dotnet-svcutil", "1.0.0.1")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:v1.webservices.operations.flexnet.com")]
+    public enum ActivationType {
+        
+        // The service's own values are nowhere in this tree; XmlSerializer needs at least one member.
+        unspecified,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("dotnet-svcutil", "1.0.0.1")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://tempuri.org/", ConfigurationName="LicenseUpdateWebServiceProd.BKUpdaterWebServiceSoap")]
+    public interface BKUpdaterWebServiceSoap {
+        
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/CheckForLicenseUpdate", ReplyAction="*")]
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
+        System.IAsyncResult BeginCheckForLicenseUpdate(string hostId, System.DateTime issued, System.AsyncCallback callback, object asyncState);
+        
+        bool EndCheckForLicenseUpdate(System.IAsyncResult result);
+        
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/GetFulfillments", ReplyAction="*")]
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
+        System.IAsyncResult BeginGetFulfillments(string hostId, System.DateTime issued, System.AsyncCallback callback, object asyncState);
+        
+        fulfillmentDataType[] EndGetFulfillments(System.IAsyncResult result);
+        
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/GetConsolidatedLicenses", ReplyAction="*")]
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
+        System.IAsyncResult BeginGetConsolidatedLicenses(fulfillmentIdentifierType[] fulfillmentIdentifiers, System.AsyncCallback callback, object asyncState);
+        
+        consolidatedLicenseDataType[] EndGetConsolidatedLicenses(System.IAsyncResult result);
+    }
+    
+    /// <remarks>
+    /// The contract keeps the Begin/End pattern, which both the .NET Framework and Mono's WCF client
+    /// carry; the Task-based methods below wrap it.
+    /// </remarks>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("dotnet-svcutil", "1.0.0.1")]
+    public partial class BKUpdaterWebServiceSoapClient : System.ServiceModel.ClientBase<LicenseUpdateWebServiceProd.BKUpdaterWebServiceSoap> {
+        
+        public BKUpdaterWebServiceSoapClient(EndpointConfiguration endpointConfiguration) : 
+                base(BKUpdaterWebServiceSoapClient.GetBindingForEndpoint(endpointConfiguration), BKUpdaterWebServiceSoapClient.GetEndpointAddress(endpointConfiguration)) {
+            this.Endpoint.Name = endpointConfiguration.ToString();
+        }
+        
+        public System.Threading.Tasks.Task<bool> CheckForLicenseUpdateAsync(string hostId, System.DateTime issued) {
+            return System.Threading.Tasks.Task<bool>.Factory.FromAsync(base.Channel.BeginCheckForLicenseUpdate, base.Channel.EndCheckForLicenseUpdate, hostId, issued, null);
+        }
+        
+        public System.Threading.Tasks.Task<fulfillmentDataType[]> GetFulfillmentsAsync(string hostId, System.DateTime issued) {
+            return System.Threading.Tasks.Task<fulfillmentDataType[]>.Factory.FromAsync(base.Channel.BeginGetFulfillments, base.Channel.EndGetFulfillments, hostId, issued, null);
+        }
+        
+        public System.Threading.Tasks.Task<consolidatedLicenseDataType[]> GetConsolidatedLicensesAsync(fulfillmentIdentifierType[] fulfillmentIdentifiers) {
+            return System.Threading.Tasks.Task<consolidatedLicenseDataType[]>.Factory.FromAsync(base.Channel.BeginGetConsolidatedLicenses, base.Channel.EndGetConsolidatedLicenses, fulfillmentIdentifiers, null);
+        }
+        
+        private static System.ServiceModel.Channels.Binding GetBindingForEndpoint(EndpointConfiguration endpointConfiguration) {
+            if ((endpointConfiguration == EndpointConfiguration.BKUpdaterWebServiceSoap)) {
+                System.ServiceModel.BasicHttpBinding result = new System.ServiceModel.BasicHttpBinding();
+                result.MaxBufferSize = int.MaxValue;
+                result.ReaderQuotas = System.Xml.XmlDictionaryReaderQuotas.Max;
+                result.MaxReceivedMessageSize = int.MaxValue;
+                result.AllowCookies = true;
+                return result;
+            }
+            throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
+        }
+        
+        private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
+            if ((endpointConfiguration == EndpointConfiguration.BKUpdaterWebServiceSoap)) {
+                // The address is a setting (LicenseUpdaterStandard.Properties.Settings).
+                return new System.ServiceModel.EndpointAddress(LicenseUpdaterStandard.Properties.Settings.Default.BKUpdaterWebServiceSoapAddress);
+            }
+            throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
+        }
+        
+        public enum EndpointConfiguration {
+            
+            BKUpdaterWebServiceSoap,
+        }
+    }
 }

@@ -80,7 +80,7 @@ namespace LicenseUpdaterStandard.Utilities
                 WebClient testClient = new WebClient { Proxy = null };
 
                 using (WebClient client = testClient)
-                using (client.OpenRead("http://oblavel.com"))
+                using (client.OpenRead(Properties.Settings.Default.InternetCheckAddress))
                 {
                     return true;
                 }
