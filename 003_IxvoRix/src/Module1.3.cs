@@ -317,7 +317,7 @@ internal partial class Module1
 		}
 		else
 		{
-			status = pp_eztrig1ex(bey, Reg1, Reg2, 0, User1, User2, 761, 167, 0, 0);
+			status = pp_eztrig1ex(bey, Reg1, Reg2, 0, User1, User2, 761, 167, null, null);
 		}
 		short result;
 		if (status == 1)
@@ -377,11 +377,11 @@ internal partial class Module1
 
 	internal static unsafe short GetResamplerStatus(Resampler* resampler, [MarshalAs(UnmanagedType.U1)] bool Abort)
 	{
-		EnterCriticalSection(*(int*)((nint)resampler + 72));
+		EnterCriticalSection(*(_RTL_CRITICAL_SECTION**)((nint)resampler + 72));
 		*(bool*)((nint)resampler + 70) = Abort;
 		short status;
 		status = *(short*)((nint)resampler + 68);
-		LeaveCriticalSection(*(int*)((nint)resampler + 72));
+		LeaveCriticalSection(*(_RTL_CRITICAL_SECTION**)((nint)resampler + 72));
 		return status;
 	}
 

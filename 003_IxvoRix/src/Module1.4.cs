@@ -193,10 +193,10 @@ internal partial class Module1
     internal static unsafe void ccr(BlueFilter* a)
     {
         // Passes the four ints held at offsets 0, 4, 8 and 12, one at a time, to cor.
-        cor(*(int*)a);
-        cor(*(int*)((byte*)a + 4));
-        cor(*(int*)((byte*)a + 8));
-        cor(*(int*)((byte*)a + 12));
+        cor(*(void**)a);
+        cor(*(void**)((byte*)a + 4));
+        cor(*(void**)((byte*)a + 8));
+        cor(*(void**)((byte*)a + 12));
     }
 
     internal static unsafe void ccv(FemaleFilter* a)
@@ -574,7 +574,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void cef(IxvoRix.TriggerFilter* a)
     {
-        delete(*(int*)((byte*)a + 20));
+        delete(*(void**)((byte*)a + 20));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -632,14 +632,14 @@ internal partial class Module1
     {
         if (*((byte*)a + 4) != 0)
         {
-            FreeLibrary(*(int*)a);
+            FreeLibrary(*(HINSTANCE__**)a);
             *((byte*)a + 4) = 0;
         }
     }
 
     internal static unsafe void cey(AvrtWrapper* a)
     {
-        FreeLibrary(*(int*)a);
+        FreeLibrary(*(HINSTANCE__**)a);
         *((byte*)a + 4) = 0;
     }
 
@@ -775,7 +775,7 @@ internal partial class Module1
         short num = 0;
         uint timeout = (uint)(*(int*)((byte*)a + 104) * 1000 / *(int*)((byte*)a + 64) << 1);
         short num2;
-        if (WaitForSingleObject(*(int*)((byte*)a + 116), timeout) != 258U)
+        if (WaitForSingleObject(*(void**)((byte*)a + 116), timeout) != 258U)
         {
             num2 = num;
         }
@@ -817,9 +817,9 @@ internal partial class Module1
     internal static unsafe short cfs(IxvoRix.CoreCapture* a)
     {
         short num = 0;
-        SetEvent(*(int*)((byte*)a + 124));
+        SetEvent(*(void**)((byte*)a + 124));
         short num2;
-        if (WaitForSingleObject(*(int*)((byte*)a + 116), 500U) != 258U)
+        if (WaitForSingleObject(*(void**)((byte*)a + 116), 500U) != 258U)
         {
             num2 = num;
         }
@@ -881,7 +881,7 @@ internal partial class Module1
     {
         if (*((byte*)a + 4) != 0)
         {
-            FreeLibrary(*(int*)a);
+            FreeLibrary(*(HINSTANCE__**)a);
             *((byte*)a + 4) = 0;
         }
         if ((A_0 & 1) != 0)

@@ -283,7 +283,7 @@ internal partial class Module1
         {
             if (buffers[i] != null)
             {
-                ReleaseBuffer((uint)buffers[i]);
+                ReleaseBuffer(buffers[i]);
                 buffers[i] = null;
             }
         }

@@ -61,7 +61,7 @@ internal unsafe partial class Module1
     /// Returns an int so that EOF (-1) stays distinct from byte 0xFF. Narrowing the result to a
     /// byte first merges the two.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int fgetc(_iobuf* p0);
@@ -69,28 +69,28 @@ internal unsafe partial class Module1
     /// Returns the count of whole items of size p1, not bytes. A short count means end of file or
     /// an error, and feof or ferror tells which.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint fread(void* p0, uint p1, uint p2, _iobuf* p3);
     /// <summary>
     /// A null argument just returns the time. The 64-bit result does not overflow in 2038.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern long _time64(long* p0);
     /// <summary>
     /// A count smaller than p2 means a write error.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint fwrite(void* p0, uint p1, uint p2, _iobuf* p3);
     /// <summary>
     /// Yields 0 to 32767. The sequence repeats for a repeated seed.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int rand();
@@ -98,40 +98,40 @@ internal unsafe partial class Module1
     /// Reverses the string in place and returns the same pointer, so the buffer must be writable
     /// and null-terminated.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern sbyte* strrev(sbyte* p0);
     /// <summary>
     /// The offset is a 32-bit int, so positions past 2 GiB can't be reached. Returns 0 on success.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int fseek(_iobuf* p0, int p1, int p2);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int fclose(_iobuf* p0);
     /// <summary>
     /// Returns null on failure, with the reason in errno.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern _iobuf* fopen(sbyte* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern sbyte* _strrev(sbyte* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void srand(uint p0);
     /// <summary>
     /// The string must include the braces. A malformed string gives CO_E_CLASSSTRING.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("ole32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int CLSIDFromString(char* p0, _GUID* p1);
@@ -142,7 +142,7 @@ internal unsafe partial class Module1
     /// Points to the calling thread's errno. Read it right after the failing call, before another
     /// CRT call overwrites it.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int* _errno();
@@ -152,7 +152,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The default handler ends the process.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void _invalid_parameter_noinfo();
@@ -163,11 +163,11 @@ internal unsafe partial class Module1
     /// The thread must have initialised COM first. The interface pointer returned in p4 must be
     /// released by the caller.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("ole32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int CoCreateInstance(_GUID* p0, IUnknown* p1, uint p2, _GUID* p3, void** p4);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("ole32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void CoUninitialize();
@@ -175,41 +175,41 @@ internal unsafe partial class Module1
     /// p0 must be null. Each success, S_FALSE included, must be matched by CoUninitialize on the
     /// same thread. A mode-change failure adds no count.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("ole32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int CoInitialize(void* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void deleteArray(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int __CxxQueryExceptionSize();
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int __CxxDetectRethrow(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
     /// <summary>
     /// 0 gives up the rest of the time slice without a fixed wait.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void Sleep(uint p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
@@ -228,36 +228,36 @@ internal unsafe partial class Module1
     /// <summary>
     /// This sets VT_EMPTY without freeing anything, so use it only on a variant that holds nothing.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("oleaut32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void VariantInit(tagVARIANT* p0);
     /// <summary>
     /// Delete only when no thread owns the section.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void free(void* p0);
     /// <summary>
     /// Returns null on success.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void* LocalFree(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("oleaut32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int OleRun(IUnknown* p0);
     /// <summary>
     /// A null argument is accepted.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("oleaut32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void SysFreeString(char* p0);
@@ -271,7 +271,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Counts bytes, not characters, and excludes the terminator. A null string gives 0.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("oleaut32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint SysStringByteLen(char* p0);
@@ -279,14 +279,14 @@ internal unsafe partial class Module1
     /// Copies p1 raw bytes with no conversion and adds a terminator. A null p0 leaves the contents
     /// unset.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("oleaut32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern char* SysAllocStringByteLen(sbyte* p0, uint p1);
     /// <summary>
     /// Read this right after the failing call, before another call overwrites it.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint GetLastError();
@@ -294,7 +294,7 @@ internal unsafe partial class Module1
     /// p3 of -1 means null-terminated, and the count then includes the terminator. p5 of 0 returns
     /// the size needed, which allows a sizing call before the conversion call.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, char* p4, int p5);
@@ -302,7 +302,7 @@ internal unsafe partial class Module1
     /// The destination is cleared before the copy, so it must hold a valid variant, for example one
     /// set up by VariantInit.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("oleaut32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int VariantCopy(tagVARIANT* p0, tagVARIANT* p1);
@@ -321,7 +321,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// A ProgID that isn't registered fails with CO_E_CLASSSTRING.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("ole32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int CLSIDFromProgID(char* p0, _GUID* p1);
@@ -331,14 +331,14 @@ internal unsafe partial class Module1
     /// <summary>
     /// Fails while windows of that class still exist.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int UnregisterClassA(sbyte* p0, HINSTANCE__* p1);
     /// <summary>
     /// p1 counts characters. Returns null when out of memory.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("oleaut32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern char* SysAllocStringLen(char* p0, uint p1);
@@ -352,18 +352,18 @@ internal unsafe partial class Module1
     /// p1 is the whole destination size in bytes, including the terminator. Overflow goes to the
     /// invalid parameter handler rather than truncating. 0 means success.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int strcat_s(sbyte* p0, uint p1, sbyte* p2);
     /// <summary>
     /// Close each handle once. A closed handle value may be reused by the system.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int CloseHandle(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int strcpy_s(sbyte* p0, uint p1, sbyte* p2);
@@ -371,11 +371,11 @@ internal unsafe partial class Module1
     /// Failure returns INVALID_HANDLE_VALUE (all bits set), not null, so a null test lets a failed
     /// open through. Close the handle with CloseHandle.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void* CreateFileA(sbyte* p0, uint p1, uint p2, _SECURITY_ATTRIBUTES* p3, uint p4, uint p5, void* p6);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int WriteFile(void* p0, void* p1, uint p2, uint* p3, _OVERLAPPED* p4);
@@ -383,7 +383,7 @@ internal unsafe partial class Module1
     /// Millisecond count that wraps to 0 after 2^32 ms, about 49.7 days. Take differences in uint
     /// so they survive the wrap: start 4294967000 and end 200 give 496.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("winmm.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint timeGetTime();
@@ -391,7 +391,7 @@ internal unsafe partial class Module1
     /// Returns the length without the terminator, or 0 on failure. A result larger than p0 means
     /// the buffer is too small and gives the size needed. The path ends with a backslash.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint GetTempPathA(uint p0, sbyte* p1);
@@ -399,7 +399,7 @@ internal unsafe partial class Module1
     /// A null name returns the executable's handle. No reference is added, so this handle must not
     /// go to FreeLibrary.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern HINSTANCE__* GetModuleHandleA(sbyte* p0);
@@ -407,21 +407,21 @@ internal unsafe partial class Module1
     /// p1 of 0xFFFFFFFF waits forever. 0 means signalled, 0x102 means timed out and 0xFFFFFFFF
     /// means failure.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint WaitForSingleObject(void* p0, uint p1);
     /// <summary>
     /// A p3 of _TRUNCATE (all bits set) truncates to fit instead of failing.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int strncat_s(sbyte* p0, uint p1, sbyte* p2, uint p3);
     /// <summary>
     /// A return equal to p2 means the path was cut short.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint GetModuleFileNameA(HINSTANCE__* p0, sbyte* p1, uint p2);
@@ -429,15 +429,15 @@ internal unsafe partial class Module1
     /// Enter and Leave must be balanced on one thread. A thread may enter again, but it then needs
     /// as many leaves.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void LeaveCriticalSection(_RTL_CRITICAL_SECTION* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void EnterCriticalSection(_RTL_CRITICAL_SECTION* p0);
@@ -492,11 +492,11 @@ internal unsafe partial class Module1
     /// <summary>
     /// Arguments above about 710.48 overflow to infinity.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern double sinh(double p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int strncpy_s(sbyte* p0, uint p1, sbyte* p2, uint p3);
@@ -504,25 +504,25 @@ internal unsafe partial class Module1
     /// With p2 = 0 an empty file is created and must be deleted later. With a nonzero p2 nothing is
     /// created. p3 needs room for 260 characters.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint GetTempFileNameA(sbyte* p0, sbyte* p1, uint p2, sbyte* p3);
     /// <summary>
     /// With an asynchronous flag, the sound name or memory must stay valid until playback ends.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("winmm.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int PlaySoundA(sbyte* p0, HINSTANCE__* p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("ole32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void CoTaskMemFree(void* p0);
     /// <summary>
     /// Frees the contents and leaves VT_EMPTY.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("ole32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int PropVariantClear(tagPROPVARIANT* p0);
@@ -530,7 +530,7 @@ internal unsafe partial class Module1
     /// p1 selects manual reset and p2 the initial state. Failure returns null, not
     /// INVALID_HANDLE_VALUE. An existing name returns the existing event with ERROR_ALREADY_EXISTS.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void* CreateEventA(_SECURITY_ATTRIBUTES* p0, int p1, int p2, sbyte* p3);
@@ -538,7 +538,7 @@ internal unsafe partial class Module1
     /// S_FALSE means the thread was already initialised, and it still needs a matching
     /// CoUninitialize.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("ole32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int CoInitializeEx(void* p0, uint p1);
@@ -546,27 +546,27 @@ internal unsafe partial class Module1
     /// Each successful LoadLibraryA needs one FreeLibrary. After the last one, any pointer into
     /// that module is invalid.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int FreeLibrary(HINSTANCE__* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint GetPriorityClass(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int ResetEvent(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern HINSTANCE__* LoadLibraryA(sbyte* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int SetEvent(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int SetThreadPriority(void* p0, int p1);
@@ -574,39 +574,39 @@ internal unsafe partial class Module1
     /// p0 can be at most 64. A result of 0 + i means handle i was signalled, and the lowest index
     /// wins when several are signalled.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint WaitForMultipleObjects(uint p0, void** p1, int p2, uint p3);
     /// <summary>
     /// Returns a pseudo-handle that needs no CloseHandle.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void* GetCurrentProcess();
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int SetPriorityClass(void* p0, uint p1);
     /// <summary>
     /// Returns 0 on success. It fails while the file is still open.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int @remove(sbyte* p0);
     /// <summary>
     /// Unlike memcpy, this handles overlapping source and destination.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void* memmove(void* p0, void* p1, uint p2);
     /// <summary>
     /// The result tends to ±1 for large arguments and never overflows.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern double tanh(double p0);
@@ -614,30 +614,30 @@ internal unsafe partial class Module1
     /// A result of 0 also means the lock count reached zero. It is a failure only if GetLastError
     /// is nonzero.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int GlobalUnlock(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void* GlobalLock(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int OpenClipboard(HWND__* p0);
     /// <summary>
     /// Returns null on success and the handle on failure, the reverse of most calls here.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void* GlobalFree(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void* GlobalAlloc(uint p0, uint p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int CloseClipboard();
@@ -646,7 +646,7 @@ internal unsafe partial class Module1
     /// the caller still owns it. Unlock the block before handing it over, and call this only
     /// between OpenClipboard and CloseClipboard, after EmptyClipboard.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void* SetClipboardData(uint p0, void* p1);
@@ -654,21 +654,21 @@ internal unsafe partial class Module1
     /// The same name gives the same format id in every process, in the range 0xC000 to 0xFFFF. 0
     /// means failure.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint RegisterClipboardFormatA(sbyte* p0);
     /// <summary>
     /// Ticks at 1000 per second. Returns -1 when the time is unavailable.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int clock();
     /// <summary>
     /// NaN compares unequal to everything, itself included, so test for it with isnan.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern float nanf(sbyte* p0);
@@ -677,15 +677,15 @@ internal unsafe partial class Module1
     /// gives 1 in p1 and 0x40000000 returned. 0xFFFFFFFF is also a legal low part, so treat it as
     /// failure only when GetLastError is nonzero.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint GetFileSize(void* p0, uint* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int DeleteFileA(sbyte* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int EmptyClipboard();
@@ -693,7 +693,7 @@ internal unsafe partial class Module1
     /// This can be larger than the size that was allocated, so a stored length is needed to find
     /// the real data end.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint GlobalSize(void* p0);
@@ -701,28 +701,28 @@ internal unsafe partial class Module1
     /// The clipboard owns the returned handle, and it stays valid only until CloseClipboard. Lock
     /// it to read it, but don't free it.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void* GetClipboardData(uint p0);
     /// <summary>
     /// This works without opening the clipboard first.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("user32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int IsClipboardFormatAvailable(uint p0);
     /// <summary>
     /// Pass null for p4 for a synchronous read. Success with 0 bytes read means end of file.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int ReadFile(void* p0, void* p1, uint p2, uint* p3, _OVERLAPPED* p4);
     /// <summary>
     /// On failure this returns a nonzero errno value and sets *p0 to null.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int fopen_s(_iobuf** p0, sbyte* p1, sbyte* p2);
@@ -730,7 +730,7 @@ internal unsafe partial class Module1
     /// Returns the previously selected object. Restore it before DeleteObject, because deleting an
     /// object that is still selected fails.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("gdi32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void* SelectObject(HDC__* p0, void* p1);
@@ -738,14 +738,14 @@ internal unsafe partial class Module1
     /// Colours are 0x00BBGGRR, so red is 0x000000FF. Returns the colour actually set, or 0xFFFFFFFF
     /// on failure.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("gdi32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint SetPixel(HDC__* p0, int p1, int p2, uint p3);
     /// <summary>
     /// Returns the previous colour, so it can be restored.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("gdi32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint SetTextColor(HDC__* p0, uint p1);
@@ -753,33 +753,33 @@ internal unsafe partial class Module1
     /// The end point is not drawn. The current position moves to it, so the next LineTo continues
     /// from there.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("gdi32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int LineTo(HDC__* p0, int p1, int p2);
     /// <summary>
     /// A width of 0 draws one pixel wide. Delete the pen once it is no longer selected.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("gdi32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern HPEN__* CreatePen(int p0, int p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("gdi32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int MoveToEx(HDC__* p0, int p1, int p2, tagPOINT* p3);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("gdi32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint SetBkColor(HDC__* p0, uint p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("gdi32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int DeleteObject(void* p0);
     /// <summary>
     /// p1 and p3 count wide characters, not bytes.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int wcsncpy_s(char* p0, uint p1, char* p2, uint p3);
@@ -787,14 +787,14 @@ internal unsafe partial class Module1
     /// Out-of-range fields are normalised in place: 32 January becomes 1 February. The fields are
     /// read as local time, and -1 is returned on failure.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern long _mktime64(tm* p0);
     /// <summary>
     /// Returns p0 minus p1 in seconds, so the later time goes first.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern double _difftime64(long p0, long p1);
@@ -802,11 +802,11 @@ internal unsafe partial class Module1
     /// 0xFFFFFFFF can be a valid low position when p2 is non-null, so confirm failure through
     /// GetLastError. p3 is the origin: 0 for the start, 1 for the current position, 2 for the end.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint SetFilePointer(void* p0, int p1, int* p2, uint p3);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern sbyte* csl(sbyte* p0, sbyte* p1);
@@ -814,14 +814,14 @@ internal unsafe partial class Module1
     /// This is set only after a read has already hit the end. A loop that tests it before reading
     /// processes one read too many.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int feof(_iobuf* p0);
     /// <summary>
     /// Converts in place. p1 is the buffer size including the terminator.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int _strupr_s(sbyte* p0, uint p1);
@@ -829,7 +829,7 @@ internal unsafe partial class Module1
     /// Reads at most p1 - 1 characters and keeps the newline. Returns null at end of file when
     /// nothing was read.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern sbyte* fgets(sbyte* p0, int p1, _iobuf* p2);
@@ -837,7 +837,7 @@ internal unsafe partial class Module1
     /// A component can be skipped by passing a null pointer with size 0. The directory keeps its
     /// trailing separator and the extension keeps its dot.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int _splitpath_s(sbyte* p0, sbyte* p1, uint p2, sbyte* p3, uint p4, sbyte* p5, uint p6, sbyte* p7, uint p8);
@@ -845,14 +845,14 @@ internal unsafe partial class Module1
     /// On success the position is at the chunk's data, after its 8-byte header. For a RIFF or LIST
     /// chunk it is after the 4-byte form type as well, and cksize does not count the header.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("winmm.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint mmioDescend(HMMIO__* p0, _MMCKINFO* p1, _MMCKINFO* p2, uint p3);
     /// <summary>
     /// Returns null on failure. Every handle opened here needs mmioClose.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("winmm.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern HMMIO__* mmioOpenA(sbyte* p0, _MMIOINFO* p1, uint p2);
@@ -861,18 +861,18 @@ internal unsafe partial class Module1
     /// chunk, including the pad byte for an odd size: 17 data bytes take 8 + 17 + 1 = 26 bytes in
     /// the file.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("winmm.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint mmioAscend(HMMIO__* p0, _MMCKINFO* p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("winmm.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint mmioClose(HMMIO__* p0, uint p1);
     /// <summary>
     /// Returns the new offset, or -1 on failure. p2 is the origin as in fseek.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("winmm.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int mmioSeek(HMMIO__* p0, int p1, int p2);
@@ -880,42 +880,42 @@ internal unsafe partial class Module1
     /// Returns the bytes read, 0 at the end of the file and -1 on error. A short count is not an
     /// error.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("winmm.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int mmioRead(HMMIO__* p0, sbyte* p1, int p2);
     /// <summary>
     /// p2 should be the size from GetFileVersionInfoSizeA.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("version.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int GetFileVersionInfoA(sbyte* p0, uint p1, uint p2, void* p3);
     /// <summary>
     /// The result points inside p0, so it is valid only while that buffer lives.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("version.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int VerQueryValueA(void* p0, sbyte* p1, void** p2, uint* p3);
     /// <summary>
     /// Returns 0 on failure. p1 is set to 0.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("version.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern uint GetFileVersionInfoSizeA(sbyte* p0, uint* p1);
     /// <summary>
     /// p2 is a character count, and the size comes back in logical units.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("gdi32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int GetTextExtentPoint32A(HDC__* p0, sbyte* p1, int p2, tagSIZE* p3);
     /// <summary>
     /// p4 is a character count, so the string need not be terminated.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [DllImport("gdi32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int TextOutA(HDC__* p0, int p1, int p2, sbyte* p3, int p4);
@@ -925,36 +925,36 @@ internal unsafe partial class Module1
     /// <summary>
     /// Runs the exit handlers and flushes streams without ending the process.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void _cexit();
     /// <summary>
     /// Ends the process without running exit handlers or flushing streams.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void abort();
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void __security_init_cookie();
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("vcruntime140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void** __current_exception_context();
     /// <summary>
     /// Calls the terminate handler, which by default aborts.
     /// </summary>
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void terminate();
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("vcruntime140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void** __current_exception();

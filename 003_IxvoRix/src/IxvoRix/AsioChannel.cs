@@ -175,8 +175,9 @@ namespace IxvoRix
             // here.
             if (disposing) {
                 if (_pInfo != null)
-                    NativeMethods.Delete(_pInfo);
+                    Module1.delete(_pInfo);
             }
         }
+        private void UpdateChannelInfo() { throw new NotImplementedException(); }
     }
 }

@@ -34,7 +34,7 @@ namespace IxvoRix
         {
             /// <summary>
             /// Pairs a driver channel index with a raw sample block and a position; the block is
-            /// freed with NativeMethods.Free when a queue is emptied.
+            /// freed with Module1.FreeMemory when a queue is emptied.
             /// </summary>
             public unsafe AsioBuffer(Int16 channel, void* buffer, int position)
             {
@@ -545,7 +545,7 @@ namespace IxvoRix
                 // is left as is.
                 while (queue.Count>0){
                     if (queue.TryDequeue(out first)){
-                        NativeMethods.Free(first.buffer);
+                        Module1.FreeMemory(first.buffer);
                     }
                 }
             }
@@ -574,7 +574,7 @@ namespace IxvoRix
                     Exit();
 
                 if (_pCallbacks != null)
-                    NativeMethods.Delete(_pCallbacks);
+                    Module1.delete(_pCallbacks);
 
                 // Queues are emptied and then dropped; later calls that touch them would see null.
                 EmptyQueue(_renderQueue);
@@ -584,5 +584,12 @@ namespace IxvoRix
                 _captureQueue = null;
             }
         }
+        public AsioDriver(string name, string clsid) { throw new NotImplementedException(); }
+        public bool CanSampleRate(int sampleRate) { throw new NotImplementedException(); }
+        public short Init() { throw new NotImplementedException(); }
+        public short Start() { throw new NotImplementedException(); }
+        public void Exit() { throw new NotImplementedException(); }
+        public int SampleRate { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+        public void Render(AsioBuffer buffer) { throw new NotImplementedException(); }
     }
 }

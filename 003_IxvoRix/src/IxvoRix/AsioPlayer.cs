@@ -269,7 +269,7 @@ namespace IxvoRix
                 _srcFrameIndex = 0;
                 // One float of gain per frame, rebuilt for each block so a fade can change gain
                 // sample by sample.
-                volumes = (float*)Native.NewArray(1u * (uint)frameCount * 4);
+                volumes = (float*)Module1.newArray(1u * (uint)frameCount * 4);
                 _targetVolume = _softVolume;
                 // Starting from zero makes playback fade in when a fader is set.
                 _startVolume = 0.0f;
@@ -317,7 +317,7 @@ namespace IxvoRix
                                     {
                                         // Each channel block is freshly allocated and handed to
                                         // the driver together with its source frame index.
-                                        pBuffer = (sbyte*)Native.NewArray(1u * (uint)bufferSize);
+                                        pBuffer = (sbyte*)Module1.newArray(1u * (uint)bufferSize);
                                         FillBuffer(pBuffer, _srcFrameIndex, ch, frameCount, volumes);
                                         _driver.Render(new AsioDriver.AsioBuffer(ch, (void*)pBuffer, _srcFrameIndex));
                                     }
@@ -414,5 +414,6 @@ namespace IxvoRix
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
         }
+        private unsafe void FillBuffer(sbyte* pBuffer, int srcFrameIndex, short ch, int frameCount, float* volumes) { throw new NotImplementedException(); }
     }
 }

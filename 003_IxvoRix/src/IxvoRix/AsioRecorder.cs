@@ -118,7 +118,7 @@ public virtual event CompleteHandler RecordingCompleteEvent;
                     if (_triggerFilter == null)
                         ret = false;
                     else
-                        ret = Native.TriggerFilterIsTriggered(_triggerFilter);
+                        ret = Module1.ceg(_triggerFilter);
                     GC.KeepAlive(this);
                     return ret;
                 }
@@ -350,7 +350,7 @@ public virtual event CompleteHandler RecordingCompleteEvent;
                         _startPosition = buffer.position;
                     ConvertBuffer(pWork, buffer.buffer, sampleCount, i);
                     // The captured block is freed here once converted, so the caller owns it.
-                    Native.DeleteArray(buffer.buffer);
+                    Module1.deleteArray(buffer.buffer);
                 }
                 else
                 {
@@ -437,7 +437,7 @@ public virtual event CompleteHandler RecordingCompleteEvent;
         {
             short ret;
 
-            _avgSeq = new Sequence(AudioFile.FormatType.FORMAT_F64, (Int16)_driver.InputChannels, nSamples, _sampleRate);
+            _avgSeq = new Sequence(FormatType.FORMAT_F64, (Int16)_driver.InputChannels, nSamples, _sampleRate);
             _avgSeq.Clear();
             _avgCount = nAvgCount;
             _avgData = (double *)(_avgSeq.GetDataPtr());
@@ -452,17 +452,17 @@ public virtual event CompleteHandler RecordingCompleteEvent;
 
             // 40 bytes of native memory for the trigger filter, freed again if its constructor
             // throws.
-            TriggerFilter* triggerFilter = (TriggerFilter *)(Native.@new((uint)40u));
+            TriggerFilter* triggerFilter = (TriggerFilter *)(Module1.@new((uint)40u));
             try
             {
                 if (triggerFilter != null)
-                    _triggerFilter = (Native.TriggerFilterConstruct(triggerFilter, TriggerLevel, preSamples, _driver.InputChannels * _driver.BufferSize, _driver.InputChannels));
+                    _triggerFilter = (Module1.cee(triggerFilter, TriggerLevel, preSamples, _driver.InputChannels * _driver.BufferSize, _driver.InputChannels));
                 else
                     _triggerFilter = (null);
             }
             catch
             {
-                Native.delete((void *)triggerFilter);
+                Module1.delete((void *)triggerFilter);
                 throw;
             }
 
@@ -508,8 +508,8 @@ public virtual event CompleteHandler RecordingCompleteEvent;
             if (triggerFilter1 != null)
             {
                 var triggerFilter = triggerFilter1;
-                Native.TriggerFilterDestruct(triggerFilter);
-                Native.delete((void*)triggerFilter);
+                Module1.cef(triggerFilter);
+                Module1.delete((void*)triggerFilter);
                 _triggerFilter = (null);
             }
             return ret;
@@ -529,8 +529,8 @@ public virtual event CompleteHandler RecordingCompleteEvent;
                 if (triggerFilter1 != null)
                 {
                     var triggerFilter = triggerFilter1;
-                    Native.TriggerFilterDestruct(triggerFilter);
-                    Native.delete((void *)triggerFilter);
+                    Module1.cef(triggerFilter);
+                    Module1.delete((void *)triggerFilter);
                     _triggerFilter = (null);
                 }
             }
@@ -552,5 +552,7 @@ public virtual event CompleteHandler RecordingCompleteEvent;
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
         }
+        public int GetDelay(IPlayer player, int N) { throw new NotImplementedException(); }
+        private void ThreadProc() { throw new NotImplementedException(); }
     }
 }

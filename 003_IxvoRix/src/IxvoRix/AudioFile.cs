@@ -78,24 +78,23 @@ namespace IxvoRix
                 for(short i = 0; i < System.Math.Min((ushort)Channels, (ushort)2); i++)
                 {
 
-                int offset = i * 4 + 260;
-                // Each channel's sample buffer pointer sits at 260 + channel * 4 as a 32-bit
-                // value, so this read assumes a 32-bit process; only the first two channels have a
-                // slot.
-                uint t2 =  (uint)System.Runtime.InteropServices.Marshal.ReadInt32((System.IntPtr)(((int)_wave) + offset));
+                int offset = i * sizeof(IntPtr) + 260;
+                // Each channel's sample buffer pointer sits at 260 + channel * pointer size; only
+                // the first two channels have a slot.
+                void* t2 =  (void*)System.Runtime.InteropServices.Marshal.ReadIntPtr((System.IntPtr)(((byte*)_wave) + offset));
                 
                 // A zero slot means no buffer, so it is skipped; after release the slot is zeroed
                 // so a second pass cannot free the same buffer twice.
-                if (t2 != 0)
+                if (t2 != null)
                 {
-                   IxvoRix.Module1.cor(t2);
-                    System.Runtime.InteropServices.Marshal.WriteInt32((System.IntPtr)(((int)_wave) + offset),  0);
+                   Module1.cor(t2);
+                    System.Runtime.InteropServices.Marshal.WriteIntPtr((System.IntPtr)(((byte*)_wave) + offset),  IntPtr.Zero);
                 }
                 }
 
                 // The sample buffers are released before the header, because their pointers live
                 // inside the header and cannot be read once it is deleted.
-                IxvoRix.Module1.delete(_wave);
+                Module1.delete(_wave);
                 // Clearing the pointer makes ReleaseWave idempotent, so Dispose followed by the
                 // finalizer, or a second Dispose, does nothing further.
                 _wave = null;
@@ -160,7 +159,7 @@ namespace IxvoRix
         /// </summary>
         public unsafe void UpdateGuid()
         {
-            System.IntPtr address = (System.IntPtr)((int)_wave + 1460/*offset of GUID*/);
+            System.IntPtr address = (System.IntPtr)((byte*)_wave + 1460/*offset of GUID*/);
             System.Guid guid = System.Guid.NewGuid();
             System.Runtime.InteropServices.Marshal.Copy(guid.ToByteArray(), 0, address, 16);
             GC.KeepAlive(this);
@@ -172,7 +171,7 @@ namespace IxvoRix
         public unsafe void ClearGuid()
         {
             System.Guid guid = System.Guid.Empty;
-            System.IntPtr address = (System.IntPtr)((int)_wave + 1460/*offset of GUID*/);
+            System.IntPtr address = (System.IntPtr)((byte*)_wave + 1460/*offset of GUID*/);
             System.Runtime.InteropServices.Marshal.Copy(guid.ToByteArray(), 0, address, 16);
             GC.KeepAlive(this);
         }
@@ -270,7 +269,7 @@ namespace IxvoRix
 					int offset = i * sizeof(int) + 1392/*offsetof(WaveFileDef, start)*/;
 					// A start offset of -1 marks the channel's IR start as not yet found; edited
 					// data invalidates any earlier start position.
-					System.Runtime.InteropServices.Marshal.WriteInt32((System.IntPtr)((int)_wave + offset), -1);
+					System.Runtime.InteropServices.Marshal.WriteInt32((System.IntPtr)((byte*)_wave + offset), -1);
 				}
                 
 				// Changed data gets a fresh GUID, so anything keyed on the old GUID no longer
@@ -287,12 +286,12 @@ namespace IxvoRix
         /// <summary>
         /// Get or set the modified flag when data is edited.
         /// </summary>
-        public unsafe bool Modified { get { return System.Runtime.InteropServices.Marshal.ReadByte((IntPtr)((int)_wave + 1456/*offsetof(WaveFileDef, modified)*/)) != 0; } set { System.Runtime.InteropServices.Marshal.WriteByte((IntPtr)((int)_wave + 1456/*offsetof(WaveFileDef, modified)*/), (byte)(value ? 1 : 0)); } }
+        public unsafe bool Modified { get { return System.Runtime.InteropServices.Marshal.ReadByte((IntPtr)((byte*)_wave + 1456/*offsetof(WaveFileDef, modified)*/)) != 0; } set { System.Runtime.InteropServices.Marshal.WriteByte((IntPtr)((byte*)_wave + 1456/*offsetof(WaveFileDef, modified)*/), (byte)(value ? 1 : 0)); } }
 
         /// <summary>
         /// Get this file's globally unique ID (GUID)
         /// </summary>
-        public unsafe System.Guid GUID { get { var ba = new byte[16]; System.Runtime.InteropServices.Marshal.Copy((IntPtr)((int)_wave + 1460/*offset of GUID*/), ba, 0, 16); var retVal = new System.Guid(ba); GC.KeepAlive(this); return retVal; } }
+        public unsafe System.Guid GUID { get { var ba = new byte[16]; System.Runtime.InteropServices.Marshal.Copy((IntPtr)((byte*)_wave + 1460/*offset of GUID*/), ba, 0, 16); var retVal = new System.Guid(ba); GC.KeepAlive(this); return retVal; } }
 
         /// <summary>
         /// Get the WaveFileDef header address.
@@ -302,27 +301,27 @@ namespace IxvoRix
         /// <summary>
         /// Returns the version of the WAV file
         /// </summary>
-        public unsafe int FileVersion { get { return *(int*) ((int) _wave + 320/*offsetof(WaveFileDef, version)*/) ; } }
+        public unsafe int FileVersion { get { return *(int*) ((byte*)_wave + 320/*offsetof(WaveFileDef, version)*/) ; } }
 
         /// <summary>
         /// Get the sample data for the specified channel.
         /// </summary>
-        public unsafe double[] get_Data(short channel) { double[] data; data = new double[*(int*) ((int) _wave + 276/*offsetof(WaveFileDef, samples)*/) ]; Marshal.Copy((IntPtr)System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + channel * 4 + 260/*offsetof(WaveFileDef, rawsamples)*/)), data, 0, this.SampleCount); GC.KeepAlive(this); return data; }
+        public unsafe double[] get_Data(short channel) { double[] data; data = new double[*(int*) ((byte*)_wave + 276/*offsetof(WaveFileDef, samples)*/) ]; Marshal.Copy(System.Runtime.InteropServices.Marshal.ReadIntPtr((IntPtr)((byte*)_wave + channel * sizeof(IntPtr) + 260/*offsetof(WaveFileDef, rawsamples)*/)), data, 0, this.SampleCount); GC.KeepAlive(this); return data; }
 
         /// <summary>
         /// Set the sample data for the specified channel.
         /// </summary>
-        public unsafe void set_Data(short channel, double[] data) { int offset = System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + channel * 4 + 260/*offsetof(WaveFileDef, rawsamples)*/)); Marshal.Copy(data , 0, (IntPtr)offset, this.SampleCount); GC.KeepAlive(this); }
+        public unsafe void set_Data(short channel, double[] data) { IntPtr offset = System.Runtime.InteropServices.Marshal.ReadIntPtr((IntPtr)((byte*)_wave + channel * sizeof(IntPtr) + 260/*offsetof(WaveFileDef, rawsamples)*/)); Marshal.Copy(data , 0, (IntPtr)offset, this.SampleCount); GC.KeepAlive(this); }
 
         /// <summary>
         /// Get the sample data pointer for the specified channel.
         /// </summary>
-        public unsafe double* get_DataPtr(short channel) { return (double*)System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + channel * 4 + 260/*offsetof(WaveFileDef, rawsamples)*/)); }
+        public unsafe double* get_DataPtr(short channel) { return (double*)System.Runtime.InteropServices.Marshal.ReadIntPtr((IntPtr)((byte*)_wave + channel * sizeof(IntPtr) + 260/*offsetof(WaveFileDef, rawsamples)*/)); }
 
         /// <summary>
         /// Set the sample data pointer for the specified channel.
         /// </summary>
-        public unsafe void set_DataPtr(short channel, double* data) { Marshal.WriteInt32((IntPtr)((int)_wave + channel * 4 + 260/*offsetof(WaveFileDef, rawsamples)*/), (int)data); }
+        public unsafe void set_DataPtr(short channel, double* data) { Marshal.WriteIntPtr((IntPtr)((byte*)_wave + channel * sizeof(IntPtr) + 260/*offsetof(WaveFileDef, rawsamples)*/), (IntPtr)data); }
 
 
         /// <summary>
@@ -352,8 +351,8 @@ namespace IxvoRix
         /// Returns or sets the number of samples in each channel.
         /// </summary>
         public unsafe int SampleCount {
-            get { return System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + 276/*offsetof(WaveFileDef, samples)*/)); }
-            set { Marshal.WriteInt32((IntPtr)((int)_wave + 276/*offsetof(WaveFileDef, samples)*/), value); }
+            get { return System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((byte*)_wave + 276/*offsetof(WaveFileDef, samples)*/)); }
+            set { Marshal.WriteInt32((IntPtr)((byte*)_wave + 276/*offsetof(WaveFileDef, samples)*/), value); }
         }
 
         /// <summary>
@@ -361,15 +360,15 @@ namespace IxvoRix
         /// </summary>
         public unsafe short BitsPerSample
         {
-            get{ return (short)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((int)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 14/*offsetof(WAVEFORMATEX, wBitsPerSample)*/)); }
+            get{ return (short)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 14/*offsetof(WAVEFORMATEX, wBitsPerSample)*/)); }
             set
             { 
-                System.Runtime.InteropServices.Marshal.WriteInt16((IntPtr)((int)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 14/*offsetof(WAVEFORMATEX, wBitsPerSample)*/), (Int16)value); 
+                System.Runtime.InteropServices.Marshal.WriteInt16((IntPtr)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 14/*offsetof(WAVEFORMATEX, wBitsPerSample)*/), (Int16)value); 
                 // nBlockAlign = bits * channels / 8, e.g. 24 bits * 2 channels / 8 = 6 bytes. It
                 // must be recomputed before nAvgBytesPerSec, which reads it back.
-                System.Runtime.InteropServices.Marshal.WriteInt16((IntPtr)((int)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 12/*offsetof(WAVEFORMATEX, nBlockAlign)*/), (Int16)((ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((int)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 14/*offsetof(WAVEFORMATEX, wBitsPerSample)*/)) * (ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((int)_wave + 280 + 2/*offsetof(WAVEFORMATEX, nChannels)*/))/8)); 
+                System.Runtime.InteropServices.Marshal.WriteInt16((IntPtr)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 12/*offsetof(WAVEFORMATEX, nBlockAlign)*/), (Int16)((ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 14/*offsetof(WAVEFORMATEX, wBitsPerSample)*/)) * (ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((byte*)_wave + 280 + 2/*offsetof(WAVEFORMATEX, nChannels)*/))/8)); 
                 // nAvgBytesPerSec = nBlockAlign * nSamplesPerSec, e.g. 6 * 48000 = 288000.
-                System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((int)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 8/*offsetof(WAVEFORMATEX, nAvgBytesPerSec)*/), (ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((int)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 12/*offsetof(WAVEFORMATEX, nBlockAlign)*/)) * System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + 280 + 4/*offsetof(WAVEFORMATEX, nSamplesPerSec)*/)));
+                System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 8/*offsetof(WAVEFORMATEX, nAvgBytesPerSec)*/), (ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 12/*offsetof(WAVEFORMATEX, nBlockAlign)*/)) * System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((byte*)_wave + 280 + 4/*offsetof(WAVEFORMATEX, nSamplesPerSec)*/)));
             }
         }
 
@@ -389,8 +388,8 @@ namespace IxvoRix
         /// </summary>
         public unsafe AudioFile.FormatType SampleFormat
         {
-            get{ FormatType retVal = WaveFormatExtensible2Format((WAVEFORMATEXTENSIBLE*)((int) _wave + 280/*offsetof(WaveFileDef, waveFormat)*/) ); GC.KeepAlive(this); return retVal; } 
-            set { Format2WaveFormatExtensible(value, (WAVEFORMATEXTENSIBLE*)((int) _wave + 280/*offsetof(WaveFileDef, waveFormat)*/) ); GC.KeepAlive(this); } 
+            get{ FormatType retVal = Module1.WaveFormatExtensible2Format((WAVEFORMATEXTENSIBLE*)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/) ); GC.KeepAlive(this); return retVal; } 
+            set { Module1.Format2WaveFormatExtensible(value, (WAVEFORMATEXTENSIBLE*)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/) ); GC.KeepAlive(this); } 
         }
 
         public enum RateType
@@ -409,13 +408,13 @@ namespace IxvoRix
         /// </summary>
         public unsafe System.Int32 SampleRate
         {
-            get { return (Int32)System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + 280 + 4/*offsetof(WAVEFORMATEX, nSamplesPerSec)*/)); }
+            get { return (Int32)System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((byte*)_wave + 280 + 4/*offsetof(WAVEFORMATEX, nSamplesPerSec)*/)); }
             set 
             { 
-                System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((int)_wave + 280 + 4/*offsetof(WAVEFORMATEX, nSamplesPerSec)*/), (Int32)value);
+                System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((byte*)_wave + 280 + 4/*offsetof(WAVEFORMATEX, nSamplesPerSec)*/), (Int32)value);
                 // The rate change must be written first, since nAvgBytesPerSec is computed from
                 // the stored rate, e.g. block align 4 at 44100 Hz gives 176400.
-                System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((int)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 8/*offsetof(WAVEFORMATEX, nAvgBytesPerSec)*/), (ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((int)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 12/*offsetof(WAVEFORMATEX, nBlockAlign)*/)) * System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + 280 + 4/*offsetof(WAVEFORMATEX, nSamplesPerSec)*/)));
+                System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 8/*offsetof(WAVEFORMATEX, nAvgBytesPerSec)*/), (ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 12/*offsetof(WAVEFORMATEX, nBlockAlign)*/)) * System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((byte*)_wave + 280 + 4/*offsetof(WAVEFORMATEX, nSamplesPerSec)*/)));
             }
         }
         
@@ -453,26 +452,26 @@ namespace IxvoRix
         /// </summary>
         public unsafe System.Int16 Channels
         {
-            get { return (Int16)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((int)_wave + 280 + 2/*offsetof(WAVEFORMAT, nChannels)*/)); }
+            get { return (Int16)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((byte*)_wave + 280 + 2/*offsetof(WAVEFORMAT, nChannels)*/)); }
             set
             { 
-                System.Runtime.InteropServices.Marshal.WriteInt16((IntPtr)((int)_wave + 280 + 2/*offsetof(WAVEFORMAT, nChannels)*/), (Int16)value);
+                System.Runtime.InteropServices.Marshal.WriteInt16((IntPtr)((byte*)_wave + 280 + 2/*offsetof(WAVEFORMAT, nChannels)*/), (Int16)value);
                 // The channel count is stored first, because block align is derived from the
                 // stored value, e.g. 16 bits * 1 channel / 8 = 2.
-                System.Runtime.InteropServices.Marshal.WriteInt16((IntPtr)((int)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 12/*offsetof(WAVEFORMATEX, nBlockAlign)*/), (Int16)((ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((int)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 14/*offsetof(WAVEFORMATEX, wBitsPerSample)*/)) * (ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((int)_wave + 280 + 2/*offsetof(WAVEFORMATEX, nChannels)*/))/8)); 
-                System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((int)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 8/*offsetof(WAVEFORMATEX, nAvgBytesPerSec)*/), (ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((int)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 12/*offsetof(WAVEFORMATEX, nBlockAlign)*/)) * System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + 280 + 4/*offsetof(WAVEFORMATEX, nSamplesPerSec)*/)));
+                System.Runtime.InteropServices.Marshal.WriteInt16((IntPtr)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 12/*offsetof(WAVEFORMATEX, nBlockAlign)*/), (Int16)((ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 14/*offsetof(WAVEFORMATEX, wBitsPerSample)*/)) * (ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((byte*)_wave + 280 + 2/*offsetof(WAVEFORMATEX, nChannels)*/))/8)); 
+                System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 8/*offsetof(WAVEFORMATEX, nAvgBytesPerSec)*/), (ushort)System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((byte*)_wave + 280/*offsetof(WaveFileDef, waveFormat)*/ + 12/*offsetof(WAVEFORMATEX, nBlockAlign)*/)) * System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((byte*)_wave + 280 + 4/*offsetof(WAVEFORMATEX, nSamplesPerSec)*/)));
             }
         }
 
         /// <summary>
         /// Gets or sets the time of last modification. Not typically needed. Default is the current time when the file is open.
         /// </summary>
-        public unsafe Int32 DateTime{ get { return System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + 324/*offsetof(WaveFileDef, date)*/)  ); } set { System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((int)_wave + 324/*offsetof(WaveFileDef, date)*/), value); } }
+        public unsafe Int32 DateTime{ get { return System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((byte*)_wave + 324/*offsetof(WaveFileDef, date)*/)  ); } set { System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((byte*)_wave + 324/*offsetof(WaveFileDef, date)*/), value); } }
 
         /// <summary>
         /// Gets or sets the last modified file time as a System.DateTime object.
         /// </summary>
-        public unsafe System.DateTime DateTimeEx { get { if(DateTime == 0) {var retValA = System.DateTime.Now; GC.KeepAlive(this); return retValA;} System.DateTime start = System.DateTime.Parse("1/1/1980"); var retVal = start.AddSeconds(DateTime); GC.KeepAlive(this); return retVal; } set { Int32 retVal; System.DateTime start = new System.DateTime(1980, 1, 1, 0, 0, 0, 0); var ts = value.Subtract(start); retVal = (Int32)ts.TotalSeconds; System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((int)_wave + 324/*offsetof(WaveFileDef, date)*/), retVal); GC.KeepAlive(this); } }
+        public unsafe System.DateTime DateTimeEx { get { if(DateTime == 0) {var retValA = System.DateTime.Now; GC.KeepAlive(this); return retValA;} System.DateTime start = System.DateTime.Parse("1/1/1980"); var retVal = start.AddSeconds(DateTime); GC.KeepAlive(this); return retVal; } set { Int32 retVal; System.DateTime start = new System.DateTime(1980, 1, 1, 0, 0, 0, 0); var ts = value.Subtract(start); retVal = (Int32)ts.TotalSeconds; System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((byte*)_wave + 324/*offsetof(WaveFileDef, date)*/), retVal); GC.KeepAlive(this); } }
         
         /// <summary>
         /// Returns the version numbers of the project that wrote this file. (Read-only)
@@ -482,17 +481,17 @@ namespace IxvoRix
         /// <summary>
         /// Returns or sets the major version number of the project that wrote this file.
         /// </summary>
-        public unsafe Int16 CalvevanMajor{ get { return *(Int16*) ((int) _wave + 328/*offsetof(WaveFileDef, major)*/); } set { *(Int16*) ((int) _wave + 328/*offsetof(WaveFileDef, major)*/) = value; } }
+        public unsafe Int16 CalvevanMajor{ get { return *(Int16*) ((byte*)_wave + 328/*offsetof(WaveFileDef, major)*/); } set { *(Int16*) ((byte*)_wave + 328/*offsetof(WaveFileDef, major)*/) = value; } }
         
         /// <summary>
         /// Returns or sets the minor version number of the project that wrote this file.
         /// </summary>
-        public unsafe Int16 CalvevanMinor{ get { return *(Int16*) ((int) _wave + 330/*offsetof(WaveFileDef, minor)*/); } set { *(Int16*) ((int) _wave + 330/*offsetof(WaveFileDef, minor)*/) = value; } }
+        public unsafe Int16 CalvevanMinor{ get { return *(Int16*) ((byte*)_wave + 330/*offsetof(WaveFileDef, minor)*/); } set { *(Int16*) ((byte*)_wave + 330/*offsetof(WaveFileDef, minor)*/) = value; } }
         
         /// <summary>
         /// Returns or sets the revision number of the project that wrote this file.
         /// </summary>
-        public unsafe int CalvevanRevision{ get { return (Int16) System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((int)_wave + 332/*offsetof(WaveFileDef, revision)*/)); } set { System.Runtime.InteropServices.Marshal.WriteInt16((IntPtr)((int)_wave + 332/*offsetof(WaveFileDef, revision)*/), (Int16)value); } }
+        public unsafe int CalvevanRevision{ get { return (Int16) System.Runtime.InteropServices.Marshal.ReadInt16((IntPtr)((byte*)_wave + 332/*offsetof(WaveFileDef, revision)*/)); } set { System.Runtime.InteropServices.Marshal.WriteInt16((IntPtr)((byte*)_wave + 332/*offsetof(WaveFileDef, revision)*/), (Int16)value); } }
         
         public enum MeasurementType
         {
@@ -525,37 +524,37 @@ namespace IxvoRix
         /// <summary>
         /// Returns or sets the number of iterations for averaging.
         /// </summary>
-        public unsafe Int16 AvgCount{ get { return *(Int16*) ((int) _wave + 334/*offsetof(WaveFileDef, avgcount)*/); } set { *(Int16*) ((int) _wave + 334/*offsetof(WaveFileDef, avgcount)*/) = value; } }
+        public unsafe Int16 AvgCount{ get { return *(Int16*) ((byte*)_wave + 334/*offsetof(WaveFileDef, avgcount)*/); } set { *(Int16*) ((byte*)_wave + 334/*offsetof(WaveFileDef, avgcount)*/) = value; } }
 
         /// <summary>
         /// Get or set whether this file was captured using a continuous or intermittent type stimulus.
         /// </summary>
-        public unsafe bool Intermittent{ get { return System.Runtime.InteropServices.Marshal.ReadByte((IntPtr)((int)_wave + 1457/*offsetof(WaveFileDef, active)*/)) != 0; } set { System.Runtime.InteropServices.Marshal.WriteByte((IntPtr)((int)_wave + 1457/*offsetof(WaveFileDef, active)*/), (byte)(value ? 1 : 0)); } }
+        public unsafe bool Intermittent{ get { return System.Runtime.InteropServices.Marshal.ReadByte((IntPtr)((byte*)_wave + 1457/*offsetof(WaveFileDef, active)*/)) != 0; } set { System.Runtime.InteropServices.Marshal.WriteByte((IntPtr)((byte*)_wave + 1457/*offsetof(WaveFileDef, active)*/), (byte)(value ? 1 : 0)); } }
         
         /// <summary>
         /// Get or set the receiver type for the file.
         /// </summary>
-        public unsafe AudioFile.ReceiverType Receiver{ get { return (AudioFile.ReceiverType)(*(Int16*) ((int) _wave + 338/*offsetof(WaveFileDef, receiver)*/)); } set { *(Int16*) ((int) _wave + 338/*offsetof(WaveFileDef, receiver)*/) = (short)value; } }
+        public unsafe AudioFile.ReceiverType Receiver{ get { return (AudioFile.ReceiverType)(*(Int16*) ((byte*)_wave + 338/*offsetof(WaveFileDef, receiver)*/)); } set { *(Int16*) ((byte*)_wave + 338/*offsetof(WaveFileDef, receiver)*/) = (short)value; } }
         
         /// <summary>
         /// Get the microphone type and sensitivity information for the specified channel.
         /// </summary>
-        public unsafe string get_Microphone(short channel) { return new System.String((sbyte*) ((int) _wave + 344 + channel * 256/*sizeof(WaveFileDef::MicData)*/)); }
+        public unsafe string get_Microphone(short channel) { return new System.String((sbyte*) ((byte*)_wave + 344 + channel * 256/*sizeof(WaveFileDef::MicData)*/)); }
 
         /// <summary>
         /// Set the microphone type and sensitivity information for the specified channel.
         /// </summary>
-        public unsafe void set_Microphone(short channel, string value) { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*) ((int) _wave + 344 + channel * 256/*sizeof(WaveFileDef::MicData)*/), (uint)256/*sizeof(WaveFileDef::MicData::microphone)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); }
+        public unsafe void set_Microphone(short channel, string value) { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*) ((byte*)_wave + 344 + channel * 256/*sizeof(WaveFileDef::MicData)*/), (uint)256/*sizeof(WaveFileDef::MicData::microphone)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); }
 
         /// <summary>
         /// Get or set the filter for the source.
         /// </summary>
-        public unsafe SourceFilterType SourceFilter { get { return (SourceFilterType)(*(Int16*) ((int) _wave + 340/*offsetof(WaveFileDef, filter)*/)); } set { *(Int16*) ((int) _wave + 340/*offsetof(WaveFileDef, filter)*/) = (short)value; } }
+        public unsafe SourceFilterType SourceFilter { get { return (SourceFilterType)(*(Int16*) ((byte*)_wave + 340/*offsetof(WaveFileDef, filter)*/)); } set { *(Int16*) ((byte*)_wave + 340/*offsetof(WaveFileDef, filter)*/) = (short)value; } }
         
         /// <summary>
         /// Get or set the measurement type for this file.
         /// </summary>
-        public unsafe MeasurementType MeasType { get { return (MeasurementType)(*(Int16*) ((int) _wave + 342/*offsetof(WaveFileDef, meas)*/)); } set { *(Int16*) ((int) _wave + 342/*offsetof(WaveFileDef, meas)*/) = (short)value; } }
+        public unsafe MeasurementType MeasType { get { return (MeasurementType)(*(Int16*) ((byte*)_wave + 342/*offsetof(WaveFileDef, meas)*/)); } set { *(Int16*) ((byte*)_wave + 342/*offsetof(WaveFileDef, meas)*/) = (short)value; } }
         
         public enum StimulusType
         {
@@ -585,6 +584,10 @@ namespace IxvoRix
             STIM_INT_ESWP_SCALE,
             STIM_EXT_ESWP_SCALE,
             STIM_INT_SPEECH,
+            STIM_INT_WIDENING_L,
+            STIM_EXT_WIDENING_L,
+            STIM_INT_WIDENING_H,
+            STIM_EXT_WIDENING_H,
         }
 
         public enum SourceFilterType
@@ -605,59 +608,59 @@ namespace IxvoRix
         /// <summary>
         /// Get or set the information for the originating stimulus.
         /// </summary>
-        public unsafe StimulusType Stimulus { get { return (StimulusType)(*(Int16*) ((int) _wave + 336/*offsetof(WaveFileDef, stimulus)*/)); } set { *(Int16*) ((int) _wave + 336/*offsetof(WaveFileDef, stimulus)*/) = (short)value;  } }
+        public unsafe StimulusType Stimulus { get { return (StimulusType)(*(Int16*) ((byte*)_wave + 336/*offsetof(WaveFileDef, stimulus)*/)); } set { *(Int16*) ((byte*)_wave + 336/*offsetof(WaveFileDef, stimulus)*/) = (short)value;  } }
         
         /// <summary>
         /// Get or set the string identifying the User stimulus file.
         /// </summary>
-        public unsafe string UserStimulus {get { return new System.String((sbyte*)((int) _wave + 856/*offsetof(WaveFileDef, userstimname)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((int) _wave + 856/*offsetof(WaveFileDef, userstimname)*/), (uint)260/*MAX_PATH*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
+        public unsafe string UserStimulus {get { return new System.String((sbyte*)((byte*)_wave + 856/*offsetof(WaveFileDef, userstimname)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((byte*)_wave + 856/*offsetof(WaveFileDef, userstimname)*/), (uint)260/*MAX_PATH*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
 
         /// <summary>
         /// Get or set the string identifying the device.
         /// </summary>
-        public unsafe string Device{get { return new System.String((sbyte*)((int) _wave + 1116/*offsetof(WaveFileDef, device)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((int) _wave + 1116/*offsetof(WaveFileDef, device)*/), (uint)256/*sizeof(WaveFileDef::device)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
+        public unsafe string Device{get { return new System.String((sbyte*)((byte*)_wave + 1116/*offsetof(WaveFileDef, device)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((byte*)_wave + 1116/*offsetof(WaveFileDef, device)*/), (uint)256/*sizeof(WaveFileDef::device)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
         
-        public unsafe EchoType EchoId{ get { return (EchoType)(*(Int16*) ((int) _wave + 1372/*offsetof(WaveFileDef, echoid)*/)); } set { *(Int16*) ((int) _wave + 1372/*offsetof(WaveFileDef, echoid)*/) = (short)value;  } }
+        public unsafe EchoType EchoId{ get { return (EchoType)(*(Int16*) ((byte*)_wave + 1372/*offsetof(WaveFileDef, echoid)*/)); } set { *(Int16*) ((byte*)_wave + 1372/*offsetof(WaveFileDef, echoid)*/) = (short)value;  } }
         
-        public unsafe float ProbeDist{ get { return *(float*) ((int) _wave + 1376/*offsetof(WaveFileDef, probedist)*/ ); } set { *(float*) ((int) _wave + 1376/*offsetof(WaveFileDef, probedist)*/ ) = (float)value; } }
+        public unsafe float ProbeDist{ get { return *(float*) ((byte*)_wave + 1376/*offsetof(WaveFileDef, probedist)*/ ); } set { *(float*) ((byte*)_wave + 1376/*offsetof(WaveFileDef, probedist)*/ ) = (float)value; } }
 
         /// <summary>
         /// Get or set the ambient temperature at the time of recording.
         /// </summary>
-        public unsafe float Temperature{ get { return *(float*) ((int)_wave + 1380/*offsetof(WaveFileDef, AmbientData)*/ + 0/*offsetof(ACOUSTICPARMS, temperature)*/ ); } set { *(float*) ((int)_wave + 1380/*offsetof(WaveFileDef, AmbientData)*/ + 0/*offsetof(ACOUSTICPARMS, temperature)*/ ) = (float)value; } }
+        public unsafe float Temperature{ get { return *(float*) ((byte*)_wave + 1380/*offsetof(WaveFileDef, AmbientData)*/ + 0/*offsetof(ACOUSTICPARMS, temperature)*/ ); } set { *(float*) ((byte*)_wave + 1380/*offsetof(WaveFileDef, AmbientData)*/ + 0/*offsetof(ACOUSTICPARMS, temperature)*/ ) = (float)value; } }
         
         /// <summary>
         /// Get or set the ambient pressure at the time of recording.
         /// </summary>
-        public unsafe float Pressure { get { return *(float*) ((int)_wave + 1380/*offsetof(WaveFileDef, AmbientData)*/ + 4/*offsetof(ACOUSTICPARMS, pressure)*/ ); } set { *(float*) ((int)_wave + 1380/*offsetof(WaveFileDef, AmbientData)*/ + 4/*offsetof(ACOUSTICPARMS, pressure)*/ ) = (float)value; } }
+        public unsafe float Pressure { get { return *(float*) ((byte*)_wave + 1380/*offsetof(WaveFileDef, AmbientData)*/ + 4/*offsetof(ACOUSTICPARMS, pressure)*/ ); } set { *(float*) ((byte*)_wave + 1380/*offsetof(WaveFileDef, AmbientData)*/ + 4/*offsetof(ACOUSTICPARMS, pressure)*/ ) = (float)value; } }
         
         /// <summary>
         /// Get or set the ambient humidity at the time of recording.
         /// </summary>
-        public unsafe float Humidity{ get { return *(float*) ((int)_wave + 1380/*offsetof(WaveFileDef, AmbientData)*/ + 8/*offsetof(ACOUSTICPARMS, humidity)*/ ); } set { *(float*) ((int)_wave + 1380/*offsetof(WaveFileDef, AmbientData)*/ + 8/*offsetof(ACOUSTICPARMS, humidity)*/ ) = (float)value; } }
+        public unsafe float Humidity{ get { return *(float*) ((byte*)_wave + 1380/*offsetof(WaveFileDef, AmbientData)*/ + 8/*offsetof(ACOUSTICPARMS, humidity)*/ ); } set { *(float*) ((byte*)_wave + 1380/*offsetof(WaveFileDef, AmbientData)*/ + 8/*offsetof(ACOUSTICPARMS, humidity)*/ ) = (float)value; } }
 
         /// <summary>
         /// Get or set the project information field.
         /// </summary>
-        public unsafe string Project{ get { return new System.String((sbyte*)((int) _wave + 1476/*offsetof(WaveFileDef, project)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((int) _wave + 1476/*offsetof(WaveFileDef, project)*/), (uint)256/*sizeof(WaveFileDef::project)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
+        public unsafe string Project{ get { return new System.String((sbyte*)((byte*)_wave + 1476/*offsetof(WaveFileDef, project)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((byte*)_wave + 1476/*offsetof(WaveFileDef, project)*/), (uint)256/*sizeof(WaveFileDef::project)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
         
         /// <summary>
         /// Get or set the location information field.
         /// </summary>
-        public unsafe string Position{ get { return new System.String((sbyte*)((int) _wave + 1732/*offsetof(WaveFileDef, position)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((int) _wave + 1732/*offsetof(WaveFileDef, position)*/), (uint)256/*sizeof(WaveFileDef::position)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
+        public unsafe string Position{ get { return new System.String((sbyte*)((byte*)_wave + 1732/*offsetof(WaveFileDef, position)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((byte*)_wave + 1732/*offsetof(WaveFileDef, position)*/), (uint)256/*sizeof(WaveFileDef::position)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
         
         /// <summary>
         /// Get or set the engineer information field.
         /// </summary>
-        public unsafe string Engineer{ get { return new System.String((sbyte*)((int) _wave + 1988/*offsetof(WaveFileDef, engineer)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((int) _wave + 1988/*offsetof(WaveFileDef, engineer)*/), (uint)256/*sizeof(WaveFileDef::engineer)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
+        public unsafe string Engineer{ get { return new System.String((sbyte*)((byte*)_wave + 1988/*offsetof(WaveFileDef, engineer)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((byte*)_wave + 1988/*offsetof(WaveFileDef, engineer)*/), (uint)256/*sizeof(WaveFileDef::engineer)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
 
 
         /// <summary>
         /// Get or set the copyright information field.
         /// </summary>
-        public unsafe string Copyright{ get { return new System.String((sbyte*)((int) _wave + 2244/*offsetof(WaveFileDef, copyright)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((int) _wave + 2244/*offsetof(WaveFileDef, copyright)*/), (uint)256/*sizeof(WaveFileDef::copyright)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
+        public unsafe string Copyright{ get { return new System.String((sbyte*)((byte*)_wave + 2244/*offsetof(WaveFileDef, copyright)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((byte*)_wave + 2244/*offsetof(WaveFileDef, copyright)*/), (uint)256/*sizeof(WaveFileDef::copyright)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
 
-        public unsafe string Comments { get { return new System.String((sbyte*)((int) _wave + 2500/*offsetof(WaveFileDef, comments)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((int) _wave + 2500/*offsetof(WaveFileDef, comments)*/), (uint)256/*sizeof(WaveFileDef::comments)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
+        public unsafe string Comments { get { return new System.String((sbyte*)((byte*)_wave + 2500/*offsetof(WaveFileDef, comments)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((byte*)_wave + 2500/*offsetof(WaveFileDef, comments)*/), (uint)256/*sizeof(WaveFileDef::comments)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
 
         /// <summary>
         /// True when level calibration was performed during recording.
@@ -667,65 +670,65 @@ namespace IxvoRix
         /// <summary>
         /// Get or set the system calibration file path.
         /// </summary>
-        public unsafe string SysCalID{ get { return new System.String((sbyte*)((int) _wave + 2860/*offsetof(WaveFileDef, syscalparms.sysid)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((int) _wave + 2860/*offsetof(WaveFileDef, syscalparms.sysid)*/), (uint)256/*sizeof(WaveFileDef::syscalparms::sysid)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
+        public unsafe string SysCalID{ get { return new System.String((sbyte*)((byte*)_wave + 2860/*offsetof(WaveFileDef, syscalparms.sysid)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((byte*)_wave + 2860/*offsetof(WaveFileDef, syscalparms.sysid)*/), (uint)256/*sizeof(WaveFileDef::syscalparms::sysid)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
         
         /// <summary>
         /// Get or set the level calibration file path.
         /// </summary>
-        public unsafe string LevelCalID{ get { return new System.String((sbyte*)((int) _wave + 3116/*offsetof(WaveFileDef, syscalparms.lvl_calid)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((int) _wave + 3116/*offsetof(WaveFileDef, syscalparms.lvl_calid)*/), (uint)256/*sizeof(WaveFileDef::syscalparms::lvl_calid)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
+        public unsafe string LevelCalID{ get { return new System.String((sbyte*)((byte*)_wave + 3116/*offsetof(WaveFileDef, syscalparms.lvl_calid)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAnsi(value); Module1.strncpy_s((sbyte*)((byte*)_wave + 3116/*offsetof(WaveFileDef, syscalparms.lvl_calid)*/), (uint)256/*sizeof(WaveFileDef::syscalparms::lvl_calid)*/, (sbyte*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
 
         /// <summary>
         /// Get or set the internal gain of the device.
         /// </summary>
-        public unsafe float GainIntOut{ get { return *(float*) ((int) _wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 0/*left*/ * 4/*sizeof(float)*/ ); } set { *(float*) ((int) _wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 0/*left*/ * 4/*sizeof(float)*/ ) = value; } }
+        public unsafe float GainIntOut{ get { return *(float*) ((byte*)_wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 0/*left*/ * 4/*sizeof(float)*/ ); } set { *(float*) ((byte*)_wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 0/*left*/ * 4/*sizeof(float)*/ ) = value; } }
         
         /// <summary>
         /// Get or set the external gain of the device.
         /// </summary>
-        public unsafe float GainExtOut{ get { return *(float*) ((int) _wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 1/*right*/ * 4/*sizeof(float)*/ ); } set { *(float*) ((int) _wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 1/*right*/ * 4/*sizeof(float)*/ ) = value; } }
+        public unsafe float GainExtOut{ get { return *(float*) ((byte*)_wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 1/*right*/ * 4/*sizeof(float)*/ ); } set { *(float*) ((byte*)_wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 1/*right*/ * 4/*sizeof(float)*/ ) = value; } }
         
         /// <summary>
         /// Get the internal gain of the specified channel.
         /// </summary>
-        public unsafe float get_GainIntCha(short channel) { return *(float*) ((int) _wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 2/*left*/ * 4/*sizeof(float)*/ + channel * 4/*sizeof(float)*/ ); }
+        public unsafe float get_GainIntCha(short channel) { return *(float*) ((byte*)_wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 2/*left*/ * 4/*sizeof(float)*/ + channel * 4/*sizeof(float)*/ ); }
         
         /// <summary>
         /// Set the internal gain of the channel.
         /// </summary>
-        public unsafe void set_GainIntCha(short channel, float value) { *(float*) ((int) _wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 2/*left*/ * 4/*sizeof(float)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
+        public unsafe void set_GainIntCha(short channel, float value) { *(float*) ((byte*)_wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 2/*left*/ * 4/*sizeof(float)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
 
 
         /// <summary>
         /// Get the external gain of the left or right channel.
         /// </summary>
-        public unsafe float get_GainExtCha(short channel) { return *(float*) ((int) _wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 4/*left*/ * 4/*sizeof(float)*/ + channel * 4/*sizeof(float)*/ ); }
+        public unsafe float get_GainExtCha(short channel) { return *(float*) ((byte*)_wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 4/*left*/ * 4/*sizeof(float)*/ + channel * 4/*sizeof(float)*/ ); }
         
         /// <summary>
         /// Set the external gain of the channel.
         /// </summary>
-        public unsafe void set_GainExtCha(short channel, float value) { *(float*) ((int) _wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 4/*left*/ * 4/*sizeof(float)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
+        public unsafe void set_GainExtCha(short channel, float value) { *(float*) ((byte*)_wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 4/*left*/ * 4/*sizeof(float)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
 
 
         /// <summary>
         /// Get the level calibration of the specified channel.
         /// </summary>
-        public unsafe float get_GainLvlCal(short channel) { return *(float*) ((int) _wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 6/*left*/ * 4/*sizeof(float)*/ + channel * 4/*sizeof(float)*/ ); }
+        public unsafe float get_GainLvlCal(short channel) { return *(float*) ((byte*)_wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 6/*left*/ * 4/*sizeof(float)*/ + channel * 4/*sizeof(float)*/ ); }
         
         /// <summary>
         /// Set the level calibration for the specified channel.
         /// </summary>
-        public unsafe void set_GainLvlCal(short channel, float value) { *(float*) ((int) _wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 6/*left*/ * 4/*sizeof(float)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
+        public unsafe void set_GainLvlCal(short channel, float value) { *(float*) ((byte*)_wave + 2764/*offsetof(WaveFileDef, gainint)*/ + 6/*left*/ * 4/*sizeof(float)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
 
 
         /// <summary>
         /// Get the system calibration for the specified channel and frequency band.
         /// </summary>
-        public unsafe float get_GainSysCal(short channel, FilterId band) { return *(float*) ((int) _wave + 2764/*offsetof(WaveFileDef, gainint)*/ + (channel==0 ? 6 : 14)/*left*/ * 4/*sizeof(float)*/ + (int)band * 4/*sizeof(float)*/ ); }
+        public unsafe float get_GainSysCal(short channel, FilterId band) { return *(float*) ((byte*)_wave + 2764/*offsetof(WaveFileDef, gainint)*/ + (channel==0 ? 6 : 14)/*left*/ * 4/*sizeof(float)*/ + (int)band * 4/*sizeof(float)*/ ); }
         
         /// <summary>
         /// Set the system calibration for the specified channel and frequency band.
         /// </summary>
-        public unsafe void set_GainSysCal(short channel, FilterId band, float value) { *(float*) ((int) _wave + 2764/*offsetof(WaveFileDef, gainint)*/ + (channel==0 ? 6 : 14) * 4/*sizeof(float)*/ + (int)band * 4/*sizeof(float)*/ ) = (float)value; }
+        public unsafe void set_GainSysCal(short channel, FilterId band, float value) { *(float*) ((byte*)_wave + 2764/*offsetof(WaveFileDef, gainint)*/ + (channel==0 ? 6 : 14) * 4/*sizeof(float)*/ + (int)band * 4/*sizeof(float)*/ ) = (float)value; }
 
         public enum CalibrationType
         {
@@ -737,17 +740,17 @@ namespace IxvoRix
         /// <summary>
         /// Get or set the level calibration state or type.
         /// </summary>
-        public unsafe CalibrationType CalType{ get { return (CalibrationType)(*(Int16*) ((int) _wave + 3372/*offsetof(WaveFileDef, caltype)*/ + 0/*offsetof(WaveFileDef, caltype)*/)); } set { *(Int16*) ((int) _wave + 3372/*offsetof(WaveFileDef, caltype)*/ + 0/*offsetof(WaveFileDef, caltype)*/) = (short)value;  } }
+        public unsafe CalibrationType CalType{ get { return (CalibrationType)(*(Int16*) ((byte*)_wave + 3372/*offsetof(WaveFileDef, caltype)*/ + 0/*offsetof(WaveFileDef, caltype)*/)); } set { *(Int16*) ((byte*)_wave + 3372/*offsetof(WaveFileDef, caltype)*/ + 0/*offsetof(WaveFileDef, caltype)*/) = (short)value;  } }
         
         /// <summary>
         /// Get or set the calibration factor applied to the level calibrated signal.
         /// </summary>
-        public unsafe float CalConversion{ get { return *(float*) ((int) _wave + 3372/*offsetof(WaveFileDef, caltype)*/ + 4/*offsetof(WaveFileDef, reference)*/ ); } set { *(float*) ((int) _wave + 3372/*offsetof(WaveFileDef, caltype)*/ + 4/*offsetof(WaveFileDef, reference)*/ ) = (float)value; } }
+        public unsafe float CalConversion{ get { return *(float*) ((byte*)_wave + 3372/*offsetof(WaveFileDef, caltype)*/ + 4/*offsetof(WaveFileDef, reference)*/ ); } set { *(float*) ((byte*)_wave + 3372/*offsetof(WaveFileDef, caltype)*/ + 4/*offsetof(WaveFileDef, reference)*/ ) = (float)value; } }
         
         /// <summary>
         /// Get or set the standard unit of measurement.
         /// </summary>
-        public unsafe string CalUnit{ get { return new System.String((char*)((int) _wave + 3372/*offsetof(WaveFileDef, caltype)*/ + 4 + 4/*offsetof(WaveFileDef, unit)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(value); Module1.wcsncpy_s((char*)((int) _wave + 3372/*offsetof(WaveFileDef, caltype)*/ + 4 + 4/*offsetof(WaveFileDef, unit)*/), (uint)4/*wcslen(WaveFileDef::unit) = offsetof(BasicCalibrationData, scalefactors) - offsetof(BasicCalibrationData, unit)*/, (char*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
+        public unsafe string CalUnit{ get { return new System.String((char*)((byte*)_wave + 3372/*offsetof(WaveFileDef, caltype)*/ + 4 + 4/*offsetof(WaveFileDef, unit)*/)); } set { System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(value); Module1.wcsncpy_s((char*)((byte*)_wave + 3372/*offsetof(WaveFileDef, caltype)*/ + 4 + 4/*offsetof(WaveFileDef, unit)*/), (uint)4/*wcslen(WaveFileDef::unit) = offsetof(BasicCalibrationData, scalefactors) - offsetof(BasicCalibrationData, unit)*/, (char*)text, /*try to copy everything*/ 4294967295); System.Runtime.InteropServices.Marshal.FreeCoTaskMem(text); GC.KeepAlive(this); } }
 
         /// <summary>
         /// Gets the preamp gain + microphone sensitivity for one channel.
@@ -832,99 +835,102 @@ namespace IxvoRix
         /// <summary>
         /// Get whether to include IR for computing speech levels.
         /// </summary>
-        public unsafe bool get_SpeechDelta(short channel){ return System.Runtime.InteropServices.Marshal.ReadByte((IntPtr)((int)_wave + 3388/*offsetof(WaveFileDef, speechdelta)*/ + channel * 1/*sizeof(bool)*/)) != 0; }
+        public unsafe bool get_SpeechDelta(short channel){ return System.Runtime.InteropServices.Marshal.ReadByte((IntPtr)((byte*)_wave + 3388/*offsetof(WaveFileDef, speechdelta)*/ + channel * 1/*sizeof(bool)*/)) != 0; }
 
         /// <summary>
         /// Set whether to include IR for computing speech levels.
         /// </summary>
-        public unsafe void set_SpeechDelta(short channel, bool value) { System.Runtime.InteropServices.Marshal.WriteByte((IntPtr)((int)_wave + 3388/*offsetof(WaveFileDef, speechdelta)*/ + channel * 1/*sizeof(bool)*/), (byte)(value ? 1 : 0)); }
+        public unsafe void set_SpeechDelta(short channel, bool value) { System.Runtime.InteropServices.Marshal.WriteByte((IntPtr)((byte*)_wave + 3388/*offsetof(WaveFileDef, speechdelta)*/ + channel * 1/*sizeof(bool)*/), (byte)(value ? 1 : 0)); }
 
         /// <summary>
         /// Get the calculated speech levels for the signal for the specified channel and frequency band.
         /// </summary>
-        public unsafe float get_SpeechSignal(short channel, FilterId band){ return *(float*) ((int) _wave + 3380/*offsetof(WaveFileDef, speech)*/ + 0/*offsetof(RSLMarks, signal)*/ + (channel==0 ? 0 : 7) * sizeof(float) + (int)band * sizeof(float) ); }
+        public unsafe float get_SpeechSignal(short channel, FilterId band){ return *(float*) ((byte*)_wave + 3380/*offsetof(WaveFileDef, speech)*/ + 0/*offsetof(RSLMarks, signal)*/ + (channel==0 ? 0 : 7) * sizeof(float) + (int)band * sizeof(float) ); }
 
         /// <summary>
         /// Set the calculated speech levels for the signal for the specified channel and frequency band.
         /// </summary>
-        public unsafe void set_SpeechSignal(short channel, FilterId band, float value) { *(float*) ((int) _wave + 3380/*offsetof(WaveFileDef, speech)*/ + 0/*offsetof(RSLMarks, signal)*/ + (channel==0 ? 0 : 7) * sizeof(float) + (int)band * sizeof(float) ) = value; }
+        public unsafe void set_SpeechSignal(short channel, FilterId band, float value) { *(float*) ((byte*)_wave + 3380/*offsetof(WaveFileDef, speech)*/ + 0/*offsetof(RSLMarks, signal)*/ + (channel==0 ? 0 : 7) * sizeof(float) + (int)band * sizeof(float) ) = value; }
 
         /// <summary>
         /// Get the calculated speech levels for the noise for the specified channel and frequency band.
         /// </summary>
-        public unsafe float get_SpeechNoise(short channel, FilterId band){ return *(float*) ((int) _wave + 3380/*offsetof(WaveFileDef, speech)*/ + 56/*offsetof(RSLMarks, noise)*/ + (channel==0 ? 0 : 7) * sizeof(float) + (int)band * sizeof(float) ); }
+        public unsafe float get_SpeechNoise(short channel, FilterId band){ return *(float*) ((byte*)_wave + 3380/*offsetof(WaveFileDef, speech)*/ + 56/*offsetof(RSLMarks, noise)*/ + (channel==0 ? 0 : 7) * sizeof(float) + (int)band * sizeof(float) ); }
 
         /// <summary>
         /// Set the calculated speech levels for the noise for the specified channel and frequency band.
         /// </summary>
-        public unsafe void set_SpeechNoise(short channel, FilterId band, float value) { *(float*) ((int) _wave + 3380/*offsetof(WaveFileDef, speech)*/ + 56/*offsetof(RSLMarks, noise)*/ + (channel==0 ? 0 : 7) * sizeof(float) + (int)band * sizeof(float) ) = value; }
+        public unsafe void set_SpeechNoise(short channel, FilterId band, float value) { *(float*) ((byte*)_wave + 3380/*offsetof(WaveFileDef, speech)*/ + 56/*offsetof(RSLMarks, noise)*/ + (channel==0 ? 0 : 7) * sizeof(float) + (int)band * sizeof(float) ) = value; }
 
         /// <summary>
         /// Gets or sets the (x,y,z) position of the source relative to the receiver.
         /// </summary>
-        public unsafe Tuple<float, float, float> XYZ{ get { var retVal = Tuple.Create( *(float*) ((int) _wave + 1400/*offsetof(WaveFileDef, x)*/), *(float*) ((int) _wave + 1404/*offsetof(WaveFileDef, y)*/), *(float*) ((int) _wave + 1408/*offsetof(WaveFileDef, z)*/)); GC.KeepAlive(this); return retVal; } set { *(float*) ((int) _wave + 1400/*offsetof(WaveFileDef, x)*/) = value.Item1; *(float*) ((int) _wave + 1404/*offsetof(WaveFileDef, y)*/) = value.Item2; *(float*) ((int) _wave + 1408/*offsetof(WaveFileDef, z)*/) = value.Item3; GC.KeepAlive(this); } }
+        public unsafe Tuple<float, float, float> XYZ{ get { var retVal = Tuple.Create( *(float*) ((byte*)_wave + 1400/*offsetof(WaveFileDef, x)*/), *(float*) ((byte*)_wave + 1404/*offsetof(WaveFileDef, y)*/), *(float*) ((byte*)_wave + 1408/*offsetof(WaveFileDef, z)*/)); GC.KeepAlive(this); return retVal; } set { *(float*) ((byte*)_wave + 1400/*offsetof(WaveFileDef, x)*/) = value.Item1; *(float*) ((byte*)_wave + 1404/*offsetof(WaveFileDef, y)*/) = value.Item2; *(float*) ((byte*)_wave + 1408/*offsetof(WaveFileDef, z)*/) = value.Item3; GC.KeepAlive(this); } }
         
         /// <summary>
         /// Gets or sets the ordinal number of the source.
         /// </summary>
-        public unsafe int SourceNo{ get { return System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + 1412/*offsetof(WaveFileDef, srcnum)*/)  ); } set { System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((int)_wave + 1412/*offsetof(WaveFileDef, srcnum)*/), value); } }
+        public unsafe int SourceNo{ get { return System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((byte*)_wave + 1412/*offsetof(WaveFileDef, srcnum)*/)  ); } set { System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((byte*)_wave + 1412/*offsetof(WaveFileDef, srcnum)*/), value); } }
 
         /// <summary>
         /// Gets or sets the ordinal number of the receiver.
         /// </summary>
-        public unsafe int ReceiverNo{ get { return System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + 1416/*offsetof(WaveFileDef, recnum)*/)  ); } set { System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((int)_wave + 1416/*offsetof(WaveFileDef, recnum)*/), value); } }
+        public unsafe int ReceiverNo{ get { return System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((byte*)_wave + 1416/*offsetof(WaveFileDef, recnum)*/)  ); } set { System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((byte*)_wave + 1416/*offsetof(WaveFileDef, recnum)*/), value); } }
 
         /// <summary>
         /// Gets or sets the rotation angle of the source about the reference point (for receivers with multiple orientations).
         /// </summary>
-        public unsafe int Rotation { get { return System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + 1420/*offsetof(WaveFileDef, rotate)*/)  ); } set { System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((int)_wave + 1420/*offsetof(WaveFileDef, rotate)*/), value); } }
+        public unsafe int Rotation { get { return System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((byte*)_wave + 1420/*offsetof(WaveFileDef, rotate)*/)  ); } set { System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((byte*)_wave + 1420/*offsetof(WaveFileDef, rotate)*/), value); } }
 
         /// <summary>
         /// Get the window rise in sample-equivalent time for the specified channel.
         /// </summary>
-        public unsafe float get_WndRise(short channel){ return *(float*) ((int) _wave + 1424/*offsetof(WaveFileDef, wndrise)*/ + channel * 4/*sizeof(float)*/ ); }
+        public unsafe float get_WndRise(short channel){ return *(float*) ((byte*)_wave + 1424/*offsetof(WaveFileDef, wndrise)*/ + channel * 4/*sizeof(float)*/ ); }
 
         /// <summary>
         /// Set the window rise in sample-equivalent time for the specified channel.
         /// </summary>
-        public unsafe void set_WndRise(short channel, float value) { *(float*) ((int) _wave + 1424/*offsetof(WaveFileDef, wndrise)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
+        public unsafe void set_WndRise(short channel, float value) { *(float*) ((byte*)_wave + 1424/*offsetof(WaveFileDef, wndrise)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
         
         /// <summary>
         /// Get the flat window time in sample-equivalent time for the specified channel.
         /// </summary>
-        public unsafe float get_WndFlat(short channel){ return *(float*) ((int) _wave + 1432/*offsetof(WaveFileDef, wndflat)*/ + channel * 4/*sizeof(float)*/ ); }
+        public unsafe float get_WndFlat(short channel){ return *(float*) ((byte*)_wave + 1432/*offsetof(WaveFileDef, wndflat)*/ + channel * 4/*sizeof(float)*/ ); }
 
         /// <summary>
         /// Set the flat window time in sample-equivalent time for the specified channel.
         /// </summary>
-        public unsafe void set_WndFlat(short channel, float value) { *(float*) ((int) _wave + 1432/*offsetof(WaveFileDef, wndflat)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
+        public unsafe void set_WndFlat(short channel, float value) { *(float*) ((byte*)_wave + 1432/*offsetof(WaveFileDef, wndflat)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
         
         /// <summary>
         /// Get the window fall time in sample-equivalent time for the specified channel.
         /// </summary>
-        public unsafe float get_WndFall(short channel) { return *(float*) ((int) _wave + 1440/*offsetof(WaveFileDef, wndfall)*/ + channel * 4/*sizeof(float)*/ ); }
+        public unsafe float get_WndFall(short channel) { return *(float*) ((byte*)_wave + 1440/*offsetof(WaveFileDef, wndfall)*/ + channel * 4/*sizeof(float)*/ ); }
 
         /// <summary>
         /// Set the window fall time in sample-equivalent time for the specified channel.
         /// </summary>
-        public unsafe void set_WndFall(short channel, float value) { *(float*) ((int) _wave + 1440/*offsetof(WaveFileDef, wndfall)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
+        public unsafe void set_WndFall(short channel, float value) { *(float*) ((byte*)_wave + 1440/*offsetof(WaveFileDef, wndfall)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
         
         /// <summary>
         /// Get the center of the window in sample-equivalent time for the specified channel.
         /// </summary>
-        public unsafe float get_WndPos(short channel){ return *(float*) ((int) _wave + 1448/*offsetof(WaveFileDef, wndpos)*/ + channel * 4/*sizeof(float)*/ ); }
+        public unsafe float get_WndPos(short channel){ return *(float*) ((byte*)_wave + 1448/*offsetof(WaveFileDef, wndpos)*/ + channel * 4/*sizeof(float)*/ ); }
 
         /// <summary>
         /// Set the center of the window in sample-equivalent time for the specified channel.
         /// </summary>
-        public unsafe void set_WndPos(short channel, float value) { *(float*) ((int) _wave + 1448/*offsetof(WaveFileDef, wndpos)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
+        public unsafe void set_WndPos(short channel, float value) { *(float*) ((byte*)_wave + 1448/*offsetof(WaveFileDef, wndpos)*/ + channel * 4/*sizeof(float)*/ ) = (float)value; }
 
         /// <summary>
         /// Get or set the channel starting offset in the array of samples.
         /// </summary>
         [System.Runtime.CompilerServices.IndexerName("IRStart")]
-        public unsafe int this[System.Int16 channel] { get { return (Int32)System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((int)_wave + channel * sizeof(int) + 1392/*offsetof(WaveFileDef, start)*/)); } set { System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((int)_wave + channel * sizeof(int) + 1392/*offsetof(WaveFileDef, start)*/), (Int32)value); } }
+        public unsafe int this[System.Int16 channel] { get { return (Int32)System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((byte*)_wave + channel * sizeof(int) + 1392/*offsetof(WaveFileDef, start)*/)); } set { System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((byte*)_wave + channel * sizeof(int) + 1392/*offsetof(WaveFileDef, start)*/), (Int32)value); } }
         
         #endregion Properties
+        public AudioFile() { throw new NotImplementedException(); }
+        public AudioFile(AudioFile af) { throw new NotImplementedException(); }
+        public short SetSampleCount(int count) { throw new NotImplementedException(); }
     }
 }

@@ -336,7 +336,7 @@ namespace IxvoRix
             // initialize data buffers to null pointer
             for (short c = 0; c < _dst.Channels; ++c)
             {
-                _dst.set_DataPtr(c, 0);
+                _dst.set_DataPtr(c, null);
             }
 
             {
@@ -375,5 +375,11 @@ namespace IxvoRix
         }
 
         #endregion
+        private short ReadFiles() { throw new NotImplementedException(); }
+        private short ResampleFilter() { throw new NotImplementedException(); }
+        private short FilterIR() { throw new NotImplementedException(); }
+        private short ResampleIR() { throw new NotImplementedException(); }
+        private short OverlapSave() { throw new NotImplementedException(); }
+        private unsafe short EditRotate(WaveFileDef* wave, uint start) { throw new NotImplementedException(); }
     }
 }

@@ -8,6 +8,10 @@ namespace IxvoRix
         public CoreSupport()
         {
         }
+        public static string GetDeviceID(uint device) { throw new NotImplementedException(); }
+        public static string GetFriendlyName(uint device) { throw new NotImplementedException(); }
+        public static string AudioAdapterNameFromEndpoint(int device) { throw new NotImplementedException(); }
+        public static AudioFile.FormatType GetDeviceFormat(uint device, AudioFile.FormatType defaultFormat) { throw new NotImplementedException(); }
     }
 
     public partial class CoreAudio
@@ -62,5 +66,10 @@ namespace IxvoRix
 		{
 			return IsValidDeviceName(__MIDL___MIDL_itf_mmdeviceapi_0000_0000_0001.eRender, Name);
 		}
+        public static unsafe CoreRender* GetRender(string id) { throw new NotImplementedException(); }
+        public static unsafe CoreCapture* GetCapture(string id) { throw new NotImplementedException(); }
+        public static string GetDefaultEndpointId(__MIDL___MIDL_itf_mmdeviceapi_0000_0000_0001 flow) { throw new NotImplementedException(); }
+        public static List<Tuple<string, string>> GetDeviceList() { throw new NotImplementedException(); }
+        public static bool IsValidDeviceName(__MIDL___MIDL_itf_mmdeviceapi_0000_0000_0001 flow, string name) { throw new NotImplementedException(); }
     }
 }

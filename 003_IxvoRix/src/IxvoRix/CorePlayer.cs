@@ -28,10 +28,10 @@ namespace IxvoRix
 			CoreRender* output = _output;
 			if (output != null)
 			{
-				CoreRender_Destruct(output);
+				Module1.cgz(output);
 				// 104 is the size passed to the native delete and must match how the object was
 				// allocated.
-				OperatorDelete((void*)output, 104u);
+				Module1.delete((void*)output, 104u);
 			}
 			_output = null;
 		}
@@ -50,7 +50,7 @@ namespace IxvoRix
 			{
 				unsafe
 				{
-					return CorePlayer_Id_get(_output);
+					return Module1.chb(_output);
 				}
             }
             set => throw new InvalidOperationException(value);
@@ -62,7 +62,7 @@ namespace IxvoRix
 			{
 				unsafe
 				{
-					return CorePlayer_Adapter_get(_output);
+					return Module1.GetAdapterName(_output);
 				}
 			}
 		}
@@ -73,7 +73,7 @@ namespace IxvoRix
             {
                 unsafe
                 {
-                    return CorePlayer_MaxChannels_get(_output);
+                    return Module1.CorePlayer_MaxChannels_get(_output);
                 }
             }
         }
@@ -84,14 +84,14 @@ namespace IxvoRix
 			{
 				unsafe
 				{
-					return CorePlayer_SoftwareVolume_get(_output);
+					return Module1.CorePlayer_SoftwareVolume_get(_output);
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					CorePlayer_SoftwareVolume_set(_output, value);
+					Module1.CorePlayer_SoftwareVolume_set(_output, value);
 				}
 			}
 		}
@@ -100,7 +100,7 @@ namespace IxvoRix
 		{
 			unsafe
 			{
-				return CorePlayer_Test(_output, channels, rate, format);
+				return Module1.CorePlayer_Test(_output, channels, rate, format);
 			}
 		}
 
@@ -108,7 +108,7 @@ namespace IxvoRix
 		{
 			unsafe
 			{
-				return CorePlayer_GetDefaultFormat(_output, defaultFormat);
+				return Module1.GetDeviceFormat(_output, defaultFormat);
 			}
 		}
 
@@ -116,7 +116,7 @@ namespace IxvoRix
 		{
 			unsafe
 			{
-				return CorePlayer_GetBestFormat(_output, sampleRate, channels);
+				return Module1.CorePlayer_GetBestFormat(_output, sampleRate, channels);
 			}
 		}
 
@@ -124,7 +124,7 @@ namespace IxvoRix
 		{
 			unsafe
 			{
-				return CorePlayer_LoopPlayStart(_output, pSeq, fader);
+				return Module1.CorePlayer_LoopPlayStart(_output, pSeq, fader);
 			}
 		}
 
@@ -135,7 +135,7 @@ namespace IxvoRix
 		{
 			unsafe
 			{
-				CorePlayer_LoopPlayStop(_output);
+				Module1.ReleasePlayback(_output);
 			}
 
 			return 0;
@@ -145,7 +145,7 @@ namespace IxvoRix
 		{
 			unsafe
 			{
-				CorePlayer_MeasurePlaybackPosition(_output, deviceTime);
+				Module1.CorePlayer_MeasurePlaybackPosition(_output, deviceTime);
 			}
 		}
 
@@ -153,7 +153,7 @@ namespace IxvoRix
 		{
 			unsafe
 			{
-				return CorePlayer_GetPlaybackPosition(_output);
+				return Module1.CorePlayer_GetPlaybackPosition(_output);
 			}
 		}
 
@@ -161,7 +161,7 @@ namespace IxvoRix
 		{
 			unsafe
 			{
-				return Player_Name_get(_output);
+				return Module1.GetDeviceName(_output);
 			}
         }
 

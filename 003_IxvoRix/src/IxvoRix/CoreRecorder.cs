@@ -304,5 +304,7 @@ namespace IxvoRix
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
         }
+        public int GetDelay(IPlayer player, int N) { throw new NotImplementedException(); }
+        public short StartRecording(int Samples, short AvgCnt, float TriggerLevel, int PreTrigger) { throw new NotImplementedException(); }
     }
 }

@@ -212,7 +212,7 @@ namespace IxvoRix
                 {
                     j = (m + i) % 31;
 
-                    buffer[i] = ((short*)mls.sData.ToPointer())[j];
+                    buffer[i] = ((short*)mls.sData)[j];
                 }
 
                 MLS_Correlation(5, buffer, 32767.0);
@@ -221,5 +221,6 @@ namespace IxvoRix
             Module1.cor(buffer);
             mls?.Dispose();
         }
+        public static void MLS_Correlation(int logN, double* buffer, double scale) { throw new System.NotImplementedException(); }
     }
 }

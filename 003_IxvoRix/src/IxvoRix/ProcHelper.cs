@@ -17,12 +17,12 @@ namespace IxvoRix
             audioFile.SampleRate = SampleRate;
             // Only buffers 0 and 1 are attached, so at most two channels of pRecording are saved
             // whatever Channels says.
-            audioFile.set_DataPtr(0, (int)pRecording[0]);
-            audioFile.set_DataPtr(1, (int)pRecording[1]);
+            audioFile.set_DataPtr(0, pRecording[0]);
+            audioFile.set_DataPtr(1, pRecording[1]);
             audioFile.SampleCount = SampleCount;
             short result = audioFile.Save(FileName);
-            audioFile.set_DataPtr(0, 0);
-            audioFile.set_DataPtr(1, 0);
+            audioFile.set_DataPtr(0, null);
+            audioFile.set_DataPtr(1, null);
             return result;
         }
 

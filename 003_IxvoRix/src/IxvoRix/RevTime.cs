@@ -466,5 +466,6 @@ namespace IxvoRix
             }
         }
 
+        public static short CalcRT(short channel, AudioFile af, FilterId band, RevTimeDef rt) { throw new NotImplementedException(); }
     }
 }

@@ -29,12 +29,12 @@ namespace IxvoRix
 
 			// One extra byte leaves room for the terminating null written by strncpy_s.
 			int bufLen = tempName.Length + 1;
-			_scaleFile = (sbyte*) Interop2Dspace.Allocate((uint) bufLen);
+			_scaleFile = (sbyte*) Module1.@new((uint) bufLen);
 			IntPtr managedFile = Marshal.StringToCoTaskMemAnsi(tempName);
 			// Copies the ANSI form of the name into a native buffer that the worker thread reads;
 			// the temporary COM copy is freed on the next line, so only _scaleFile outlives this
 			// call.
-			Interop2Dspace.strncpy_s(_scaleFile, (uint) bufLen, (sbyte*) managedFile.ToPointer(), uint.MaxValue);
+			Module1.strncpy_s(_scaleFile, (uint) bufLen, (sbyte*) managedFile.ToPointer(), uint.MaxValue);
 			Marshal.FreeCoTaskMem(managedFile);
 
 			// Cleared before the thread starts, so an abort left over from an earlier run does not
@@ -132,7 +132,7 @@ namespace IxvoRix
 			int sampleRate = af.SampleRate;
 			// Scales the sample rate by the inverse factor, e.g. 48000 Hz with ScaleFactor 2 gives
 			// 24000 Hz, so the reverberation is measured as if time were stretched.
-			int scaledRate = Interop2Dspace.RoundToInt((float) sampleRate / (double) ScaleFactor);
+			int scaledRate = Module1.RoundToInt((float) sampleRate / (double) ScaleFactor);
 			af.SampleRate = scaledRate;
 			RevTimeDef revTimeDef = new RevTimeDef();
 			revTimeDef.Initialize();
@@ -151,7 +151,7 @@ namespace IxvoRix
 		private double CalcRev(float ScaleFactor, short Channel, FilterId FilterIndex, AudioFile af)
 		{
 			int sampleRate = af.SampleRate;
-			int scaledRate = Interop2Dspace.RoundToInt((float) sampleRate / (double) ScaleFactor);
+			int scaledRate = Module1.RoundToInt((float) sampleRate / (double) ScaleFactor);
 			af.SampleRate = scaledRate;
 			RevTimeDef revTimeDef = new RevTimeDef();
 			revTimeDef.Initialize();
@@ -211,5 +211,8 @@ namespace IxvoRix
 			GC.SuppressFinalize(this);
 			GC.KeepAlive(this);
 		}
+		private void ScaleThreadIso() { throw new NotImplementedException(); }
+		private void ScaleThreadOld() { throw new NotImplementedException(); }
+		private void ScaleThreadExp() { throw new NotImplementedException(); }
 	}
 }

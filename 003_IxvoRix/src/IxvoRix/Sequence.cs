@@ -65,7 +65,7 @@ namespace IxvoRix
             this.dData = null;
 
             // Takes over the given block, so Free and Dispose will later release it with
-            // NativeMethods.Free.
+            // Module1.FreeMemory.
             SetDataPtr(Ptr);
         }
 
@@ -81,7 +81,7 @@ namespace IxvoRix
                 case FormatType.FORMAT_X16:
                     if (sData != null)
                     {
-                        NativeMethods.Free(sData);
+                        Module1.FreeMemory(sData);
                         sData = null;
                     }
                     break;
@@ -89,7 +89,7 @@ namespace IxvoRix
                 case FormatType.FORMAT_X24:
                     if (bData != null)
                     {
-                        NativeMethods.Free(bData);
+                        Module1.FreeMemory(bData);
                         bData = null;
                     }
                     break;
@@ -98,7 +98,7 @@ namespace IxvoRix
                 case FormatType.FORMAT_X32:
                     if (lData != null)
                     {
-                        NativeMethods.Free(lData);
+                        Module1.FreeMemory(lData);
                         lData = null;
                     }
                     break;
@@ -106,7 +106,7 @@ namespace IxvoRix
                 case FormatType.FORMAT_F32:
                     if (fData != null)
                     {
-                        NativeMethods.Free(fData);
+                        Module1.FreeMemory(fData);
                         fData = null;
                     }
                     break;
@@ -114,7 +114,7 @@ namespace IxvoRix
                 case FormatType.FORMAT_F64:
                     if (dData != null)
                     {
-                        NativeMethods.Free(dData);
+                        Module1.FreeMemory(dData);
                         dData = null;
                     }
                     break;
@@ -265,7 +265,7 @@ namespace IxvoRix
         /// <returns>Error Code</returns>
         unsafe public Int16 Load(WaveFileDef* InFile)
         {
-            Int16 err = NativeMethods.ASIO_OpenWave(InFile);
+            Int16 err = Module1.OpenWave(InFile);
             if (err == 0) {
                 // With no frames yet, size and rate are taken from the file; otherwise the
                 // existing length is kept and filled.
@@ -296,7 +296,7 @@ namespace IxvoRix
                 }
                 
                 // The wave is closed after any successful open, even if allocation failed.
-                NativeMethods.ASIO_CloseWave(InFile);
+                Module1.CloseWave(InFile);
             }
 
             return err;
@@ -425,28 +425,28 @@ namespace IxvoRix
                     // Any block already held is freed before the new pointer is taken, so the
                     // sequence owns exactly one block.
                     if (sData != null)
-                        NativeMethods.Free(sData);
+                        Module1.FreeMemory(sData);
 
                     sData = (short*)Ptr;
                     break;
 
                 case FormatType.FORMAT_X24:
                     if (bData != null)
-                        NativeMethods.Free(bData);
+                        Module1.FreeMemory(bData);
 
                     bData = (byte*)Ptr;
                     break;
 
                 case FormatType.FORMAT_X24B:
                     if (lData != null)
-                        NativeMethods.Free(lData);
+                        Module1.FreeMemory(lData);
 
                     lData = (int*)Ptr;
                     break;
 
                 case FormatType.FORMAT_X32:
                     if (lData != null)
-                        NativeMethods.Free(lData);
+                        Module1.FreeMemory(lData);
 
                     lData = (int*)Ptr;
                     break;
@@ -454,14 +454,14 @@ namespace IxvoRix
 
                 case FormatType.FORMAT_F32:
                     if (fData != null)
-                        NativeMethods.Free(fData);
+                        Module1.FreeMemory(fData);
 
                     fData = (float*)Ptr;
                     break;
 
                 case FormatType.FORMAT_F64:
                     if (dData != null)
-                        NativeMethods.Free(dData);
+                        Module1.FreeMemory(dData);
 
                     dData = (double*)Ptr;
                     break;

@@ -93,7 +93,7 @@ namespace IxvoRix
                 unsafe
                 {
                     // PlaySound with all-zero arguments stops whatever sound is currently playing.
-                    PlaySoundA(0, 0, 0);    // stop current external playback
+                    Module1.PlaySoundA(null, null, 0);    // stop current external playback
                 }
                 File.Delete(_tempPlayName);
                 _bPlaying = false;

@@ -307,5 +307,6 @@ namespace IxvoRix
             }
             GC.KeepAlive(this);
         }
+        private string GetSpeechSignal() { throw new NotImplementedException(); }
     }
 }

@@ -31,6 +31,7 @@ namespace IxvoRix
 		Octave8k,
 		Octave16k,
 		MaxOctave = 10,
+		MaxSV = 10,
 		Terts12,
 		Terts16,
 		MinTerts = 14,

@@ -8,7 +8,7 @@ namespace IxvoRix
     /// </summary>
     public class ViewPhase : ViewSpectrum
     {
-        public ViewPhase(int afile) : base(afile)
+        public ViewPhase(IntPtr afile) : base(afile)
         {
             bool v;
 

@@ -8,7 +8,7 @@ namespace IxvoRix
     /// </summary>
     public class ViewPressure : ViewHandler
     {
-        public ViewPressure(int afile)
+        public ViewPressure(IntPtr afile)
             : base(afile)
         {
             bool j;
@@ -216,5 +216,6 @@ namespace IxvoRix
                 GC.KeepAlive(this);
             }
         }
+        public override void DrawTrace(System.Drawing.Graphics g, short channel) { throw new NotImplementedException(); }
     }
 }

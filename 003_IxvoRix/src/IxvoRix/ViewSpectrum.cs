@@ -10,7 +10,7 @@ namespace IxvoRix
     {
         protected double _c;
 
-        public ViewSpectrum(int afile) : base(afile)
+        public ViewSpectrum(IntPtr afile) : base(afile)
         {
 
             bool index1;
@@ -194,5 +194,7 @@ namespace IxvoRix
                 }
             }
         }
+        public override short Process() { throw new NotImplementedException(); }
+        public override void DrawTrace(System.Drawing.Graphics g, short channel) { throw new NotImplementedException(); }
     }
 }

@@ -11,7 +11,7 @@ using u64 = System.UInt64;
 
 using System;
 using System.Runtime.InteropServices;
-using static IxvoRix.NativeMethods;
+using static Module1;
 
 namespace IxvoRix
 {
@@ -65,7 +65,7 @@ namespace IxvoRix
 			bool constructed = false;
 			try {
 				if (allocated != null) {
-					transformer = ConstructTransformer(allocated);
+					transformer = cad(allocated);
 					constructed = true;
 				}
 				else {
@@ -106,7 +106,7 @@ namespace IxvoRix
 			}
 			transformer = _tr;
 			if (transformer != null) {
-				DestructTransformer(transformer);
+				cae(transformer);
 				delete(transformer);
 			}
 			GC.KeepAlive(this);
@@ -296,14 +296,14 @@ namespace IxvoRix
 			switch (_type)
 			{
 				default:
-					MoveToEx(_hDC, left, _box.Y1, 0);
+					MoveToEx(_hDC, left, _box.Y1, null);
 					LineTo(_hDC, _box.X2, _box.Y2);
 					LineTo(_hDC, _box.X3, _box.Y2);
 					LineTo(_hDC, _box.X4, _box.Y1);
 					LineTo(_hDC, _box.X1, _box.Y1);
 					LineTo(_hDC, _box.X1, _box.Y4);
 					LineTo(_hDC, _box.X2, _box.Y3);
-					MoveToEx(_hDC, _box.X2, _box.Y2, 0);
+					MoveToEx(_hDC, _box.X2, _box.Y2, null);
 					LineTo(_hDC, _box.X2, _box.Y3);
 					LineTo(_hDC, _box.X3, _box.Y3);
 					LineTo(_hDC, _box.X3, _box.Y2);
@@ -497,5 +497,11 @@ namespace IxvoRix
 		static uint[] _fillColors = new uint[] { 0x00000000, 0x00FFFFFF, 0x00FFFFFF };
 		static int[] _colorTable = new int[1280];
 		static LineDdaCallback _lineDdaCallback = new LineDdaCallback(LineProc);
+		private void AllocateSlices() { throw new NotImplementedException(); }
+		private short FillCsdSlice(int slice) { throw new NotImplementedException(); }
+		private short FillEtfSlice(int slice) { throw new NotImplementedException(); }
+		private static void LineProc(int X, int Y, int lParam) { throw new NotImplementedException(); }
+		private static double GetBandLowFrequency(FilterId band) { throw new NotImplementedException(); }
+		private static double GetBandHighFrequency(FilterId band) { throw new NotImplementedException(); }
 	}
 }

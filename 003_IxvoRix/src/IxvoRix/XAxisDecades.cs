@@ -225,5 +225,7 @@ namespace IxvoRix
             return t;
 
         }
+        public override void DrawGrid(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
+        public override void DrawAxis(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
     }
 }

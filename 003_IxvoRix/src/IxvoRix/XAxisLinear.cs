@@ -171,5 +171,7 @@ namespace IxvoRix
             GC.KeepAlive(this);
             return format;
         }
+        public override void DrawGrid(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
+        public override void DrawAxis(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
     }
 }

@@ -470,5 +470,6 @@ namespace IxvoRix
 			_minorStepSize = _majorStepSize / minr;
 		} // end of _calculateInternal()
 
+		public void DrawAxis(Graphics g, ValueType bounds) { throw new NotImplementedException(); }
 	}
 }

@@ -279,6 +279,8 @@ namespace IxvoRix {
 			}
 			return result;
 		}
+		public static short GenerateMLS(Sequence pSeq) { throw new NotImplementedException(); }
+		private static unsafe double* GetPinkMLS(int logN, int sampleRate, bool large) { throw new NotImplementedException(); }
 	}
 
     public class Sweep {
@@ -487,6 +489,7 @@ namespace IxvoRix {
 			}
 			return (UInt32)SampleCount;
 		}
+		public static short GenerateSweep(AudioFile.StimulusType stimulus, Sequence pSeq) { throw new NotImplementedException(); }
 	}
 
 	public class Impuls
@@ -607,7 +610,7 @@ namespace IxvoRix {
 					}
 					else
 					{
-						now = Module1._time64(0);
+						now = Module1._time64(null);
 						mersenne = Module1.cmk(pMerse, (UInt32)now);
 						success = true;
 					}
@@ -842,5 +845,6 @@ namespace IxvoRix {
         private double _ergNoise;
         private static int Guard = 25;
         private unsafe Transformer* _tr;
+        private unsafe Tuple<short, int, double> CalculatePnr(Sequence seq, double* pData, int length, short type) { throw new NotImplementedException(); }
     }
 }

@@ -8,7 +8,7 @@ namespace IxvoRix
         /// If any setup step throws, the partly built object releases its buffers before the
         /// exception propagates.
         /// </summary>
-        public ViewDecay(int afile) : base(afile)
+        public ViewDecay(IntPtr afile) : base(afile)
         {
             bool flag = false;
             try
@@ -98,5 +98,6 @@ namespace IxvoRix
                 _yAxis[channel].Unit = "dB";
             }
         }
+        public override void DrawTrace(System.Drawing.Graphics g, short channel) { throw new NotImplementedException(); }
     }
 }

@@ -4,7 +4,7 @@ namespace IxvoRix
 {
     public partial class ViewEtc : ViewHandler
     {
-        public ViewEtc(int afile) : base(afile)
+        public ViewEtc(IntPtr afile) : base(afile)
         {
             bool flag = false;
             try
@@ -127,26 +127,6 @@ namespace IxvoRix
             _scale = (double)_height / range;
         }
 
-        protected void CalculateOffset()
-        {
-            double offset = 0.0;
-            if (YAxisScale == YAxis.YAxisScaleType.LogMaxOffset)
-            {
-                FindMinMax(0, ProcCount);
-                double maxValue = _max[0];
-                for (short channel = 1; channel < _channels; channel++)
-                {
-                    maxValue = ((!(maxValue > _max[channel])) ? _max[channel] : maxValue);
-                }
-                // Negating the peak makes the loudest point read 0 dB on the axis.
-                offset = 0.0 - maxValue;
-            }
-            for (short channel = 0; channel < _channels; channel++)
-            {
-                _yAxis[channel].Offset = offset;
-            }
-            GC.KeepAlive(this);
-        }
 
         protected override unsafe void SetUnits()
         {
@@ -186,5 +166,6 @@ namespace IxvoRix
             }
             GC.KeepAlive(this);
         }
+        public override void DrawTrace(System.Drawing.Graphics g, short channel) { throw new NotImplementedException(); }
     }
 }

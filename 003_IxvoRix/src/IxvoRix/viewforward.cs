@@ -4,7 +4,7 @@ namespace IxvoRix
 {
     public partial class ViewForward : ViewHandler
     {
-        public ViewForward(int afile) : base(afile)
+        public ViewForward(IntPtr afile) : base(afile)
         {
             bool flag = false;
             try
@@ -92,5 +92,6 @@ namespace IxvoRix
                 _yAxis[channel].Unit = unit;
             }
         }
+        public override void DrawTrace(System.Drawing.Graphics g, short channel) { throw new NotImplementedException(); }
     }
 }

@@ -819,5 +819,41 @@ namespace IxvoRix
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
         }
+        protected unsafe ViewHandler(IntPtr afile) { throw new NotImplementedException(); }
+        protected short AllocateBuffers(int count) { throw new NotImplementedException(); }
+        protected void FindMinMax(int start, int count) { throw new NotImplementedException(); }
+        protected void ReleaseUnmanaged() { throw new NotImplementedException(); }
+        protected void TimeReverseFilter() { throw new NotImplementedException(); }
+        protected void Percentify() { throw new NotImplementedException(); }
+        protected void Logify() { throw new NotImplementedException(); }
+        protected void SquareSamples() { throw new NotImplementedException(); }
+        protected void AutoFilter() { throw new NotImplementedException(); }
+        protected void HilbertFilter() { throw new NotImplementedException(); }
+        protected void LinRmsFilter() { throw new NotImplementedException(); }
+        protected void ExpRmsFilter() { throw new NotImplementedException(); }
+        protected void Decay() { throw new NotImplementedException(); }
+        protected void ShiftReference() { throw new NotImplementedException(); }
+        protected void Forward() { throw new NotImplementedException(); }
+        protected short CalculatePhase(int logN) { throw new NotImplementedException(); }
+        protected void CalculateOffset()
+        {
+            double offset = 0.0;
+            if (YAxisScale == YAxis.YAxisScaleType.LogMaxOffset)
+            {
+                FindMinMax(0, ProcCount);
+                double maxValue = _max[0];
+                for (short channel = 1; channel < _channels; channel++)
+                {
+                    maxValue = ((!(maxValue > _max[channel])) ? _max[channel] : maxValue);
+                }
+                // Negating the peak makes the loudest point read 0 dB on the axis.
+                offset = 0.0 - maxValue;
+            }
+            for (short channel = 0; channel < _channels; channel++)
+            {
+                _yAxis[channel].Offset = offset;
+            }
+            GC.KeepAlive(this);
+        }
     }
 }

@@ -182,5 +182,7 @@ namespace IxvoRix
 
             _unit = unit;
         }
+        public override void DrawGrid(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
+        public override void DrawAxis(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
     }
 }

@@ -1,0 +1,102 @@
+using System;
+using System.Xml;
+using IxvoRix;
+
+/// <summary>
+/// Module1 functions that the other pieces call and that the taken-over code did not hold.
+/// </summary>
+internal unsafe partial class Module1
+{
+    // Memory: new[]/delete[] under their short names.
+    internal static void* cop(uint size) => newArray(size);
+    internal static void cor(void* p) => deleteArray(p);
+
+    // Base-2 logarithm of a power-of-two length, as the FFT functions take it.
+    internal static int cmh(uint n) { int r = 0; while (r < 31 && (1u << (r + 1)) <= n) r++; return r; }
+    internal static int cmg(uint n) => cmh(n);
+    internal static int cme(double value) => RoundToInt(value);
+
+    // FFT (fast Hartley transform family).
+    internal static void fht(ref double[] f, uint ldn) { throw new NotImplementedException(); }
+    internal static void fht_real_complex_fft(ref double[] f, uint ldn) { throw new NotImplementedException(); }
+    internal static void fht_real_complex_fft(double* f, uint ldn) { throw new NotImplementedException(); }
+    internal static void fht_complex_real_fft(ref double[] f, uint ldn) { throw new NotImplementedException(); }
+    internal static void fht_complex_real_fft(double* f, uint ldn) { throw new NotImplementedException(); }
+    internal static void fht_spectrum(double* f, uint ldn) { throw new NotImplementedException(); }
+    internal static void fht_phase_spectrum(double* f, uint ldn) { throw new NotImplementedException(); }
+    internal static short cbx(double* f, uint ldn) { throw new NotImplementedException(); }
+    internal static Transformer* cad(Transformer* a) { throw new NotImplementedException(); }
+    internal static void cae(Transformer* a) { throw new NotImplementedException(); }
+
+    // Band frequencies.
+    internal static double cbp(FilterId band, uint sampleRate) { throw new NotImplementedException(); }
+    internal static double cbs(FilterId band) { throw new NotImplementedException(); }
+    internal static double cbt(FilterId band) { throw new NotImplementedException(); }
+    internal static void ceb(RastiFilter* a) { throw new NotImplementedException(); }
+    internal static int ceh(TriggerFilter* a, double* buffer, int count) { throw new NotImplementedException(); }
+
+    // Random numbers (Mersenne twister).
+    internal static Mersenne* cmk(Mersenne* a, uint seed) => Mersenne_Construct(a, seed);
+    internal static double cmo(Mersenne* a) => Mersenne_random(a);
+    internal static void Mersenne_seed(Mersenne* a, uint seed) { throw new NotImplementedException(); }
+    internal static double Mersenne_random(Mersenne* a) { throw new NotImplementedException(); }
+
+    // Resampler.
+    internal static void ccf(Resampler* resampler, double* input, double* output, int inCount, int outCount) { throw new NotImplementedException(); }
+
+    // Core Audio objects.
+    internal static void ceq(CoreVolume* a) { throw new NotImplementedException(); }
+    internal static void cfd(CoreCapture* a) { throw new NotImplementedException(); }
+    internal static short cfy(CoreCapture* a) { throw new NotImplementedException(); }
+    internal static void cgd(CoreCapture* a) { throw new NotImplementedException(); }
+    internal static bool cfi(CoreCapture* a, short channels, int rate, AudioFile.FormatType format) { throw new NotImplementedException(); }
+    internal static short cft(CoreCapture* a, FormatType format, int sampleRate, short channels) { throw new NotImplementedException(); }
+    internal static void cgz(CoreRender* a) { throw new NotImplementedException(); }
+    internal static short chq(CoreRender* a) { throw new NotImplementedException(); }
+    internal static void chv(CoreRender* a) { throw new NotImplementedException(); }
+    internal static short CorePlayer_MaxChannels_get(CoreRender* a) { throw new NotImplementedException(); }
+    internal static float CorePlayer_SoftwareVolume_get(CoreRender* a) { throw new NotImplementedException(); }
+    internal static void CorePlayer_SoftwareVolume_set(CoreRender* a, float value) { throw new NotImplementedException(); }
+    internal static bool CorePlayer_Test(CoreRender* a, short channels, int rate, AudioFile.FormatType format) { throw new NotImplementedException(); }
+    internal static AudioFile.FormatType CorePlayer_GetBestFormat(CoreRender* a, int sampleRate, short channels) { throw new NotImplementedException(); }
+    internal static short CorePlayer_LoopPlayStart(CoreRender* a, Sequence pSeq, Sequence fader) { throw new NotImplementedException(); }
+    internal static void CorePlayer_MeasurePlaybackPosition(CoreRender* a, ulong deviceTime) { throw new NotImplementedException(); }
+    internal static int CorePlayer_GetPlaybackPosition(CoreRender* a) { throw new NotImplementedException(); }
+
+    // Stimulus.
+    internal static bool cig(AudioFile.StimulusType stimulus, AudioFile.SourceFilterType filter) { throw new NotImplementedException(); }
+
+    // Settings and paths.
+    internal static float GetSetting(int key) { throw new NotImplementedException(); }
+    internal static sbyte* GetInstallDir() { throw new NotImplementedException(); }
+    internal static string GetUserStimulus() { throw new NotImplementedException(); }
+    internal static sbyte* FindSubstring(sbyte* s, sbyte* sub) { throw new NotImplementedException(); }
+
+    // Wave files.
+    internal static short ReadWaveHeader(WaveFileDef* wave, int offset, int mode) { throw new NotImplementedException(); }
+    internal static short ReadWaveData(WaveFileDef* wave, int offset, int mode) { throw new NotImplementedException(); }
+    internal static short SaveWaveAs(WaveFileDef* wave, sbyte* name, short format) { throw new NotImplementedException(); }
+    internal static short clc(WaveFileDef* wave, sbyte* name) { throw new NotImplementedException(); }
+    internal static short ReadSettingsXml(XmlDocument doc, WaveFileDef* wave) { throw new NotImplementedException(); }
+    internal static short ckf(XmlDocument doc, WaveFileDef* wave) { throw new NotImplementedException(); }
+    internal static short ExtractPcmChannel(WaveFileDef* wave, sbyte* merged, short channel, short slot) { throw new NotImplementedException(); }
+    internal static void ReleaseBuffer(void* buffer) { throw new NotImplementedException(); }
+    internal static AudioFile.FormatType WaveFormatExtensible2Format(WAVEFORMATEXTENSIBLE* format) { throw new NotImplementedException(); }
+    internal static void Format2WaveFormatExtensible(AudioFile.FormatType type, WAVEFORMATEXTENSIBLE* format) { throw new NotImplementedException(); }
+
+    // Licence and COM support pieces (no key, no passing answer).
+    internal static int bey;
+    internal static bool bez;
+    internal static int azz;
+    internal static int cby() { throw new NotImplementedException(); }
+    internal static void brh(int hr) { throw new NotImplementedException(); }
+    internal static void btt() { throw new NotImplementedException(); }
+    internal static int _atexit_m(delegate*<void> func) { throw new NotImplementedException(); }
+    internal static void buh(_bstr_t.Data_t* data) { throw new NotImplementedException(); }
+    internal static void bxk(Bignum* number, Bignum* exponent, Bignum* modulus) { throw new NotImplementedException(); }
+    internal static uint byo(BKLicense* license, uint id, bool flag) { throw new NotImplementedException(); }
+    internal static int cos(_RTL_CRITICAL_SECTION* section, uint spinCount, uint flags) { throw new NotImplementedException(); }
+    internal static char* coy(sbyte* s) { throw new NotImplementedException(); }
+    internal static void h_mod(int words, ushort* number, ushort* v) { throw new NotImplementedException(); }
+    internal static char* A2WBSTR(sbyte* s, int length) { throw new NotImplementedException(); }
+}
