@@ -135,3 +135,19 @@ namespace Insight.Tests
         }
     }
 }
+
+namespace Insight.Tests
+{
+    public class NewsDateTests
+    {
+        [Fact]
+        public void NewsIsDueOnlyBetweenItsStartAndEndDates()
+        {
+            var now = new DateTime(2026, 6, 15);
+            Assert.True(BELROFEN.Insight.Core.Extensions.StringExtensions.IsBetween(now, now.AddDays(-1), now.AddDays(1)));
+            Assert.True(BELROFEN.Insight.Core.Extensions.StringExtensions.IsBetween(now, now, now.AddDays(1)));
+            Assert.False(BELROFEN.Insight.Core.Extensions.StringExtensions.IsBetween(now, now.AddDays(1), now.AddDays(2)));
+            Assert.False(BELROFEN.Insight.Core.Extensions.StringExtensions.IsBetween(now, now.AddDays(-2), now.AddDays(-1)));
+        }
+    }
+}

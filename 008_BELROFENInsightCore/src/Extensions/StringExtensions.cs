@@ -75,9 +75,9 @@ namespace BELROFEN.Insight.Core.Extensions
             var resultStart = currentDate.CompareTo(startDate);
             var resultEnd = currentDate.CompareTo(endDate);
 
-            if (resultStart < 0 || resultEnd < 0)
+            if (resultStart > 0 && resultEnd < 0)
             {
-                // The current date is smaller than the start or end date!
+                // The current date is after the start date and before the end date.
                 return true;
             }
 
