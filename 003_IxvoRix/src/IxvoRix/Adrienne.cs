@@ -88,5 +88,12 @@ namespace IxvoRix
                 while (i != 0);
             }
         }
+        public static void CalcCgain(AudioFile af, ref float value) { throw new NotImplementedException(); }
+        public static void CalcQw(AudioFile af, float[] values) { throw new NotImplementedException(); }
+        public static void CalcRI(AudioFile af, float[] values, bool ri2016) { throw new NotImplementedException(); }
+        public static void CalcRsub(AudioFile af, ref float value) { throw new NotImplementedException(); }
+        public static void CalcSI(AudioFile af, float[] values) { throw new NotImplementedException(); }
+        public static short Reflection(string fileName, string tempFileName, float delay) { throw new NotImplementedException(); }
+        public static short Transmission(string fileName, string tempFileName, float duration) { throw new NotImplementedException(); }
     }
 }

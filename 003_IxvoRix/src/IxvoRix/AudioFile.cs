@@ -932,5 +932,9 @@ namespace IxvoRix
         public AudioFile() { throw new NotImplementedException(); }
         public AudioFile(AudioFile af) { throw new NotImplementedException(); }
         public short SetSampleCount(int count) { throw new NotImplementedException(); }
+        /// <summary>
+        /// True when the file carries a system calibration (a system calibration id is set).
+        /// </summary>
+        public bool IsSystemCalibrated { get { return !String.IsNullOrEmpty(SysCalID); } }
     }
 }

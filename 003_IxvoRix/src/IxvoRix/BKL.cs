@@ -7,7 +7,7 @@ namespace IxvoRix
     /// <summary>
     /// Message codes and settings for a hardware license key.
     /// </summary>
-    public class BKL
+    public partial class BKL
     {
     private static readonly short M_BKLIC_MSG1 = 2500;
     private static readonly short M_BKLIC_MSG2 = 2501;

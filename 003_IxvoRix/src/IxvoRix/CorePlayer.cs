@@ -181,5 +181,6 @@ namespace IxvoRix
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+        public static List<CorePlayer> GetPlayers() { throw new NotImplementedException(); }
     }
 }

@@ -306,5 +306,6 @@ namespace IxvoRix
         }
         public int GetDelay(IPlayer player, int N) { throw new NotImplementedException(); }
         public short StartRecording(int Samples, short AvgCnt, float TriggerLevel, int PreTrigger) { throw new NotImplementedException(); }
+        public static global::System.Collections.Generic.List<CoreRecorder> GetRecorders() { throw new NotImplementedException(); }
     }
 }

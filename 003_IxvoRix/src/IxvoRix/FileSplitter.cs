@@ -5,5 +5,6 @@ namespace IxvoRix
     /// </summary>
     public class FileSplitter
     {
+        public static System.Collections.Generic.List<string> SplitWave(string fileName, short channels) { throw new System.NotImplementedException(); }
     }
 }

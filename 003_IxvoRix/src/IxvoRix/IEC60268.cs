@@ -5,5 +5,6 @@ namespace IxvoRix
     /// </summary>
     public class IEC60268
     {
+        public static void CalcMTF(AudioFile af, short channel, FilterId band, short first, float[] values) { throw new System.NotImplementedException(); }
     }
 }

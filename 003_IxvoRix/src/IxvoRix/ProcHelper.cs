@@ -329,5 +329,6 @@ namespace IxvoRix
 
             return 0;
         }
+        public static short ProcessMeasurement(Sequence input, Sequence loopback, AudioFile proto, ProcOpts po) { throw new NotImplementedException(); }
     }
 }

@@ -467,5 +467,6 @@ namespace IxvoRix
         }
 
         public static short CalcRT(short channel, AudioFile af, FilterId band, RevTimeDef rt) { throw new NotImplementedException(); }
+        public static short CalcRT2(short channel, AudioFile af, FilterId band, RevTimeDef rt) { throw new NotImplementedException(); }
     }
 }

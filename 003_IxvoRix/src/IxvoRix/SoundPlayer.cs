@@ -120,5 +120,8 @@ namespace IxvoRix
             }
         }
         #endregion
+        public string SoundLocation { get; set; }
+        public void Play() { throw new NotImplementedException(); }
+        public short PlayWave(IntPtr wave, FilterId filter, uint start, uint count) { throw new NotImplementedException(); }
     }
 }

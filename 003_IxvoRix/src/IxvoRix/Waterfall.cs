@@ -503,5 +503,6 @@ namespace IxvoRix
 		private static void LineProc(int X, int Y, int lParam) { throw new NotImplementedException(); }
 		private static double GetBandLowFrequency(FilterId band) { throw new NotImplementedException(); }
 		private static double GetBandHighFrequency(FilterId band) { throw new NotImplementedException(); }
+		public void Draw(IntPtr hdc, int width, int height) { throw new NotImplementedException(); }
 	}
 }

@@ -490,6 +490,7 @@ namespace IxvoRix {
 			return (UInt32)SampleCount;
 		}
 		public static short GenerateSweep(AudioFile.StimulusType stimulus, Sequence pSeq) { throw new NotImplementedException(); }
+		public static short WriteSweep(AudioFile.StimulusType stimulus, int sampleRate) { throw new NotImplementedException(); }
 	}
 
 	public class Impuls

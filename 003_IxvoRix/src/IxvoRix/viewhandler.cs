@@ -855,5 +855,9 @@ namespace IxvoRix
             }
             GC.KeepAlive(this);
         }
+        public void ScaleTrace(Rectangle bounds, short channel) { throw new NotImplementedException(); }
+        public void DrawGrid(Graphics g, short channel) { throw new NotImplementedException(); }
+        public int Pixel2Pixel(short channel, int pixel) { throw new NotImplementedException(); }
+        public short ExportViewData(string fileName) { throw new NotImplementedException(); }
     }
 }

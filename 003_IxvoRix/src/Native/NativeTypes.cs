@@ -75,29 +75,29 @@ namespace IxvoRix
     // Native objects of the library, handled through pointers at byte offsets.
     public struct CoreCapture { }
     public struct CoreRender { }
-    public struct CoreVolume { }
-    public struct AvrtWrapper { }
-    public struct TriggerFilter { }
-    public struct IEC1260Filter { }
-    public struct OctaveFilter { }
-    public struct RastiFilter { }
-    public struct WidebandFilter { }
-    public struct PinkFilter { }
-    public struct BLPinkFilter { }
-    public struct BlueFilter { }
-    public struct MaleFilter { }
-    public struct FemaleFilter { }
-    public struct LowPass { }
-    public struct HighPass { }
-    public struct BiQuad { public enum BiQuadType { Lowpass, Highpass, Bandpass, BandpassPeak, Notch, AllPass, Peaking, Lowshelf, Highshelf } }
-    public struct Resampler { }
-    public struct Mersenne { }
-    public struct Transformer { }
-    public struct Bignum { }
-    public struct BKHasp { }
-    public struct BKLicense { public enum TKeyType { } }
-    public struct BKEncrypt { }
-    public struct BKDecrypt { }
+    internal struct CoreVolume { }
+    internal struct AvrtWrapper { }
+    internal struct TriggerFilter { }
+    internal struct IEC1260Filter { }
+    internal struct OctaveFilter { }
+    internal struct RastiFilter { }
+    internal struct WidebandFilter { }
+    internal struct PinkFilter { }
+    internal struct BLPinkFilter { }
+    internal struct BlueFilter { }
+    internal struct MaleFilter { }
+    internal struct FemaleFilter { }
+    internal struct LowPass { }
+    internal struct HighPass { }
+    internal struct BiQuad { internal enum BiQuadType { Lowpass, Highpass, Bandpass, BandpassPeak, Notch, AllPass, Peaking, Lowshelf, Highshelf } }
+    internal struct Resampler { }
+    internal struct Mersenne { }
+    internal struct Transformer { }
+    internal struct Bignum { }
+    internal struct BKHasp { }
+    internal struct BKLicense { internal enum TKeyType { } }
+    internal struct BKEncrypt { }
+    internal struct BKDecrypt { }
     /// <summary>The native wave header: file name, sample pointers, format and the product's metadata, read at byte offsets.</summary>
     [StructLayout(LayoutKind.Explicit, Size = 3496)]
     public unsafe struct WaveFileDef
@@ -110,8 +110,8 @@ namespace IxvoRix
     }
     // ASIO driver interface and its structs.
     public struct IAsio { }
-    public struct ASIOBufferInfo { }
-    public struct ASIOTime { }
+    internal struct ASIOBufferInfo { }
+    internal struct ASIOTime { }
     public unsafe struct ASIOChannelInfo
     {
         public int channel;
@@ -121,5 +121,5 @@ namespace IxvoRix
         public AsioSampleType type;
         public fixed sbyte name[32];
     }
-    public struct ASIOCallbacks { }
+    internal struct ASIOCallbacks { }
 }
