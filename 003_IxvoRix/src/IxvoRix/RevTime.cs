@@ -466,7 +466,143 @@ namespace IxvoRix
             }
         }
 
-        public static short CalcRT(short channel, AudioFile af, FilterId band, RevTimeDef rt) { throw new NotImplementedException(); }
-        public static short CalcRT2(short channel, AudioFile af, FilterId band, RevTimeDef rt) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Error number of a response too short to evaluate (E_FILE_TOO_SHORT of the program's
+        /// error list); E_NOK when no decay stands above the noise.
+        /// </summary>
+        private const short E_NOK = 1;
+        private const short E_FILE_TOO_SHORT = 9;
+
+        /// <summary>
+        /// Reverberation times of a channel in a band after ISO 3382-1, 5.3.3 c: the squared
+        /// response is integrated backwards from the point where its decay meets the noise
+        /// (Lundeby's iteration), plus the energy the decay would still have had beyond that
+        /// point. Fills EDT, T10, T20, T30, Tx (5 to 5 + DecayX dB) and Txy (XYStart to XYEnd dB),
+        /// their correlations, the noise figures and Ninf. A response of fewer than 100 ms after
+        /// its onset gives E_FILE_TOO_SHORT.
+        /// </summary>
+        public static short CalcRT(short channel, AudioFile af, FilterId band, RevTimeDef rt)
+        {
+            return Calc(channel, af, band, rt, false);
+        }
+
+        /// <summary>
+        /// As CalcRT, after ISO 3382-1, 5.3.3 b: the mean noise energy is subtracted from every
+        /// squared sample and the whole response is integrated backwards.
+        /// </summary>
+        public static short CalcRT2(short channel, AudioFile af, FilterId band, RevTimeDef rt)
+        {
+            return Calc(channel, af, band, rt, true);
+        }
+
+        private static unsafe short Calc(short channel, AudioFile af, FilterId band, RevTimeDef rt, bool subtractNoise)
+        {
+            rt.ClearValid();
+            rt.CalcFlag = 1;
+            double[] x = Iso3382.BandData(af, channel, band);
+            int start = Iso3382.CalcIRStartISO(channel, af);
+            int fs = af.SampleRate;
+            int block = Math.Max(1, fs / 100);
+            int blocks = (x.Length - start) / block;
+            if (blocks < 10)
+                return E_FILE_TOO_SHORT;
+
+            // Lundeby: 10 ms block levels, noise from the last tenth, a line through the decay
+            // down to 10 dB above the noise, the crossing of line and noise; then the noise again
+            // from 10 dB of decay past the crossing, while that leaves a tenth of the response.
+            double[] level = new double[blocks];
+            for (int b = 0; b < blocks; b++)
+                level[b] = Lg(Iso3382.Energy(x, start + b * block, start + (b + 1) * block) / block);
+            int noiseFrom = start + blocks * block * 9 / 10;
+            double noise = 0.0, rc = 0.0, offset = 0.0, cc = 0.0, cross = blocks;
+            for (int pass = 0; pass < 5; pass++)
+            {
+                noise = Iso3382.Energy(x, noiseFrom, x.Length) / Math.Max(1, x.Length - noiseFrom);
+                double noiseDb = Lg(noise);
+                int last = 0;
+                while (last + 1 < blocks && level[last + 1] > noiseDb + 10.0)
+                    last++;
+                fixed (double* pLevel = level)
+                    if (CalcSlope(pLevel, 0, last, &rc, &offset, &cc) != 0 || rc >= 0.0)
+                        return E_NOK;
+                cross = Math.Min(blocks, (noiseDb - offset) / rc);
+                int next = start + (int)((cross - 10.0 / rc) * block);
+                if (next >= noiseFrom || x.Length - next < blocks * block / 10)
+                    break;
+                noiseFrom = next;
+            }
+
+            double perSample = rc / block;
+            rt.Noise = (float)Lg(noise);
+            rt.INR = (float)(offset - Lg(noise));
+            rt.PNR = (float)(Lg(Peak(x)) - Lg(noise));
+            rt.Ninf = Math.Max(1, Math.Min(x.Length - start - 1, (int)(cross * block)));
+            rt.SNR = (float)(Lg(Iso3382.Energy(x, start, start + rt.Ninf) / rt.Ninf) - Lg(noise));
+            rt.ValidN = 1;
+
+            // Backward integral (Schroeder) in dB re its value at the onset.
+            int end = subtractNoise ? x.Length : start + rt.Ninf;
+            double tail = subtractNoise ? 0.0 : -noise * 10.0 / (perSample * Math.Log(10.0));
+            double[] edc = new double[end];
+            double sum = tail;
+            for (int n = end - 1; n >= start; n--)
+            {
+                sum += x[n] * x[n] - (subtractNoise ? noise : 0.0);
+                edc[n] = sum;
+            }
+            double top = edc[start];
+            for (int n = 0; n < end; n++)
+                edc[n] = n >= start && edc[n] > 0.0 && top > 0.0 ? 10.0 * Math.Log10(edc[n] / top) : -1000.0;
+
+            short method = (short)(subtractNoise ? 1 : 0);
+            Fit(edc, start, fs, 0f, 10f, rt, EdcFitType.EdcFitEDT, method, out rt.EDT, out rt.CorrEDT, out rt.ValidEDT);
+            Fit(edc, start, fs, 5f, 15f, rt, EdcFitType.EdcFit10dB, method, out rt.T10, out rt.Corr10, out rt.Valid10);
+            Fit(edc, start, fs, 5f, 25f, rt, EdcFitType.EdcFit20dB, method, out rt.T20, out rt.Corr20, out rt.Valid20);
+            Fit(edc, start, fs, 5f, 35f, rt, EdcFitType.EdcFit30dB, method, out rt.T30, out rt.Corr30, out rt.Valid30);
+            Fit(edc, start, fs, 5f, 5f + rt.DecayX, rt, EdcFitType.EdcFitX, method, out rt.TX, out rt.CorrX, out rt.ValidX);
+            Fit(edc, start, fs, rt.XYStart, rt.XYEnd, rt, EdcFitType.EdcFitXY, method, out rt.TXY, out rt.CorrXY, out rt.ValidXY);
+            return 0;
+        }
+
+        /// <summary>
+        /// Line through the decay curve from -top to -bottom dB. The time is 60 dB over its slope;
+        /// it counts as valid when the fit holds and the curve falls to -bottom while the noise
+        /// lies at least 10 dB below that (ISO 3382-1, 5.3.3). Xs and Ys keep where the line
+        /// passes -top dB, for drawing it.
+        /// </summary>
+        private static unsafe void Fit(double[] edc, int start, int fs, float top, float bottom, RevTimeDef rt, EdcFitType fit, short method, out float time, out float corr, out short valid)
+        {
+            time = 0f;
+            corr = 0f;
+            valid = 0;
+            int n1 = start;
+            while (n1 < edc.Length && edc[n1] > -top)
+                n1++;
+            int n2 = n1;
+            while (n2 < edc.Length && edc[n2] > -bottom)
+                n2++;
+            if (n2 >= edc.Length || top >= bottom)
+                return;
+            double rc, offset, cc;
+            fixed (double* p = edc)
+                if (CalcSlope(p, n1, n2, &rc, &offset, &cc) != 0 || rc >= 0.0)
+                    return;
+            time = (float)(-60.0 / (rc * fs));
+            corr = (float)cc;
+            valid = (short)(rt.INR >= bottom + 10f ? 1 : 0);
+            rt.Method[(int)fit] = method;
+            rt.Xs[(int)fit] = (int)((-top - offset) / rc);
+            rt.Ys[(int)fit] = top;
+        }
+
+        private static double Lg(double energy) => energy > 0.0 ? 10.0 * Math.Log10(energy) : -1000.0;
+
+        private static double Peak(double[] x)
+        {
+            double peak = 0.0;
+            foreach (double v in x)
+                peak = Math.Max(peak, v * v);
+            return peak;
+        }
     }
 }
