@@ -16,22 +16,6 @@ internal unsafe partial class Module1
     internal static int cmg(uint n) => cmh(n);
     internal static int cme(double value) => RoundToInt(value);
 
-    // FFT (fast Hartley transform family).
-    internal static void fht(ref double[] f, uint ldn) { throw new NotImplementedException(); }
-    internal static void fht_real_complex_fft(ref double[] f, uint ldn) { throw new NotImplementedException(); }
-    internal static void fht_real_complex_fft(double* f, uint ldn) { throw new NotImplementedException(); }
-    internal static void fht_complex_real_fft(ref double[] f, uint ldn) { throw new NotImplementedException(); }
-    internal static void fht_complex_real_fft(double* f, uint ldn) { throw new NotImplementedException(); }
-    internal static void fht_spectrum(double* f, uint ldn) { throw new NotImplementedException(); }
-    internal static void fht_phase_spectrum(double* f, uint ldn) { throw new NotImplementedException(); }
-    internal static short cbx(double* f, uint ldn) { throw new NotImplementedException(); }
-    internal static Transformer* cad(Transformer* a) { throw new NotImplementedException(); }
-    internal static void cae(Transformer* a) { throw new NotImplementedException(); }
-
-    // Band frequencies.
-    internal static double cbp(FilterId band, uint sampleRate) { throw new NotImplementedException(); }
-    internal static double cbs(FilterId band) { throw new NotImplementedException(); }
-    internal static double cbt(FilterId band) { throw new NotImplementedException(); }
     internal static void ceb(RastiFilter* a) { throw new NotImplementedException(); }
     internal static int ceh(TriggerFilter* a, double* buffer, int count) { throw new NotImplementedException(); }
 

@@ -78,10 +78,7 @@ namespace IxvoRix
     internal struct CoreVolume { }
     internal struct AvrtWrapper { }
     internal struct TriggerFilter { }
-    internal struct IEC1260Filter { }
-    internal struct OctaveFilter { }
     internal struct RastiFilter { }
-    internal struct WidebandFilter { }
     internal struct PinkFilter { }
     internal struct BLPinkFilter { }
     internal struct BlueFilter { }
@@ -89,10 +86,8 @@ namespace IxvoRix
     internal struct FemaleFilter { }
     internal struct LowPass { }
     internal struct HighPass { }
-    internal struct BiQuad { internal enum BiQuadType { Lowpass, Highpass, Bandpass, BandpassPeak, Notch, AllPass, Peaking, Lowshelf, Highshelf } }
     internal struct Resampler { }
     internal struct Mersenne { }
-    internal struct Transformer { }
     internal struct Bignum { }
     internal struct BKHasp { }
     internal struct BKLicense { internal enum TKeyType { } }
