@@ -325,7 +325,7 @@ namespace IxvoRix
 
         /// <summary>
         /// The samples of a channel in a band: the octave and third-octave ids go through the
-        /// band filter, AllPass and the Z weighting are the unfiltered data.
+        /// IEC 1260 band filter, AllPass and the Z weighting are the unfiltered data.
         /// </summary>
         internal static double[] BandData(AudioFile af, short channel, FilterId band)
         {
@@ -336,12 +336,23 @@ namespace IxvoRix
         }
 
         /// <summary>
-        /// Filters data in place with the band's filter, starting with a warm-up over the end of
-        /// the buffer as a periodic response needs.
+        /// Filters data in place with the band's filter, after a warm-up of 20 filter delays
+        /// taken from the end of the buffer, as a periodic response needs. The wideband and
+        /// A/C weighting ids have no filter in this library.
         /// </summary>
-        private static void FilterBand(double[] data, FilterId band, uint sampleRate)
+        private static unsafe void FilterBand(double[] data, FilterId band, uint sampleRate)
         {
-            throw new NotImplementedException();
+            if (band > FilterId.MaxTerts)
+                throw new NotImplementedException();
+            if (data.Length == 0)
+                return;
+            IEC1260Filter filter;
+            Module1.IEC1260FilterConstruct(&filter, band, sampleRate);
+            int warmUp = 20 * (int)Module1.cdg(&filter);
+            for (int n = 0; n < warmUp; n++)
+                Module1.cdb(&filter, data[((n - warmUp) % data.Length + data.Length) % data.Length]);
+            for (int n = 0; n < data.Length; n++)
+                data[n] = Module1.cdb(&filter, data[n]);
         }
 
         private static bool IsCovered(FilterId band) => band <= FilterId.AllPass || band == FilterId.ZWeighted;
