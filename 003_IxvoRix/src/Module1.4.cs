@@ -892,13 +892,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Each handle-backed field stores a GCHandle as a 32-bit int, so this code assumes a 32-bit
-    /// process. Reading a freed or zeroed handle throws.
+    /// Each handle-backed field stores a GCHandle as a pointer-sized value. Reading a freed or
+    /// zeroed handle throws.
     /// </summary>
     [System.Security.SecuritySafeCritical]
     internal static unsafe IxvoRix.Sequence cgf(adq* a)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         return (IxvoRix.Sequence)handle2.Target;
     }
@@ -906,7 +906,7 @@ internal partial class Module1
     [System.Security.SecuritySafeCritical]
     internal static unsafe IxvoRix.Sequence cgg(adq* a)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         return (IxvoRix.Sequence)handle2.Target;
     }
@@ -915,7 +915,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe adq* cgh(adq* a, IxvoRix.Sequence t)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         handle2.Target = t;
         return a;
@@ -925,10 +925,10 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe void cgi(adq* a)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         handle2.Free();
-        *(int*)a = 0;
+        *(IntPtr*)a = IntPtr.Zero;
     }
 
     /// <summary>
@@ -940,14 +940,14 @@ internal partial class Module1
     internal static unsafe adq* cgj(adq* a)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
-        *(int*)a = (int)handle.ToPointer();
+        *(IntPtr*)a = handle;
         return a;
     }
 
     [System.Security.SecuritySafeCritical]
     internal static unsafe AutoResetEvent cgk(adr* a)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         return (AutoResetEvent)handle2.Target;
     }
@@ -956,7 +956,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe adr* cgl(adr* a, AutoResetEvent t)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         handle2.Target = t;
         return a;
@@ -966,10 +966,10 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void cgm(adr* a)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         handle2.Free();
-        *(int*)a = 0;
+        *(IntPtr*)a = IntPtr.Zero;
     }
 
     [DebuggerStepThrough]
@@ -977,14 +977,14 @@ internal partial class Module1
     internal static unsafe adr* cgn(adr* a)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
-        *(int*)a = (int)handle.ToPointer();
+        *(IntPtr*)a = handle;
         return a;
     }
 
     [System.Security.SecuritySafeCritical]
     internal static unsafe ConcurrentQueue<IxvoRix.Sequence> cgo(ads* a)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         return (ConcurrentQueue<IxvoRix.Sequence>)handle2.Target;
     }
@@ -993,7 +993,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe ads* cgp(ads* a, ConcurrentQueue<IxvoRix.Sequence> t)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         handle2.Target = t;
         return a;
@@ -1003,10 +1003,10 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void cgq(ads* a)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         handle2.Free();
-        *(int*)a = 0;
+        *(IntPtr*)a = IntPtr.Zero;
     }
 
     [DebuggerStepThrough]
@@ -1014,14 +1014,14 @@ internal partial class Module1
     internal static unsafe ads* cgr(ads* a)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
-        *(int*)a = (int)handle.ToPointer();
+        *(IntPtr*)a = handle;
         return a;
     }
 
     [System.Security.SecuritySafeCritical]
     internal static unsafe string cgs(adt* a)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         return (string)handle2.Target;
     }
@@ -1030,7 +1030,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe adt* cgt(adt* a, string t)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         handle2.Target = t;
         return a;
@@ -1040,10 +1040,10 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void cgu(adt* a)
     {
-        IntPtr handle = new IntPtr(*(int*)a);
+        IntPtr handle = *(IntPtr*)a;
         GCHandle handle2 = (GCHandle)handle;
         handle2.Free();
-        *(int*)a = 0;
+        *(IntPtr*)a = IntPtr.Zero;
     }
 
     [DebuggerStepThrough]
@@ -1051,7 +1051,7 @@ internal partial class Module1
     internal static unsafe adt* cgv(adt* a)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
-        *(int*)a = (int)handle.ToPointer();
+        *(IntPtr*)a = handle;
         return a;
     }
 

@@ -368,9 +368,8 @@ internal partial class Module1
                     var offset = (int)StartSample * 8;
                     do
                     {
-                        // Channel buffer addresses are read as 32-bit ints, four bytes apart, so
-                        // this layout assumes a 32-bit process.
-                        var channelData = *(int*)((byte*)Wave + 260 + channel * 4);
+                        // Channel buffer addresses are pointer-sized, one slot per channel.
+                        var channelData = (byte*)((void**)((byte*)Wave + 260))[channel];
                         WindowSamples((double*)(channelData + offset), Count, WindowType);
                         channel++;
                     } while (channel < *channelCount);

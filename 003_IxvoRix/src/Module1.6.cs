@@ -659,8 +659,8 @@ internal partial class Module1
         }
 
         // The buffer pointers are swapped last, so each sample buffer follows its channel's
-        // settings. The 4-byte spacing means pointers are 4 bytes wide here.
-        Swap((void**)(fields + ChannelBuffersOffset), (void**)(fields + ChannelBuffersOffset + 4));
+        // settings.
+        Swap((void**)(fields + ChannelBuffersOffset), (void**)(fields + ChannelBuffersOffset) + 1);
         return 0;
     }
 

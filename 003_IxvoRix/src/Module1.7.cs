@@ -12,8 +12,8 @@ internal unsafe partial class Module1
     internal static void cor(void* p) => deleteArray(p);
 
     // Base-2 logarithm of a power-of-two length, as the FFT functions take it.
-    internal static int cmh(uint n) { int r = 0; while (r < 31 && (1u << (r + 1)) <= n) r++; return r; }
-    internal static int cmg(uint n) => cmh(n);
+    internal static int cmh(uint n) => FloorLog2(n);
+    internal static int cmg(uint n) => FloorLog2(n);
     internal static int cme(double value) => RoundToInt(value);
 
     internal static void ceb(RastiFilter* a) { throw new NotImplementedException(); }
@@ -51,9 +51,9 @@ internal unsafe partial class Module1
     internal static bool cig(AudioFile.StimulusType stimulus, AudioFile.SourceFilterType filter) { throw new NotImplementedException(); }
 
     // Settings and paths.
-    internal static float GetSetting(int key) { throw new NotImplementedException(); }
-    internal static sbyte* GetInstallDir() { throw new NotImplementedException(); }
-    internal static string GetUserStimulus() { throw new NotImplementedException(); }
+    internal static float GetSetting(int key) => CoreSettings.Values[key];
+    internal static char[] GetInstallDir() => CoreSettings.InstallDir.ToCharArray();
+    internal static string GetUserStimulus() => CoreSettings.UserStimulus;
     internal static sbyte* FindSubstring(sbyte* s, sbyte* sub) { throw new NotImplementedException(); }
 
     // Wave files.

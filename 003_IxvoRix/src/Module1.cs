@@ -76,10 +76,8 @@ internal unsafe partial class Module1
     /// <summary>
     /// A null argument just returns the time. The 64-bit result does not overflow in 2038.
     /// </summary>
-    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern long _time64(long* p0);
+    internal static long _time64(long* p0) { long t = DateTimeOffset.UtcNow.ToUnixTimeSeconds(); if (p0 != null) *p0 = t; return t; }
     /// <summary>
     /// A count smaller than p2 means a write error.
     /// </summary>
@@ -135,9 +133,8 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int CLSIDFromString(char* p0, _GUID* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void* newArray(uint p0);
+    internal static void* newArray(uint p0) => (void*)Marshal.AllocHGlobal((IntPtr)Math.Max(p0, 1u));
     /// <summary>
     /// Points to the calling thread's errno. Read it right after the failing call, before another
     /// CRT call overwrites it.
@@ -146,9 +143,8 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int* _errno();
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void delete(void* p0);
+    internal static void delete(void* p0) => Marshal.FreeHGlobal((IntPtr)p0);
     /// <summary>
     /// The default handler ends the process.
     /// </summary>
@@ -156,9 +152,8 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void _invalid_parameter_noinfo();
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void* @new(uint p0);
+    internal static void* @new(uint p0) => (void*)Marshal.AllocHGlobal((IntPtr)Math.Max(p0, 1u));
     /// <summary>
     /// The thread must have initialised COM first. The interface pointer returned in p4 must be
     /// released by the caller.
@@ -179,9 +174,8 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int CoInitialize(void* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void deleteArray(void* p0);
+    internal static void deleteArray(void* p0) => Marshal.FreeHGlobal((IntPtr)p0);
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
@@ -239,10 +233,8 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
-    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void free(void* p0);
+    internal static void free(void* p0) => Marshal.FreeHGlobal((IntPtr)p0);
     /// <summary>
     /// Returns null on success.
     /// </summary>
@@ -306,9 +298,8 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern int VariantCopy(tagVARIANT* p0, tagVARIANT* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void delete(void* p0, uint p1);
+    internal static void delete(void* p0, uint p1) => Marshal.FreeHGlobal((IntPtr)p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern char* convertStringToBstr(sbyte* p0);
@@ -342,9 +333,8 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern char* SysAllocStringLen(char* p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void deleteArray(void* p0, uint p1);
+    internal static void deleteArray(void* p0, uint p1) => Marshal.FreeHGlobal((IntPtr)p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void hasp(int p0, int p1, int p2, int p3, int p4, int* p5, int* p6, int* p7, int* p8);
@@ -496,10 +486,8 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern double sinh(double p0);
-    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern int strncpy_s(sbyte* p0, uint p1, sbyte* p2, uint p3);
+    internal static int strncpy_s(sbyte* p0, uint p1, sbyte* p2, uint p3) { uint n = 0; while (n < p3 && p2[n] != 0) n++; int r = 0; if (n >= p1) { if (p3 != uint.MaxValue) { p0[0] = 0; return 34; } n = p1 - 1; r = 80; } for (uint i = 0; i < n; i++) p0[i] = p2[i]; p0[n] = 0; return r; }
     /// <summary>
     /// With p2 = 0 an empty file is created and must be deleted later. With a nonzero p2 nothing is
     /// created. p3 needs room for 260 characters.
@@ -606,10 +594,8 @@ internal unsafe partial class Module1
     /// <summary>
     /// The result tends to ±1 for large arguments and never overflows.
     /// </summary>
-    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern double tanh(double p0);
+    internal static double tanh(double p0) => Math.Tanh(p0);
     /// <summary>
     /// A result of 0 also means the lock count reached zero. It is a failure only if GetLastError
     /// is nonzero.
@@ -779,10 +765,8 @@ internal unsafe partial class Module1
     /// <summary>
     /// p1 and p3 count wide characters, not bytes.
     /// </summary>
-    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern int wcsncpy_s(char* p0, uint p1, char* p2, uint p3);
+    internal static int wcsncpy_s(char* p0, uint p1, char* p2, uint p3) { uint n = 0; while (n < p3 && p2[n] != 0) n++; int r = 0; if (n >= p1) { if (p3 != uint.MaxValue) { p0[0] = (char)0; return 34; } n = p1 - 1; r = 80; } for (uint i = 0; i < n; i++) p0[i] = p2[i]; p0[n] = (char)0; return r; }
     /// <summary>
     /// Out-of-range fields are normalised in place: 32 January becomes 1 February. The fields are
     /// read as local time, and -1 is returned on failure.

@@ -929,9 +929,48 @@ namespace IxvoRix
         public unsafe int this[System.Int16 channel] { get { return (Int32)System.Runtime.InteropServices.Marshal.ReadInt32((IntPtr)((byte*)_wave + channel * sizeof(int) + 1392/*offsetof(WaveFileDef, start)*/)); } set { System.Runtime.InteropServices.Marshal.WriteInt32((IntPtr)((byte*)_wave + channel * sizeof(int) + 1392/*offsetof(WaveFileDef, start)*/), (Int32)value); } }
         
         #endregion Properties
-        public AudioFile() { throw new NotImplementedException(); }
-        public AudioFile(AudioFile af) { throw new NotImplementedException(); }
-        public short SetSampleCount(int count) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Create an empty audio file: a zeroed header with no samples.
+        /// </summary>
+        public unsafe AudioFile()
+        {
+            _wave = (WaveFileDef*)Module1.@new((uint)sizeof(WaveFileDef));
+            for (int i = 0; i < sizeof(WaveFileDef); i++)
+                ((byte*)_wave)[i] = 0;
+        }
+
+        /// <summary>
+        /// Create a copy of another file's header. The channel buffers are shared until the caller
+        /// replaces them (set_DataPtr, SetSampleCount).
+        /// </summary>
+        public unsafe AudioFile(AudioFile af) : this()
+        {
+            for (int i = 0; i < sizeof(WaveFileDef); i++)
+                ((byte*)_wave)[i] = ((byte*)af._wave)[i];
+            GC.KeepAlive(af);
+        }
+
+        /// <summary>
+        /// Give each channel a buffer of count samples, keeping the samples it had up to count.
+        /// Returns 0.
+        /// </summary>
+        public unsafe short SetSampleCount(int count)
+        {
+            int old = SampleCount;
+            for (short ch = 0; ch < System.Math.Min((ushort)Channels, (ushort)2); ch++)
+            {
+                double* data = (double*)Module1.cop((uint)(count * sizeof(double)));
+                double* previous = get_DataPtr(ch);
+                for (int i = 0; i < count; i++)
+                    data[i] = (previous != null && i < old) ? previous[i] : 0.0;
+                if (previous != null)
+                    Module1.cor(previous);
+                set_DataPtr(ch, data);
+            }
+            SampleCount = count;
+            GC.KeepAlive(this);
+            return 0;
+        }
         /// <summary>
         /// True when the file carries a system calibration (a system calibration id is set).
         /// </summary>

@@ -56,11 +56,11 @@ namespace IxvoRix
     }
 
     /// <summary>
-    /// Keys of the program settings read through Module1.GetSetting.
+    /// Indexes of the program settings (CoreSettings) read through Module1.GetSetting.
     /// </summary>
     public static class Setting
     {
-        public const int enskCutSweep = 0;
-        public const int enskDeltaT = 1;
+        public const int enskCutSweep = 15;
+        public const int enskDeltaT = 22;
     }
 }
