@@ -1,0 +1,61 @@
+using System;
+using IxvoRix;
+using Xunit;
+
+namespace IxvoRix.Tests
+{
+    /// <summary>
+    /// The library under Mono (64-bit): an in-memory AudioFile as 004 builds one, its channel
+    /// buffers and its header texts.
+    /// </summary>
+    public class AudioFileTests
+    {
+        [Fact]
+        public void SamplesAndTextsOfBothChannelsStandApart()
+        {
+            using (var af = new AudioFile())
+            {
+                af.Channels = 2;
+                af.SampleRate = 44100;
+                af.SetSampleCount(3);
+                af.set_Data(0, new[] { 0.5, -0.25, 0.125 });
+                af.set_Data(1, new[] { -1.0, 1.0, 0.0 });
+                af.Project = "Hall A";
+                af.Engineer = "K.";
+
+                Assert.Equal(new[] { 0.5, -0.25, 0.125 }, af.get_Data(0));
+                Assert.Equal(new[] { -1.0, 1.0, 0.0 }, af.get_Data(1));
+                Assert.Equal(3, af.SampleCount);
+                Assert.Equal(44100, af.SampleRate);
+                Assert.Equal("Hall A", af.Project);
+                Assert.Equal("K.", af.Engineer);
+            }
+        }
+
+        [Fact]
+        public void SetSampleCountKeepsSamplesAndZeroFillsTheRest()
+        {
+            using (var af = new AudioFile())
+            {
+                af.Channels = 1;
+                af.SetSampleCount(2);
+                af.set_Data(0, new[] { 0.75, -0.5 });
+
+                af.SetSampleCount(4);
+
+                Assert.Equal(new[] { 0.75, -0.5, 0.0, 0.0 }, af.get_Data(0));
+            }
+        }
+
+        [Fact]
+        public void TooLongFileNameIsCutToTheHeaderField()
+        {
+            using (var af = new AudioFile())
+            {
+                af.FileName = new string('a', 300);
+
+                Assert.Equal(new string('a', 259), af.FileName);
+            }
+        }
+    }
+}
