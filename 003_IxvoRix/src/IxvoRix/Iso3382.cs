@@ -14,7 +14,8 @@ namespace IxvoRix
 
         /// <summary>
         /// Sample index where the impulse response of a channel starts: the first sample whose
-        /// squared value comes within 20 dB of the squared peak (ISO 3382-1, A.3.4).
+        /// squared value comes within the IRStartLevel setting (20 dB in ISO 3382-1, A.3.4) of the
+        /// squared peak.
         /// </summary>
         public static int CalcIRStartISO(int channel, AudioFile af)
         {
@@ -22,8 +23,9 @@ namespace IxvoRix
             double peak = 0.0;
             for (int n = 0; n < x.Length; n++)
                 peak = Math.Max(peak, x[n] * x[n]);
+            double threshold = peak * Math.Pow(10.0, -Module1.GetSetting(24) / 10.0);
             for (int n = 0; n < x.Length; n++)
-                if (x[n] * x[n] >= peak / 100.0 && peak > 0.0)
+                if (x[n] * x[n] >= threshold && peak > 0.0)
                     return n;
             return 0;
         }
@@ -265,7 +267,7 @@ namespace IxvoRix
         /// <summary>
         /// J_LF from an intensity probe: two omnis ProbeDist metres apart, channel 1 scaled by
         /// gain. The lateral (velocity) signal is c/d times the running sum of their difference
-        /// over the sample rate, the pressure their mean.
+        /// over the sample rate, with c the Vsound setting; the pressure is their mean.
         /// </summary>
         public static float CalcProbeLF(AudioFile af, FilterId band, float gain)
         {
@@ -365,8 +367,7 @@ namespace IxvoRix
                 return false;
             double[] a = BandData(af, 0, band);
             double[] b = BandData(af, 1, band);
-            double c = 20.1 * Math.Sqrt(273.0 + af.Temperature);
-            double k = c / af.ProbeDist / af.SampleRate;
+            double k = Module1.GetSetting(2) / af.ProbeDist / af.SampleRate;
             p = new double[a.Length];
             p8 = new double[a.Length];
             double sum = 0.0;

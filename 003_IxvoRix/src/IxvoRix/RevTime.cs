@@ -476,8 +476,8 @@ namespace IxvoRix
         /// <summary>
         /// Reverberation times of a channel in a band after ISO 3382-1, 5.3.3 c: the squared
         /// response is integrated backwards from the point where its decay meets the noise
-        /// (Lundeby's iteration), plus the energy the decay would still have had beyond that
-        /// point. Fills EDT, T10, T20, T30, Tx (5 to 5 + DecayX dB) and Txy (XYStart to XYEnd dB),
+        /// (Lundeby's iteration), plus, with the NoiseCompensation setting, the energy the decay
+        /// would still have had beyond that point. Fills EDT, T10, T20, T30, Tx (5 to 5 + DecayX dB) and Txy (XYStart to XYEnd dB),
         /// their correlations, the noise figures and Ninf. A response of fewer than 100 ms after
         /// its onset gives E_FILE_TOO_SHORT.
         /// </summary>
@@ -542,7 +542,7 @@ namespace IxvoRix
 
             // Backward integral (Schroeder) in dB re its value at the onset.
             int end = subtractNoise ? x.Length : start + rt.Ninf;
-            double tail = subtractNoise ? 0.0 : -noise * 10.0 / (perSample * Math.Log(10.0));
+            double tail = subtractNoise || Module1.GetSetting(20) == 0f ? 0.0 : -noise * 10.0 / (perSample * Math.Log(10.0));
             double[] edc = new double[end];
             double sum = tail;
             for (int n = end - 1; n >= start; n--)
