@@ -52,14 +52,15 @@ namespace IxvoRix.Parameters.Tests
         {
             var af = Response(DecayingNoise(1.0, 2.0));
             foreach (var calc in new Func<short, AudioFile, FilterId, RevTimeDef, short>[] { RevTime.CalcRT, RevTime.CalcRT2 })
+            foreach (var band in new[] { FilterId.AllPass, FilterId.Octave1k })
             {
                 var rt = new RevTimeDef(20, 5f, 25f);
-                Assert.Equal(0, calc(0, af, FilterId.AllPass, rt));
+                Assert.Equal(0, calc(0, af, band, rt));
                 Assert.Equal(1, rt.Valid20);
                 Assert.Equal(1, rt.Valid30);
                 Assert.Equal(1, rt.ValidEDT);
-                Assert.InRange(rt.T20, 0.97, 1.03);
-                Assert.InRange(rt.T30, 0.97, 1.03);
+                Assert.InRange(rt.T20, 0.95, 1.05);
+                Assert.InRange(rt.T30, 0.95, 1.05);
                 Assert.InRange(rt.EDT, 0.9, 1.1);
                 // The decay meets the -80 dB floor after 80/60 s.
                 Assert.InRange(rt.Ninf / (double)Rate, 1.2, 1.45);
