@@ -25,9 +25,6 @@ internal unsafe partial class Module1
     internal static void Mersenne_seed(Mersenne* a, uint seed) { throw new NotImplementedException(); }
     internal static double Mersenne_random(Mersenne* a) { throw new NotImplementedException(); }
 
-    // Resampler.
-    internal static void ccf(Resampler* resampler, double* input, double* output, int inCount, int outCount) { throw new NotImplementedException(); }
-
     // Core Audio objects.
     internal static void ceq(CoreVolume* a) { throw new NotImplementedException(); }
     internal static void cfd(CoreCapture* a) { throw new NotImplementedException(); }

@@ -375,11 +375,102 @@ namespace IxvoRix
         }
 
         #endregion
-        private short ReadFiles() { throw new NotImplementedException(); }
-        private short ResampleFilter() { throw new NotImplementedException(); }
-        private short FilterIR() { throw new NotImplementedException(); }
-        private short ResampleIR() { throw new NotImplementedException(); }
-        private short OverlapSave() { throw new NotImplementedException(); }
-        private unsafe short EditRotate(WaveFileDef* wave, uint start) { throw new NotImplementedException(); }
+
+        /// <summary>
+        /// Reads the source and the filter, and copies the IR with its samples, so the later stages
+        /// change only the copy.
+        /// </summary>
+        private unsafe short ReadFiles()
+        {
+            _irr = new AudioFile(_ir);
+            for (short c = 0; c < _irr.Channels; ++c)
+            {
+                long size = (long)_ir.SampleCount * sizeof(double);
+                double* data = (double*)Module1.cop((uint)size);
+                Buffer.MemoryCopy(_ir.get_DataPtr(c), data, size, size);
+                _irr.set_DataPtr(c, data);
+            }
+
+            _src = new AudioFile();
+            short rc = _src.Load(_srcName);
+            if (rc == 0 && _bFilter)
+            {
+                _flt = new AudioFile();
+                rc = _flt.Load(_fltName);
+            }
+            return rc;
+        }
+
+        /// <summary>The filter is brought to the IR's sample rate.</summary>
+        private short ResampleFilter()
+        {
+            return Resample(_flt, _irr.SampleRate);
+        }
+
+        /// <summary>The IR is brought to the source's sample rate.</summary>
+        private short ResampleIR()
+        {
+            return Resample(_irr, _src.SampleRate);
+        }
+
+        private unsafe short Resample(AudioFile af, int newRate)
+        {
+            if (af.SampleRate == newRate)
+                return 0;
+            WaveFileDef* wave = (WaveFileDef*)af.AudioHandle.ToPointer();
+            double ratio = (double)newRate / af.SampleRate;
+            int outCount = (int)Math.Round(af.SampleCount * ratio);
+            Resampler resampler;
+            // Below the old rate the cutoff follows the new Nyquist frequency.
+            Module1.ResamplerConstruct(&resampler, ratio, 64, 50d, 0.99 * Math.Min(1d, ratio));
+            for (short c = 0; c < af.Channels; ++c)
+            {
+                double* data = (double*)Module1.cop((uint)(outCount * sizeof(double)));
+                Module1.ccf(&resampler, af.get_DataPtr(c), data, af.SampleCount, outCount);
+                Module1.SetChannelData(wave, c, data);
+                _progress = 100f * (c + 1) / af.Channels;
+            }
+            Module1.ResamplerDestruct(&resampler);
+            af.SampleCount = outCount;
+            af.SampleRate = newRate;
+            return 0;
+        }
+
+        /// <summary>
+        /// Each IR channel is convolved with the filter (channel for channel, a mono filter serving
+        /// both) and keeps its length.
+        /// </summary>
+        private unsafe short FilterIR()
+        {
+            int count = _irr.SampleCount;
+            for (short c = 0; c < _irr.Channels && !_abort; ++c)
+            {
+                double* data = (double*)Module1.cop((uint)(count * sizeof(double)));
+                Module1.OverlapSave(_flt.get_DataPtr((short)(c % _flt.Channels)), _flt.SampleCount, _irr.get_DataPtr(c), count,
+                    data, count, p => _progress = 100f * (c + p) / _irr.Channels, () => _abort);
+                Module1.SetChannelData((WaveFileDef*)_irr.AudioHandle.ToPointer(), c, data);
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Each destination channel is the source convolved with the IR (a mono source or IR serves
+        /// both channels), over the destination's full length.
+        /// </summary>
+        private unsafe short OverlapSave()
+        {
+            for (short c = 0; c < _dst.Channels && !_abort; ++c)
+            {
+                Module1.OverlapSave(_irr.get_DataPtr((short)(c % _irr.Channels)), _irr.SampleCount,
+                    _src.get_DataPtr((short)(c % _src.Channels)), _src.SampleCount,
+                    _dst.get_DataPtr(c), _dst.SampleCount, p => _progress = 100f * (c + p) / _dst.Channels, () => _abort);
+            }
+            return 0;
+        }
+
+        private unsafe short EditRotate(WaveFileDef* wave, uint start)
+        {
+            return Module1.EditRotate(wave, (int)start);
+        }
     }
 }

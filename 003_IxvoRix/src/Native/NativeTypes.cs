@@ -86,7 +86,6 @@ namespace IxvoRix
     internal struct FemaleFilter { }
     internal struct LowPass { }
     internal struct HighPass { }
-    internal struct Resampler { }
     internal struct Mersenne { }
     internal struct Bignum { }
     internal struct BKHasp { }

@@ -1,0 +1,430 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Threading;
+using IxvoRix;
+
+[assembly: InternalsVisibleTo("IxvoRix.Edit.Tests")]
+
+namespace IxvoRix
+{
+    /// <summary>
+    /// Kaiser windowed sinc resampler with a look-up table (004's SincResampler is its managed
+    /// twin). GetResamplerStatus reads the status (percent while running, -1 when done) at 68, the
+    /// abort flag at 70 and its lock at 72.
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 80)]
+    internal unsafe struct Resampler
+    {
+        [FieldOffset(0)] public double KaiserBeta;
+        [FieldOffset(8)] public double Cutoff;
+        [FieldOffset(16)] public double Ratio;
+        [FieldOffset(24)] public int HalfWidth;
+        [FieldOffset(28)] public int TableOversampling;
+        [FieldOffset(32)] public int TableLength;
+        [FieldOffset(40)] public double* Weights;
+        [FieldOffset(48)] public double* WeightDeltas;
+        [FieldOffset(68)] public short Status;
+        [FieldOffset(70)] public bool Abort;
+        [FieldOffset(72)] public _RTL_CRITICAL_SECTION* Lock;
+    }
+}
+
+/// <summary>
+/// The wave edits: resampling and the in-place edits of a wave's channel buffers (double samples,
+/// allocated with cop, freed with cor).
+/// </summary>
+internal unsafe partial class Module1
+{
+    #region Resampler
+
+    /// <summary>
+    /// Builds the table of windowed sinc weights; ratio is the amount of upsampling (new rate / old
+    /// rate), cutoff is relative to the input's Nyquist frequency.
+    /// </summary>
+    internal static Resampler* ResamplerConstruct(Resampler* resampler, double ratio, int halfWidth, double kaiserBeta, double cutoff)
+    {
+        resampler->Ratio = ratio;
+        resampler->HalfWidth = halfWidth;
+        resampler->KaiserBeta = kaiserBeta;
+        resampler->Cutoff = cutoff;
+        resampler->TableOversampling = 256;
+        int length = resampler->TableLength = halfWidth * 256;
+        resampler->Status = -1;
+        resampler->Abort = false;
+        resampler->Lock = null;
+        double* weights = resampler->Weights = (double*)cop((uint)(length * sizeof(double)));
+        double* deltas = resampler->WeightDeltas = (double*)cop((uint)(length * sizeof(double)));
+
+        // sin(pi x cutoff) / (pi x) at x = i / 256 input samples, cutoff at x = 0.
+        weights[0] = cutoff;
+        for (int i = 1; i < length; i++)
+        {
+            double x = Math.PI * i / 256;
+            weights[i] = Math.Sin(x * cutoff) / x;
+        }
+        // Kaiser window, its edge at the last table entry.
+        double den = 1d / BesselI0(resampler, kaiserBeta);
+        double mul = 1d / (length - 1);
+        for (int i = 1; i < length; i++)
+        {
+            double arg = i * mul;
+            arg = 1 - arg * arg;
+            weights[i] *= BesselI0(resampler, kaiserBeta * Math.Sqrt(arg < 0 ? 0 : arg)) * den;
+        }
+        for (int i = 0; i < length - 1; i++)
+            deltas[i] = weights[i + 1] - weights[i];
+        deltas[length - 1] = -weights[length - 1];
+        return resampler;
+    }
+
+    internal static void ResamplerDestruct(Resampler* resampler)
+    {
+        cor(resampler->Weights);
+        cor(resampler->WeightDeltas);
+        resampler->Weights = null;
+        resampler->WeightDeltas = null;
+    }
+
+    /// <summary>
+    /// Resamples inCount values to outCount: output i lies at input position i / ratio, made of
+    /// 2 x halfWidth - 1 taps (taps outside the input count as zero). The status runs from 0 to 100
+    /// and is -1 at the end, also after an abort.
+    /// </summary>
+    internal static void ccf(Resampler* resampler, double* input, double* output, int inCount, int outCount)
+    {
+        int halfWidth = resampler->HalfWidth;
+        int oversampling = resampler->TableOversampling;
+        double* weights = resampler->Weights;
+        double* deltas = resampler->WeightDeltas;
+        int step = Math.Max(1, outCount / 100);
+        resampler->Status = 0;
+        for (int i = 0; i < outCount && !resampler->Abort; i++)
+        {
+            double position = i / resampler->Ratio;
+            long center = (long)Math.Floor(position);
+            double fraction = position - center;
+            double sum = 0;
+            for (int k = -halfWidth + 1; k < halfWidth; k++)
+            {
+                long index = center + k;
+                if (index >= 0 && index < inCount)
+                {
+                    double tablePos = Math.Abs(fraction - k) * oversampling;
+                    int entry = (int)tablePos;
+                    sum += input[index] * (weights[entry] + (tablePos - entry) * deltas[entry]);
+                }
+            }
+            output[i] = sum;
+            if (i % step == 0)
+                resampler->Status = (short)(i * 100L / outCount);
+        }
+        resampler->Status = -1;
+    }
+
+    /// <summary>A resampling of a whole wave that runs on its own thread (ResampleStart/ResampleStatus).</summary>
+    private sealed class ResampleJob
+    {
+        public IntPtr Wave;
+        public IntPtr Resampler;
+        public IntPtr[] Outputs;
+        public int InCount;
+        public int OutCount;
+        public volatile int Channel;
+        public volatile bool Done;
+    }
+
+    private static readonly Dictionary<int, ResampleJob> ResampleJobs = new Dictionary<int, ResampleJob>();
+    private static int lastResampleId;
+
+    /// <summary>
+    /// Starts resampling every channel of the wave to newRate; id receives the job for
+    /// ResampleStatus. The wave keeps its samples until ResampleStatus reports the end.
+    /// </summary>
+    internal static short ResampleStart(ref int id, WaveFileDef* wave, int newRate)
+    {
+        double ratio = (double)newRate / wave->SampleRate;
+        var job = new ResampleJob { Wave = (IntPtr)wave, InCount = wave->FrameCount };
+        job.OutCount = (int)Math.Round(job.InCount * ratio);
+        // Below the old rate the cutoff follows the new Nyquist frequency, so nothing folds back.
+        Resampler* resampler = (Resampler*)@new((uint)sizeof(Resampler));
+        ResamplerConstruct(resampler, ratio, 64, 50d, 0.99 * Math.Min(1d, ratio));
+        job.Resampler = (IntPtr)resampler;
+        job.Outputs = new IntPtr[wave->NumChannels];
+        for (int c = 0; c < job.Outputs.Length; c++)
+            job.Outputs[c] = (IntPtr)cop((uint)(job.OutCount * sizeof(double)));
+        lock (ResampleJobs)
+        {
+            id = ++lastResampleId;
+            ResampleJobs[id] = job;
+        }
+        new Thread(RunResampleJob) { Name = "Resampler", IsBackground = true }.Start(job);
+        return 0;
+    }
+
+    private static void RunResampleJob(object state)
+    {
+        var job = (ResampleJob)state;
+        var wave = (WaveFileDef*)job.Wave;
+        var resampler = (Resampler*)job.Resampler;
+        for (int c = 0; c < job.Outputs.Length && !resampler->Abort; c++)
+        {
+            job.Channel = c;
+            ccf(resampler, ChannelData(wave, c), (double*)job.Outputs[c], job.InCount, job.OutCount);
+        }
+        job.Done = true;
+    }
+
+    /// <summary>
+    /// Polls a resampling: percent is its progress, -1 once it has ended. At the end the wave takes
+    /// the new samples (0 is returned), or after a cancel keeps its own (1 is returned).
+    /// </summary>
+    internal static short ResampleStatus(ref int id, short cancel, ref float percent)
+    {
+        ResampleJob job;
+        lock (ResampleJobs)
+        {
+            if (!ResampleJobs.TryGetValue(id, out job))
+            {
+                percent = -1f;
+                return 1;
+            }
+        }
+        var resampler = (Resampler*)job.Resampler;
+        if (cancel != 0)
+            resampler->Abort = true;
+        if (!job.Done)
+        {
+            percent = (job.Channel * 100f + Math.Max((short)0, resampler->Status)) / job.Outputs.Length;
+            return 0;
+        }
+        lock (ResampleJobs)
+            ResampleJobs.Remove(id);
+        id = 0;
+        percent = -1f;
+        short result = 0;
+        if (resampler->Abort)
+        {
+            foreach (IntPtr output in job.Outputs)
+                cor((void*)output);
+            result = 1;
+        }
+        else
+        {
+            var wave = (WaveFileDef*)job.Wave;
+            for (int c = 0; c < job.Outputs.Length; c++)
+                SetChannelData(wave, c, (double*)job.Outputs[c]);
+            wave->FrameCount = job.OutCount;
+        }
+        ResamplerDestruct(resampler);
+        delete(resampler);
+        return result;
+    }
+
+    #endregion
+
+    #region Edits
+
+    internal static double* ChannelData(WaveFileDef* wave, int channel) => ((double**)((byte*)wave + ChannelBuffersOffset))[channel];
+
+    /// <summary>Frees a channel's buffer and puts another in its place.</summary>
+    internal static void SetChannelData(WaveFileDef* wave, int channel, double* data)
+    {
+        double** slot = (double**)((byte*)wave + ChannelBuffersOffset) + channel;
+        if (*slot != null)
+            cor(*slot);
+        *slot = data;
+    }
+
+    /// <summary>
+    /// The range must lie in the wave, as for EditWindow: else ArgumentOutOfRangeException.
+    /// </summary>
+    private static void CheckRange(WaveFileDef* wave, int startSample, int sampleCount)
+    {
+        if (startSample < 0 || startSample > wave->FrameCount)
+            throw new ArgumentOutOfRangeException(nameof(startSample));
+        if (sampleCount < 0 || startSample + sampleCount > wave->FrameCount)
+            throw new ArgumentOutOfRangeException(nameof(sampleCount));
+    }
+
+    /// <summary>Multiplies the range by a factor (below 1 attenuates).</summary>
+    internal static short EditAmplify(WaveFileDef* wave, int startSample, int sampleCount, float amplification)
+    {
+        CheckRange(wave, startSample, sampleCount);
+        for (int c = 0; c < wave->NumChannels; c++)
+        {
+            double* data = ChannelData(wave, c) + startSample;
+            for (int i = 0; i < sampleCount; i++)
+                data[i] *= amplification;
+        }
+        return 0;
+    }
+
+    internal static short EditSilence(WaveFileDef* wave, int startSample, int sampleCount)
+    {
+        CheckRange(wave, startSample, sampleCount);
+        for (int c = 0; c < wave->NumChannels; c++)
+        {
+            double* data = ChannelData(wave, c) + startSample;
+            for (int i = 0; i < sampleCount; i++)
+                data[i] = 0d;
+        }
+        return 0;
+    }
+
+    internal static short EditReverse(WaveFileDef* wave, int startSample, int sampleCount)
+    {
+        CheckRange(wave, startSample, sampleCount);
+        for (int c = 0; c < wave->NumChannels; c++)
+        {
+            double* data = ChannelData(wave, c) + startSample;
+            for (int i = 0, j = sampleCount - 1; i < j; i++, j--)
+                Swap(data + i, data + j);
+        }
+        return 0;
+    }
+
+    /// <summary>Rotates every channel so that startSample becomes the first sample; what was before it moves to the end.</summary>
+    internal static short EditRotate(WaveFileDef* wave, int startSample)
+    {
+        CheckRange(wave, startSample, 0);
+        for (int c = 0; c < wave->NumChannels; c++)
+            RotateSamples(ChannelData(wave, c), wave->FrameCount, startSample);
+        return 0;
+    }
+
+    private static void RotateSamples(double* data, int count, int start)
+    {
+        // Three reversals: [0, start), [start, count), then the whole.
+        for (int i = 0, j = start - 1; i < j; i++, j--) Swap(data + i, data + j);
+        for (int i = start, j = count - 1; i < j; i++, j--) Swap(data + i, data + j);
+        for (int i = 0, j = count - 1; i < j; i++, j--) Swap(data + i, data + j);
+    }
+
+    /// <summary>Keeps only the range.</summary>
+    internal static short EditTrim(WaveFileDef* wave, int startSample, int sampleCount)
+    {
+        CheckRange(wave, startSample, sampleCount);
+        for (int c = 0; c < wave->NumChannels; c++)
+        {
+            double* data = (double*)cop((uint)(Math.Max(sampleCount, 1) * sizeof(double)));
+            Buffer.MemoryCopy(ChannelData(wave, c) + startSample, data, (long)sampleCount * sizeof(double), (long)sampleCount * sizeof(double));
+            SetChannelData(wave, c, data);
+        }
+        wave->FrameCount = sampleCount;
+        return 0;
+    }
+
+    /// <summary>Removes the range; the samples after it move up.</summary>
+    internal static short EditDelete(WaveFileDef* wave, int startSample, int sampleCount)
+    {
+        CheckRange(wave, startSample, sampleCount);
+        int count = wave->FrameCount - sampleCount;
+        int tail = count - startSample;
+        for (int c = 0; c < wave->NumChannels; c++)
+        {
+            double* old = ChannelData(wave, c);
+            double* data = (double*)cop((uint)(Math.Max(count, 1) * sizeof(double)));
+            Buffer.MemoryCopy(old, data, (long)count * sizeof(double), (long)startSample * sizeof(double));
+            Buffer.MemoryCopy(old + startSample + sampleCount, data + startSample, (long)tail * sizeof(double), (long)tail * sizeof(double));
+            SetChannelData(wave, c, data);
+        }
+        wave->FrameCount = count;
+        return 0;
+    }
+
+    /// <summary>
+    /// Moves channel 1 so that its peak falls on channel 0's peak (a circular shift); only for
+    /// stereo waves, else 300 as SwapChannels.
+    /// </summary>
+    internal static short EditAlignChannels(WaveFileDef* wave)
+    {
+        if (wave->NumChannels != 2)
+            return 300;
+        int count = wave->FrameCount;
+        int shift = PeakIndex(ChannelData(wave, 1), count) - PeakIndex(ChannelData(wave, 0), count);
+        RotateSamples(ChannelData(wave, 1), count, (shift % count + count) % count);
+        return 0;
+    }
+
+    private static int PeakIndex(double* data, int count)
+    {
+        int peak = 0;
+        for (int i = 1; i < count; i++)
+            if (Math.Abs(data[i]) > Math.Abs(data[peak]))
+                peak = i;
+        return peak;
+    }
+
+    /// <summary>
+    /// Adds the other wave's samples into this wave, channel by channel (a mono wave feeds both
+    /// channels), over the shorter length.
+    /// </summary>
+    internal static short Add(WaveFileDef* wave, WaveFileDef* other)
+    {
+        int count = Math.Min(wave->FrameCount, other->FrameCount);
+        for (int c = 0; c < wave->NumChannels; c++)
+        {
+            double* data = ChannelData(wave, c);
+            double* add = ChannelData(other, c % other->NumChannels);
+            for (int i = 0; i < count; i++)
+                data[i] += add[i];
+        }
+        return 0;
+    }
+
+    #endregion
+
+    #region Convolution
+
+    /// <summary>
+    /// Linear convolution by overlap-save: output[n] = sum ir[k] input[n - k] for n below
+    /// outCount (at most irCount + inCount - 1 values are nonzero). Blocks of 2^ldn with
+    /// 2^ldn >= 2 x irCount; progress (0..1) is reported after each block and abort is read there.
+    /// </summary>
+    internal static void OverlapSave(double* ir, int irCount, double* input, int inCount, double* output, int outCount, Action<float> progress, Func<bool> abort)
+    {
+        uint ldn = (uint)cmh((uint)Math.Max(irCount, 1)) + 2;
+        int n = 1 << (int)ldn;
+        int hop = n - irCount + 1;
+        double* h = (double*)cop((uint)(n * sizeof(double)));
+        double* block = (double*)cop((uint)(n * sizeof(double)));
+        try
+        {
+            for (int i = 0; i < n; i++)
+                h[i] = i < irCount ? ir[i] : 0d;
+            fht_real_complex_fft(h, ldn);
+            for (int start = 0; start < outCount && !abort(); start += hop)
+            {
+                // The block holds input[start - irCount + 1 ...]; its first irCount - 1 outputs wrap and are dropped.
+                for (int i = 0; i < n; i++)
+                {
+                    long index = (long)start - irCount + 1 + i;
+                    block[i] = index >= 0 && index < inCount ? input[index] : 0d;
+                }
+                fht_real_complex_fft(block, ldn);
+                block[0] *= h[0];
+                block[n / 2] *= h[n / 2];
+                for (int k = 1, k2 = n - 1; k < k2; k++, k2--)
+                {
+                    double re = block[k] * h[k] - block[k2] * h[k2];
+                    double im = block[k] * h[k2] + block[k2] * h[k];
+                    block[k] = re;
+                    block[k2] = im;
+                }
+                fht_complex_real_fft(block, ldn);
+                for (int i = 0; i < hop && start + i < outCount; i++)
+                    output[start + i] = block[irCount - 1 + i] / n;
+                progress((float)Math.Min(1d, (double)(start + hop) / outCount));
+            }
+        }
+        finally
+        {
+            cor(h);
+            cor(block);
+        }
+    }
+
+    #endregion
+}

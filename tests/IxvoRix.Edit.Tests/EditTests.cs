@@ -1,0 +1,206 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
+using IxvoRix;
+using Xunit;
+
+namespace IxvoRix.Edit.Tests
+{
+    public unsafe class EditTests
+    {
+        /// <summary>A wave header with the given channels, as the wave edits find it.</summary>
+        private static WaveFileDef* MakeWave(int rate, params double[][] channels)
+        {
+            var wave = (WaveFileDef*)Module1.@new((uint)sizeof(WaveFileDef));
+            for (int i = 0; i < sizeof(WaveFileDef); i++) ((byte*)wave)[i] = 0;
+            wave->FrameCount = channels[0].Length;
+            wave->NumChannels = (short)channels.Length;
+            wave->SampleRate = rate;
+            for (int c = 0; c < channels.Length; c++)
+            {
+                var data = (double*)Module1.cop((uint)(channels[c].Length * sizeof(double)));
+                Marshal.Copy(channels[c], 0, (IntPtr)data, channels[c].Length);
+                Module1.SetChannelData(wave, c, data);
+            }
+            return wave;
+        }
+
+        private static double[] Samples(WaveFileDef* wave, int channel)
+        {
+            var values = new double[wave->FrameCount];
+            Marshal.Copy((IntPtr)Module1.ChannelData(wave, channel), values, 0, values.Length);
+            return values;
+        }
+
+        private static double[] Ramp(int count) => Enumerable.Range(0, count).Select(i => (double)i).ToArray();
+
+        private static double[] Tone(double frequency, int rate, int count) =>
+            Enumerable.Range(0, count).Select(i => Math.Sin(2 * Math.PI * frequency * i / rate)).ToArray();
+
+        [Fact]
+        public void ResamplingKeepsToneFrequencyAndLengthRatio()
+        {
+            WaveFileDef* wave = MakeWave(48000, Tone(1000, 48000, 4800), Tone(500, 48000, 4800));
+            int id = 0;
+            float percent = 0;
+            Assert.Equal(0, Module1.ResampleStart(ref id, wave, 44100));
+            short rc;
+            do
+            {
+                Thread.Sleep(10);
+                rc = Module1.ResampleStatus(ref id, 0, ref percent);
+            }
+            while (percent >= 0);
+
+            Assert.Equal(0, rc);
+            Assert.Equal(4410, wave->FrameCount);
+            // Away from the ends (where the sinc taps run out) the samples are the same tones at 44100 Hz.
+            double[] expected0 = Tone(1000, 44100, 4410), expected1 = Tone(500, 44100, 4410);
+            double[] actual0 = Samples(wave, 0), actual1 = Samples(wave, 1);
+            for (int i = 200; i < 4210; i++)
+            {
+                Assert.InRange(actual0[i] - expected0[i], -1e-3, 1e-3);
+                Assert.InRange(actual1[i] - expected1[i], -1e-3, 1e-3);
+            }
+        }
+
+        [Fact]
+        public void CancelledResamplingKeepsTheWave()
+        {
+            WaveFileDef* wave = MakeWave(48000, Tone(1000, 48000, 48000));
+            int id = 0;
+            float percent = 0;
+            Module1.ResampleStart(ref id, wave, 96000);
+            short rc;
+            do rc = Module1.ResampleStatus(ref id, 1, ref percent);
+            while (percent >= 0);
+
+            Assert.Equal(1, rc);
+            Assert.Equal(48000, wave->FrameCount);
+            Assert.Equal(Tone(1000, 48000, 48000), Samples(wave, 0));
+        }
+
+        [Fact]
+        public void ConvolvingWithDelayedDeltaDelaysTheInput()
+        {
+            var random = new Random(7);
+            double[] input = Enumerable.Range(0, 5000).Select(_ => random.NextDouble() - 0.5).ToArray();
+            var ir = new double[300];
+            ir[37] = 1;
+            var output = new double[input.Length + ir.Length - 1];
+            fixed (double* pIr = ir, pIn = input, pOut = output)
+                Module1.OverlapSave(pIr, ir.Length, pIn, input.Length, pOut, output.Length, _ => { }, () => false);
+
+            for (int i = 0; i < output.Length; i++)
+            {
+                double expected = i >= 37 && i - 37 < input.Length ? input[i - 37] : 0;
+                Assert.InRange(output[i] - expected, -1e-9, 1e-9);
+            }
+        }
+
+        [Fact]
+        public void ReverseTwiceIsIdentityAndTouchesOnlyTheSelection()
+        {
+            WaveFileDef* wave = MakeWave(48000, Ramp(10), Ramp(10));
+            Module1.EditReverse(wave, 2, 5);
+            Assert.Equal(new double[] { 0, 1, 6, 5, 4, 3, 2, 7, 8, 9 }, Samples(wave, 1));
+            Module1.EditReverse(wave, 2, 5);
+            Assert.Equal(Ramp(10), Samples(wave, 0));
+        }
+
+        [Fact]
+        public void AmplifyAndSilenceChangeOnlyTheSelection()
+        {
+            WaveFileDef* wave = MakeWave(48000, Ramp(6));
+            Module1.EditAmplify(wave, 1, 2, 0.5f);
+            Module1.EditSilence(wave, 4, 2);
+            Assert.Equal(new double[] { 0, 0.5, 1, 3, 0, 0 }, Samples(wave, 0));
+        }
+
+        [Fact]
+        public void DeleteRemovesAndTrimKeepsTheSelection()
+        {
+            WaveFileDef* wave = MakeWave(48000, Ramp(10), Ramp(10));
+            Module1.EditDelete(wave, 2, 3);
+            Assert.Equal(new double[] { 0, 1, 5, 6, 7, 8, 9 }, Samples(wave, 1));
+            Module1.EditTrim(wave, 1, 3);
+            Assert.Equal(new double[] { 1, 5, 6 }, Samples(wave, 0));
+            Assert.Equal(3, wave->FrameCount);
+        }
+
+        [Fact]
+        public void RotateBringsStartSampleToFront()
+        {
+            WaveFileDef* wave = MakeWave(48000, Ramp(6));
+            Module1.EditRotate(wave, 4);
+            Assert.Equal(new double[] { 4, 5, 0, 1, 2, 3 }, Samples(wave, 0));
+        }
+
+        [Fact]
+        public void SelectionOutsideTheWaveIsRefused()
+        {
+            WaveFileDef* wave = MakeWave(48000, Ramp(6));
+            Assert.Throws<ArgumentOutOfRangeException>(() => Module1.EditSilence(wave, 4, 3));
+        }
+
+        [Fact]
+        public void AlignChannelsMovesSecondPeakOntoFirst()
+        {
+            double[] left = new double[8], right = new double[8];
+            left[2] = 1;
+            right[5] = -2;
+            WaveFileDef* stereo = MakeWave(48000, left, right);
+            Assert.Equal(0, Module1.EditAlignChannels(stereo));
+            Assert.Equal(-2, Samples(stereo, 1)[2]);
+            Assert.Equal(300, Module1.EditAlignChannels(MakeWave(48000, left)));
+        }
+
+        [Fact]
+        public void AddSumsMonoIntoBothChannelsOverTheShorterLength()
+        {
+            WaveFileDef* wave = MakeWave(48000, Ramp(4), Ramp(4));
+            Module1.Add(wave, MakeWave(48000, new double[] { 10, 20, 30 }));
+            Assert.Equal(new double[] { 10, 21, 32, 3 }, Samples(wave, 1));
+        }
+
+        [Fact]
+        public void SplitWaveGivesTheChannelGroups()
+        {
+            string name = Path.Combine(Path.GetTempPath(), "edit-split-test.wav");
+            // Four 16-bit channels, three frames: sample value = 10 x frame + channel.
+            using (var writer = new BinaryWriter(File.Create(name)))
+            {
+                writer.Write("RIFF".ToCharArray()); writer.Write(4 + 24 + 8 + 24);
+                writer.Write("WAVEfmt ".ToCharArray()); writer.Write(16);
+                writer.Write((short)1); writer.Write((short)4); writer.Write(8000); writer.Write(8000 * 8); writer.Write((short)8); writer.Write((short)16);
+                writer.Write("data".ToCharArray()); writer.Write(24);
+                for (short frame = 0; frame < 3; frame++)
+                    for (short channel = 0; channel < 4; channel++)
+                        writer.Write((short)(10 * frame + channel));
+            }
+
+            var parts = FileSplitter.SplitWave(name, 2);
+
+            Assert.Equal(2, parts.Count);
+            byte[] second = File.ReadAllBytes(parts[1]);
+            Assert.Equal(2, BitConverter.ToInt16(second, 22));
+            Assert.Equal(4, BitConverter.ToInt16(second, 32));
+            Assert.Equal(new short[] { 2, 3, 12, 13, 22, 23 }, Enumerable.Range(0, 6).Select(i => BitConverter.ToInt16(second, 44 + 2 * i)).ToArray());
+        }
+
+        [Fact]
+        public void DitherStaysWithinItsAmplitude()
+        {
+            double[] input = Enumerable.Range(0, 1000).Select(i => Math.Sin(i * 0.01) * 0.5).ToArray();
+            var output = new short[input.Length];
+            fixed (double* pIn = input)
+            fixed (short* pOut = output)
+                Assert.Equal(1d, Module1.DitherToInt16(pIn, pOut, input.Length, false));
+            // Triangular dither spans one step either way, truncation adds less than one more.
+            for (int i = 0; i < input.Length; i++)
+                Assert.InRange(output[i] - input[i] * 32767, -2, 2);
+        }
+    }
+}
