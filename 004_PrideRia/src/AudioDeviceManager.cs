@@ -16,9 +16,12 @@ using PrideRia.Domain.Audio.None;
 using PrideRia.Services;
 using PrideRia.Services.UI;
 using static IxvoRix.AudioFile;
+using FormatType = IxvoRix.AudioFile.FormatType;
+using CorePlayer = PrideRia.Domain.Audio.Core.CorePlayer;
+using CoreRecorder = PrideRia.Domain.Audio.Core.CoreRecorder;
 
 // ReSharper disable LocalizableElement
-internal sealed class AudioDeviceManager : IDisposable {
+internal sealed partial class AudioDeviceManager : IDisposable {
     private DeviceSetupForm mDeviceSetupForm;
     /// <summary>
     /// Starting from an empty handler means Invoke in OnProgress never meets null, even after every
@@ -79,7 +82,7 @@ internal sealed class AudioDeviceManager : IDisposable {
     }
 
     internal bool HasDeviceSetupName() { 
-        return GetDeviceSetupName() != PersistKeys.DEFAULT;
+        return GetDeviceSetupName() != PrideRia.Domain.Audio.DeviceSetup.DDS_DEFAULT;
     }
 
     internal bool HasExclusiveInput() { 
@@ -120,7 +123,7 @@ internal sealed class AudioDeviceManager : IDisposable {
             var cals = new List<string>();
             try {
                 var calNames = PrideRia.Domain.Audio.DeviceSetup.GetCalibrations();
-                foreach (var deviceName in calNames.Where(deviceName => PrideRia.Domain.Audio.DeviceSetup.LoadAndValidate(deviceName) == PrideRia.Domain.Audio.DeviceSetup.CalibrationType.Playback)) {
+                foreach (var deviceName in calNames.Where(deviceName => PrideRia.Domain.Audio.DeviceSetup.LoadAndValidate(deviceName) == Error.E_OK)) {
                     cals.Add(deviceName);
                 }
             } catch (Exception ex) {
@@ -257,7 +260,7 @@ internal sealed class AudioDeviceManager : IDisposable {
             // "<recorder> 48000", made into a valid file name. An existing non-default name takes
             // its place.
             var defaultName = PathUtil.MakeValidFileName(mSys.Recorder + " " + ((int)GetSampleRate()).ToString(Cultures.InvariantCulture));
-            if (mSys.DeviceSetup.Name != PersistKeys.DEFAULT) {
+            if (mSys.DeviceSetup.Name != PrideRia.Domain.Audio.DeviceSetup.DDS_DEFAULT) {
                 defaultName = mSys.DeviceSetup.Name;
             }
             using (var input = new frmInput(Resources2.StringResource262(), Resources2.StringResource261(), defaultName, null)) {

@@ -83,10 +83,10 @@ internal sealed class AudioFileConverter
       {
         // Bounds are checked before seeking so that a corrupt table throws InvalidDataException
         // instead of causing a bad read.
-        AudioFileConverter.CheckEntryRange(fileStream, reader.entries[0].bro(), reader.entries[0].brq());
-        fileStream.Seek(reader.entries[0].bro(), System.IO.SeekOrigin.Begin);
-        byte[] header = new byte[reader.entries[0].brq()];
-        fileStream.Read(header, 0, (int) reader.entries[0].brq());
+        AudioFileConverter.CheckEntryRange(fileStream, reader.entries[0].GetOffset(), reader.entries[0].GetLength());
+        fileStream.Seek(reader.entries[0].GetOffset(), System.IO.SeekOrigin.Begin);
+        byte[] header = new byte[reader.entries[0].GetLength()];
+        fileStream.Read(header, 0, (int) reader.entries[0].GetLength());
         System.Xml.XmlDocument xmlDocument = new System.Xml.XmlDocument();
         xmlDocument.LoadXml(System.Text.Encoding.Default.GetString(header));
         foreach (System.Xml.XmlNode selectNode in xmlDocument.SelectNodes(ResourceStrings.GetString(-782291283)))
@@ -100,11 +100,11 @@ internal sealed class AudioFileConverter
         }
         for (int index = 1; index < reader.GetEntryCount(); ++index)
         {
-          if (reader.entries[index].brk() > 0 && (!is24Bit && reader.entries[index].brm().EndsWith(ResourceStrings.GetString(-782291414), System.StringComparison.InvariantCultureIgnoreCase) || is24Bit && reader.entries[index].brm().EndsWith(ResourceStrings.GetString(-782291407), System.StringComparison.InvariantCultureIgnoreCase)))
+          if (reader.entries[index].GetChannel() > 0 && (!is24Bit && reader.entries[index].GetName().EndsWith(ResourceStrings.GetString(-782291414), System.StringComparison.InvariantCultureIgnoreCase) || is24Bit && reader.entries[index].GetName().EndsWith(ResourceStrings.GetString(-782291407), System.StringComparison.InvariantCultureIgnoreCase)))
           {
-            AudioFileConverter.CheckEntryRange(fileStream, reader.entries[index].bro(), reader.entries[index].brq());
-            fileStream.Seek(reader.entries[index].bro(), System.IO.SeekOrigin.Begin);
-            int count = (int) reader.entries[index].brq();
+            AudioFileConverter.CheckEntryRange(fileStream, reader.entries[index].GetOffset(), reader.entries[index].GetLength());
+            fileStream.Seek(reader.entries[index].GetOffset(), System.IO.SeekOrigin.Begin);
+            int count = (int) reader.entries[index].GetLength();
             byte[] buffer = new byte[count];
             fileStream.Read(buffer, 0, count);
             filename = PrideRia.Services.PathUtil.NewTempName();

@@ -5,6 +5,7 @@ using PrideRia.App.Settings;
 using PrideRia.Domain;
 using PrideRia.Domain.DSP;
 using PrideRia.Domain.Parameters;
+using Transformer = PrideRia.Domain.DSP.Transformer;
 
 /// <summary>
 /// Estimates a channel's dominant frequency, then its level through a band-pass filter at that

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using PrideRia.Domain.Audio.Core;
+using CorePlayer = PrideRia.Domain.Audio.Core.CorePlayer;
+using CoreRecorder = PrideRia.Domain.Audio.Core.CoreRecorder;
 
 /// <summary>
 /// Each native device is closed right after its id is read, so the returned wrappers are built from

@@ -1,9 +1,5 @@
 using IxvoRix;
 using PrideRia.Domain.Parameters;
-using PrideRia.Provider.BandGen.ValueSource;
-using PrideRia.Services.DerivedCoefs;
-using PrideRia.Services.Octave;
-using PrideRia.Services.OctaveCoefHolder;
 using System;
 
 

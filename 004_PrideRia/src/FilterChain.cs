@@ -1,5 +1,6 @@
 using IxvoRix;
 using PrideRia.Domain.Filter;
+using IEC1260Filter = PrideRia.Domain.Filter.IEC1260Filter;
 
 internal sealed class FilterChain : IFilter
 {

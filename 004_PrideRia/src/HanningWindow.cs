@@ -3,9 +3,9 @@ using System;
 /// <summary>
 /// Evaluated with the 0.54/0.46 coefficients.
 /// </summary>
-sealed class HanningWindow : PrideRia.Domain.Window.Window
+sealed class HammingWindow : PrideRia.Domain.Window.Window
 {
-	public HanningWindow(int n, int nh) : base(n, nh)
+	public HammingWindow(int n, int nh) : base(n, nh)
 	{
 	}
 

@@ -1,8 +1,6 @@
 using IxvoRix;
-using PrideRia.Domain.Compare;
 using PrideRia.Domain.Parameters;
 using PrideRia.Services;
-using PrideRia.Services.Logging;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -6,7 +6,7 @@ using IxvoRix;
 
 using PrideRia;
 using PrideRia.Domain.Parameters;
-using PrideRia.Domain.Parameters.SpeechSpectrum;
+using static PrideRia.Domain.Parameters.SpeechSpectrum;
 using PrideRia.Domain.Stimulus;
 using PrideRia.Services;
 

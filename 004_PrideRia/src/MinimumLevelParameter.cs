@@ -3,7 +3,6 @@ using PrideRia.App.Settings;
 using PrideRia.Domain.Filter;
 using PrideRia.Domain.Parameters;
 using PrideRia.Services;
-using PrideRia.Services.Logging;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -53,7 +52,7 @@ internal class MinimumLevelParameter : Parameter
     {
         // A new spec can switch the parameter between whole-band and per-band, so storage is
         // rebuilt and cleared before any stored value is read again.
-        if (settingsID == PrideRia.Domain.Settings.Names.LMIN_SPEC)
+        if (settingsID == cfg.LminSpec)
         {
             ApplyLevelSpec(Settings.Instance().LminSpec);
             CreateStorage();

@@ -6,6 +6,7 @@ using PrideRia.Domain.Filter;
 using PrideRia.App.Settings;
 using PrideRia.Domain.Parameters;
 using IxvoRix;
+using IEC1260Filter = PrideRia.Domain.Filter.IEC1260Filter;
 
 internal sealed class LevelParameter2 : Parameter {
     private bool isCalculated;

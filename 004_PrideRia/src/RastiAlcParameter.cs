@@ -1,15 +1,10 @@
 using IxvoRix;
 using PrideRia.Domain.Parameters;
-using PrideRia.Provider.BandGen.ValueSource;
-using PrideRia.Services.DerivedCoefs;
-using PrideRia.Services.Octave;
-using PrideRia.Services.OctaveCoefHolder;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
-using PrideRia.Domain.Export;
 
     /// <summary>
     /// This class contains the settings of the RASTI Speech-Alc parameter

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using IxvoRix;
 using PrideRia.Domain.Filter;
 using PrideRia.Domain.Parameters;
-using PrideRia.Domain.Parameters.SpeechSpectrum;
+using static PrideRia.Domain.Parameters.SpeechSpectrum;
 
 // Rapid Speech Transmission Index (RASTI)
 //
@@ -94,17 +94,17 @@ sealed class RastiParameter : Parameter, IRatingFormatter
 
     #region Get Strings
 
-    public string FormatLevel(float f)
+    public string Output(float f)
     {
         return (SpeechIndexCache.GetRatingText(f));
     }
 
-    public string FormatRawValue(float f)
+    public string Interpretation(float f)
     {
         return (SpeechIndexCache.GetIndexLabel(f));
     }
 
-    public bool IsChannelValid(short n)
+    public bool Gradation(short n)
     {
         return (channelValid[n]);
     }

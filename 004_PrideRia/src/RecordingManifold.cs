@@ -6,6 +6,7 @@ using PrideRia.App.Measurement;
 using PrideRia.Domain.Audio;
 using PrideRia.Services;
 using PrideRia.Domain.Audio.BkSlm;
+using BkSlm = PrideRia.Domain.Audio.BkSlm.SoundLevelMeter;
 
 /// <summary>
 /// Delivers live level (buffer 0) and VU (buffer 1) data from the recorder to subscribers, with one

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using IxvoRix;
-using IxvoRix.AudioFile;
+using static IxvoRix.AudioFile;
 using PrideRia.App.Measurement;
 using PrideRia.App.SFD;
 using PrideRia.App.Settings;
@@ -22,6 +22,7 @@ using PrideRia.Domain.Parameters;
 using PrideRia.Domain.Window;
 using PrideRia.Services;
 using PrideRia.Services.UI;
+using Transformer = PrideRia.Domain.DSP.Transformer;
 
 internal sealed partial class SpectrumAnalyzer : IDisposable
 {
@@ -96,6 +97,29 @@ internal sealed partial class SpectrumAnalyzer : IDisposable
     {
         internal int Channel;
         internal float[] Spectrum;
+
+        internal SpectrumFrame Copy()
+        {
+            return new SpectrumFrame { Channel = Channel, Spectrum = (float[])Spectrum.Clone() };
+        }
+    }
+
+    internal enum ProcessState
+    {
+        Off,
+        On,
+        Pause,
+        Stopped = Off,
+        Running = On,
+        Paused = Pause,
+    }
+
+    internal enum ReferenceMode
+    {
+        None,
+        BigSquare,
+        Wallpaper,
+        Custom,
     }
 
     internal enum AveragingMode
@@ -1196,7 +1220,7 @@ internal sealed partial class SpectrumAnalyzer : IDisposable
         {
             AETrace trace = new AETrace();
             trace.Color = GetMaxHoldColor();
-            trace.Style = outputData.Channel == 0 ? AETrace.TraceStyle.line : AETrace.TraceStyle.step;
+            trace.Style = outputData.Channel == 0 ? AETrace.TraceStyle.line : AETrace.TraceStyle.barline;
             trace.LineStyle = DashStyle.Solid;
             trace.Width = GetMaxHoldWidth();
             SetTrace(trace, m_MaxDataBase, outputData.Channel);
@@ -1418,12 +1442,12 @@ internal sealed partial class SpectrumAnalyzer : IDisposable
         // limits from the chosen filters.
         if (level == 1)
         {
-            aeGraph.XScaleType = GetWeighting() == FilterId.Unweighted ? AEGraph.ScaleTypeX.lin1_3 : AEGraph.ScaleTypeX.log1_1;
+            aeGraph.XScaleType = GetWeighting() == FilterId.Unweighted ? AEGraph.ScaleTypeX.octaves : AEGraph.ScaleTypeX.octavesW;
             return;
         }
         if (level == 3)
         {
-            aeGraph.XScaleType = GetWeighting() == FilterId.Unweighted ? AEGraph.ScaleTypeX.lin1_9 : AEGraph.ScaleTypeX.log1_9;
+            aeGraph.XScaleType = GetWeighting() == FilterId.Unweighted ? AEGraph.ScaleTypeX.terts : AEGraph.ScaleTypeX.tertsW;
             return;
         }
         aeGraph.XScaleType = AEGraph.ScaleTypeX.decades;
@@ -1518,7 +1542,7 @@ internal sealed partial class SpectrumAnalyzer : IDisposable
 
             AETrace trace = new AETrace();
             trace.Color = GetReferenceColor();
-            trace.Style = level == 0 ? AETrace.TraceStyle.line : AETrace.TraceStyle.step;
+            trace.Style = level == 0 ? AETrace.TraceStyle.line : AETrace.TraceStyle.barline;
             trace.LineStyle = DashStyle.Solid;
             trace.Width = GetReferenceWidth();
             SetTrace(trace, data1, level);

@@ -82,13 +82,13 @@ sealed class SpeechIntelligibilityParameter2: Domain.Parameters.Parameter, IRati
         }
     }
 
-    public string FormatPrimaryValue(float value) {
+    public string Output(float value) {
         return SpeechIndexCache.GetRatingText(value);
     }
-    public string FormatSecondaryValue(float value) {
+    public string Interpretation(float value) {
         return SpeechIndexCache.GetIndexLabel(value);
     }
-    public bool IsChannelValid(short channel) {
+    public bool Gradation(short channel) {
         return channelPassed[channel];
     }
 }

@@ -71,7 +71,7 @@ internal sealed class SpeechLevelParameter2 : Parameter
             {
                 token.ThrowIfCancellationRequested();
 
-                var (level, _) = spSpectrumCalculator.GetSpeechLevels(channel, filterId,
+                var (level, _, _) = spSpectrumCalculator.GetSpeechLevels(channel, filterId,
           PrideRia.Domain.Parameters.SpeechSpectrum.SpeechType.ISO3382Omni);
                 progressCounter.ReportStep();
 
@@ -95,7 +95,7 @@ internal sealed class SpeechLevelParameter2 : Parameter
             {
                 token.ThrowIfCancellationRequested();
 
-                var (level, _) = spSpectrumCalculator.GetSpeechLevels(channel, filterId,
+                var (level, _, _) = spSpectrumCalculator.GetSpeechLevels(channel, filterId,
           PrideRia.Domain.Parameters.SpeechSpectrum.SpeechType.ISO3382Echo);
                 progressCounter.ReportStep();
 

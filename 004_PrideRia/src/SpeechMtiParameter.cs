@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using PrideRia.Domain.Parameters;
 using IxvoRix;
 using PrideRia.App.Settings;
-using PrideRia.Domain.Parameters.SpeechSpectrum;
+using static PrideRia.Domain.Parameters.SpeechSpectrum;
 
 internal sealed class SpeechMtiParameter : Parameter
 {

@@ -1,6 +1,6 @@
 using PrideRia;
 using PrideRia.Domain.Parameters;
-using PrideRia.Domain.Parameters.SpeechSpectrum;
+using static PrideRia.Domain.Parameters.SpeechSpectrum;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -166,19 +166,19 @@ internal class SpeechTransmissionIndexParameter : Parameter, IRatingFormatter
 		}
 	}
 
-	public string FormatAsText(float stiUser)
+	public string Output(float stiUser)
 	{
 		return SpeechIndexCache.GetRatingText(stiUser);
 	}
 
 
-	public string FormatAsLabel(float stiUser)
+	public string Interpretation(float stiUser)
 	{
 		return SpeechIndexCache.GetIndexLabel(stiUser);
 	}
 
 
-	public bool IsChannelValid(short chnl)
+	public bool Gradation(short chnl)
 	{
 		return channelValid[chnl];
 	}

@@ -81,19 +81,19 @@ internal sealed class SpeechTransmissionIndexParameter2 : Parameter, IRatingForm
 	}
 
 	// E-value from reference Modulation Index
-	public string FormatRating(float val)
+	public string Output(float val)
 	{
 		return SpeechIndexCache.GetRatingText(val);
 	}
 
 	// S-value for pda file output
-	public string FormatRatingDescription(float val)
+	public string Interpretation(float val)
 	{
 		return SpeechIndexCache.GetIndexLabel(val);
 	}
 
 	// Return ChValid option for Core.
-	public bool IsChannelValid(short ch)
+	public bool Gradation(short ch)
 	{
 		return channelValid[ch];
 	}

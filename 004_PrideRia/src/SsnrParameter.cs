@@ -7,7 +7,7 @@ using IxvoRix;
 using PrideRia;
 using PrideRia.App.Settings;
 using PrideRia.Domain.Parameters;
-using PrideRia.Domain.Parameters.SpeechSpectrum;
+using static PrideRia.Domain.Parameters.SpeechSpectrum;
 using PrideRia.Services;
 
 internal sealed class SsnrParameter : Parameter

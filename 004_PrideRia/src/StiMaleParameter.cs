@@ -23,7 +23,7 @@ internal sealed class StiMaleParameter : SpeechTransmissionIndexParameter
     /// </summary>
     internal override void NotifyBaseSettingChanged(string settingName)
     {
-        if (SpeechIndexCache.GetInstance(audioFile).IsSettingRelevant(settingName))
+        if (SpeechIndexCache.GetInstance(_af).IsSettingRelevant(settingName))
         {
             base.Clear();
             return;

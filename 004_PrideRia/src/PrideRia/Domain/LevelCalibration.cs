@@ -71,7 +71,7 @@ namespace PrideRia.Domain
             // Sensitivity is stored as the negated file gain, and CopyToFile negates it again, so
             // a gain of 12 is held as -12 and written back as 12.
             for (short i = 0; i < Channels; i++)
-                _Sens[i] = -af.GainLvlCal[i];
+                _Sens[i] = -af.get_GainLvlCal(i);
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace PrideRia.Domain
             // stored channels in turn, so with 2 stored and 4 in the file, file channels 2 and 3
             // take channels 0 and 1.
             for (short i = 0; i < af.Channels; i++)
-                af.GainLvlCal[i] = -this.GetSensitivity((short)(i % Channels));
+                af.set_GainLvlCal(i, -this.GetSensitivity((short)(i % Channels)));
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using IxvoRix;
 using PrideRia.Domain.Parameters;
 using PrideRia.Services;
 using System.Windows;
-using PrideRia.Domain.Processing.Filters;
 using PrideRia.App.Settings;
 using System.Drawing;
 

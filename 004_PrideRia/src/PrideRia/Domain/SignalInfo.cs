@@ -198,7 +198,7 @@ namespace PrideRia.Domain
                 double slope, intercept, std;
                 // The fit runs over the whole window in dB per sample; multiplying by the sample
                 // rate gives dB per second.
-                if (MathUtil.CalcSlope(vt, 0, Length - 1, out slope, out intercept, out std) == CalvevanMathError.DMATH_ERR_NONE)
+                if (MathUtil.CalcSlope(vt, 0, Length - 1, out slope, out intercept, out std) == Error.E_OK)
                 {
                     ci.SlopeValue = (float)(slope * mAf.SampleRate);
                     if (Math.Abs(ci.SlopeValue) > double.Epsilon)

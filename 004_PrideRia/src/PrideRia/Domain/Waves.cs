@@ -1,4 +1,3 @@
-using PrideRia.Dialogs;
 using PrideRia.Services;
 using System;
 using System.Collections.Generic;

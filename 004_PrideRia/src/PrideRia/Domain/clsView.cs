@@ -77,11 +77,11 @@ namespace PrideRia.Domain
         {
             get
             {
-                return m_ViewHandler.View;
+                return (clsView.ViewType)m_ViewHandler.View;
             }
             set
             {
-                if (m_ViewHandler.View != value)
+                if (m_ViewHandler.View != (ViewHandler.ViewType)value)
                 {
                     // Switching between the time views and the spectrum/phase views changes which
                     // sample range is processed. m_NewRange makes ReProcess reset that range.
@@ -745,7 +745,7 @@ namespace PrideRia.Domain
                             text = string.Format("ch {0}; ", channel + 1);
                         }
 
-                        text += string.Format("{0} domain; ", GetViewText(m_ViewHandler.View));
+                        text += string.Format("{0} domain; ", GetViewText((clsView.ViewType)m_ViewHandler.View));
 
                         if (IsTimeDomain)
                         {
@@ -831,7 +831,7 @@ namespace PrideRia.Domain
                             // Example: -60 dB gives 10^-6.
                             float noise = (float)Math.Pow(10.0, rt.GetNoise(channel, FilterType) / 10.0);
                             m_ViewHandler.set_Noise(channel, noise);
-                            m_ViewHandler.set_T60(channel, (float)par.GetValue(channel, FilterType));
+                            m_ViewHandler[channel] = (float)par.GetValue(channel, FilterType);
                         }
                     }
                     
@@ -1048,26 +1048,26 @@ namespace PrideRia.Domain
                 switch (view)
                 {
                     case clsView.ViewType.VIEW_PRESSURE:
-                        viewHandler = new ViewPressure(m_AudioFile.AudioHandle.ToInt32());
+                        viewHandler = new ViewPressure(m_AudioFile.AudioHandle);
                         break;
                     case clsView.ViewType.VIEW_ETC:
-                        viewHandler = new ViewEtc(m_AudioFile.AudioHandle.ToInt32());
+                        viewHandler = new ViewEtc(m_AudioFile.AudioHandle);
                         break;
                     case clsView.ViewType.VIEW_FORWARD:
-                        viewHandler = new ViewForward(m_AudioFile.AudioHandle.ToInt32());
+                        viewHandler = new ViewForward(m_AudioFile.AudioHandle);
                         break;
                     case clsView.ViewType.VIEW_DECAY:
-                        viewHandler = new ViewDecay(m_AudioFile.AudioHandle.ToInt32());
+                        viewHandler = new ViewDecay(m_AudioFile.AudioHandle);
                         break;
                     case clsView.ViewType.VIEW_SPECTRUM:
-                        viewHandler = new ViewSpectrum(m_AudioFile.AudioHandle.ToInt32());
+                        viewHandler = new ViewSpectrum(m_AudioFile.AudioHandle);
 						// Spectrum and phase share one stored X-axis scale, written by XScaleType
 						// only for LIN, OLOG and DLOG.
 						viewHandler.XAxisScale = setting.ReadSetting<XAxis.XAxisScaleType>("UI:Xaxis:Freq", XAxis.XAxisScaleType.LIN);
 
                         break;
                     case clsView.ViewType.VIEW_PHASE:
-                        viewHandler = new ViewPhase(m_AudioFile.AudioHandle.ToInt32());
+                        viewHandler = new ViewPhase(m_AudioFile.AudioHandle);
 						viewHandler.XAxisScale = setting.ReadSetting<XAxis.XAxisScaleType>("UI:Xaxis:Freq", XAxis.XAxisScaleType.LIN);
 
                         break;
@@ -1085,7 +1085,7 @@ namespace PrideRia.Domain
                     {
                         viewHandler.TraceColor = setting.Color[(int)Settings.Settings.ColorType.COLOR_TIME];
                     }
-					m_AudioFile.get_IRStart(0);
+					_ = m_AudioFile[0];
                 }
                 else
                 {

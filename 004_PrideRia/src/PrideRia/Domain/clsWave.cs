@@ -718,21 +718,21 @@ namespace PrideRia.Domain
             if (channel < m_AudioFile.Channels)
             {
                 Parameter parameter = PrideRia.Domain.Parameters.ParameterFactory.Instance().Create(ParamType.PAR_IRSTART, AudioFile);
-                result = (float)(parameter.GetValue(channel) / m_AudioFile.SampleRate);
+                result = (float)(parameter.GetValue(channel, FilterId.NO_FILTER) / m_AudioFile.SampleRate);
             }
             return result;
         }
 
         public float GetGainIntCha(short channel)
         {
-            return m_AudioFile.GainIntCha[channel];
+            return m_AudioFile.get_GainIntCha(channel);
         }
 
         public void SetGainIntCha(short channel, float value)
         {
-            if ((double)m_AudioFile.GainIntCha[channel] != (double)value)
+            if ((double)m_AudioFile.get_GainIntCha(channel) != (double)value)
             {
-                m_AudioFile.GainIntCha[channel] = value;
+                m_AudioFile.set_GainIntCha(channel, value);
                 ResetFlags();
                 Changed = true;
             }
@@ -740,14 +740,14 @@ namespace PrideRia.Domain
 
         public float GetGainExtCha(short channel)
         {
-            return m_AudioFile.GainExtCha[channel];
+            return m_AudioFile.get_GainExtCha(channel);
         }
 
         public void SetGainExtCha(short channel, float value)
         {
-            if ((double)m_AudioFile.GainExtCha[channel] != (double)value)
+            if ((double)m_AudioFile.get_GainExtCha(channel) != (double)value)
             {
-                m_AudioFile.GainExtCha[channel] = value;
+                m_AudioFile.set_GainExtCha(channel, value);
                 ResetFlags();
                 Changed = true;
             }
@@ -755,14 +755,14 @@ namespace PrideRia.Domain
 
         public float GetGainSysCal(short channel, FilterId index)
         {
-            return m_AudioFile.GetGainSysCal(channel, index);
+            return m_AudioFile.get_GainSysCal(channel, index);
         }
 
         public void SetGainSysCal(short channel, FilterId index, float value)
         {
-            if ((double)m_AudioFile.GetGainSysCal(channel, index) != (double)value)
+            if ((double)m_AudioFile.get_GainSysCal(channel, index) != (double)value)
             {
-                m_AudioFile.SetGainSysCal(channel, index, value);
+                m_AudioFile.set_GainSysCal(channel, index, value);
                 ResetFlags();
                 Changed = true;
             }
@@ -770,14 +770,14 @@ namespace PrideRia.Domain
 
         public float GetGainCalLvl(short channel)
         {
-            return m_AudioFile.GainLvlCal[channel];
+            return m_AudioFile.get_GainLvlCal(channel);
         }
 
         public void SetGainCalLvl(short channel, float value)
         {
-            if ((double)m_AudioFile.GainLvlCal[channel] != (double)value)
+            if ((double)m_AudioFile.get_GainLvlCal(channel) != (double)value)
             {
-                m_AudioFile.GainLvlCal[channel] = value;
+                m_AudioFile.set_GainLvlCal(channel, value);
                 ResetFlags();
                 Changed = true;
             }
@@ -785,7 +785,7 @@ namespace PrideRia.Domain
 
         public float TotalGain(short channel)
         {
-            return m_AudioFile.TotalGain(channel);
+            return m_AudioFile.get_TotalGain(channel);
         }
 
         /// <summary>

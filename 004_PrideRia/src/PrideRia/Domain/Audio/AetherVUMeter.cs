@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Threading;
-using PrideRia.Education;
 using PrideRia.Services;
 
 namespace PrideRia.Domain.Audio

@@ -5,9 +5,10 @@ namespace PrideRia.Domain.Audio
 	using System.IO;
 	using System.Linq;
 	using IxvoRix;
-	using IxvoRix.AudioFile;
+	using static IxvoRix.AudioFile;
 	using Services;
 	using CoreAPI = IxvoRix;
+	using FormatType = IxvoRix.AudioFile.FormatType;
 
 	/// <summary>
 	/// A named audio device setup with its input and output settings and its level and system

@@ -8,6 +8,7 @@ using RateType = IxvoRix.AudioFile.RateType;
 using StimulusType = IxvoRix.AudioFile.StimulusType;
 using PrideRia.Domain.Stimulus;
 using PrideRia.Services;
+using StimulusPlayer = PrideRia.Domain.Stimulus.StimulusPlayer;
 
 namespace PrideRia.Domain.Audio
 {

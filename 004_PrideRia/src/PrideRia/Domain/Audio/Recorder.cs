@@ -5,7 +5,6 @@ using PrideRia.Services;
 using System.Diagnostics;
 using System.Net;
 using System.Windows.Forms;
-using PrideRia.Domain.Devices;
 using IxvoRix;
 using PrideRia.Domain.Stimulus;
 using PrideRia.App.Settings;
@@ -49,7 +48,7 @@ namespace PrideRia.Domain.Audio
         public event System.EventHandler InputBusy = new System.EventHandler(delegate { return; });
         public event System.EventHandler RecordingComplete = new System.EventHandler(delegate { return; });
 		public event System.EventHandler<ProgressEventArgs> ProgressEvent = delegate { };
-        public event System.EventHandler<IxvoRix.CollectionEventArgs> RecorderUpdateEvent = delegate { };
+        public event System.EventHandler<CollectionEventArgs> RecorderUpdateEvent = delegate { };
 
         protected Recorder()
         {
@@ -185,7 +184,7 @@ namespace PrideRia.Domain.Audio
             get {return (IsAether || IsSlm);}
         }
 
-        protected virtual void OnRecorderUpdate (object sender, IxvoRix.CollectionEventArgs e)
+        protected virtual void OnRecorderUpdate (object sender, CollectionEventArgs e)
         {
             Trace.TraceInformation("Recorder.OnRecorderUpdate");
             RecorderUpdateEvent (sender, e);

@@ -13,6 +13,10 @@ using PrideRia.Domain.Audio.None;
 using PrideRia.Services;
 using System.Collections.Generic;
 using PrideRia.Domain.Audio.Amphion;
+using AsioPlayer = PrideRia.Domain.Audio.Asio.AsioPlayer;
+using AsioRecorder = PrideRia.Domain.Audio.Asio.AsioRecorder;
+using CorePlayer = PrideRia.Domain.Audio.Core.CorePlayer;
+using CoreRecorder = PrideRia.Domain.Audio.Core.CoreRecorder;
 
 namespace PrideRia.Domain.Audio
 {

@@ -1,4 +1,3 @@
-using App.Class;
 using PrideRia.App.Settings;
 using System;
 using System.Text;
@@ -185,7 +184,7 @@ namespace PrideRia.Domain.Filter
             return filterFc < 0.49 * Math.Pow(log10Value, -0.5 / order);
         }
 
-        static public bool IsOctaveFilter(IxvoRix.FilterId FilterIndex)
+        static public bool IsOctaveFilter(this IxvoRix.FilterId FilterIndex)
         {
             return FilterIndex <= IxvoRix.FilterId.FullOctave;
         }

@@ -32,8 +32,8 @@ namespace PrideRia.Domain.Parameters
                 Clear();
                 // Marks the file's stored start for both channels as unknown (-1), so it gets
                 // recomputed after a background-correction change.
-                _af?.set_IRStart(0, -1);
-                _af?.set_IRStart(1, -1);
+                if (_af != null) _af[0] = -1;
+                if (_af != null) _af[1] = -1;
             }
             else
                 OnBaseSettingChanged(name);

@@ -65,7 +65,7 @@ namespace PrideRia.Domain.Parameters
             { ParamType.PAR_RT_CC, typeof(ReverbTimeBestFitParameter) },
             { ParamType.PAR_C, typeof(ReverbParameter) },
             { ParamType.PAR_BR_RT, typeof(BassRatioParameter) },
-            { ParamType.PAR_TR_RT, typeof(TrebleRatioParameter) },
+            { ParamType.PAR_TR_RT, typeof(ReverbTimeParameter) },
             { ParamType.PAR_INR, typeof(ImpulseToNoiseParameter) },
             { ParamType.PAR_INRA, typeof(ThirdOctaveLevelParameter) },
             { ParamType.PAR_PNR, typeof(PnrParameter) },

@@ -11,7 +11,7 @@ namespace PrideRia.Domain.Parameters
     {
 
         public enum SpeechType : int { ISO3382Omni, ISO3382Echo, BB93Normal, BB93Raised, Echo, Male2020, Male, Female, Rasti,
-            ANSINormal, ANSIRaised, ANSILoud, ANSIShout };
+            ANSINormal, ANSIRaised, ANSILoud, ANSIShout, A1_1_6 = ISO3382Echo, A2_1_9 = ISO3382Omni };
 
         /// <summary>
         /// Octave tables have 10 entries, one per band from Oct_31 to Oct_16k; a zero marks a band

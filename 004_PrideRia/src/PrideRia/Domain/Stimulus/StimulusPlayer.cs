@@ -8,6 +8,8 @@ using static IxvoRix.FilterId;
 
 using PrideRia.App;
 using PrideRia.Services;
+using FormatType = IxvoRix.AudioFile.FormatType;
+using Settings = PrideRia.App.Settings;
 
 namespace PrideRia.Domain.Stimulus
 {
@@ -48,7 +50,7 @@ namespace PrideRia.Domain.Stimulus
                 // The previous sequence is disposed before it is replaced, so a second call
                 // without StopStimulus does not leak it.
                 _playSeq?.Dispose();
-                _playSeq = new Sequence(format, channels, (1 << logN), sampleRate);
+                _playSeq = new Sequence((IxvoRix.FormatType)format, channels, (1 << logN), sampleRate);
 
                 if (err == Error.E_OK)
                 {
@@ -118,7 +120,7 @@ namespace PrideRia.Domain.Stimulus
                 return null;
             }
 
-            Sequence fader = new Sequence(FormatType.SHORT, 1, faderFrames, (int) sampleRate);
+            Sequence fader = new Sequence(IxvoRix.FormatType.SHORT, 1, faderFrames, (int) sampleRate);
 
             for (int i = 0; i < faderFrames; i++)
             {

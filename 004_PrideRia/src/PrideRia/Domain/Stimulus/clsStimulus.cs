@@ -6,6 +6,7 @@ using static IxvoRix.AudioFile;
 
 using PrideRia.App;
 using PrideRia.Services;
+using Settings = PrideRia.App.Settings;
 
 namespace PrideRia.Domain.Stimulus
 {

@@ -15,7 +15,7 @@ namespace PrideRia.Domain.Window
                     w = new RectangularWindow(size, fs);
                     break;
                 case WindowType.hanning:
-                    w = new HanningWindow(size, fs);
+                    w = new HannWindow(size, fs);
                     break;
                 case WindowType.hamming:
                     w = new HammingWindow(size, fs);
@@ -27,7 +27,7 @@ namespace PrideRia.Domain.Window
                     w = new BlackmanHarrisWindow(size, fs);
                     break;
                 case WindowType.hft116d:
-                    w = new Hft116dWindow(size, fs);
+                    w = new FlatTopWindow(size, fs);
                     break;
                 // Unlisted types fall back to rectangular instead of returning null.
                 default:

@@ -298,8 +298,8 @@ namespace PrideRia.Domain.Audio.Aether
                 {
                     // Float32 at the device sample rate, with _samples frames taken from the last
                     // StartRecording.
-                    recording = new Sequence(AudioFile.FormatType.FORMAT_FLOAT32, (short)_dirLink.Count, _samples,
-                        LifCtrl.twoPi * 1000d / (double)AetherAudio.SAMPLERATE);
+                    recording = new Sequence(IxvoRix.FormatType.FORMAT_FLOAT32, (short)_dirLink.Count, _samples,
+                        AetherAudio.SampleRate);
                     for (ch = 0; ch < (short)_dirLink.Count; ch++)
                     {
                         if (!String.IsNullOrEmpty(fileNames[ch]))

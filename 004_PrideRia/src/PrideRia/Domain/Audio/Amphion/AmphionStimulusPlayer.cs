@@ -3,11 +3,12 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using IxvoRix;
-using IxvoRix.AudioFile;
+using static IxvoRix.AudioFile;
 using PrideRia.App.Settings;
 using PrideRia.Domain.Stimulus;
 using PrideRia.Services;
 using FormatType = IxvoRix.AudioFile.FormatType;
+using StimulusPlayer = PrideRia.Domain.Stimulus.StimulusPlayer;
 
 namespace PrideRia.Domain.Audio.Amphion
 {

@@ -1,5 +1,5 @@
 using IxvoRix;
-using IxvoRix.AudioFile;
+using static IxvoRix.AudioFile;
 using PrideRia.Services;
 using FormatType = IxvoRix.AudioFile.FormatType;
 

@@ -1,4 +1,3 @@
-using PrideRia.Core.Framework;
 using PrideRia.Domain;
 using System;
 using System.Collections.Generic;
