@@ -192,11 +192,11 @@ internal partial class Module1
 
     internal static unsafe void ccr(BlueFilter* a)
     {
-        // Passes the four ints held at offsets 0, 4, 8 and 12, one at a time, to cor.
-        cor(*(void**)a);
-        cor(*(void**)((byte*)a + 4));
-        cor(*(void**)((byte*)a + 8));
-        cor(*(void**)((byte*)a + 12));
+        // Frees the four stage arrays.
+        cor(a->Alpha);
+        cor(a->Ia0);
+        cor(a->Ia1);
+        cor(a->Prev);
     }
 
     internal static unsafe void ccv(FemaleFilter* a)

@@ -16,14 +16,11 @@ internal unsafe partial class Module1
     internal static int cmg(uint n) => FloorLog2(n);
     internal static int cme(double value) => RoundToInt(value);
 
-    internal static void ceb(RastiFilter* a) { throw new NotImplementedException(); }
     internal static int ceh(TriggerFilter* a, double* buffer, int count) { throw new NotImplementedException(); }
 
     // Random numbers (Mersenne twister).
     internal static Mersenne* cmk(Mersenne* a, uint seed) => Mersenne_Construct(a, seed);
     internal static double cmo(Mersenne* a) => Mersenne_random(a);
-    internal static void Mersenne_seed(Mersenne* a, uint seed) { throw new NotImplementedException(); }
-    internal static double Mersenne_random(Mersenne* a) { throw new NotImplementedException(); }
 
     // Core Audio objects.
     internal static void ceq(CoreVolume* a) { throw new NotImplementedException(); }

@@ -221,6 +221,5 @@ namespace IxvoRix
             Module1.cor(buffer);
             mls?.Dispose();
         }
-        public static void MLS_Correlation(int logN, double* buffer, double scale) { throw new System.NotImplementedException(); }
     }
 }

@@ -307,6 +307,9 @@ namespace IxvoRix
             }
             GC.KeepAlive(this);
         }
-        private string GetSpeechSignal() { throw new NotImplementedException(); }
+        /// <summary>
+        /// The speech stimulus file, in the install folder beside the echo stimuli.
+        /// </summary>
+        private string GetSpeechSignal() => new string(Module1.GetInstallDir()) + "speech.wav";
     }
 }

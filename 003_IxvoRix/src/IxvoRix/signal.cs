@@ -279,11 +279,9 @@ namespace IxvoRix {
 			}
 			return result;
 		}
-		public static short GenerateMLS(Sequence pSeq) { throw new NotImplementedException(); }
-		private static unsafe double* GetPinkMLS(int logN, int sampleRate, bool large) { throw new NotImplementedException(); }
 	}
 
-    public class Sweep {
+    public partial class Sweep {
 		/// <summary>
 		/// Writes the lower and upper frequency limits of the sweep for a stimulus type. For the
 		/// widening types the edges are offset by 10^0.15 (about 1.41, half an octave), so the
@@ -489,8 +487,6 @@ namespace IxvoRix {
 			}
 			return (UInt32)SampleCount;
 		}
-		public static short GenerateSweep(AudioFile.StimulusType stimulus, Sequence pSeq) { throw new NotImplementedException(); }
-		public static short WriteSweep(AudioFile.StimulusType stimulus, int sampleRate) { throw new NotImplementedException(); }
 	}
 
 	public class Impuls
@@ -846,6 +842,5 @@ namespace IxvoRix {
         private double _ergNoise;
         private static int Guard = 25;
         private unsafe Transformer* _tr;
-        private unsafe Tuple<short, int, double> CalculatePnr(Sequence seq, double* pData, int length, short type) { throw new NotImplementedException(); }
     }
 }

@@ -78,15 +78,8 @@ namespace IxvoRix
     internal struct CoreVolume { }
     internal struct AvrtWrapper { }
     internal struct TriggerFilter { }
-    internal struct RastiFilter { }
-    internal struct PinkFilter { }
-    internal struct BLPinkFilter { }
-    internal struct BlueFilter { }
-    internal struct MaleFilter { }
-    internal struct FemaleFilter { }
     internal struct LowPass { }
     internal struct HighPass { }
-    internal struct Mersenne { }
     internal struct Bignum { }
     internal struct BKHasp { }
     internal struct BKLicense { internal enum TKeyType { } }
