@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading;
 using IxvoRix;
-
-[assembly: InternalsVisibleTo("IxvoRix.Edit.Tests")]
 
 namespace IxvoRix
 {
@@ -424,6 +421,271 @@ internal unsafe partial class Module1
             cor(h);
             cor(block);
         }
+    }
+
+    #endregion
+
+    #region Results as new wave files
+
+    /// <summary>A zeroed header with the file name at its start, where AudioFile keeps it.</summary>
+    private static WaveFileDef* NewWave(string fileName)
+    {
+        var wave = (WaveFileDef*)@new((uint)sizeof(WaveFileDef));
+        for (int i = 0; i < sizeof(WaveFileDef); i++)
+            ((byte*)wave)[i] = 0;
+        SetWaveName(wave, fileName);
+        return wave;
+    }
+
+    private static void SetWaveName(WaveFileDef* wave, string fileName)
+    {
+        IntPtr text = Marshal.StringToCoTaskMemAnsi(fileName);
+        strncpy_s((sbyte*)wave, 260u, (sbyte*)text, uint.MaxValue);
+        Marshal.FreeCoTaskMem(text);
+    }
+
+    /// <summary>Reads a wave file into a new header; null when it cannot be read.</summary>
+    private static WaveFileDef* OpenWaveFile(string fileName, out short result)
+    {
+        WaveFileDef* wave = NewWave(fileName);
+        result = OpenWave(wave);
+        if (result == 0)
+            return wave;
+        FreeWave(wave);
+        return null;
+    }
+
+    /// <summary>A copy of the header (its metadata) under another name, with channels zeroed buffers of count samples.</summary>
+    private static WaveFileDef* CopyWave(WaveFileDef* wave, string fileName, int channels, int count)
+    {
+        var copy = (WaveFileDef*)@new((uint)sizeof(WaveFileDef));
+        Buffer.MemoryCopy(wave, copy, sizeof(WaveFileDef), sizeof(WaveFileDef));
+        SetWaveName(copy, fileName);
+        copy->NumChannels = (short)channels;
+        copy->FrameCount = count;
+        for (int c = 0; c < 2; c++)
+        {
+            double* data = null;
+            if (c < channels)
+            {
+                data = (double*)cop((uint)(Math.Max(count, 1) * sizeof(double)));
+                for (int i = 0; i < count; i++)
+                    data[i] = 0d;
+            }
+            ((double**)((byte*)copy + ChannelBuffersOffset))[c] = data;
+        }
+        return copy;
+    }
+
+    private static void FreeWave(WaveFileDef* wave)
+    {
+        for (int c = 0; c < 2; c++)
+            SetChannelData(wave, c, null);
+        delete(wave);
+    }
+
+    /// <summary>Saves a result under its own name in the default format, then frees it.</summary>
+    private static short SaveResult(WaveFileDef* result)
+    {
+        short rc = SaveWaveDefault(result, (sbyte*)result);
+        FreeWave(result);
+        return rc;
+    }
+
+    /// <summary>Writes the selection as a wave file (the clip that a paste inserts).</summary>
+    internal static short EditCopy(WaveFileDef* wave, int startSample, int sampleCount, string fileName)
+    {
+        CheckRange(wave, startSample, sampleCount);
+        WaveFileDef* clip = CopyWave(wave, fileName, wave->NumChannels, sampleCount);
+        for (int c = 0; c < wave->NumChannels; c++)
+            Buffer.MemoryCopy(ChannelData(wave, c) + startSample, ChannelData(clip, c), (long)sampleCount * sizeof(double), (long)sampleCount * sizeof(double));
+        return SaveResult(clip);
+    }
+
+    /// <summary>Inserts a wave file's samples before startSample (a mono file feeds both channels).</summary>
+    internal static short EditInsertFile(WaveFileDef* wave, int startSample, string fileName)
+    {
+        CheckRange(wave, startSample, 0);
+        WaveFileDef* insert = OpenWaveFile(fileName, out short rc);
+        if (insert == null)
+            return rc;
+        int length = insert->FrameCount, count = wave->FrameCount + length;
+        for (int c = 0; c < wave->NumChannels; c++)
+        {
+            double* old = ChannelData(wave, c);
+            double* data = (double*)cop((uint)(Math.Max(count, 1) * sizeof(double)));
+            Buffer.MemoryCopy(old, data, (long)count * sizeof(double), (long)startSample * sizeof(double));
+            Buffer.MemoryCopy(ChannelData(insert, c % insert->NumChannels), data + startSample, (long)length * sizeof(double), (long)length * sizeof(double));
+            Buffer.MemoryCopy(old + startSample, data + startSample + length, (long)(count - startSample - length) * sizeof(double), (long)(count - startSample - length) * sizeof(double));
+            SetChannelData(wave, c, data);
+        }
+        wave->FrameCount = count;
+        FreeWave(insert);
+        return 0;
+    }
+
+    /// <summary>One channel of the wave as a mono wave file.</summary>
+    internal static short ExtractChannel(WaveFileDef* wave, short channel, string newName)
+    {
+        WaveFileDef* result = CopyWave(wave, newName, 1, wave->FrameCount);
+        Buffer.MemoryCopy(ChannelData(wave, channel), ChannelData(result, 0), (long)wave->FrameCount * sizeof(double), (long)wave->FrameCount * sizeof(double));
+        return SaveResult(result);
+    }
+
+    /// <summary>
+    /// A stereo wave file of two mono waves: the first as channel 0, the second as channel 1, over
+    /// the first one's length.
+    /// </summary>
+    private static short JoinChannels(WaveFileDef* first, WaveFileDef* second, string newName)
+    {
+        int count = first->FrameCount;
+        WaveFileDef* result = CopyWave(first, newName, 2, count);
+        Buffer.MemoryCopy(ChannelData(first, 0), ChannelData(result, 0), (long)count * sizeof(double), (long)count * sizeof(double));
+        int length = Math.Min(count, second->FrameCount);
+        Buffer.MemoryCopy(ChannelData(second, 0), ChannelData(result, 1), (long)count * sizeof(double), (long)length * sizeof(double));
+        return SaveResult(result);
+    }
+
+    /// <summary>The wave (channel 0) joined with a mono wave file as channel 1.</summary>
+    internal static short MergeChannel(WaveFileDef* wave, string fileName, string newName)
+    {
+        WaveFileDef* other = OpenWaveFile(fileName, out short rc);
+        if (other == null)
+            return rc;
+        rc = JoinChannels(wave, other, newName);
+        FreeWave(other);
+        return rc;
+    }
+
+    /// <summary>A test and a reference recording joined as one stereo wave file (test in channel 0).</summary>
+    internal static short CombineFiles(string newName, string testName, string referenceName)
+    {
+        WaveFileDef* test = OpenWaveFile(testName, out short rc);
+        if (test == null)
+            return rc;
+        WaveFileDef* reference = OpenWaveFile(referenceName, out rc);
+        if (reference != null)
+        {
+            rc = JoinChannels(test, reference, newName);
+            FreeWave(reference);
+        }
+        FreeWave(test);
+        return rc;
+    }
+
+    /// <summary>Adds the wave file mixName into the wave file fileName and saves the sum there.</summary>
+    internal static short Mix(string mixName, string fileName)
+    {
+        WaveFileDef* wave = OpenWaveFile(fileName, out short rc);
+        if (wave == null)
+            return rc;
+        WaveFileDef* mix = OpenWaveFile(mixName, out rc);
+        if (mix != null)
+        {
+            Add(wave, mix);
+            FreeWave(mix);
+            rc = SaveWaveDefault(wave, (sbyte*)wave);
+        }
+        FreeWave(wave);
+        return rc;
+    }
+
+    /// <summary>
+    /// Runs a transform over every channel in a power-of-two buffer of at least minLength
+    /// (zero-padded) and saves the first count values of each as a new wave file.
+    /// </summary>
+    private static short TransformWave(WaveFileDef* wave, string newName, int minLength, int count, Action<IntPtr, uint> transform)
+    {
+        uint ldn = (uint)cmh((uint)Math.Max(minLength, 1));
+        if ((1 << (int)ldn) < minLength)
+            ldn++;
+        int n = 1 << (int)ldn;
+        WaveFileDef* result = CopyWave(wave, newName, wave->NumChannels, count);
+        double* f = (double*)cop((uint)(n * sizeof(double)));
+        for (int c = 0; c < wave->NumChannels; c++)
+        {
+            double* data = ChannelData(wave, c);
+            for (int i = 0; i < n; i++)
+                f[i] = i < wave->FrameCount ? data[i] : 0d;
+            transform((IntPtr)f, ldn);
+            Buffer.MemoryCopy(f, ChannelData(result, c), (long)count * sizeof(double), (long)Math.Min(count, n) * sizeof(double));
+        }
+        cor(f);
+        return SaveResult(result);
+    }
+
+    private static int PowerOfTwo(int count) => 1 << (cmh((uint)Math.Max(count - 1, 1)) + (count > 1 ? 1 : 0));
+
+    /// <summary>
+    /// Spectrum as a new wave of 2^k samples: [0] DC, [n/2] Nyquist, [k] the real and [n-k] the
+    /// imaginary part of bin k (fht_real_complex_fft's layout), divided by n so that IFFTWave
+    /// gives the signal back.
+    /// </summary>
+    internal static short FFTWave(WaveFileDef* wave, string newName)
+    {
+        return TransformWave(wave, newName, wave->FrameCount, PowerOfTwo(wave->FrameCount), (f, ldn) =>
+        {
+            double* p = (double*)f;
+            fht_real_complex_fft(p, ldn);
+            int n = 1 << (int)ldn;
+            for (int i = 0; i < n; i++)
+                p[i] /= n;
+        });
+    }
+
+    /// <summary>The signal of a spectrum made by FFTWave.</summary>
+    internal static short IFFTWave(WaveFileDef* wave, string newName)
+    {
+        return TransformWave(wave, newName, wave->FrameCount, PowerOfTwo(wave->FrameCount), (f, ldn) => fht_complex_real_fft((double*)f, ldn));
+    }
+
+    /// <summary>Autocorrelation r[k] = sum x[i] x[i + k] for the lags 0 .. count - 1, as a new wave.</summary>
+    internal static short AutoCorrelateWave(WaveFileDef* wave, string newName)
+    {
+        return TransformWave(wave, newName, 2 * wave->FrameCount, wave->FrameCount, (f, ldn) =>
+        {
+            double* p = (double*)f;
+            int n = 1 << (int)ldn;
+            fht_real_complex_fft(p, ldn);
+            p[0] *= p[0];
+            p[n / 2] *= p[n / 2];
+            for (int k = 1, k2 = n - 1; k < k2; k++, k2--)
+            {
+                p[k] = p[k] * p[k] + p[k2] * p[k2];
+                p[k2] = 0d;
+            }
+            fht_complex_real_fft(p, ldn);
+            for (int i = 0; i < n; i++)
+                p[i] /= n;
+        });
+    }
+
+    /// <summary>
+    /// Band-pass as a new wave: the bins outside loFreq..hiFreq are cleared in a zero-padded
+    /// spectrum of at least twice the length, so nothing wraps around into the result.
+    /// </summary>
+    internal static short FFTFilter(WaveFileDef* wave, string newName, float loFreq, float hiFreq)
+    {
+        int rate = wave->SampleRate;
+        return TransformWave(wave, newName, 2 * wave->FrameCount, wave->FrameCount, (f, ldn) =>
+        {
+            double* p = (double*)f;
+            int n = 1 << (int)ldn;
+            fht_real_complex_fft(p, ldn);
+            for (int k = 0; k <= n / 2; k++)
+            {
+                double frequency = (double)k * rate / n;
+                if (frequency < loFreq || frequency > hiFreq)
+                {
+                    p[k] = 0d;
+                    if (k > 0 && k < n / 2)
+                        p[n - k] = 0d;
+                }
+            }
+            fht_complex_real_fft(p, ldn);
+            for (int i = 0; i < n; i++)
+                p[i] /= n;
+        });
     }
 
     #endregion
