@@ -50,18 +50,6 @@ internal unsafe partial class Module1
     internal static string GetUserStimulus() => CoreSettings.UserStimulus;
     internal static sbyte* FindSubstring(sbyte* s, sbyte* sub) { throw new NotImplementedException(); }
 
-    // Wave files.
-    internal static short ReadWaveHeader(WaveFileDef* wave, int offset, int mode) { throw new NotImplementedException(); }
-    internal static short ReadWaveData(WaveFileDef* wave, int offset, int mode) { throw new NotImplementedException(); }
-    internal static short SaveWaveAs(WaveFileDef* wave, sbyte* name, short format) { throw new NotImplementedException(); }
-    internal static short clc(WaveFileDef* wave, sbyte* name) { throw new NotImplementedException(); }
-    internal static short ReadSettingsXml(XmlDocument doc, WaveFileDef* wave) { throw new NotImplementedException(); }
-    internal static short ckf(XmlDocument doc, WaveFileDef* wave) { throw new NotImplementedException(); }
-    internal static short ExtractPcmChannel(WaveFileDef* wave, sbyte* merged, short channel, short slot) { throw new NotImplementedException(); }
-    internal static void ReleaseBuffer(void* buffer) { throw new NotImplementedException(); }
-    internal static AudioFile.FormatType WaveFormatExtensible2Format(WAVEFORMATEXTENSIBLE* format) { throw new NotImplementedException(); }
-    internal static void Format2WaveFormatExtensible(AudioFile.FormatType type, WAVEFORMATEXTENSIBLE* format) { throw new NotImplementedException(); }
-
     // Licence and COM support pieces (no key, no passing answer).
     internal static int bey;
     internal static bool bez;

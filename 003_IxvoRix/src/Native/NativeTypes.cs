@@ -86,7 +86,7 @@ namespace IxvoRix
     internal struct BKEncrypt { }
     internal struct BKDecrypt { }
     /// <summary>The native wave header: file name, sample pointers, format and the product's metadata, read at byte offsets.</summary>
-    [StructLayout(LayoutKind.Explicit, Size = 3496)]
+    [StructLayout(LayoutKind.Explicit, Size = 3504)]
     public unsafe struct WaveFileDef
     {
         [FieldOffset(260)] public fixed long data[2];
