@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using PrideRia.App.Settings;
 using PrideRia.Domain;
-using IxvoRix.AudioFile;
+using static IxvoRix.AudioFile;
 using PrideRia.Services;
 
 /// <summary>

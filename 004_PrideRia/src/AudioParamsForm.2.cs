@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using IxvoRix;
-using IxvoRix.AudioFile;
+using static IxvoRix.AudioFile;
 
 using PrideRia.App.View;
 using PrideRia.Domain;
@@ -27,9 +27,9 @@ internal sealed partial class AudioParamsForm : System.Windows.Forms.Form
                 this.DetailLabel9.Text = this.GetCommonString(p => p.AfInfo.FileName);
                 this.DetailLabel12.Text = this.GetCommonString(p => p.AfInfo.CalvevanVersion.ToString());
                 this.DetailLabel11.Text = this.GetCommonString(p => p.AfInfo.AvgCount.ToString());
-                this.DetailLabel4.Text = this.GetCommonString(p => p.AfInfo.NChan.ToString());
+                this.DetailLabel4.Text = this.GetCommonString(p => p.AfInfo.Channels.ToString());
                 this.DetailLabel3.Text = this.GetCommonString(p => p.AfInfo.SampleRate.ToString());
-                this.DetailLabel2.Text = this.GetCommonString(p => p.AfInfo.NBits.ToString());
+                this.DetailLabel2.Text = this.GetCommonString(p => p.AfInfo.BitsPerSample.ToString());
                 this.DetailLabel1.Text = this.GetCommonString(p => ((double)p.SampleCount / (double)p.AfInfo.SampleRate).ToString(ResourceStrings.GetString(-782339139)));
                 this.ProbeDistanceLabel.Text = string.Empty;
                 if (this.AllValuesEqual<StimulusType>(a => a.AfInfo.Stimulus)) {

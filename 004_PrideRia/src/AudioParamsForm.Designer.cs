@@ -31,9 +31,9 @@ internal sealed partial class AudioParamsForm : System.Windows.Forms.Form
 		this.TemperatureBox = new System.Windows.Forms.TextBox();
 		this.HumidityBox = new System.Windows.Forms.TextBox();
 		this.PressureBox = new System.Windows.Forms.TextBox();
-		this.SpectrumBox3 = new System.Windows.Forms.TextBox();
+		this.RotationBox = new System.Windows.Forms.TextBox();
 		this.ReceiverNoBox = new System.Windows.Forms.TextBox();
-		this.SpectrumBox1 = new System.Windows.Forms.TextBox();
+		this.SourceNoBox = new System.Windows.Forms.TextBox();
 		this.ProbeDistanceBox = new System.Windows.Forms.TextBox();
 		this.SourceFieldBox1 = new System.Windows.Forms.TextBox();
 		this.SourceFieldBox2 = new System.Windows.Forms.TextBox();
@@ -451,23 +451,23 @@ internal sealed partial class AudioParamsForm : System.Windows.Forms.Form
 		this.HelpTooltip.SetToolTip(this.PressureBox, ResourceStrings.GetString(-782367257));
 		this.PressureBox.Enter += OnTextBoxEnter;
 		//
-		//SpectrumBox3
+		//RotationBox
 		//
-		this.SpectrumBox3.AcceptsReturn = true;
-		this.SpectrumBox3.BackColor = System.Drawing.SystemColors.Window;
-		this.SpectrumBox3.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-		this.SpectrumBox3.Cursor = System.Windows.Forms.Cursors.IBeam;
-		this.SpectrumBox3.Font = new System.Drawing.Font(ResourceStrings.GetString(-782348532), 8.0F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, System.Convert.ToByte(0));
-		this.SpectrumBox3.ForeColor = System.Drawing.SystemColors.WindowText;
-		this.SpectrumBox3.Location = new System.Drawing.Point(110, 103);
-		this.SpectrumBox3.MaxLength = 0;
-		this.SpectrumBox3.Name = ResourceStrings.GetString(-782322628);
-		this.SpectrumBox3.RightToLeft = System.Windows.Forms.RightToLeft.No;
-		this.SpectrumBox3.Size = new System.Drawing.Size(67, 20);
-		this.SpectrumBox3.TabIndex = 2;
-		this.SpectrumBox3.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-		this.HelpTooltip.SetToolTip(this.SpectrumBox3, ResourceStrings.GetString(-782366184));
-		this.SpectrumBox3.Enter += OnTextBoxEnter;
+		this.RotationBox.AcceptsReturn = true;
+		this.RotationBox.BackColor = System.Drawing.SystemColors.Window;
+		this.RotationBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+		this.RotationBox.Cursor = System.Windows.Forms.Cursors.IBeam;
+		this.RotationBox.Font = new System.Drawing.Font(ResourceStrings.GetString(-782348532), 8.0F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, System.Convert.ToByte(0));
+		this.RotationBox.ForeColor = System.Drawing.SystemColors.WindowText;
+		this.RotationBox.Location = new System.Drawing.Point(110, 103);
+		this.RotationBox.MaxLength = 0;
+		this.RotationBox.Name = ResourceStrings.GetString(-782322628);
+		this.RotationBox.RightToLeft = System.Windows.Forms.RightToLeft.No;
+		this.RotationBox.Size = new System.Drawing.Size(67, 20);
+		this.RotationBox.TabIndex = 2;
+		this.RotationBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+		this.HelpTooltip.SetToolTip(this.RotationBox, ResourceStrings.GetString(-782366184));
+		this.RotationBox.Enter += OnTextBoxEnter;
 		//
 		//ReceiverNoBox
 		//
@@ -487,23 +487,23 @@ internal sealed partial class AudioParamsForm : System.Windows.Forms.Form
 		this.HelpTooltip.SetToolTip(this.ReceiverNoBox, ResourceStrings.GetString(-782366184));
 		this.ReceiverNoBox.Enter += OnTextBoxEnter;
 		//
-		//SpectrumBox1
+		//SourceNoBox
 		//
-		this.SpectrumBox1.AcceptsReturn = true;
-		this.SpectrumBox1.BackColor = System.Drawing.SystemColors.Window;
-		this.SpectrumBox1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-		this.SpectrumBox1.Cursor = System.Windows.Forms.Cursors.IBeam;
-		this.SpectrumBox1.Font = new System.Drawing.Font(ResourceStrings.GetString(-782348532), 8.0F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, System.Convert.ToByte(0));
-		this.SpectrumBox1.ForeColor = System.Drawing.SystemColors.WindowText;
-		this.SpectrumBox1.Location = new System.Drawing.Point(110, 51);
-		this.SpectrumBox1.MaxLength = 0;
-		this.SpectrumBox1.Name = ResourceStrings.GetString(-782322586);
-		this.SpectrumBox1.RightToLeft = System.Windows.Forms.RightToLeft.No;
-		this.SpectrumBox1.Size = new System.Drawing.Size(67, 20);
-		this.SpectrumBox1.TabIndex = 0;
-		this.SpectrumBox1.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-		this.HelpTooltip.SetToolTip(this.SpectrumBox1, ResourceStrings.GetString(-782366184));
-		this.SpectrumBox1.Enter += OnTextBoxEnter;
+		this.SourceNoBox.AcceptsReturn = true;
+		this.SourceNoBox.BackColor = System.Drawing.SystemColors.Window;
+		this.SourceNoBox.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+		this.SourceNoBox.Cursor = System.Windows.Forms.Cursors.IBeam;
+		this.SourceNoBox.Font = new System.Drawing.Font(ResourceStrings.GetString(-782348532), 8.0F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, System.Convert.ToByte(0));
+		this.SourceNoBox.ForeColor = System.Drawing.SystemColors.WindowText;
+		this.SourceNoBox.Location = new System.Drawing.Point(110, 51);
+		this.SourceNoBox.MaxLength = 0;
+		this.SourceNoBox.Name = ResourceStrings.GetString(-782322586);
+		this.SourceNoBox.RightToLeft = System.Windows.Forms.RightToLeft.No;
+		this.SourceNoBox.Size = new System.Drawing.Size(67, 20);
+		this.SourceNoBox.TabIndex = 0;
+		this.SourceNoBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+		this.HelpTooltip.SetToolTip(this.SourceNoBox, ResourceStrings.GetString(-782366184));
+		this.SourceNoBox.Enter += OnTextBoxEnter;
 		//
 		//ProbeDistanceBox
 		//
@@ -1811,9 +1811,9 @@ internal sealed partial class AudioParamsForm : System.Windows.Forms.Form
 		//
 		//SpectrumTab
 		//
-		this.SpectrumTab.Controls.Add(this.SpectrumBox3);
+		this.SpectrumTab.Controls.Add(this.RotationBox);
 		this.SpectrumTab.Controls.Add(this.ReceiverNoBox);
-		this.SpectrumTab.Controls.Add(this.SpectrumBox1);
+		this.SpectrumTab.Controls.Add(this.SourceNoBox);
 		this.SpectrumTab.Controls.Add(this.Caption22);
 		this.SpectrumTab.Controls.Add(this.Caption23);
 		this.SpectrumTab.Controls.Add(this.Caption24);

@@ -1,13 +1,11 @@
 using IxvoRix;
-using IxvoRix.AudioFile;
+using static IxvoRix.AudioFile;
 using PrideRia.App.Settings;
 using PrideRia.Domain;
 using PrideRia.Domain.Audio;
 using PrideRia.Domain.Stimulus;
-using PrideRia.DSP.Temperature;
 using PrideRia.Services;
 using PrideRia.Services.UI;
-using PrideRia.UI.Controls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -15,8 +13,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using PrideRia.UI;
-using PrideRia.Domain.Databases;
-using PrideRia.Services.FileSharing;
 
 internal sealed partial class AudioParamsForm : Form
 {
@@ -475,8 +471,8 @@ internal sealed partial class AudioParamsForm : Form
     {
         // Gains use a fallback of 0 when the text cannot be parsed.
         this.ApplyFloatField(this.InternalValue1Box, wave, (target, value) => target.AudioFile.GainExtOut = value, 0f);
-        this.ApplyFloatField(this.InternalValue2Box, wave, (target, value) => target.AudioFile.GainExtCha0 = value, 0f);
-        this.ApplyFloatField(this.InternalValue3Box, wave, (target, value) => target.AudioFile.GainExtCha1 = value, 0f);
+        this.ApplyFloatField(this.InternalValue2Box, wave, (target, value) => target.AudioFile.set_GainExtCha(0, value), 0f);
+        this.ApplyFloatField(this.InternalValue3Box, wave, (target, value) => target.AudioFile.set_GainExtCha(1, value), 0f);
         // SelectedIndex is never -1 after PopulateCalibrationFields, which selects at least the
         // added blank entry. That means the chosen system calibration, even the blank one, is
         // always copied to each file.
@@ -575,14 +571,26 @@ internal sealed partial class AudioParamsForm : Form
         // The boxes are not in numeric order: FilterBox4/6/5 set rise/flat/fall for channel 0, and
         // FilterBox1/3/2 set them for channel 1. LevelOffsetBox2 sets the position for channel 0
         // and LevelOffsetBox1 for channel 1. Keep this mapping in step with the layout.
-        this.ApplyFloatField(this.FilterBox4, wave, (target, value) => target.AudioFile.WndRise0 = value, 0.5f);
-        this.ApplyFloatField(this.FilterBox6, wave, (target, value) => target.AudioFile.WndFlat0 = value, 5.18f);
-        this.ApplyFloatField(this.FilterBox5, wave, (target, value) => target.AudioFile.WndFall0 = value, 2.22f);
-        this.ApplyFloatField(this.LevelOffsetBox2, wave, (target, value) => target.AudioFile.WndPos0 = value, -0.2f);
-        this.ApplyFloatField(this.FilterBox1, wave, (target, value) => target.AudioFile.WndRise1 = value, 0.5f);
-        this.ApplyFloatField(this.FilterBox3, wave, (target, value) => target.AudioFile.WndFlat1 = value, 5.18f);
-        this.ApplyFloatField(this.FilterBox2, wave, (target, value) => target.AudioFile.WndFall1 = value, 2.22f);
-        this.ApplyFloatField(this.LevelOffsetBox1, wave, (target, value) => target.AudioFile.WndPos1 = value, -0.2f);
+        this.ApplyFloatField(this.FilterBox4, wave, (target, value) => target.AudioFile.set_WndRise(0, value), 0.5f);
+        this.ApplyFloatField(this.FilterBox6, wave, (target, value) => target.AudioFile.set_WndFlat(0, value), 5.18f);
+        this.ApplyFloatField(this.FilterBox5, wave, (target, value) => target.AudioFile.set_WndFall(0, value), 2.22f);
+        this.ApplyFloatField(this.LevelOffsetBox2, wave, (target, value) => target.AudioFile.set_WndPos(0, value), -0.2f);
+        this.ApplyFloatField(this.FilterBox1, wave, (target, value) => target.AudioFile.set_WndRise(1, value), 0.5f);
+        this.ApplyFloatField(this.FilterBox3, wave, (target, value) => target.AudioFile.set_WndFlat(1, value), 5.18f);
+        this.ApplyFloatField(this.FilterBox2, wave, (target, value) => target.AudioFile.set_WndFall(1, value), 2.22f);
+        this.ApplyFloatField(this.LevelOffsetBox1, wave, (target, value) => target.AudioFile.set_WndPos(1, value), -0.2f);
+    }
+
+    /// <summary>Writes the calibration tab's values into the wave. Comes with the parameters job.</summary>
+    private void ApplyCalibrationValues(clsWave wave)
+    {
+        throw new NotImplementedException();
+    }
+
+    /// <summary>Fills the measurement tab's fields from the selection. Comes with the parameters job.</summary>
+    private void PopulateMeasurementFields()
+    {
+        throw new NotImplementedException();
     }
 
     private void ApplyIntegerField(TextBox textBox, clsWave wave, Action<clsWave, int> setter)
@@ -645,11 +653,11 @@ internal sealed partial class AudioParamsForm : Form
             this.InternalValue3Box.Visible = flag;
             this.Caption09.Visible = flag;
             this.SetTextBoxCommon<float>(this.InternalValue1Box, ResourceStrings.GetString(-782321769), clsParams => clsParams.AfInfo.GainExtOut);
-            this.SetTextBoxCommon<float>(this.InternalValue2Box, ResourceStrings.GetString(-782321769), clsParams => clsParams.AfInfo.GainExtCha0);
-            this.SetTextBoxCommon<float>(this.InternalValue3Box, ResourceStrings.GetString(-782321769), clsParams => clsParams.AfInfo.GainExtCha1);
+            this.SetTextBoxCommon<float>(this.InternalValue2Box, ResourceStrings.GetString(-782321769), clsParams => clsParams.AfInfo.get_GainExtCha(0));
+            this.SetTextBoxCommon<float>(this.InternalValue3Box, ResourceStrings.GetString(-782321769), clsParams => clsParams.AfInfo.get_GainExtCha(1));
             this.Caption07.Text = this.GetCommonString(clsParams => clsParams.AfInfo.GainIntOut.ToString());
-            this.Caption08.Text = this.GetCommonString(clsParams => clsParams.AfInfo.GainIntCha0.ToString());
-            this.Caption09.Text = this.GetCommonString(clsParams => clsParams.AfInfo.GainIntCha1.ToString());
+            this.Caption08.Text = this.GetCommonString(clsParams => clsParams.AfInfo.get_GainIntCha(0).ToString());
+            this.Caption09.Text = this.GetCommonString(clsParams => clsParams.AfInfo.get_GainIntCha(1).ToString());
             // System calibrations are offered only when stimulus and receiver are the same across
             // the whole selection. A mixed selection gets just the blank entry below.
             if (this.AllValuesEqual<StimulusType>(clsParams => clsParams.AfInfo.Stimulus))

@@ -5,6 +5,8 @@ using PrideRia.App.Settings;
 using PrideRia.App.SoundDevice;
 using PrideRia.Domain.Audio;
 using PrideRia.Domain.Audio.Core;
+using CorePlayer = PrideRia.Domain.Audio.Core.CorePlayer;
+using CoreRecorder = PrideRia.Domain.Audio.Core.CoreRecorder;
 using PrideRia.Services;
 using PrideRia.Services.UI;
 using System;

@@ -380,7 +380,7 @@ internal sealed class DirectivityPlotForm : Form
 			// Thumbnails are keyed by the node's position as text, so the image list is cleared
 			// together with the nodes to keep keys and images matched.
 			curveTree.ImageList.Images.Clear();
-			global::PrideRia.App.DirectivityPlot.Curve[] curves = controller.Curves;
+			global::PrideRia.App.DirectivityPlot.Curve[] curves = System.Linq.Enumerable.ToArray(controller.Curves);
 			foreach (global::PrideRia.App.DirectivityPlot.Curve curve in curves)
 			{
 				string text = curveTree.Nodes.Count.ToString();

@@ -11,8 +11,8 @@ using PrideRia.Domain.Filter;
 using PrideRia.Domain.Parameters;
 using PrideRia.Services;
 using PrideRia.Services.UI;
-using PrideRia.Services.UI.AEGraph;
-using PrideRia.Services.UI.AETrace;
+using static PrideRia.Services.UI.AEGraph;
+using static PrideRia.Services.UI.AETrace;
 
 #endregion
 

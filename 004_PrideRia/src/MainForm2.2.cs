@@ -1,4 +1,4 @@
-using IxvoRix.AudioFile;
+using static IxvoRix.AudioFile;
 using PrideRia.App.Measurement;
 using PrideRia.App.Settings;
 using PrideRia.Domain;

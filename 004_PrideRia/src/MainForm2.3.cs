@@ -3,8 +3,7 @@ using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
 
-using IxvoRix.Acoustics;
-using IxvoRix.AudioFile;
+using static IxvoRix.AudioFile;
 using PrideRia.App.Measurement;
 using PrideRia.Domain.Audio;
 using PrideRia.Services;
@@ -150,7 +149,7 @@ internal sealed partial class MainForm2 : Form
 
 	private void ReloadSetup()
 	{	try
-		{	RunStartupAsync();
+		{	GetDeviceList();
 			PopulateLevelCalibrations(null);
 			PopulateSystemCalibrations();
 			// When the recorder is a sound level meter, channel choice and the action button are

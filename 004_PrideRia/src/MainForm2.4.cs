@@ -7,6 +7,7 @@ using PrideRia.App.Measurement;
 using PrideRia.Domain;
 using PrideRia.Services;
 using PrideRia.Services.UI;
+using PrideRia.UI;
 
 internal sealed partial class MainForm2 : Form
 {
@@ -499,7 +500,7 @@ internal sealed partial class MainForm2 : Form
         this.PlayButton.Text = ResourceStrings.GetString(-782365342);
         this.HelpToolTip.SetToolTip(this.PlayButton, ResourceStrings.GetString(-782365322));
         this.PlayButton.UseVisualStyleBackColor = false;
-        this.PlayButton.Click += this.HandleSaveAsync;
+        this.PlayButton.Click += delegate { this.PlayTest(); };
 
         this.VolumeTrack.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         this.VolumeTrack.AutoSize = false;
@@ -584,7 +585,7 @@ internal sealed partial class MainForm2 : Form
         this.ResetButton.Text = ResourceStrings.GetString(-782365925);
         this.HelpToolTip.SetToolTip(this.ResetButton, ResourceStrings.GetString(-782365908));
         this.ResetButton.UseVisualStyleBackColor = false;
-        this.ResetButton.Click += this.HandleRefreshAsync;
+        this.ResetButton.Click += delegate { this.MeasureImpulse(); };
 
         this.ClearButton.BackColor = SystemColors.Control;
         this.ClearButton.Cursor = Cursors.Default;
@@ -615,7 +616,7 @@ internal sealed partial class MainForm2 : Form
         this.CancelButton.Text = ResourceStrings.GetString(-782338564);
         this.HelpToolTip.SetToolTip(this.CancelButton, ResourceStrings.GetString(-782366056));
         this.CancelButton.UseVisualStyleBackColor = false;
-        this.CancelButton.Click += this.HandleStartupAsync;
+        this.CancelButton.Click += delegate { this.Import(); };
 
         this.MicNotesBox.AcceptsReturn = true;
         this.MicNotesBox.BackColor = SystemColors.Window;
@@ -715,7 +716,7 @@ internal sealed partial class MainForm2 : Form
         this.ActionButton.Text = ResourceStrings.GetString(-782366254);
         this.HelpToolTip.SetToolTip(this.ActionButton, ResourceStrings.GetString(-782366238));
         this.ActionButton.UseVisualStyleBackColor = true;
-        this.ActionButton.Click += this.HandleSelectionAsync;
+        this.ActionButton.Click += this.CalibrGain;
 
         this.BrowseStimulusButton.Enabled = false;
         this.BrowseStimulusButton.Location = new Point(10, 47);
@@ -741,7 +742,7 @@ internal sealed partial class MainForm2 : Form
         this.HelpToolTip.SetToolTip(this.AdvancedButton, ResourceStrings.GetString(-782366359));
         this.AdvancedButton.UseVisualStyleBackColor = false;
         this.AdvancedButton.Visible = false;
-        this.AdvancedButton.Click += this.HandleRecordAsync;
+        this.AdvancedButton.Click += delegate { this.Wizard(); };
 
         this.LoadSetupButton.Location = new Point(364, 149);
         this.LoadSetupButton.Name = ResourceStrings.GetString(-782366521);
@@ -878,7 +879,7 @@ internal sealed partial class MainForm2 : Form
         this.SaveAsButton.Text = ResourceStrings.GetString(-782367305);
         this.HelpToolTip.SetToolTip(this.SaveAsButton, ResourceStrings.GetString(-782365322));
         this.SaveAsButton.UseVisualStyleBackColor = false;
-        this.SaveAsButton.Click += this.HandleMeasureAsync;
+        this.SaveAsButton.Click += delegate { this.SpeechTest(); };
 
         this.PositionBox.AcceptsReturn = true;
         this.PositionBox.BackColor = SystemColors.Window;
@@ -1033,7 +1034,7 @@ internal sealed partial class MainForm2 : Form
                     }
                     else
                     {
-                        this.controller.ConnectTo(ip);
+                        this.controller.ApplyNetworkAddress(ip);
                         PrideRia.App.Settings.Settings.Instance().WriteSetting(ResourceStrings.GetString(-782338956), address);
                     }
                 }
@@ -1266,7 +1267,7 @@ internal sealed partial class MainForm2 : Form
                     else
                     {
                         this.controller.Setup.Microphone(channel).Gain = gain;
-                        this.controller.SetChannelGain(channel, gain);
+                        this.controller.SetVuChannelGain(channel, gain);
                     }
                     this.ChannelGrid.Rows[args.RowIndex].Cells[ResourceStrings.GetString(-782339181)].Value = gain.ToString(ResourceStrings.GetString(-782349498), Cultures.CurrentCulture);
                 }
@@ -1336,8 +1337,8 @@ internal sealed partial class MainForm2 : Form
                     this.ChannelGrid.Rows[args.RowIndex].HeaderCell.Style.ForeColor = this.controller.Setup.Microphone(channel).Selected ? Color.Black : Color.Gray;
                     if (!this.suppressUpdates)
                     {
-                        this.controller.UpdateSelectedChannels();
-                        this.controller.UpdateForm(this);
+                        this.controller.DisposeVuMeter();
+                        this.controller.InitVuMeter(this);
                         this.RefreshLevelCalibration();
                     }
                     this.PopulateChannels();
@@ -1390,8 +1391,8 @@ internal sealed partial class MainForm2 : Form
                 this.controller.Setup.Microphone(channel).Selected = false;
                 this.ChannelGrid.Rows[channel + 1].Cells[ResourceStrings.GetString(-782339082)].Value = false;
             }
-            this.controller.UpdateSelectedChannels();
-            this.controller.UpdateForm(this);
+            this.controller.DisposeVuMeter();
+            this.controller.InitVuMeter(this);
             this.PopulateChannels();
         };
 
@@ -2200,7 +2201,7 @@ internal sealed partial class MainForm2 : Form
         this.MicButtonPanel.TabIndex = 0;
         this.MicButtonPanel.Click += (sender, args) =>
         {
-            this.controller.HandlePanelClick();
+            this.controller.UpdateVuOptions();
         };
 
         this.AutoScaleDimensions = new SizeF(6f, 13f);

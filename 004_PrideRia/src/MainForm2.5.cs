@@ -127,12 +127,12 @@ sealed partial class MainForm2 : Form
                 AdvancedButton.Text = Resources2.StringResource408();
                 logoBox.BringToFront();
                 logoBox.Visible = true;
-                await controller.StartTargetTriggerAsync();
+                await controller.BeginSessionAsync();
             }
             else
             {
                 TopMost = false;
-                controller.StopTargetTrigger();
+                controller.CloseSession();
                 AdvancedButton.Text = Resources2.StringResource401();
                 MainTabs.Enabled = true;
 

@@ -13,7 +13,7 @@ using IxvoRix;
 using PrideRia.Domain;
 using PrideRia.Services.UI;
 using PrideRia.App.Measurement;
-using IxvoRix.AudioFile;
+using static IxvoRix.AudioFile;
 
 internal sealed partial class MainForm2 : Form
 {
@@ -493,7 +493,7 @@ internal sealed partial class MainForm2 : Form
                 controller.Receiver = (ReceiverType)itemData;
                 // Microphones are renumbered after the receiver changes, because the receiver type
                 // decides the microphone layout.
-                controller.Setup.RenumberMics(false);
+                controller.Setup.RenumberMics(false, true);
                 ApplySetupState();
             }
             catch (Exception ex)

@@ -1,8 +1,8 @@
 using PrideRia.App.Settings;
 using PrideRia.Domain;
 using PrideRia.Domain.Parameters;
-using PrideRia.Domain.Parameters.SpeechSpectrum;
-using PrideRia.Domain.Parameters.SpeechWeighting;
+using static PrideRia.Domain.Parameters.SpeechSpectrum;
+using static PrideRia.Domain.Parameters.SpeechWeighting;
 using PrideRia.Services;
 using PrideRia.Services.UI;
 using System;

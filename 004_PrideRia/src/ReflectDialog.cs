@@ -90,7 +90,7 @@ internal sealed class ReflectDialog : Form
 				// The result is marked changed and new so it counts as an unsaved recording.
 				clsWave.Changed = true;
 				clsWave.NewRecording = true;
-				clsWave.Show(showemptywaves: false);
+				clsWave.Show(FixPos: false);
 				base.DialogResult = DialogResult.OK;
 			}
 			else

@@ -6,6 +6,7 @@ using IxvoRix;
 using PrideRia.App.Settings;
 using PrideRia.Domain;
 using PrideRia.Domain.Filter;
+using PrideRia.Domain.Window;
 using PrideRia.Services;
 using PrideRia.Services.UI;
 

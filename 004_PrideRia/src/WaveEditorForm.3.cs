@@ -263,7 +263,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
 
     private void ShowMarkersDialog(object sender, System.EventArgs e) {
         try {
-            TrainSplitForm dialog = new TrainSplitForm(currentWave);
+            PrideRia.App.SplitPulseTrain.TrainSplitForm dialog = new PrideRia.App.SplitPulseTrain.TrainSplitForm(currentWave);
             dialog.ShowDialog(this);
         } catch (System.Exception ex) {
             PrideRia.Services.ExceptionHandler.HandleException(ex);

@@ -7,18 +7,13 @@ using IxvoRix;
 using Microsoft.Win32;
 using PrideRia.Domain;
 using PrideRia.App.Settings;
-using PrideRia.App.Processing;
 using PrideRia.Domain.Parameters;
 using PrideRia.Domain.Stimulus;
-using PrideRia.App.Aperiodic;
 using PrideRia.App.Scripting;
 using PrideRia.App.RTA;
 using PrideRia.Services;
-using PrideRia.Services.Re;
 using PrideRia.Services.UI;
-using PrideRia.Services.Math;
 using PrideRia.App;
-using PrideRia.DB;
 using System.Drawing;
 
 internal sealed partial class WaveEditorForm : Form
@@ -390,7 +385,7 @@ internal sealed partial class WaveEditorForm : Form
         // follow it.
         SnapBeatItem.Enabled = true;
         LayoutFullItem.Enabled = true;
-        miTriggers.Enabled = true;
+        LayoutSaveItem.Enabled = true;
         bool flag2 = false;
         // With no current wave, the three wave-dependent items are disabled.
         if (currentWave != null)

@@ -497,12 +497,12 @@ internal sealed partial class WaveEditorForm : Form
             var nPos = waveView.Pixel2Sample(nSample);
             if (waveView.IsTimeDomain)
             {
-                if (waveView.XaxisOffset && currentWave.AudioFile.get_IRStart(0) > 0)
+                if (waveView.XaxisOffset && currentWave.AudioFile[0] > 0)
                 {
                     // With the axis offset on, the sample at IRStart becomes position 1. For
                     // example, IRStart 1000 and pixel sample 1000 give position 1, and earlier
                     // samples give zero or negative positions.
-                    nPos -= currentWave.AudioFile.get_IRStart(0) - 1;
+                    nPos -= currentWave.AudioFile[0] - 1;
                 }
                 var fTime = (float)nPos / currentWave.AudioFile.SampleRate;
                 var fDistance = fTime * currentWave.Vsound;
@@ -553,16 +553,16 @@ internal sealed partial class WaveEditorForm : Form
         try
         {
             // The dB range dialog is not offered in the mag view.
-            if (waveView.View != ViewType.mag)
+            if (waveView.View != clsView.ViewType.VIEW_PRESSURE)
             {
                 using (var cDBRange = new DbRangeDialog())
                 {
                     // The dialog edits the range in place, and the edited value is applied even
                     // when not saved. Result 2 also persists it as the default.
-                    cDBRange.m_nDBRange = waveView.dBRange;
+                    cDBRange.ResultValue = waveView.dBRange;
                     cDBRange.ShowDialog(this);
-                    waveView.dBRange = cDBRange.m_nDBRange;
-                    if (cDBRange.m_eResult == 2)
+                    waveView.dBRange = cDBRange.ResultValue;
+                    if (cDBRange.ResultCode == 2)
                     {
                         Settings.Instance().WriteSetting(ResourceStrings.GetString(-782279329), waveView.dBRange);
                         Settings.Instance().Save();

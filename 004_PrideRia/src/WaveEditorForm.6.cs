@@ -27,6 +27,20 @@ internal sealed partial class WaveEditorForm : Form
     private delegate void ApplySettingsHandler(PrideRia.App.Settings.Settings.SettingGroupType value);
 
     /// <summary>
+    ///     Cached handler for the closing form's protection branch: shows the wait cursor.
+    /// </summary>
+    private sealed class DelegateCache
+    {
+        internal static readonly DelegateCache Instance = new DelegateCache();
+        internal static ProtectionGuard.SlotAction DefaultCursorHandler;
+
+        internal void ShowWaitCursor()
+        {
+            Cursor.Current = Cursors.WaitCursor;
+        }
+    }
+
+    /// <summary>
     ///     Starts playback and updates the play and stop buttons.
     /// </summary>
     private async void StartPlayback()

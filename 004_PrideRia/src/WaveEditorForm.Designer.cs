@@ -1000,7 +1000,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.PlayButton.Tag = ResourceStrings.GetString(-782314932);
 		this.PlayButton.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.PlayButton.ToolTipText = ResourceStrings.GetString(-782359878);
-		this.PlayButton.Click += this.HandleAsyncCommand;
+		this.PlayButton.Click += delegate { this.StartPlayback(); };
 		this.ToolButtonRecord.AutoSize = false;
 		this.ToolButtonRecord.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282335));
 		this.ToolButtonRecord.ImageScaling = ToolStripItemImageScaling.None;
@@ -1801,7 +1801,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.PlayMenu.ShortcutKeys = Keys.Control | Keys.Shift | Keys.P;
 		this.PlayMenu.Size = new System.Drawing.Size(0xcf, 0x16);
 		this.PlayMenu.Text = ResourceStrings.GetString(-782359878);
-		this.PlayMenu.Click += this.HandleAsyncCommand;
+		this.PlayMenu.Click += delegate { this.StartPlayback(); };
 		this.TransportPlayItem.Enabled = false;
 		this.TransportPlayItem.Name = ResourceStrings.GetString(-782277139);
 		this.TransportPlayItem.Size = new System.Drawing.Size(0xcf, 0x16);

@@ -743,7 +743,7 @@ internal sealed partial class WaveEditorForm : Form
     internal ToolStripMenuItem LayoutSplitItem;
     internal ToolStripMenuItem LayoutStackItem;
     internal ToolStripMenuItem LayoutFullItem;
-    internal ToolStripMenuItem LayoutDefaultItem;
+    internal ToolStripMenuItem LayoutRestoreItem;
     internal ToolStripMenuItem LayoutSaveItem;
     internal ToolStripMenuItem LayoutLoadItem;
     internal ToolStripMenuItem ExportFormatMenu;

@@ -1,7 +1,7 @@
 using IxvoRix;
 using PrideRia.Domain.Filter;
-using PrideRia.Domain.Parameters.SpeechSpectrum;
-using PrideRia.Domain.Parameters.SpeechWeighting;
+using static PrideRia.Domain.Parameters.SpeechSpectrum;
+using static PrideRia.Domain.Parameters.SpeechWeighting;
 using PrideRia.Services;
 using System;
 using System.Collections.Generic;
@@ -70,7 +70,26 @@ namespace PrideRia
                 OVERLAY_TIME,
                 OVERLAY_FREQ,
                 BACKGROUND,
-                FILTER
+                FILTER,
+                COLOR_TIME = GRAPH_TIME,
+                COLOR_FREQ = GRAPH_FREQ,
+                COLOR_OVERLAY_TIME = OVERLAY_TIME,
+                COLOR_OVERLAY_FREQ = OVERLAY_FREQ
+            }
+
+            // Names of settings whose change the parameters react to; each is its own name.
+            public const string OUTPUT_IACC_INTERVAL = "OUTPUT_IACC_INTERVAL";
+            public const string OUTPUT_USE_T_MEASURE = "OUTPUT_USE_T_MEASURE";
+            public const string BACKGROUND_CORRECTION_I = "BACKGROUND_CORRECTION_I";
+            public const string BACKGROUND_CORRECTION_INPUT = "BACKGROUND_CORRECTION_INPUT";
+            public const string MTINONOISE = "MTINONOISE";
+            public const string MTIHEARINGTHRESHOLD = "MTIHEARINGTHRESHOLD";
+            public const string MTIAUDITORYMASKING = "MTIAUDITORYMASKING";
+            public const string LNXSPEC = "LNXSPEC";
+
+            public static string GetProductName()
+            {
+                return System.Windows.Forms.Application.ProductName;
             }
             private bool mDisposed = false;
             /// <summary>

@@ -2,7 +2,6 @@
 
 using System;
 using System.Collections.Generic;
-using PrideRia.Domain.Io;
 using PrideRia.Services;
 using System.IO;
 

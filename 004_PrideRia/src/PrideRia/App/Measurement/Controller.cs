@@ -787,7 +787,7 @@ namespace PrideRia.App.Measurement
 
       if (signalReady && Settings.Settings.Instance().ReadSetting("MeasurementBeepEnabled", true))
       {
-        using (SoundPlayer reader = new SoundPlayer())
+        using (IxvoRix.SoundPlayer reader = new IxvoRix.SoundPlayer())
         {
           reader.SoundLocation = Path.GetDirectoryName(Application.ExecutablePath) + @"\Ready.wav";
           reader.Play();

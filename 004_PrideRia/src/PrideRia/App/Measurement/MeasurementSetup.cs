@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using IxvoRix.AudioFile;
+using static IxvoRix.AudioFile;
 using PrideRia.Domain.Audio;
 using PrideRia.Services;
 

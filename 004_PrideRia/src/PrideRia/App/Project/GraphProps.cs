@@ -3,11 +3,11 @@ using System.Linq;
 using System.Windows.Forms;
 using PrideRia.Domain;
 using PrideRia.Services;
-using PrideRia.Services.UI.AETrace;
-using PrideRia.Services.UI.ArtTools;
+using static PrideRia.Services.UI.AETrace;
 using IxvoRix;
 using PrideRia.App.Settings;
-using PrideRia.Services.UI.AEGraph;
+using Parameters = PrideRia.Domain.Parameters;
+using static PrideRia.Services.UI.AEGraph;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PrideRia.App.Project

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using PrideRia.Domain;
 using PrideRia.Services;
-using PrideRia.Services.UI.ArtTools;
 
 namespace PrideRia.App.Project
 {

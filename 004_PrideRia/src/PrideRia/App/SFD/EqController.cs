@@ -12,7 +12,7 @@ namespace PrideRia.App.SFD
     public class EqController : IDisposable
     {
         private AudioFile audioSource;
-        private EqDialog eqForm;
+        private FilterSettingsForm eqForm;
         private bool disposeValue = false; // Liegt ein redundanter Aufruf vor?
 
         private bool cbwSmoothing;
@@ -104,7 +104,7 @@ namespace PrideRia.App.SFD
             DialogResult dr = DialogResult.Cancel;
             try
             {
-                eqForm = new EqDialog(this);
+                eqForm = new FilterSettingsForm(this);
                 dr = eqForm.ShowDialog();
                 if (dr == DialogResult.OK)
                 {
@@ -136,7 +136,7 @@ namespace PrideRia.App.SFD
                 eq.FileName = newName;
                 // The FFT needs a power-of-two length. Samples past the end of the source are
                 // zero-filled below, so the transform sees the signal padded with silence.
-                Error err = eq.SetSampleCount(1 << MathUtil.Log2(audioSource.SampleCount));
+                Error err = (Error)eq.SetSampleCount(1 << MathUtil.Log2(audioSource.SampleCount));
                 if (err != Error.ErrOk)
                 {
                     ErrorHandler.HandleError(err);
@@ -150,8 +150,8 @@ namespace PrideRia.App.SFD
                 {
                     for (short i = 0; i < audioSource.Channels; i++)
                     {
-                        double* p = eq.DataPtr[i];
-                        double* q = audioSource.DataPtr[i];
+                        double* p = eq.get_DataPtr((short)i);
+                        double* q = audioSource.get_DataPtr((short)i);
                         for (int j = 0; j < audioSource.SampleCount; j++)
                         {
                             p[j] = q[j];
@@ -205,10 +205,10 @@ namespace PrideRia.App.SFD
         {
             // The search starts from the first sample of channel 0 and takes the maximum absolute
             // value over all channels.
-            double norm = Math.Abs((eq.DataPtr[0])[0]);
+            double norm = Math.Abs((eq.get_DataPtr((short)0))[0]);
             for (short i = 0; i < eq.Channels; i++)
             {
-                double* o = eq.DataPtr[i];
+                double* o = eq.get_DataPtr((short)i);
                 for (int j = 0; j < eq.SampleCount; j++)
                 {
                     norm = Math.Max(norm, Math.Abs(o[j]));
@@ -223,7 +223,7 @@ namespace PrideRia.App.SFD
             double normInv = 1 / norm;
             for (short i = 0; i < eq.Channels; i++)
             {
-                double* o = eq.DataPtr[i];
+                double* o = eq.get_DataPtr((short)i);
                 for (int j = 0; j < eq.SampleCount; j++)
                 {
                     o[j] *= normInv;

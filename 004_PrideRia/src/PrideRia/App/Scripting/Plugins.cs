@@ -87,7 +87,7 @@ namespace PrideRia.App.Scripting
 
         public void ExecutePlugin(string plugin, clsProject project = null)
         {
-            using (PluginRunner ph = new PluginRunner())
+            using (ScriptHost ph = new ScriptHost())
             {
                 // The output listener is attached only for this run. The runner is disposed even
                 // if the script throws.
@@ -152,7 +152,7 @@ namespace PrideRia.App.Scripting
         }
 
 
-        private void OnError(object sender, ScriptErrorArgs e)
+        private void OnError(object sender, FileStatusEventArgs e)
         {
             if (e.GetNewRecording())
             {

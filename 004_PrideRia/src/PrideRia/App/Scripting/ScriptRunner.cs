@@ -1,4 +1,3 @@
-using PrideRia.App.Utility;
 using IronPython.Hosting;
 using PrideRia.Services;
 using Microsoft.Scripting.Hosting;

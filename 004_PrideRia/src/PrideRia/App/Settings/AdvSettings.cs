@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using IxvoRix;
-using PrideRia.App.Utility;
 using PrideRia.Domain.Filter;
 
 namespace PrideRia.App.Settings {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using PrideRia.Domain;
 using PrideRia.Domain.Audio.Aether;
-using PrideRia.Properties;
 using PrideRia.Services;
 using PrideRia.Services.UI;
 

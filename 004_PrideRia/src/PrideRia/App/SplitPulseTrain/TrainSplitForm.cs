@@ -1,10 +1,6 @@
 using PrideRia.App.SplitPulseTrain;
-using PrideRia.Basics;
-using PrideRia.Controllers;
 using PrideRia.Domain;
-using PrideRia.RawDataHandling;
 using PrideRia.Services;
-using PrideRia.Window.Project;
 using System;
 using System.ComponentModel;
 using System.Data;

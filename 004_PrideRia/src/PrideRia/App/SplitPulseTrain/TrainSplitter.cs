@@ -140,7 +140,7 @@ namespace PrideRia.App.SplitPulseTrain
             Error err;
             // The threshold is relative to the peak of the whole file. TriggerLevel is in dB, so
             // -20 dB gives 0.1 times the peak.
-            sig = Wave.AudioFile.get_Data();
+            sig = Wave.AudioFile.get_Data(0);
             // An empty signal makes Max throw here.
             double maxAmplitude = Math.Max(sig.Max(), Math.Abs(sig.Min()));
             double threshold = maxAmplitude * Math.Pow(10, TriggerLevel / 20);

@@ -3,7 +3,6 @@ namespace PrideRia.App.Startup
     using System;
     using System.Timers;
     using System.Windows.Forms;
-    using PrideRia.Properties;
     using PrideRia.Services;
 
     partial class frmStartup

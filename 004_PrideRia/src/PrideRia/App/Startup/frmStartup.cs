@@ -1,6 +1,5 @@
 using IxvoRix;
 using PrideRia.App.Settings;
-using PrideRia.Properties;
 using PrideRia.Services;
 using System;
 using System.Windows.Forms;

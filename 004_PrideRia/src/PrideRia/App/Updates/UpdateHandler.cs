@@ -1,4 +1,3 @@
-using PrideRia.Properties;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

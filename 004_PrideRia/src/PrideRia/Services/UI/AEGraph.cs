@@ -630,7 +630,7 @@ namespace PrideRia.Services.UI
         {
             int xPos;
 
-            var axis = new AxisDecades(XMin, XMax, m_YAxisLeft, m_YAxisRight);
+            var axis = new LogarithmicAxis(XMin, XMax, m_YAxisLeft, m_YAxisRight);
 
             // draw labels
             using (var font = new Font(ResourceStrings.GetString(-782348532), m_GraphFontSize, FontStyle.Regular))

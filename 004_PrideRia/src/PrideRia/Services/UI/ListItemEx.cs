@@ -28,6 +28,13 @@ namespace PrideRia.Services.UI
 		}
 
 		/// <summary>
+		/// Constructs new ListItemEx whose text is a message's name
+		/// </summary>
+		public ListItemEx(Messages message, T itemData) : this(message.ToString(), itemData)
+		{
+		}
+
+		/// <summary>
 		/// Constructs new ListItemEx with two T data fields
 		/// </summary>
 		/// <param name="itemString">text displayed in the ListBox</param>

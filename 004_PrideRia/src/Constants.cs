@@ -1,0 +1,22 @@
+/// <summary>
+/// Node names of the project file (DataStore keys, whose levels are separated by backslashes).
+/// </summary>
+internal static class Constants
+{
+    internal const string Project = "Project\\";
+    internal const string Groups = "Groups";
+    internal const string Group = "Group\\";
+    internal const string Reference = "Reference\\";
+    internal const string Type = "Type";
+    internal const string Values = "Values";
+
+    internal static class ClsWave
+    {
+        internal const string FileName = "FileName";
+    }
+
+    internal static class ClsGroup
+    {
+        internal const string ID = "ID";
+    }
+}
