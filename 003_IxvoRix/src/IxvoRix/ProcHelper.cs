@@ -4,7 +4,7 @@ namespace IxvoRix
     using global::System.Runtime.CompilerServices;
     using global::System.Runtime.InteropServices;
 
-    public class ProcHelper
+    public partial class ProcHelper
     {
         /// <summary>
         /// Borrows the caller's buffers only for the save: the pointers are cleared afterwards so
@@ -329,6 +329,5 @@ namespace IxvoRix
 
             return 0;
         }
-        public static short ProcessMeasurement(Sequence input, Sequence loopback, AudioFile proto, ProcOpts po) { throw new NotImplementedException(); }
     }
 }
