@@ -484,10 +484,13 @@ internal unsafe partial class Module1
         delete(wave);
     }
 
-    /// <summary>Saves a result under its own name in the default format, then frees it.</summary>
-    private static short SaveResult(WaveFileDef* result)
+    /// <summary>
+    /// Saves a result under its own name, in its wave's format or as float samples (transforms,
+    /// whose values are not bounded by full scale), then frees it.
+    /// </summary>
+    private static short SaveResult(WaveFileDef* result, bool asFloat = false)
     {
-        short rc = SaveWaveDefault(result, (sbyte*)result);
+        short rc = asFloat ? SaveWaveAs(result, (sbyte*)result, (short)AudioFile.FormatType.FORMAT_F32) : clc(result, (sbyte*)result);
         FreeWave(result);
         return rc;
     }
@@ -584,7 +587,7 @@ internal unsafe partial class Module1
         {
             Add(wave, mix);
             FreeWave(mix);
-            rc = SaveWaveDefault(wave, (sbyte*)wave);
+            rc = clc(wave, (sbyte*)wave);
         }
         FreeWave(wave);
         return rc;
@@ -611,7 +614,7 @@ internal unsafe partial class Module1
             Buffer.MemoryCopy(f, ChannelData(result, c), (long)count * sizeof(double), (long)Math.Min(count, n) * sizeof(double));
         }
         cor(f);
-        return SaveResult(result);
+        return SaveResult(result, true);
     }
 
     private static int PowerOfTwo(int count) => 1 << (cmh((uint)Math.Max(count - 1, 1)) + (count > 1 ? 1 : 0));

@@ -202,5 +202,74 @@ namespace IxvoRix.Edit.Tests
             for (int i = 0; i < input.Length; i++)
                 Assert.InRange(output[i] - input[i] * 32767, -2, 2);
         }
+
+        private static string TempName(string name) => Path.Combine(Path.GetTempPath(), "edit-test-" + name + ".wav");
+
+        private static double[] Load(string name, short channel)
+        {
+            var af = new AudioFile();
+            Assert.Equal(0, af.Load(name));
+            return af.get_Data(channel);
+        }
+
+        [Fact]
+        public void FftThenInverseFftGivesTheWaveBack()
+        {
+            CoreSettings.Set(21, (float)AudioFile.FormatType.FORMAT_F64);
+            double[] input = { 0.5, -0.25, 0.125, 0.75, -0.5, 0.0625 };
+            Assert.Equal(0, Module1.FFTWave(MakeWave(8000, input), TempName("fft")));
+            var spectrum = new AudioFile();
+            spectrum.Load(TempName("fft"));
+            Assert.Equal(8, spectrum.SampleCount);
+            Assert.Equal(0, Module1.IFFTWave((WaveFileDef*)spectrum.AudioHandle, TempName("ifft")));
+
+            double[] output = Load(TempName("ifft"), 0);
+            for (int i = 0; i < 8; i++)
+                Assert.InRange(output[i] - (i < input.Length ? input[i] : 0), -1e-6, 1e-6);
+        }
+
+        [Fact]
+        public void AutocorrelationGivesTheLagProducts()
+        {
+            Assert.Equal(0, Module1.AutoCorrelateWave(MakeWave(8000, new[] { 0.1, 0.2, 0.3 }), TempName("acf")));
+            double[] output = Load(TempName("acf"), 0);
+            Assert.Equal(3, output.Length);
+            Assert.InRange(output[0] - 0.14, -1e-6, 1e-6);
+            Assert.InRange(output[1] - 0.08, -1e-6, 1e-6);
+            Assert.InRange(output[2] - 0.03, -1e-6, 1e-6);
+        }
+
+        [Fact]
+        public void FftFilterKeepsOnlyTheBand()
+        {
+            double[] low = Tone(1000, 48000, 4800), high = Tone(6000, 48000, 4800);
+            WaveFileDef* wave = MakeWave(48000, low.Zip(high, (a, b) => (a + b) / 2).ToArray());
+            Assert.Equal(0, Module1.FFTFilter(wave, TempName("band"), 500, 2000));
+            double[] output = Load(TempName("band"), 0);
+            for (int i = 1000; i < 3800; i++)
+                Assert.InRange(output[i] - low[i] / 2, -0.02, 0.02);
+        }
+
+        [Fact]
+        public void CopyThenInsertFilePastesTheSelection()
+        {
+            CoreSettings.Set(21, (float)AudioFile.FormatType.FORMAT_F64);
+            Assert.Equal(0, Module1.EditCopy(MakeWave(8000, new[] { 0.1, 0.2, 0.3, 0.4 }), 1, 2, TempName("clip")));
+            WaveFileDef* wave = MakeWave(8000, new[] { -0.1, -0.2 }, new[] { -0.3, -0.4 });
+            Assert.Equal(0, Module1.EditInsertFile(wave, 1, TempName("clip")));
+            Assert.Equal(new[] { -0.3, 0.2, 0.3, -0.4 }, Samples(wave, 1));
+        }
+
+        [Fact]
+        public void ExtractedChannelsCombineInOtherOrder()
+        {
+            CoreSettings.Set(21, (float)AudioFile.FormatType.FORMAT_F64);
+            WaveFileDef* wave = MakeWave(8000, new[] { 0.1, 0.2 }, new[] { 0.3, 0.4 });
+            Module1.ExtractChannel(wave, 0, TempName("left"));
+            Module1.ExtractChannel(wave, 1, TempName("right"));
+            Assert.Equal(0, Module1.CombineFiles(TempName("swapped"), TempName("right"), TempName("left")));
+            Assert.Equal(new[] { 0.3, 0.4 }, Load(TempName("swapped"), 0));
+            Assert.Equal(new[] { 0.1, 0.2 }, Load(TempName("swapped"), 1));
+        }
     }
 }
