@@ -194,7 +194,7 @@ internal sealed partial class ParallelFlacEncoder : FlacMethodSelector
       for (int i = order; i < residual.Length; i++)
       {
         int current = samples[i];
-        residual[i] = current - filter.Predict(previous);
+        residual[i] = current - filter.Apply(previous);
         previous = current;
       }
     }

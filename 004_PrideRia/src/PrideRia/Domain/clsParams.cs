@@ -215,6 +215,11 @@ namespace PrideRia.Domain
         {
             get { return _afInfo; }
         }
+        /// <summary>The time windows of the file per channel (rise, flat part, fall, position), in ms as stored.</summary>
+        public float[] WndRiseMs { get { return new[] { _afInfo.get_WndRise(0), _afInfo.get_WndRise(1) }; } }
+        public float[] WndFlatMs { get { return new[] { _afInfo.get_WndFlat(0), _afInfo.get_WndFlat(1) }; } }
+        public float[] WndFallMs { get { return new[] { _afInfo.get_WndFall(0), _afInfo.get_WndFall(1) }; } }
+        public float[] WndPosMs { get { return new[] { _afInfo.get_WndPos(0), _afInfo.get_WndPos(1) }; } }
         /// <summary>true if the parameter has ever been calculated</summary>
         public bool ParamValid(ParamType param)
         {
