@@ -21,7 +21,7 @@ namespace IxvoRix {
 		public static Int16 GeneratePinkMLS(
 			Sequence pSeq,	// Pointer to Sequence
 			[MarshalAs(UnmanagedType.U1)]
-			bool bl)	// Large or Short
+			bool bl = false)	// Large or Short
 		{
 			short n;
 			short p;
