@@ -23,9 +23,10 @@ namespace IxvoRix.Measure.Tests
             return seq;
         }
 
-        /// <summary>The stimulus as heard through a path that delays it by delay samples (circularly, as a looped stimulus is heard).</summary>
-        private static Sequence Heard(Sequence stimulus, int delay, int period)
+        /// <summary>The looped stimulus as heard through a path that delays it by delay samples.</summary>
+        private static Sequence Heard(Sequence stimulus, int delay)
         {
+            int period = stimulus.FrameCount;
             var seq = new Sequence(FormatType.FORMAT_F64, 1, stimulus.FrameCount, Rate);
             for (int i = 0; i < seq.FrameCount; i++)
                 seq.SetValue(0, i, stimulus.GetValue(0, ((i - delay) % period + period) % period));
@@ -69,11 +70,10 @@ namespace IxvoRix.Measure.Tests
         {
             using (var stimulus = Stimulus(type))
             {
-                int period = type == AudioFile.StimulusType.STIM_INT_MLS ? (1 << LogN) - 1 : 1 << LogN;
-                AssertSinglePeakAt(Response(Heard(stimulus, 0, period), type, 0), 0);
-                AssertSinglePeakAt(Response(Heard(stimulus, 37, period), type, 0), 37);
+                AssertSinglePeakAt(Response(Heard(stimulus, 0), type, 0), 0);
+                AssertSinglePeakAt(Response(Heard(stimulus, 37), type, 0), 37);
                 // A synchronous measurement takes the system's own delay off again.
-                AssertSinglePeakAt(Response(Heard(stimulus, 37, period), type, 37), 0);
+                AssertSinglePeakAt(Response(Heard(stimulus, 37), type, -37), 0);
             }
         }
     }

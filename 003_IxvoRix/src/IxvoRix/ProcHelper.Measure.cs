@@ -12,8 +12,8 @@ namespace IxvoRix
         /// Hadamard.MLS_Correlation, any other stimulus (sweeps, pink MLS, user) is divided out of
         /// the spectrum, band limited to the sweep limits and corrected by the microphone responses
         /// of po. With po.SkipDeconvolution, or a stimulus that has no reference (impulse, none,
-        /// noise), the recording itself is saved. A synchronous result is moved earlier by po.Delay;
-        /// an asynchronous one starts at the strongest peak of its first channel. Returns 0, 1 for
+        /// noise), the recording itself is saved. A synchronous recording is moved by po.Delay first;
+        /// an asynchronous response starts at the strongest peak of its first channel. Returns 0, 1 for
         /// an empty recording, or the status of the stimulus or the save.
         /// </summary>
         public static unsafe short ProcessMeasurement(Sequence input, Sequence loopback, AudioFile proto, ProcOpts po)
@@ -62,7 +62,16 @@ namespace IxvoRix
             while ((1 << logM) < input.FrameCount && deconvolve && !mls)
                 logM++;
             int M = deconvolve ? 1 << logM : Math.Max(N, input.FrameCount);
+            // A synchronous recording is first moved by po.Delay (the place of the stimulus loop in
+            // the recording less the system delay), so an MLS period starts with the loop.
             Sequence result = new Sequence(FormatType.FORMAT_F64, channels, M, rate);
+            for (short ch = 0; ch < channels; ch++)
+            {
+                for (int i = 0; i < M && i < input.FrameCount; i++)
+                    result.SetValue(ch, i, input.GetValue(ch, i) / input.GetScale());
+            }
+            if (!(po.Async && deconvolve))
+                FixDelay(result, po.Delay);
             double* x = (double*)Module1.cop((uint)M * 8U);
             double* y = (double*)Module1.cop((uint)M * 8U);
             if (deconvolve && !mls)
@@ -75,15 +84,15 @@ namespace IxvoRix
             float flo, fhi;
             Sweep.GetSweepLimits(stimulus, rate, &flo, &fhi);
             PassBand(filter, flo, fhi);
-            for (short ch = 0; ch < channels; ch++)
+            for (short ch = 0; ch < channels && deconvolve; ch++)
             {
-                Load(input, ch, y, M);
-                if (deconvolve && mls)
+                Load(result, ch, y, M);
+                if (mls)
                 {
                     Hadamard.MLS_Correlation(po.LogN, y, 1.0);
                     y[N - 1] = 0.0;
                 }
-                else if (deconvolve)
+                else
                 {
                     Module1.fht_real_complex_fft(y, (uint)logM);
                     Divide(y, x, filter, ch, M);
@@ -98,11 +107,9 @@ namespace IxvoRix
             if (reference != null && reference != loopback)
                 ((IDisposable)reference).Dispose();
 
-            // Align: the system delay for a synchronous measurement, the first arrival otherwise.
+            // An asynchronous response starts at its first arrival.
             if (po.Async && deconvolve)
                 FixDelay(result, -PeakIndex(result));
-            else
-                FixDelay(result, -po.Delay);
             if (po.Shift != 0 && channels > 1)
             {
                 Sequence second = result.ExtractChannels(1, 1);
