@@ -4,3 +4,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("PrideRia")]
 [assembly: InternalsVisibleTo("IxvoRix.Tests")]
 [assembly: InternalsVisibleTo("IxvoRix.Edit.Tests")]
+[assembly: InternalsVisibleTo("IxvoRix.Analysis.Tests")]
+[assembly: InternalsVisibleTo("IxvoRix.Generate.Tests")]

@@ -591,5 +591,6 @@ namespace IxvoRix
         public void Exit() { throw new NotImplementedException(); }
         public int SampleRate { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
         public void Render(AsioBuffer buffer) { throw new NotImplementedException(); }
+        public void ShowControlPanel() { throw new NotImplementedException(); }
     }
 }

@@ -380,7 +380,14 @@ namespace IxvoRix
             FORMAT_X32,
             FORMAT_F32,
             FORMAT_F64,
-            FORMAT_UNKNOWN
+            FORMAT_UNKNOWN,
+            S16 = FORMAT_X16, SHORT = FORMAT_X16, WAV16 = FORMAT_X16, Int16 = FORMAT_X16, PCM = FORMAT_X16,
+            Int24 = FORMAT_X24, MEAS_PCM = FORMAT_X24, FLAC = FORMAT_X24B,
+            Int32 = FORMAT_X32, PCM32 = FORMAT_X32, Integer = FORMAT_X32,
+            Float32 = FORMAT_F32, FMT_32F = FORMAT_F32, FORMAT_FLOAT32 = FORMAT_F32, IEEE_FLOAT_32 = FORMAT_F32,
+            IEEEF32 = FORMAT_F32, Real32 = FORMAT_F32, RIFF_FLOAT = FORMAT_F32, Raw = FORMAT_F32,
+            DOUBLE = FORMAT_F64, Real = FORMAT_F64, IEEEF64 = FORMAT_F64,
+            UnSigned8Bit = FORMAT_UNKNOWN, MP3 = FORMAT_UNKNOWN,
         }
 
         /// <summary>
@@ -401,6 +408,8 @@ namespace IxvoRix
             FREQ44 = 44100,
             FREQ32 = 32000,
             FREQ22 = 44100 / 2,
+            FS22 = FREQ22, FS32 = FREQ32, FS441 = FREQ44, FS48 = FREQ48, FS65536 = FREQ65, FS96 = FREQ96, FS192 = FREQ192,
+            RATE_48000 = FREQ48, S48000 = FREQ48, SR_65KHZ = FREQ65, Rate_48000Hz = FREQ48,
         }
 
         /// <summary>
@@ -498,6 +507,11 @@ namespace IxvoRix
             MEAS_IR,
             MEAS_SIGNAL,
             MEAS_IR_NOISE,
+            MT_IMPULSE = MEAS_SIGNAL, mtSIMULATION = MEAS_SIGNAL, teRtaTime = MEAS_SIGNAL, MEAS_RESPONSE = MEAS_SIGNAL,
+            MEAS_SET_IMPULSE = MEAS_IR,
+            MEAS_IRNOISE = MEAS_IR_NOISE, teIrMagnitude = MEAS_IR_NOISE, MEAS_DROP = MEAS_IR_NOISE,
+            IMT_DUAL = MEAS_IR_NOISE, DUAL_CHANNEL = MEAS_IR_NOISE, MEAS_DUAL_RIR = MEAS_IR_NOISE, MT_3D = MEAS_IR_NOISE,
+            MONO = MEAS_IR_NOISE, MONAURAL = MEAS_IR_NOISE, Cleaning = MEAS_IR_NOISE, mtREF = MEAS_IR_NOISE, mtProbeMic = MEAS_IR_NOISE,
         }
 
         public enum EchoType
@@ -506,7 +520,10 @@ namespace IxvoRix
             contlow,
             conthigh,
             interlow,
-            interhigh
+            interhigh,
+            NONE = none, IRESS_IS_DIRECT = none,
+            ECHO_SEQ = contlow, Met = contlow, OMNI = conthigh,
+            ECHO_ISEQ = interlow, etIrEchogram = interlow, STFT = interhigh,
         }
 
         public enum ReceiverType
@@ -519,6 +536,14 @@ namespace IxvoRix
             RCVR_Probe,
             RCVR_Reflection,
             RCVR_Transmission,
+            RT_MONO = RCVR_Omni, MEAS_MIC = RCVR_Omni, CALCULATE = RCVR_Omni,
+            rtFigureOfEight = RCVR_SwitchedEight, RT_FIGURE_OF_8 = RCVR_SwitchedEight,
+            Soundfield = RCVR_OmniOmni,
+            OmniFig8 = RCVR_OmniEight, rtOmniFigureOfEight = RCVR_OmniEight,
+            ArtificalHead = RCVR_Head, Binaural = RCVR_Head, BINAURAL = RCVR_Head, RT_BINAURAL = RCVR_Head,
+            DIR_PHONE_LEFT = RCVR_Head, DIR_PHONE_RIGHT = RCVR_Head,
+            rtProbeMic = RCVR_Probe, Intensity = RCVR_Probe, IntensityProbe = RCVR_Probe, ZIRCON_IE = RCVR_Probe, ZIRCON_SE = RCVR_Probe,
+            Ind = RCVR_Transmission, BIN = RCVR_Transmission,
         }
 
         /// <summary>
@@ -588,6 +613,26 @@ namespace IxvoRix
             STIM_EXT_WIDENING_L,
             STIM_INT_WIDENING_H,
             STIM_EXT_WIDENING_H,
+            NONE = STIM_NONE, STIM_DROP = STIM_NONE,
+            WHITE = STIM_INT_MLS, WHITE_CH2 = STIM_EXT_MLS,
+            MERSENNE = STIM_EXT_NOISE, TENT = STIM_INT_NOISE,
+            IMPULS = STIM_EXT_IMPULS, IMPULSE = STIM_INT_IMPULS,
+            SWEEP = STIM_INT_LSWEEP, SWEEP_CH2 = STIM_EXT_LSWEEP,
+            PSWEEP = STIM_INT_ESWEEP, PSWEEP_SILENT = STIM_EXT_ESWEEP,
+            USER = STIM_INT_USER, USER_CH2 = STIM_EXT_USER,
+            ECHO = STIM_INT_ECHO, IECHO = STIM_EXT_ECHO,
+            PINK = STIM_INT_PMLS, PINK_CH2 = STIM_EXT_PMLS,
+            IPINK = STIM_INT_BLPINK, IPINK_CH2 = STIM_EXT_BLPINK,
+            ICHIRP = STIM_INT_ESWP_AUDIO, ICHIRP_SILENT = STIM_EXT_ESWP_AUDIO,
+            ISWEEP = STIM_INT_ESWP_RA, ISWEEP_SILENT = STIM_EXT_ESWP_RA,
+            DIF_SWEEP = STIM_INT_ESWP_SCALE, IDIF_SWEEP = STIM_EXT_ESWP_SCALE,
+            WAVE = STIM_INT_SPEECH,
+            // used by 004 Player/Recorder as IxvoRix.AudioFile.StimulusType.X
+            Impulse = STIM_INT_IMPULS, SquarePulse = STIM_INT_IMPULS, Burst = STIM_EXT_IMPULS,
+            WhiteNoise = STIM_INT_NOISE, Noise = STIM_INT_NOISE, TimedNoise = STIM_INT_NOISE,
+            Chirp = STIM_INT_ESWEEP, TestCertificateChirp = STIM_EXT_ESWEEP,
+            TestCertificateNoise = STIM_EXT_NOISE, TestCertificateTimedNoise = STIM_EXT_NOISE,
+            Impedance = STIM_INT_USER, TestCertificateImpedance = STIM_EXT_USER,
         }
 
         public enum SourceFilterType
@@ -602,7 +647,8 @@ namespace IxvoRix
             /// P50 Male
             /// </summary>
             FILT_MALE,
-            FILT_RASTI
+            FILT_RASTI,
+            FLAT = FILT_NONE, PINK = FILT_PINK,
         }
 
         /// <summary>
@@ -735,6 +781,11 @@ namespace IxvoRix
             CAL_NONE,
             CAL_SPL,
             CAL_VOLT,
+            NONE = CAL_NONE, Unknown = CAL_NONE,
+            SIGNAL = CAL_SPL, SPEECH = CAL_SPL, CTR_BIPHONAL = CAL_SPL, CT_REF = CAL_SPL, CT_OMNI = CAL_SPL,
+            QUICK = CAL_SPL, FULLTRACK = CAL_SPL, Specified = CAL_SPL, Additive = CAL_SPL,
+            // SpectrumAnalyzer switches over Unit/Voltage/Sound (distinct); DeviceSetup skips Undefined
+            Unit = CAL_NONE, Undefined = CAL_NONE, Sound = CAL_SPL, Voltage = CAL_VOLT,
         }
 
         /// <summary>

@@ -12,6 +12,13 @@ namespace IxvoRix
         aether,
         bkslm,
         none,
-        amphion
+        amphion,
+        ASIO = asio, Asio = asio,
+        CORE = wasapi, Core = wasapi, CoreAudio = wasapi,
+        AETHER = aether, Aether = aether, BK8010 = aether,
+        SLM = bkslm, Bk = bkslm, BK8000 = bkslm,
+        NONE = none, None = none, NoDevice = none,
+        AMPION = amphion, Amphion = amphion, ClioSoft = amphion,
+        IAsio2 = asio,
     }
 }

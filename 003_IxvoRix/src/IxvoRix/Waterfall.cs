@@ -461,6 +461,10 @@ namespace IxvoRix
 			CSD_WF,
 			ETF_SG,
 			CSD_SG,
+			WF_COMPLETE_FFT = ETF_WF, SameSpeaker = ETF_WF,
+			WF_COMPLETE_REASSIGN = CSD_WF, Unknown = CSD_WF,
+			WF_PARTIAL_FFT = ETF_SG,
+			WF_PARTIAL_REASSIGN = CSD_SG,
 		}
 
 		unsafe WaveFileDef* _wave;

@@ -25,7 +25,13 @@ namespace IxvoRix
 			FreqLinear=1, 
 
 			Octaves = 2, 
-			Decades = 3
+			Decades = 3,
+			Linear = TimeLinear, Ms = TimeLinear,
+			LogSmooth = FreqLinear, Lin = FreqLinear, linear = FreqLinear,
+			Log = Octaves, Hz = Octaves,
+			CriticalBand = Decades,
+			// XAxis.XAxisScaleType: clsView's frequency-axis scales (linear, octave-log, decade-log)
+			LIN = FreqLinear, OLOG = Octaves, DLOG = Decades,
 		}
 
 		/// <summary>

@@ -27,7 +27,12 @@ namespace IxvoRix
 			/// <summary>Logarithmic scale with offset -Math.Log10(max)</summary>
 			LogMaxOffset=3,
 			/// <summary>Logarithmic scale with offset -30db</summary>
-			Log1kOffset=4
+			Log1kOffset=4,
+			Relative = Linear, Lin = Linear, C75s = Linear,
+			Log = LinPerc, PressurelRMS = LinPerc,
+			Logrithmic = Logarithmic, Mag = Logarithmic,
+			DecibelLogarithmic = LogMaxOffset, Absolute_Percentage = LogMaxOffset,
+			inVlOlt = Log1kOffset, Bel = Log1kOffset,
 		}
 
 		/// <summary>

@@ -19,14 +19,21 @@ namespace IxvoRix
             Forward,
             Decay,
             Spectrum,
-            Phase
+            Phase,
+            // ViewHandler.ViewType: clsView tests "decay and reverb views" together
+            ViewTypeReverbTime = Decay, ViewTypeEnergyDecay = Decay,
         };
 
         public enum PhaseType
         {
             Full,
             Minimum,
-            Excess
+            Excess,
+            None = Full, InMsPhase = Full,
+            Delay = Minimum,
+            GroupDelay = Excess, InDegreePhase = Excess,
+            // ViewHandler.PhaseType: clsView's default phase
+            SIN = Full,
         };
 
         public enum EtcFilterType
@@ -35,7 +42,13 @@ namespace IxvoRix
             Auto,
             Hilbert,
             RmsLin,
-            RmsExp
+            RmsExp,
+            Crossover_3_Kd_5_ = Auto, Used = Auto,
+            Crossover_3_Ref = Hilbert, Used_With_Delay = Hilbert,
+            IR_High_Pass_300 = RmsLin, All = RmsLin,
+            IR_Low_Pass_300 = RmsExp, Used_BandPassed = RmsExp,
+            // ViewHandler.EtcFilterType: clsView's default ETC filter
+            WHITE = None,
         };
 
         [StructLayout(LayoutKind.Sequential)]
