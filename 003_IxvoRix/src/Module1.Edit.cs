@@ -371,6 +371,49 @@ internal unsafe partial class Module1
         return 0;
     }
 
+    /// <summary>
+    /// Shifts the wave (circularly, all channels) by the lag at which its channel 0 best matches
+    /// the reference's channel 0 (the peak of their cross-correlation). With filter set, only
+    /// frequencies up to the given one take part in the match.
+    /// </summary>
+    internal static short AlignOverlay(WaveFileDef* reference, WaveFileDef* wave, bool filter, float frequency)
+    {
+        int count = wave->FrameCount;
+        uint ldn = (uint)cmh((uint)(2 * Math.Max(reference->FrameCount, count)));
+        int n = 1 << (int)++ldn;
+        double* r = (double*)cop((uint)(n * sizeof(double)));
+        double* w = (double*)cop((uint)(n * sizeof(double)));
+        for (int i = 0; i < n; i++)
+        {
+            r[i] = i < reference->FrameCount ? ChannelData(reference, 0)[i] : 0d;
+            w[i] = i < count ? ChannelData(wave, 0)[i] : 0d;
+        }
+        fht_real_complex_fft(r, ldn);
+        fht_real_complex_fft(w, ldn);
+        // Reference times the conjugate of the wave (f[n - k] holds minus the imaginary part).
+        r[0] *= w[0];
+        r[n / 2] *= w[n / 2];
+        for (int k = 1, k2 = n - 1; k < k2; k++, k2--)
+        {
+            double re = r[k] * w[k] + r[k2] * w[k2];
+            double im = r[k2] * w[k] - r[k] * w[k2];
+            bool pass = !filter || (double)k * reference->SampleRate / n <= frequency;
+            r[k] = pass ? re : 0d;
+            r[k2] = pass ? im : 0d;
+        }
+        fht_complex_real_fft(r, ldn);
+        int peak = 0;
+        for (int i = 1; i < n; i++)
+            if (r[i] > r[peak])
+                peak = i;
+        int lag = peak < n / 2 ? peak : peak - n;
+        cor(r);
+        cor(w);
+        for (int c = 0; c < wave->NumChannels; c++)
+            RotateSamples(ChannelData(wave, c), count, ((-lag) % count + count) % count);
+        return 0;
+    }
+
     #endregion
 
     #region Convolution

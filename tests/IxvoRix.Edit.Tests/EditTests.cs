@@ -83,24 +83,6 @@ namespace IxvoRix.Edit.Tests
         }
 
         [Fact]
-        public void ConvolvingWithDelayedDeltaDelaysTheInput()
-        {
-            var random = new Random(7);
-            double[] input = Enumerable.Range(0, 5000).Select(_ => random.NextDouble() - 0.5).ToArray();
-            var ir = new double[300];
-            ir[37] = 1;
-            var output = new double[input.Length + ir.Length - 1];
-            fixed (double* pIr = ir, pIn = input, pOut = output)
-                Module1.OverlapSave(pIr, ir.Length, pIn, input.Length, pOut, output.Length, _ => { }, () => false);
-
-            for (int i = 0; i < output.Length; i++)
-            {
-                double expected = i >= 37 && i - 37 < input.Length ? input[i - 37] : 0;
-                Assert.InRange(output[i] - expected, -1e-9, 1e-9);
-            }
-        }
-
-        [Fact]
         public void ReverseTwiceIsIdentityAndTouchesOnlyTheSelection()
         {
             WaveFileDef* wave = MakeWave(48000, Ramp(10), Ramp(10));
@@ -270,6 +252,45 @@ namespace IxvoRix.Edit.Tests
             Assert.Equal(0, Module1.CombineFiles(TempName("swapped"), TempName("right"), TempName("left")));
             Assert.Equal(new[] { 0.3, 0.4 }, Load(TempName("swapped"), 0));
             Assert.Equal(new[] { 0.1, 0.2 }, Load(TempName("swapped"), 1));
+        }
+
+        [Fact]
+        public void AlignOverlayMovesTheWaveOntoTheReference()
+        {
+            double[] reference = new double[64], moved = new double[64], other = new double[64];
+            reference[10] = 1; reference[11] = 0.5;
+            moved[25] = 1; moved[26] = 0.5;
+            other[25] = 0.25;
+            WaveFileDef* wave = MakeWave(8000, moved, other);
+            Assert.Equal(0, Module1.AlignOverlay(MakeWave(8000, reference), wave, false, 0));
+            Assert.Equal(reference, Samples(wave, 0));
+            Assert.Equal(0.25, Samples(wave, 1)[10]);
+        }
+
+        [Fact]
+        public void ConvolverWithDelayedDeltaDelaysTheSource()
+        {
+            CoreSettings.Set(21, (float)AudioFile.FormatType.FORMAT_F64);
+            var random = new Random(7);
+            double[] source = Enumerable.Range(0, 3000).Select(_ => random.NextDouble() - 0.5).ToArray();
+            var src = new AudioFile { SampleRate = 48000, Channels = 1 };
+            src.SetSampleCount(source.Length);
+            src.set_Data(0, source);
+            Assert.Equal(0, src.Save(TempName("source")));
+            var ir = new AudioFile { SampleRate = 48000, Channels = 1 };
+            ir.SetSampleCount(500);
+            var delta = new double[500];
+            delta[37] = 1;
+            ir.set_Data(0, delta);
+
+            var convolver = new Convolver(ir, TempName("source"), null, TempName("convolved"), false);
+            convolver.Start();
+            Assert.Equal(0, convolver.WaitDone());
+
+            double[] output = Load(TempName("convolved"), 0);
+            Assert.Equal(source.Length + delta.Length, output.Length);
+            for (int i = 0; i < output.Length; i++)
+                Assert.InRange(output[i] - (i >= 37 && i - 37 < source.Length ? source[i - 37] : 0), -1e-9, 1e-9);
         }
     }
 }
