@@ -734,5 +734,30 @@ internal unsafe partial class Module1
         });
     }
 
+    /// <summary>
+    /// White noise with a level in dB for each octave band (levels indexed by FilterId, as
+    /// ApplySpectrumShape takes them), saved as a mono wave file of sampleCount samples.
+    /// </summary>
+    internal static short GenerateNoise(string fileName, float* levels, int sampleCount, int sampleRate)
+    {
+        var noise = new Sequence(FormatType.FORMAT_F64, 1, PowerOfTwo(sampleCount), sampleRate);
+        short rc = Impuls.GenerateMersenneNoise(noise);
+        if (rc == 0)
+            rc = ApplySpectrumShape(noise, levels);
+        if (rc == 0)
+        {
+            WaveFileDef* wave = NewWave(fileName);
+            wave->NumChannels = 1;
+            wave->SampleRate = sampleRate;
+            wave->FrameCount = sampleCount;
+            double* data = (double*)cop((uint)(Math.Max(sampleCount, 1) * sizeof(double)));
+            Buffer.MemoryCopy(noise.dData, data, (long)sampleCount * sizeof(double), (long)sampleCount * sizeof(double));
+            SetChannelData(wave, 0, data);
+            rc = SaveResult(wave, true);
+        }
+        noise.Dispose();
+        return rc;
+    }
+
     #endregion
 }

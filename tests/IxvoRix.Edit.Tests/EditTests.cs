@@ -292,5 +292,27 @@ namespace IxvoRix.Edit.Tests
             for (int i = 0; i < output.Length; i++)
                 Assert.InRange(output[i] - (i >= 37 && i - 37 < source.Length ? source[i - 37] : 0), -1e-9, 1e-9);
         }
+
+        [Fact]
+        public void NoiseFollowsTheBandLevels()
+        {
+            var levels = Enumerable.Repeat(-60f, (int)FilterId.IdCount).ToArray();
+            levels[(int)FilterId.Octave1k] = 0;
+            fixed (float* pLevels = levels)
+                Assert.Equal(0, Module1.GenerateNoise(TempName("noise"), pLevels, 8192, 8000));
+
+            double[] noise = Load(TempName("noise"), 0);
+            Assert.Equal(8192, noise.Length);
+            Module1.fht_real_complex_fft(ref noise, 13);
+            double inBand = 0, outBand = 0;
+            for (int k = 1; k < 4096; k++)
+            {
+                double power = noise[k] * noise[k] + noise[8192 - k] * noise[8192 - k];
+                double frequency = k * 8000.0 / 8192;
+                if (frequency > 720 && frequency < 1400) inBand += power;
+                else if (frequency < 690 || frequency > 1430) outBand += power;
+            }
+            Assert.True(outBand < 0.01 * inBand, $"{outBand} vs {inBand}");
+        }
     }
 }
