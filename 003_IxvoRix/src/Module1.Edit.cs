@@ -759,5 +759,62 @@ internal unsafe partial class Module1
         return rc;
     }
 
+    /// <summary>
+    /// The inverse filter as a new wave: 1 / H of the wave's spectrum (bins where H is zero stay
+    /// zero), over the power-of-two length that holds the wave.
+    /// </summary>
+    internal static short CreateInversFilter(WaveFileDef* wave, string newName)
+    {
+        return TransformWave(wave, newName, wave->FrameCount, PowerOfTwo(wave->FrameCount), (f, ldn) =>
+        {
+            double* p = (double*)f;
+            int n = 1 << (int)ldn;
+            fht_real_complex_fft(p, ldn);
+            p[0] = p[0] != 0d ? 1d / p[0] : 0d;
+            if (n > 1)
+                p[n / 2] = p[n / 2] != 0d ? 1d / p[n / 2] : 0d;
+            // 1 / (a + jb) = (a - jb) / (a^2 + b^2); f[n - k] holds minus the imaginary part.
+            for (int k = 1, k2 = n - 1; k < k2; k++, k2--)
+            {
+                double power = p[k] * p[k] + p[k2] * p[k2];
+                p[k] = power != 0d ? p[k] / power : 0d;
+                p[k2] = power != 0d ? -p[k2] / power : 0d;
+            }
+            fht_complex_real_fft(p, ldn);
+            for (int i = 0; i < n; i++)
+                p[i] /= n;
+        });
+    }
+
+    /// <summary>
+    /// The wave modulated by a wave file as a new wave: amplitude modulation multiplies each sample
+    /// by the modulator's, intensity modulation by its square root (the modulator taken as
+    /// intensity, negative values as zero). A short or mono modulator repeats.
+    /// </summary>
+    private static short ModulateWave(WaveFileDef* wave, string modName, string newName, bool intensity)
+    {
+        WaveFileDef* modulator = OpenWaveFile(modName, out short rc);
+        if (modulator == null)
+            return rc;
+        int count = wave->FrameCount;
+        WaveFileDef* result = CopyWave(wave, newName, wave->NumChannels, count);
+        for (int c = 0; c < wave->NumChannels; c++)
+        {
+            double* data = ChannelData(wave, c), target = ChannelData(result, c);
+            double* mod = ChannelData(modulator, c % modulator->NumChannels);
+            for (int i = 0; i < count; i++)
+            {
+                double m = mod[i % modulator->FrameCount];
+                target[i] = data[i] * (intensity ? Math.Sqrt(Math.Max(m, 0d)) : m);
+            }
+        }
+        FreeWave(modulator);
+        return SaveResult(result);
+    }
+
+    internal static short ModulateWaveA(WaveFileDef* wave, string modName, string newName) => ModulateWave(wave, modName, newName, false);
+
+    internal static short ModulateWaveI(WaveFileDef* wave, string modName, string newName) => ModulateWave(wave, modName, newName, true);
+
     #endregion
 }

@@ -314,5 +314,30 @@ namespace IxvoRix.Edit.Tests
             }
             Assert.True(outBand < 0.01 * inBand, $"{outBand} vs {inBand}");
         }
+
+        [Fact]
+        public void InverseFilterUndoesTheWave()
+        {
+            var echo = new double[16];
+            echo[0] = 1;
+            echo[1] = 0.5;
+            Assert.Equal(0, Module1.CreateInversFilter(MakeWave(8000, echo), TempName("inverse")));
+            double[] inverse = Load(TempName("inverse"), 0);
+            // 1 / (1 + 0.5 z^-1) = sum (-0.5)^k z^-k, circular over 16 samples.
+            for (int k = 0; k < 16; k++)
+                Assert.InRange(inverse[k] - Math.Pow(-0.5, k) / (1 - Math.Pow(0.5, 16)), -1e-6, 1e-6);
+        }
+
+        [Fact]
+        public void ModulationMultipliesByAmplitudeOrSquareRootOfIntensity()
+        {
+            CoreSettings.Set(21, (float)AudioFile.FormatType.FORMAT_F64);
+            Module1.ExtractChannel(MakeWave(8000, new[] { 0.25, 1.0 }), 0, TempName("modulator"));
+            WaveFileDef* wave = MakeWave(8000, new[] { 0.5, 0.5, 0.5 });
+            Module1.ModulateWaveA(wave, TempName("modulator"), TempName("amplitude"));
+            Module1.ModulateWaveI(wave, TempName("modulator"), TempName("intensity"));
+            Assert.Equal(new[] { 0.125, 0.5, 0.125 }, Load(TempName("amplitude"), 0));
+            Assert.Equal(new[] { 0.25, 0.5, 0.25 }, Load(TempName("intensity"), 0));
+        }
     }
 }
