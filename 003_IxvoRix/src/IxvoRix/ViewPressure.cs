@@ -216,6 +216,64 @@ namespace IxvoRix
                 GC.KeepAlive(this);
             }
         }
-        public override void DrawTrace(System.Drawing.Graphics g, short channel) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Draws the channel's samples in the view range across the trace rectangle: with more
+        /// samples than pixels, each pixel column from its lowest to its highest sample; otherwise a
+        /// line through the samples, with a marker on each when zoomed in far enough.
+        /// </summary>
+        public override unsafe void DrawTrace(System.Drawing.Graphics g, short channel)
+        {
+            double* data = _data[channel];
+            int first = Math.Max(0, ViewStartSample);
+            int last = Math.Min(ProcCount, ViewStartSample + ViewSampleCount);
+            if (data == null || last <= first || _width <= 0)
+                return;
+            double samplesPerPixel = (double)ViewSampleCount / _width;
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(TransparentColor(TraceColor), TraceWidth))
+            {
+                if (samplesPerPixel > 1.0)
+                {
+                    for (int x = 0; x < _width; x++)
+                    {
+                        int from = Math.Max(first, Pixel2Sample(x));
+                        int to = Math.Min(last, Pixel2Sample(x + 1));
+                        if (from >= to)
+                            continue;
+                        double low = data[from];
+                        double high = low;
+                        for (int i = from + 1; i < to; i++)
+                        {
+                            low = Math.Min(low, data[i]);
+                            high = Math.Max(high, data[i]);
+                        }
+                        int top = Value2Pixel(high);
+                        int bottom = Value2Pixel(low);
+                        g.DrawLine(pen, _ox + x, top, _ox + x, bottom == top ? top + 1 : bottom);
+                    }
+                }
+                else
+                {
+                    var points = new System.Drawing.Point[last - first];
+                    for (int i = first; i < last; i++)
+                    {
+                        points[i - first] = new System.Drawing.Point(_ox + Sample2Pixel(i), Value2Pixel(data[i]));
+                    }
+                    if (points.Length > 1)
+                        g.DrawLines(pen, points);
+                    int size = GetRectangleSize(samplesPerPixel);
+                    if (size > 1)
+                    {
+                        using (var brush = new System.Drawing.SolidBrush(pen.Color))
+                        {
+                            foreach (var point in points)
+                            {
+                                g.FillRectangle(brush, point.X - size / 2, point.Y - size / 2, size, size);
+                            }
+                        }
+                    }
+                }
+            }
+            GC.KeepAlive(this);
+        }
     }
 }

@@ -221,5 +221,50 @@ namespace IxvoRix
 		/// Implementations map a value on this axis to its pixel column.
 		/// </summary>
 		public abstract int Value2Pixel(double value);
+		/// <summary>
+		/// Takes the axis rectangle, draws the axis line along its top and the unit at its right end,
+		/// then the ticks (which keep their labels left of the unit) and the cursor.
+		/// </summary>
+		protected void DrawAxis(Graphics g, ValueType bounds, Action<Pen, Brush, Font, float> ticks)
+		{
+			Place(bounds);
+			using (Pen pen = new Pen(_labelColor))
+			using (Brush brush = new SolidBrush(_labelColor))
+			using (Font font = new Font(FontFamily.GenericSansSerif, _fontsize))
+			{
+				g.DrawLine(pen, _ox, _oy, _ox + _width, _oy);
+				SizeF size = g.MeasureString(_unit, font);
+				float guard = _ox + _width - size.Width;
+				g.DrawString(_unit, font, brush, guard, _oy + 5f);
+				ticks(pen, brush, font, guard);
+			}
+			DrawCursor(g);
+		}
+		
+		/// <summary>
+		/// Draws a full-height grid line in the rectangle at each of the given axis values.
+		/// </summary>
+		protected void DrawGrid(Graphics g, ValueType bounds, System.Collections.Generic.IEnumerable<double> majors)
+		{
+			Place(bounds);
+			using (Pen pen = new Pen(_gridColor))
+			{
+				foreach (double value in majors)
+				{
+					int x = Value2Pixel(value);
+					if (x > _ox)
+						g.DrawLine(pen, x, _oy, x, _oy + _height);
+				}
+			}
+		}
+		
+		private void Place(ValueType bounds)
+		{
+			Rectangle r = (Rectangle)bounds;
+			_ox = r.X;
+			_oy = r.Y;
+			_width = r.Width;
+			_height = r.Height;
+		}
 	}
 }

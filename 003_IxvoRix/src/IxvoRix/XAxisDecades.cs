@@ -225,7 +225,37 @@ namespace IxvoRix
             return t;
 
         }
-        public override void DrawGrid(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
-        public override void DrawAxis(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
+        public override void DrawGrid(System.Drawing.Graphics g, ValueType bounds)
+        {
+            DrawGrid(g, bounds, Majors());
+        }
+
+        public override void DrawAxis(System.Drawing.Graphics g, ValueType bounds)
+        {
+            DrawAxis(g, bounds, (pen, brush, font, guard) =>
+            {
+                DrawMajorTicks(g, pen, brush, font, guard);
+                DrawMinorTicks(g, pen, guard);
+            });
+        }
+
+        /// <summary>
+        /// The major tick values as DrawMajorTicks steps them through each decade.
+        /// </summary>
+        private System.Collections.Generic.IEnumerable<double> Majors()
+        {
+            double oValue = 1.0;
+            double Value = Math.Pow(10, _startMag);
+            for (double value = Value; value <= _finalFreq; value = Value * oValue)
+            {
+                yield return value;
+                oValue = _majorStepSize + oValue;
+                if (oValue >= 10.0)
+                {
+                    oValue = 1.0;
+                    Value *= 10.0;
+                }
+            }
+        }
     }
 }

@@ -171,7 +171,24 @@ namespace IxvoRix
             GC.KeepAlive(this);
             return format;
         }
-        public override void DrawGrid(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
-        public override void DrawAxis(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
+        public override void DrawGrid(System.Drawing.Graphics g, ValueType bounds)
+        {
+            DrawGrid(g, bounds, Majors());
+        }
+
+        public override void DrawAxis(System.Drawing.Graphics g, ValueType bounds)
+        {
+            DrawAxis(g, bounds, (pen, brush, font, guard) =>
+            {
+                DrawMajorTicks(g, pen, brush, font, guard);
+                DrawMinorTicks(g, pen, guard);
+            });
+        }
+
+        private System.Collections.Generic.IEnumerable<double> Majors()
+        {
+            for (double value = _anchor; value < _startFreq + _deltaFreq; value += _majorStepSize)
+                yield return value;
+        }
     }
 }

@@ -223,7 +223,37 @@ namespace IxvoRix
             return t;
         }
 
-        public override void DrawGrid(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
-        public override void DrawAxis(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
+        public override void DrawGrid(System.Drawing.Graphics g, ValueType bounds)
+        {
+            DrawGrid(g, bounds, Majors());
+        }
+
+        public override void DrawAxis(System.Drawing.Graphics g, ValueType bounds)
+        {
+            DrawAxis(g, bounds, (pen, brush, font, guard) =>
+            {
+                DrawMajorTicks(g, pen, brush, font, guard);
+                DrawMinorTicks(g, pen, guard);
+            });
+        }
+
+        /// <summary>
+        /// The major tick values as DrawMajorTicks steps them through the R80 table.
+        /// </summary>
+        private System.Collections.Generic.IEnumerable<double> Majors()
+        {
+            int ix = 16;
+            double v = Math.Pow(10.0, _startMag);
+            for (double value = _R80[ix] * v; value <= _finalFreq; value = _R80[ix] * v)
+            {
+                yield return value;
+                ix = (int)_majorStepSize + ix;
+                if (ix >= 80)
+                {
+                    ix -= 80;
+                    v *= 10.0;
+                }
+            }
+        }
     }
 }

@@ -475,6 +475,54 @@ namespace IxvoRix
 			_minorStepSize = _majorStepSize / minr;
 		} // end of _calculateInternal()
 
-		public void DrawAxis(Graphics g, ValueType bounds) { throw new NotImplementedException(); }
+		/// <summary>
+		/// Draws the axis in bounds: the unit at the top, the multiplier under it when the values are
+		/// very large or small, and the ticks with their labels along the right edge.
+		/// </summary>
+		public unsafe void DrawAxis(Graphics g, ValueType bounds)
+		{
+			Place(bounds);
+			using (Pen pen = new Pen(_labelcolor))
+			using (Brush brush = new SolidBrush(_labelcolor))
+			using (Font font = new Font(FontFamily.GenericSansSerif, _fontsize))
+			{
+				SizeF unit = g.MeasureString(_unit, font);
+				g.DrawString(_unit, font, brush, _ox + (_width - unit.Width) / 2, _oy);
+				// Tick labels stay below the unit.
+				float guard = _oy + unit.Height * 1.5f;
+				DrawMagnitude(g, brush, font, &guard);
+				g.DrawLine(pen, _ox + _width - 1, _oy, _ox + _width - 1, _oy + _height);
+				DrawMajorTicks(g, pen, brush, font, guard);
+				DrawMinorTicks(g, pen, guard);
+			}
+			GC.KeepAlive(this);
+		}
+
+		/// <summary>
+		/// Draws a grid line across bounds at each major tick.
+		/// </summary>
+		public void DrawGrid(Graphics g, ValueType bounds)
+		{
+			Place(bounds);
+			using (Pen pen = new Pen(_gridColor))
+			{
+				for (double v = _anchor; v < _Ymax; v = _majorStepSize + v)
+				{
+					int y = Value2Pixel(v);
+					if (y > -1)
+						g.DrawLine(pen, _ox, y, _ox + _width, y);
+				}
+			}
+			GC.KeepAlive(this);
+		}
+
+		private void Place(ValueType bounds)
+		{
+			Rectangle r = (Rectangle)bounds;
+			_ox = r.X;
+			_oy = r.Y;
+			_width = r.Width;
+			_height = r.Height;
+		}
 	}
 }

@@ -832,12 +832,154 @@ namespace IxvoRix
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
         }
-        protected unsafe ViewHandler(IntPtr afile) { throw new NotImplementedException(); }
-        protected short AllocateBuffers(int count) { throw new NotImplementedException(); }
-        protected void FindMinMax(int start, int count) { throw new NotImplementedException(); }
-        protected void ReleaseUnmanaged() { throw new NotImplementedException(); }
-        protected void TimeReverseFilter() { throw new NotImplementedException(); }
-        protected void Percentify() { throw new NotImplementedException(); }
+        /// <summary>
+        /// Takes the header at afile (AudioFile.AudioHandle): its channel count and rate, one Y axis
+        /// per channel; the derived view sets the X axis. Unfiltered and auto-scaled to start with.
+        /// </summary>
+        protected unsafe ViewHandler(IntPtr afile)
+        {
+            _wave = (WaveFileDef*)afile;
+            _channels = *(short*)((byte*)_wave + 282);
+            _sampleRate = *(int*)((byte*)_wave + 284);
+            _yAxis = new YAxis[_channels];
+            for (short channel = 0; channel < _channels; channel++)
+            {
+                _yAxis[channel] = new YAxis();
+            }
+            _noise = new float[_channels];
+            _t60 = new float[_channels];
+            _data = new double*[_channels];
+            _pixels = new int*[_channels];
+            _max = new double[_channels];
+            _min = new double[_channels];
+            _conversion = new double[_channels];
+            for (short channel = 0; channel < _channels; channel++)
+            {
+                _conversion[channel] = 1.0;
+            }
+            _filter = FilterId.AllPass;
+            _traceWidth = 1;
+            _font = 8f;
+            _auto = true;
+        }
+
+        /// <summary>
+        /// Gives every channel count samples from ProcSampleStart in physical units (SetConversion);
+        /// samples past the end of the file are zero. Returns 0.
+        /// </summary>
+        protected unsafe short AllocateBuffers(int count)
+        {
+            ReleaseUnmanaged();
+            SetConversion();
+            int samples = *(int*)((byte*)_wave + 276);
+            for (short channel = 0; channel < _channels; channel++)
+            {
+                double* source = (double*)((void**)((byte*)_wave + 260))[channel];
+                double* data = (double*)Module1.cop((uint)(Math.Max(count, 1) * sizeof(double)));
+                for (int i = 0; i < count; i++)
+                {
+                    int sample = _start + i;
+                    data[i] = (source != null && sample < samples) ? source[sample] * _conversion[channel] : 0.0;
+                }
+                _data[channel] = data;
+            }
+            GC.KeepAlive(this);
+            return 0;
+        }
+
+        /// <summary>
+        /// Lowest and highest processed value of each channel from start over count samples (within
+        /// the processed range); 0 for an empty range.
+        /// </summary>
+        protected unsafe void FindMinMax(int start, int count)
+        {
+            int first = Math.Max(0, start);
+            int last = Math.Min(_count, start + count);
+            for (short channel = 0; channel < _channels; channel++)
+            {
+                double* data = _data[channel];
+                double min = 0.0;
+                double max = 0.0;
+                if (data != null && first < last)
+                {
+                    min = max = data[first];
+                    for (int i = first + 1; i < last; i++)
+                    {
+                        min = Math.Min(min, data[i]);
+                        max = Math.Max(max, data[i]);
+                    }
+                }
+                _min[channel] = min;
+                _max[channel] = max;
+            }
+            GC.KeepAlive(this);
+        }
+
+        protected unsafe void ReleaseUnmanaged()
+        {
+            if (_data == null)
+                return;
+            for (short channel = 0; channel < _channels; channel++)
+            {
+                if (_data[channel] != null)
+                {
+                    Module1.cor(_data[channel]);
+                    _data[channel] = null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Band ids below AllPass filter every channel through the band's IEC 1260 band-pass, once
+        /// forwards and once backwards, so the trace keeps its timing; AllPass and the ids above it
+        /// leave the samples as they are.
+        /// </summary>
+        protected unsafe void TimeReverseFilter()
+        {
+            if (_filter >= FilterId.AllPass)
+                return;
+            IEC1260Filter filter;
+            Module1.IEC1260FilterConstruct(&filter, _filter, (uint)_sampleRate);
+            for (short channel = 0; channel < _channels; channel++)
+            {
+                double* data = _data[channel];
+                Module1.cdh(&filter);
+                for (int i = 0; i < _count; i++)
+                {
+                    data[i] = Module1.cdb(&filter, data[i]);
+                }
+                Module1.cdh(&filter);
+                for (int i = _count - 1; i >= 0; i--)
+                {
+                    data[i] = Module1.cdb(&filter, data[i]);
+                }
+            }
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Scales each channel to percent of its own largest absolute value.
+        /// </summary>
+        protected unsafe void Percentify()
+        {
+            for (short channel = 0; channel < _channels; channel++)
+            {
+                double* data = _data[channel];
+                double peak = 0.0;
+                for (int i = 0; i < _count; i++)
+                {
+                    peak = Math.Max(peak, Math.Abs(data[i]));
+                }
+                if (peak > 0.0)
+                {
+                    for (int i = 0; i < _count; i++)
+                    {
+                        data[i] = 100.0 * data[i] / peak;
+                    }
+                }
+            }
+            GC.KeepAlive(this);
+        }
         protected void Logify() { throw new NotImplementedException(); }
         protected void SquareSamples() { throw new NotImplementedException(); }
         protected void AutoFilter() { throw new NotImplementedException(); }
@@ -868,9 +1010,46 @@ namespace IxvoRix
             }
             GC.KeepAlive(this);
         }
-        public void ScaleTrace(Rectangle bounds, short channel) { throw new NotImplementedException(); }
-        public void DrawGrid(Graphics g, short channel) { throw new NotImplementedException(); }
-        public int Pixel2Pixel(short channel, int pixel) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Places the trace in bounds and scales the view and both axes for the view range.
+        /// </summary>
+        public void ScaleTrace(Rectangle bounds, short channel)
+        {
+            _ox = bounds.X;
+            _oy = bounds.Y;
+            _width = bounds.Width;
+            _height = bounds.Height;
+            CalculateScale();
+            ScaleYaxis(channel);
+            ScaleXaxis();
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Grid lines of both axes across the trace rectangle of the last ScaleTrace.
+        /// </summary>
+        public void DrawGrid(Graphics g, short channel)
+        {
+            Rectangle bounds = new Rectangle(_ox, _oy, _width, _height);
+            _xAxis.DrawGrid(g, bounds);
+            _yAxis[channel].DrawGrid(g, bounds);
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// The pixel row of the channel's trace at a pixel column, e.g. for a cursor that follows
+        /// the trace.
+        /// </summary>
+        public unsafe int Pixel2Pixel(short channel, int pixel)
+        {
+            double* data = _data[channel];
+            if (data == null || _count == 0)
+                return _oy + _height;
+            int sample = Math.Max(0, Math.Min(_count - 1, Pixel2Sample(pixel)));
+            int result = Value2Pixel(data[sample]);
+            GC.KeepAlive(this);
+            return result;
+        }
         public short ExportViewData(string fileName) { throw new NotImplementedException(); }
     }
 }

@@ -182,7 +182,25 @@ namespace IxvoRix
 
             _unit = unit;
         }
-        public override void DrawGrid(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
-        public override void DrawAxis(System.Drawing.Graphics g, ValueType bounds) { throw new NotImplementedException(); }
+        public override void DrawGrid(System.Drawing.Graphics g, ValueType bounds)
+        {
+            DrawGrid(g, bounds, Majors());
+        }
+
+        public override void DrawAxis(System.Drawing.Graphics g, ValueType bounds)
+        {
+            SelectUnit();
+            DrawAxis(g, bounds, (pen, brush, font, guard) =>
+            {
+                DrawMajorTicks(g, pen, brush, font, guard);
+                DrawMinorTicks(g, pen, guard);
+            });
+        }
+
+        System.Collections.Generic.IEnumerable<double> Majors()
+        {
+            for (double tick = _anchor; tick < _startTime + _deltaTime; tick += _majorStepSize)
+                yield return tick;
+        }
     }
 }
