@@ -96,7 +96,22 @@ namespace IxvoRix
         /// <returns>Error Code</returns>
         public Int16 Save(AudioFile OutFile)
         {
-            throw new NotImplementedException();
+            // The header holds sample space for two channels.
+            if (Channels > 2)
+                return 219;
+            OutFile.Channels = Channels;
+            OutFile.SampleRate = SampleRate;
+            OutFile.SampleFormat = (AudioFile.FormatType)Format;
+            OutFile.SetSampleCount(FrameCount);
+            double s = GetScale();
+            for (Int16 ch = 0; ch < Channels; ch++)
+            {
+                double[] data = new double[FrameCount];
+                for (Int32 i = 0; i < FrameCount; i++)
+                    data[i] = GetValue(ch, i) / s;
+                OutFile.set_Data(ch, data);
+            }
+            return OutFile.Save();
         }
     }
 }
