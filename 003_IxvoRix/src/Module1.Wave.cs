@@ -126,6 +126,8 @@ internal unsafe partial class Module1
         if (chunks.Error != 0)
             return chunks.Error;
         ushort blockAlign = *(ushort*)(fields + BlockAlignOffset);
+        if (blockAlign == 0 || WaveFormatExtensible2Format((WAVEFORMATEXTENSIBLE*)(fields + WaveFormatOffset)) == AudioFile.FormatType.FORMAT_UNKNOWN)
+            return E_BAD_IMPORT_FORMAT;
         int sampleCount = *(int*)(fields + SampleCountOffset);
         byte[] merged = new byte[(long)sampleCount * blockAlign];
         using (var stream = File.OpenRead(new string((sbyte*)wave)))
@@ -177,7 +179,6 @@ internal unsafe partial class Module1
             double value;
             switch (bytesPerSample)
             {
-                case 1: value = (source[0] - 128) / 127.0; break;
                 case 2: value = *(short*)source / 32767.0; break;
                 case 3: value = Sequence.Read24(source) / 8388607.0; break;
                 case 4:
