@@ -547,7 +547,7 @@ internal partial class Module1
         *(int*)((byte*)a + 16) = num2;
         *(int*)((byte*)a + 24) = bufferSize;
         *(int*)((byte*)a + 28) = channels;
-        *(int*)((byte*)a + 32) = num2;
+        *(int*)((byte*)a + 20) = num2;
         *(byte*)a = 0;
         int count;
         double* new_array;
@@ -560,7 +560,7 @@ internal partial class Module1
             num3 = 4294967295UL;
         }
         new_array = (double*)cop((uint)num3);
-        *(int*)((byte*)a + 20) = (int)new_array;
+        *(double**)((byte*)a + 32) = new_array;
         for (num = 0, count = *(int*)((byte*)a + 16); num < count; num++)
         {
             new_array[num] = 0.0;
@@ -574,7 +574,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void cef(IxvoRix.TriggerFilter* a)
     {
-        delete(*(void**)((byte*)a + 20));
+        delete(*(void**)((byte*)a + 32));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -658,15 +658,15 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Fetches the device id lazily and caches it in the string handle at offset 4. It stays empty
-    /// while the endpoint at offset 8 is zero, so a later call retries the lookup.
+    /// Fetches the device id lazily and caches it in the string handle at offset 8. It stays empty
+    /// while the endpoint at offset 16 is zero, so a later call retries the lookup.
     /// </summary>
     internal static unsafe string cff(IxvoRix.CoreCapture* a)
     {
-        IxvoRix.CoreCapture* ptr = (IxvoRix.CoreCapture*)((byte*)a + 4);
+        IxvoRix.CoreCapture* ptr = (IxvoRix.CoreCapture*)((byte*)a + 8);
         if (String.IsNullOrEmpty(cgs((adt*)ptr)))
         {
-            uint num = (uint)*(int*)((byte*)a + 8);
+            uint num = (uint)*(int*)((byte*)a + 16);
             if (num != 0)
             {
                 cgt((adt*)ptr, IxvoRix.CoreSupport.GetDeviceID(num));
@@ -682,7 +682,7 @@ internal partial class Module1
     {
         if (String.IsNullOrEmpty(cgs((adt*)a)))
         {
-            uint num = (uint)*(int*)((byte*)a + 8);
+            uint num = (uint)*(int*)((byte*)a + 16);
             if (num != 0)
             {
                 cgt((adt*)a, IxvoRix.CoreSupport.GetFriendlyName(num));
@@ -693,12 +693,12 @@ internal partial class Module1
 
     internal static unsafe string cfh(IxvoRix.CoreCapture* a)
     {
-        return IxvoRix.CoreSupport.AudioAdapterNameFromEndpoint(*(int*)((byte*)a + 8));
+        return IxvoRix.CoreSupport.AudioAdapterNameFromEndpoint(*(int*)((byte*)a + 16));
     }
 
     internal static unsafe IxvoRix.AudioFile.FormatType cfj(IxvoRix.CoreCapture* a, IxvoRix.AudioFile.FormatType defaultFormat)
     {
-        uint num = (uint)*(int*)((byte*)a + 8);
+        uint num = (uint)*(int*)((byte*)a + 16);
         if (num != 0)
         {
             return IxvoRix.CoreSupport.GetDeviceFormat(num, defaultFormat);
@@ -712,29 +712,29 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void cfk(IxvoRix.CoreCapture* a, int size)
     {
-        *(int*)((byte*)a + 56) = size * 10000;
+        *(int*)((byte*)a + 112) = size * 10000;
     }
 
     internal static unsafe short cfl(IxvoRix.CoreCapture* a)
     {
-        return *(short*)((byte*)a + 68);
+        return *(short*)((byte*)a + 136);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool cfm(IxvoRix.CoreCapture* a)
     {
-        return *((byte*)a + 52) != 0;
+        return *((byte*)a + 104) != 0;
     }
 
     /// <summary>
-    /// A missing trigger filter, when the pointer at offset 88 is zero, counts as not triggered.
+    /// A missing trigger filter, when the pointer at offset 176 is zero, counts as not triggered.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool cfn(IxvoRix.CoreCapture* a)
     {
         bool result;
-        uint num = (uint)*(int*)((byte*)a + 88);
-        if (num == 0)
+        void* num = *(void**)((byte*)a + 176);
+        if (num == null)
         {
             result = false;
         }
@@ -746,25 +746,25 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Stores the queue and event before setting the flag at offset 76, so a reader that sees the
+    /// Stores the queue and event before setting the flag at offset 152, so a reader that sees the
     /// flag set also finds both handles filled.
     /// </summary>
     internal static unsafe void cfo(IxvoRix.CoreCapture* a, ConcurrentQueue<IxvoRix.Sequence> queue, AutoResetEvent qevent)
     {
-        cgp((ads*)((byte*)a + 80), queue);
-        cgl((adr*)((byte*)a + 84), qevent);
-        *((byte*)a + 76) = 1;
+        cgp((ads*)((byte*)a + 160), queue);
+        cgl((adr*)((byte*)a + 168), qevent);
+        *((byte*)a + 152) = 1;
     }
 
     internal static unsafe void cfp(IxvoRix.CoreCapture* a)
     {
-        *((byte*)a + 76) = 0;
+        *((byte*)a + 152) = 0;
     }
 
     /// <summary>
     /// The wait timeout is twice the length of the buffer in milliseconds: 4800 frames at 48000 Hz
-    /// gives 100 ms, doubled to 200 ms. Wait result 258 is a Win32 timeout and turns into status
-    /// 161. Every sample is then divided by the int at offset 112. After that the sequence is
+    /// gives 100 ms, doubled to 200 ms. A timeout turns into status
+    /// 161. Every sample is then divided by the int at offset 224. After that the sequence is
     /// handed to the caller, the handle is cleared, and any trigger filter is released and its
     /// pointer zeroed.
     /// </summary>
@@ -773,9 +773,9 @@ internal partial class Module1
         int frameNumber;
         short channel;
         short num = 0;
-        uint timeout = (uint)(*(int*)((byte*)a + 104) * 1000 / *(int*)((byte*)a + 64) << 1);
+        uint timeout = (uint)(*(int*)((byte*)a + 208) * 1000 / *(int*)((byte*)a + 128) << 1);
         short num2;
-        if (WaitForSingleObject(*(void**)((byte*)a + 116), timeout) != 258U)
+        if (cgk((adr*)((byte*)a + 232)).WaitOne((int)timeout))
         {
             num2 = num;
         }
@@ -785,27 +785,27 @@ internal partial class Module1
         }
         num = num2;
         channel = 0;
-        if (channel < *(short*)((byte*)a + 70))
+        if (channel < *(short*)((byte*)a + 140))
         {
             do
             {
-                for (frameNumber = 0; frameNumber < cgf((adq*)((byte*)a + 92)).FrameCount; frameNumber++)
+                for (frameNumber = 0; frameNumber < cgf((adq*)((byte*)a + 184)).FrameCount; frameNumber++)
                 {
-                    double value = cgf((adq*)((byte*)a + 92)).GetValue(channel, frameNumber) / *(int*)((byte*)a + 112);
-                    cgf((adq*)((byte*)a + 92)).SetValue(channel, frameNumber, value);
+                    double value = cgf((adq*)((byte*)a + 184)).GetValue(channel, frameNumber) / *(int*)((byte*)a + 224);
+                    cgf((adq*)((byte*)a + 184)).SetValue(channel, frameNumber, value);
                 }
                 channel = (short)(channel + 1);
-            } while (channel < *(short*)((byte*)a + 70));
+            } while (channel < *(short*)((byte*)a + 140));
         }
-        Result = cgg((adq*)((byte*)a + 92));
-        cgh((adq*)((byte*)a + 92), null);
-        uint wait_request = (uint)*(int*)((byte*)a + 88);
-        if (wait_request != 0)
+        Result = cgg((adq*)((byte*)a + 184));
+        cgh((adq*)((byte*)a + 184), null);
+        void* wait_request = *(void**)((byte*)a + 176);
+        if (wait_request != null)
         {
             IxvoRix.TriggerFilter* trigger = (IxvoRix.TriggerFilter*)wait_request;
             cef(trigger);
             delete((void*)trigger, 40U);
-            *(int*)((byte*)a + 88) = 0;
+            *(void**)((byte*)a + 176) = null;
         }
         return num;
     }
@@ -817,9 +817,9 @@ internal partial class Module1
     internal static unsafe short cfs(IxvoRix.CoreCapture* a)
     {
         short num = 0;
-        SetEvent(*(void**)((byte*)a + 124));
+        cgk((adr*)((byte*)a + 248)).Set();
         short num2;
-        if (WaitForSingleObject(*(void**)((byte*)a + 116), 500U) != 258U)
+        if (cgk((adr*)((byte*)a + 232)).WaitOne(500))
         {
             num2 = num;
         }
@@ -828,52 +828,52 @@ internal partial class Module1
             num2 = 161;
         }
         num = num2;
-        *(int*)((byte*)a + 132) = 0;
-        *(int*)((byte*)a + 160) = 0;
-        IxvoRix.CoreCapture* ptr = (IxvoRix.CoreCapture*)((byte*)a + 92);
+        *(int*)((byte*)a + 264) = 0;
+        *(int*)((byte*)a + 320) = 0;
+        IxvoRix.CoreCapture* ptr = (IxvoRix.CoreCapture*)((byte*)a + 184);
         IxvoRix.Sequence sequence = cgg((adq*)ptr);
         if (sequence != null)
         {
             ((IDisposable)sequence).Dispose();
         }
         cgh((adq*)ptr, null);
-        uint wait_request = (uint)*(int*)((byte*)a + 88);
-        if (wait_request != 0)
+        void* wait_request = *(void**)((byte*)a + 176);
+        if (wait_request != null)
         {
             IxvoRix.TriggerFilter* trigger = (IxvoRix.TriggerFilter*)wait_request;
             cef(trigger);
             delete((void*)trigger, 40U);
-            *(int*)((byte*)a + 88) = 0;
+            *(void**)((byte*)a + 176) = null;
         }
         return num;
     }
 
     /// <summary>
-    /// Restores the priority class saved at offset 48 before the cgd cleanup, then clears the
-    /// running flag at offset 52.
+    /// Restores the priority class saved at offset 96 before the cgd cleanup, then clears the
+    /// running flag at offset 104.
     /// </summary>
     internal static unsafe short cfu(IxvoRix.CoreCapture* a)
     {
-        _ = SetPriorityClass(GetCurrentProcess(), (uint)*(int*)((byte*)a + 48));
+        Process.GetCurrentProcess().PriorityClass = (ProcessPriorityClass)(*(int*)((byte*)a + 96));
         cgd(a);
-        *((byte*)a + 52) = 0;
+        *((byte*)a + 104) = 0;
         return 0;
     }
 
     internal static unsafe void cfv(IxvoRix.CoreCapture* a, ulong* framePosition, ulong* deviceTime)
     {
-        *(long*)deviceTime = *(long*)((byte*)a + 152);
-        *(long*)framePosition = *(long*)((byte*)a + 144);
+        *(long*)deviceTime = *(long*)((byte*)a + 304);
+        *(long*)framePosition = *(long*)((byte*)a + 288);
     }
 
     /// <summary>
-    /// Thread entry point: the status is also stored at offset 36 so it can be read after the
+    /// Thread entry point: the status is also stored at offset 72 so it can be read after the
     /// thread ends.
     /// </summary>
     internal static unsafe uint cfx(void* context)
     {
         short num = cfy((IxvoRix.CoreCapture*)context);
-        *(short*)((byte*)context + 36) = num;
+        *(short*)((byte*)context + 72) = num;
         return (uint)num;
     }
 
@@ -1084,14 +1084,14 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool cha(IxvoRix.CoreRender* a)
     {
-        return *((byte*)a + 64) != 0;
+        return *((byte*)a + 128) != 0;
     }
 
     internal static unsafe string chb(IxvoRix.CoreRender* a)
     {
         if (String.IsNullOrEmpty(cgs((adt*)a)))
         {
-            uint num = (uint)*(int*)((byte*)a + 8);
+            uint num = (uint)*(int*)((byte*)a + 16);
             if (num != 0)
             {
                 cgt((adt*)a, IxvoRix.CoreSupport.GetDeviceID(num));

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Text;
 using System.Xml;
 using IxvoRix;
@@ -11,10 +12,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe string GetDeviceName(CoreRender* render)
     {
-        var deviceName = (adt*)((byte*)render + 4);
+        var deviceName = (adt*)((byte*)render + 8);
         if (string.IsNullOrEmpty(cgs(deviceName)))
         {
-            var deviceId = (uint)*(int*)((byte*)render + 8);
+            var deviceId = (uint)*(int*)((byte*)render + 16);
             if (deviceId != 0)
             {
                 cgt(deviceName, CoreSupport.GetFriendlyName(deviceId));
@@ -26,22 +27,22 @@ internal partial class Module1
 
     internal static unsafe string GetAdapterName(CoreRender* render)
     {
-        return CoreSupport.AudioAdapterNameFromEndpoint(*(int*)((byte*)render + 8));
+        return CoreSupport.AudioAdapterNameFromEndpoint(*(int*)((byte*)render + 16));
     }
 
     internal static unsafe void SetBufferSize(CoreRender* render, int size)
     {
-        *(int*)((byte*)render + 68) = size * 10000;
+        *(int*)((byte*)render + 136) = size * 10000;
     }
 
     internal static unsafe short GetBitsPerSample(CoreRender* render)
     {
-        return *(short*)((byte*)render + 56);
+        return *(short*)((byte*)render + 112);
     }
 
     internal static unsafe AudioFile.FormatType GetDeviceFormat(CoreRender* render, AudioFile.FormatType defaultFormat)
     {
-        var deviceId = (uint)*(int*)((byte*)render + 8);
+        var deviceId = (uint)*(int*)((byte*)render + 16);
         if (deviceId != 0)
         {
             return CoreSupport.GetDeviceFormat(deviceId, defaultFormat);
@@ -52,13 +53,13 @@ internal partial class Module1
 
     /// <summary>
     /// Restores the saved process priority class before tearing down and disposing the playback
-    /// sequence, then clears the flag at offset 64.
+    /// sequence, then clears the flag at offset 128.
     /// </summary>
     internal static unsafe void ReleasePlayback(CoreRender* render)
     {
-        SetPriorityClass(GetCurrentProcess(), (uint)*(int*)((byte*)render + 36));
+        Process.GetCurrentProcess().PriorityClass = (ProcessPriorityClass)(*(int*)((byte*)render + 72));
         chv(render);
-        var sequenceField = (adq*)((byte*)render + 28);
+        var sequenceField = (adq*)((byte*)render + 56);
         var sequence = cgg(sequenceField);
         if (sequence != null)
         {
@@ -66,12 +67,12 @@ internal partial class Module1
             cgh(sequenceField, null);
         }
 
-        *((byte*)render + 64) = 0;
+        *((byte*)render + 128) = 0;
     }
 
     internal static unsafe int GetState(CoreRender* render)
     {
-        return *(int*)((byte*)render + 80);
+        return *(int*)((byte*)render + 160);
     }
 
     internal static unsafe uint ProcessThreadProc(void* context)
@@ -86,14 +87,14 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FillVolumes(CoreRender* render, float* volumes, float target, int frameCount, int channels)
     {
-        var rampField = (adq*)((byte*)render + 32);
-        var rampActive = (byte*)render + 88;
-        var rampIndex = (int*)((byte*)render + 100);
+        var rampField = (adq*)((byte*)render + 64);
+        var rampActive = (byte*)render + 176;
+        var rampIndex = (int*)((byte*)render + 200);
         if (cgg(rampField) != null && *rampActive != 0)
         {
             if (0 < frameCount)
             {
-                var startVolume = (float*)((byte*)render + 92);
+                var startVolume = (float*)((byte*)render + 184);
                 var frame = volumes;
                 var remainingFrames = frameCount;
                 do

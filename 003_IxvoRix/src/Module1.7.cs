@@ -16,30 +16,12 @@ internal unsafe partial class Module1
     internal static int cmg(uint n) => FloorLog2(n);
     internal static int cme(double value) => RoundToInt(value);
 
-    internal static int ceh(TriggerFilter* a, double* buffer, int count) { throw new NotImplementedException(); }
-
     // Random numbers (Mersenne twister).
     internal static Mersenne* cmk(Mersenne* a, uint seed) => Mersenne_Construct(a, seed);
     internal static double cmo(Mersenne* a) => Mersenne_random(a);
 
     // Core Audio objects.
     internal static void ceq(CoreVolume* a) { throw new NotImplementedException(); }
-    internal static void cfd(CoreCapture* a) { throw new NotImplementedException(); }
-    internal static short cfy(CoreCapture* a) { throw new NotImplementedException(); }
-    internal static void cgd(CoreCapture* a) { throw new NotImplementedException(); }
-    internal static bool cfi(CoreCapture* a, short channels, int rate, AudioFile.FormatType format) { throw new NotImplementedException(); }
-    internal static short cft(CoreCapture* a, FormatType format, int sampleRate, short channels) { throw new NotImplementedException(); }
-    internal static void cgz(CoreRender* a) { throw new NotImplementedException(); }
-    internal static short chq(CoreRender* a) { throw new NotImplementedException(); }
-    internal static void chv(CoreRender* a) { throw new NotImplementedException(); }
-    internal static short CorePlayer_MaxChannels_get(CoreRender* a) { throw new NotImplementedException(); }
-    internal static float CorePlayer_SoftwareVolume_get(CoreRender* a) { throw new NotImplementedException(); }
-    internal static void CorePlayer_SoftwareVolume_set(CoreRender* a, float value) { throw new NotImplementedException(); }
-    internal static bool CorePlayer_Test(CoreRender* a, short channels, int rate, AudioFile.FormatType format) { throw new NotImplementedException(); }
-    internal static AudioFile.FormatType CorePlayer_GetBestFormat(CoreRender* a, int sampleRate, short channels) { throw new NotImplementedException(); }
-    internal static short CorePlayer_LoopPlayStart(CoreRender* a, Sequence pSeq, Sequence fader) { throw new NotImplementedException(); }
-    internal static void CorePlayer_MeasurePlaybackPosition(CoreRender* a, ulong deviceTime) { throw new NotImplementedException(); }
-    internal static int CorePlayer_GetPlaybackPosition(CoreRender* a) { throw new NotImplementedException(); }
 
     // Stimulus.
     internal static bool cig(AudioFile.StimulusType stimulus, AudioFile.SourceFilterType filter) { throw new NotImplementedException(); }

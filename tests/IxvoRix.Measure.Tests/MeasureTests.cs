@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using IxvoRix;
 using Xunit;
 
@@ -33,13 +34,13 @@ namespace IxvoRix.Measure.Tests
             return seq;
         }
 
-        private static double[] Response(Sequence recording, AudioFile.StimulusType stimulus, int systemDelay)
+        private static double[] Response(Sequence recording, AudioFile.StimulusType stimulus, int delay)
         {
             using (var proto = new AudioFile())
             {
                 proto.Stimulus = stimulus;
                 proto.Channels = 1;
-                var po = new ProcOpts { LogN = LogN, Delay = systemDelay, InputChannels = 1, LoopbackChannel = -1 };
+                var po = new ProcOpts { LogN = LogN, Delay = delay, InputChannels = 1, LoopbackChannel = -1 };
                 Assert.Equal(0, ProcHelper.ProcessMeasurement(recording, null, proto, po));
                 using (var ir = new AudioFile())
                 {
@@ -74,6 +75,44 @@ namespace IxvoRix.Measure.Tests
                 AssertSinglePeakAt(Response(Heard(stimulus, 37), type, 0), 37);
                 // A synchronous measurement takes the system's own delay off again.
                 AssertSinglePeakAt(Response(Heard(stimulus, 37), type, -37), 0);
+            }
+        }
+
+        [Theory]
+        [InlineData(AudioFile.StimulusType.STIM_INT_ESWEEP)]
+        [InlineData(AudioFile.StimulusType.STIM_INT_MLS)]
+        public void AMeasurementThroughTheLoopbackGivesASinglePeakAtItsDelay(AudioFile.StimulusType type)
+        {
+            CoreLoopback.DelayFrames = 100;
+            using (var player = new CorePlayer(CoreAudio.GetDefaultRenderId()))
+            using (var recorder = new CoreRecorder(CoreAudio.GetDefaultCaptureId()))
+            {
+                // As SoundSystem joins them: the recording start tells the player where its loop stood.
+                recorder.GetPositionEvent += player.MeasurePlaybackPosition;
+                Assert.Equal(0, recorder.StartCapture(AudioFile.FormatType.FORMAT_F64, Rate));
+                Assert.Equal(0, player.LoopPlayStart(Stimulus(type), null));
+                Thread.Sleep(1000 * (1 << LogN) / Rate);
+                Assert.Equal(0, recorder.StartRecording(1 << LogN, 1, 0f, 0));
+                Sequence recording = null;
+                Assert.Equal(0, recorder.GetRecording(ref recording));
+                // The delay 004's Core recorder hands on, with no calibrated system delay.
+                int delay = -recorder.GetDelay(player, 1 << LogN);
+                player.LoopPlayStop();
+                recorder.StopCapture();
+                AssertSinglePeakAt(Response(recording, type, delay), 100);
+            }
+        }
+
+        [Fact]
+        public void AMeasurementWithNoDeviceIsRefused()
+        {
+            using (var player = new CorePlayer("{no such endpoint}"))
+            using (var recorder = new CoreRecorder("{no such endpoint}"))
+            {
+                Assert.Equal(184, recorder.StartCapture(AudioFile.FormatType.FORMAT_F64, Rate));
+                Assert.Equal(184, recorder.StartRecording(1 << LogN, 1, 0f, 0));
+                Assert.Equal(184, player.LoopPlayStart(Stimulus(AudioFile.StimulusType.STIM_INT_ESWEEP), null));
+                Assert.Equal(0, player.MaxChannels);
             }
         }
     }

@@ -8,10 +8,12 @@ namespace IxvoRix
         public CoreSupport()
         {
         }
-        public static string GetDeviceID(uint device) { throw new NotImplementedException(); }
-        public static string GetFriendlyName(uint device) { throw new NotImplementedException(); }
-        public static string AudioAdapterNameFromEndpoint(int device) { throw new NotImplementedException(); }
-        public static AudioFile.FormatType GetDeviceFormat(uint device, AudioFile.FormatType defaultFormat) { throw new NotImplementedException(); }
+        // device: the endpoint's number on the device (1-based).
+        public static string GetDeviceID(uint device) => CoreLoopback.Endpoints[device - 1].Id;
+        public static string GetFriendlyName(uint device) => CoreLoopback.Endpoints[device - 1].Name;
+        public static string AudioAdapterNameFromEndpoint(int device) => device > 0 ? CoreLoopback.Endpoints[device - 1].Adapter : "";
+        /// <summary>The endpoint's own (mix) format.</summary>
+        public static AudioFile.FormatType GetDeviceFormat(uint device, AudioFile.FormatType defaultFormat) => CoreLoopback.Endpoints[device - 1].Format;
     }
 
     public partial class CoreAudio
@@ -66,10 +68,41 @@ namespace IxvoRix
 		{
 			return IsValidDeviceName(__MIDL___MIDL_itf_mmdeviceapi_0000_0000_0001.eRender, Name);
 		}
-        public static unsafe CoreRender* GetRender(string id) { throw new NotImplementedException(); }
-        public static unsafe CoreCapture* GetCapture(string id) { throw new NotImplementedException(); }
-        public static string GetDefaultEndpointId(__MIDL___MIDL_itf_mmdeviceapi_0000_0000_0001 flow) { throw new NotImplementedException(); }
-        public static List<Tuple<string, string>> GetDeviceList() { throw new NotImplementedException(); }
-        public static bool IsValidDeviceName(__MIDL___MIDL_itf_mmdeviceapi_0000_0000_0001 flow, string name) { throw new NotImplementedException(); }
+        /// <summary>
+        /// A render object for the endpoint with the id; one without a device (endpoint 0) when no
+        /// render endpoint has it.
+        /// </summary>
+        public static unsafe CoreRender* GetRender(string id) => Module1.CoreRenderConstruct(id);
+        public static unsafe CoreCapture* GetCapture(string id) => Module1.CoreCaptureConstruct(id);
+
+        /// <summary>The id of the first endpoint of the flow, or an empty string.</summary>
+        public static string GetDefaultEndpointId(__MIDL___MIDL_itf_mmdeviceapi_0000_0000_0001 flow)
+        {
+            foreach (var endpoint in CoreLoopback.Endpoints)
+            {
+                if (endpoint.Capture == (flow == __MIDL___MIDL_itf_mmdeviceapi_0000_0000_0001.eCapture))
+                    return endpoint.Id;
+            }
+            return "";
+        }
+
+        /// <summary>(name, id) of every endpoint.</summary>
+        public static List<Tuple<string, string>> GetDeviceList()
+        {
+            var list = new List<Tuple<string, string>>();
+            foreach (var endpoint in CoreLoopback.Endpoints)
+                list.Add(Tuple.Create(endpoint.Name, endpoint.Id));
+            return list;
+        }
+
+        public static bool IsValidDeviceName(__MIDL___MIDL_itf_mmdeviceapi_0000_0000_0001 flow, string name)
+        {
+            foreach (var endpoint in CoreLoopback.Endpoints)
+            {
+                if (endpoint.Name == name && endpoint.Capture == (flow == __MIDL___MIDL_itf_mmdeviceapi_0000_0000_0001.eCapture))
+                    return true;
+            }
+            return false;
+        }
     }
 }

@@ -181,6 +181,16 @@ namespace IxvoRix
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
-        public static List<CorePlayer> GetPlayers() { throw new NotImplementedException(); }
+        /// <summary>A player for every render endpoint.</summary>
+        public static List<CorePlayer> GetPlayers()
+        {
+            var players = new List<CorePlayer>();
+            foreach (var endpoint in CoreLoopback.Endpoints)
+            {
+                if (!endpoint.Capture)
+                    players.Add(new CorePlayer(endpoint.Id));
+            }
+            return players;
+        }
     }
 }

@@ -304,8 +304,39 @@ namespace IxvoRix
             GC.SuppressFinalize(this);
             GC.KeepAlive(this);
         }
-        public int GetDelay(IPlayer player, int N) { throw new NotImplementedException(); }
-        public short StartRecording(int Samples, short AvgCnt, float TriggerLevel, int PreTrigger) { throw new NotImplementedException(); }
-        public static global::System.Collections.Generic.List<CoreRecorder> GetRecorders() { throw new NotImplementedException(); }
+        /// <summary>
+        /// Where the player's loop (of N frames) stood when the recording started, negated: the
+        /// recording holds the loop from that frame on.
+        /// </summary>
+        public int GetDelay(IPlayer player, int N)
+        {
+            return player is CorePlayer corePlayer ? -(corePlayer.GetPlaybackPosition() % N) : 0;
+        }
+
+        /// <summary>
+        /// Starts a recording of Samples frames averaged over AvgCnt passes; a TriggerLevel above 0
+        /// holds it back until the input reaches it, keeping PreTrigger ms before. The completion
+        /// and position callbacks stay pinned until the recording stops.
+        /// </summary>
+        public virtual unsafe short StartRecording(int Samples, short AvgCnt, float TriggerLevel, int PreTrigger)
+        {
+            if (!this._gchComplete.IsAllocated) this._gchComplete = GCHandle.Alloc(this._completeHandler);
+            if (!this._gchPosition.IsAllocated) this._gchPosition = GCHandle.Alloc(this._positionHandler);
+            var result = Module1.CoreRecorder_StartRecording(this._input, Samples, AvgCnt, TriggerLevel, PreTrigger, GCHandle.ToIntPtr(this._gchComplete), GCHandle.ToIntPtr(this._gchPosition));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>A recorder for every capture endpoint.</summary>
+        public static global::System.Collections.Generic.List<CoreRecorder> GetRecorders()
+        {
+            var recorders = new global::System.Collections.Generic.List<CoreRecorder>();
+            foreach (var endpoint in CoreLoopback.Endpoints)
+            {
+                if (endpoint.Capture)
+                    recorders.Add(new CoreRecorder(endpoint.Id));
+            }
+            return recorders;
+        }
     }
 }
