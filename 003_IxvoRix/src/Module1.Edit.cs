@@ -663,50 +663,6 @@ internal unsafe partial class Module1
     private static int PowerOfTwo(int count) => 1 << (cmh((uint)Math.Max(count - 1, 1)) + (count > 1 ? 1 : 0));
 
     /// <summary>
-    /// Spectrum as a new wave of 2^k samples: [0] DC, [n/2] Nyquist, [k] the real and [n-k] the
-    /// imaginary part of bin k (fht_real_complex_fft's layout), divided by n so that IFFTWave
-    /// gives the signal back.
-    /// </summary>
-    internal static short FFTWave(WaveFileDef* wave, string newName)
-    {
-        return TransformWave(wave, newName, wave->FrameCount, PowerOfTwo(wave->FrameCount), (f, ldn) =>
-        {
-            double* p = (double*)f;
-            fht_real_complex_fft(p, ldn);
-            int n = 1 << (int)ldn;
-            for (int i = 0; i < n; i++)
-                p[i] /= n;
-        });
-    }
-
-    /// <summary>The signal of a spectrum made by FFTWave.</summary>
-    internal static short IFFTWave(WaveFileDef* wave, string newName)
-    {
-        return TransformWave(wave, newName, wave->FrameCount, PowerOfTwo(wave->FrameCount), (f, ldn) => fht_complex_real_fft((double*)f, ldn));
-    }
-
-    /// <summary>Autocorrelation r[k] = sum x[i] x[i + k] for the lags 0 .. count - 1, as a new wave.</summary>
-    internal static short AutoCorrelateWave(WaveFileDef* wave, string newName)
-    {
-        return TransformWave(wave, newName, 2 * wave->FrameCount, wave->FrameCount, (f, ldn) =>
-        {
-            double* p = (double*)f;
-            int n = 1 << (int)ldn;
-            fht_real_complex_fft(p, ldn);
-            p[0] *= p[0];
-            p[n / 2] *= p[n / 2];
-            for (int k = 1, k2 = n - 1; k < k2; k++, k2--)
-            {
-                p[k] = p[k] * p[k] + p[k2] * p[k2];
-                p[k2] = 0d;
-            }
-            fht_complex_real_fft(p, ldn);
-            for (int i = 0; i < n; i++)
-                p[i] /= n;
-        });
-    }
-
-    /// <summary>
     /// Band-pass as a new wave: the bins outside loFreq..hiFreq are cleared in a zero-padded
     /// spectrum of at least twice the length, so nothing wraps around into the result.
     /// </summary>

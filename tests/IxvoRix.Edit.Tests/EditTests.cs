@@ -195,33 +195,6 @@ namespace IxvoRix.Edit.Tests
         }
 
         [Fact]
-        public void FftThenInverseFftGivesTheWaveBack()
-        {
-            CoreSettings.Set(21, (float)AudioFile.FormatType.FORMAT_F64);
-            double[] input = { 0.5, -0.25, 0.125, 0.75, -0.5, 0.0625 };
-            Assert.Equal(0, Module1.FFTWave(MakeWave(8000, input), TempName("fft")));
-            var spectrum = new AudioFile();
-            spectrum.Load(TempName("fft"));
-            Assert.Equal(8, spectrum.SampleCount);
-            Assert.Equal(0, Module1.IFFTWave((WaveFileDef*)spectrum.AudioHandle, TempName("ifft")));
-
-            double[] output = Load(TempName("ifft"), 0);
-            for (int i = 0; i < 8; i++)
-                Assert.InRange(output[i] - (i < input.Length ? input[i] : 0), -1e-6, 1e-6);
-        }
-
-        [Fact]
-        public void AutocorrelationGivesTheLagProducts()
-        {
-            Assert.Equal(0, Module1.AutoCorrelateWave(MakeWave(8000, new[] { 0.1, 0.2, 0.3 }), TempName("acf")));
-            double[] output = Load(TempName("acf"), 0);
-            Assert.Equal(3, output.Length);
-            Assert.InRange(output[0] - 0.14, -1e-6, 1e-6);
-            Assert.InRange(output[1] - 0.08, -1e-6, 1e-6);
-            Assert.InRange(output[2] - 0.03, -1e-6, 1e-6);
-        }
-
-        [Fact]
         public void FftFilterKeepsOnlyTheBand()
         {
             double[] low = Tone(1000, 48000, 4800), high = Tone(6000, 48000, 4800);
