@@ -48,6 +48,29 @@ namespace IxvoRix.Tests
         }
 
         [Fact]
+        public void CopyTakesTheHeaderAndLeavesTheSourceSamples()
+        {
+            using (var af = new AudioFile())
+            {
+                af.Channels = 1;
+                af.SampleRate = 8000;
+                af.Project = "Room 1";
+                af.SetSampleCount(2);
+                af.set_Data(0, new[] { 0.25, 0.5 });
+
+                using (var copy = new AudioFile(af))
+                {
+                    copy.SetSampleCount(4);
+
+                    Assert.Equal(8000, copy.SampleRate);
+                    Assert.Equal("Room 1", copy.Project);
+                    Assert.Equal(new[] { 0.0, 0.0, 0.0, 0.0 }, copy.get_Data(0));
+                }
+                Assert.Equal(new[] { 0.25, 0.5 }, af.get_Data(0));
+            }
+        }
+
+        [Fact]
         public void TooLongFileNameIsCutToTheHeaderField()
         {
             using (var af = new AudioFile())

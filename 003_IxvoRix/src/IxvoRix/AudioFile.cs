@@ -991,13 +991,15 @@ namespace IxvoRix
         }
 
         /// <summary>
-        /// Create a copy of another file's header. The channel buffers are shared until the caller
-        /// replaces them (set_DataPtr, SetSampleCount).
+        /// Create a copy of another file's header, without its samples: the callers give the copy
+        /// its own buffers (SetSampleCount, set_DataPtr) and fill them.
         /// </summary>
         public unsafe AudioFile(AudioFile af) : this()
         {
             for (int i = 0; i < sizeof(WaveFileDef); i++)
                 ((byte*)_wave)[i] = ((byte*)af._wave)[i];
+            set_DataPtr(0, null);
+            set_DataPtr(1, null);
             GC.KeepAlive(af);
         }
 
