@@ -121,6 +121,20 @@ namespace IxvoRix.Edit.Tests
         }
 
         [Fact]
+        public void TimeWindowShapesOnlyTheSelection()
+        {
+            WaveFileDef* wave = MakeWave(8000, Enumerable.Repeat(1.0, 8).ToArray(), Enumerable.Repeat(2.0, 8).ToArray());
+            Assert.Equal(0, Module1.EditWindow(wave, 2, 5, 1));
+            double[] expected = { 1, 1, 0, 0.5, 1, 0.5, 0, 1 };
+            double[] left = Samples(wave, 0), right = Samples(wave, 1);
+            for (int i = 0; i < 8; i++)
+            {
+                Assert.InRange(left[i] - expected[i], -1e-12, 1e-12);
+                Assert.InRange(right[i] - 2 * expected[i], -1e-12, 1e-12);
+            }
+        }
+
+        [Fact]
         public void SelectionOutsideTheWaveIsRefused()
         {
             WaveFileDef* wave = MakeWave(48000, Ramp(6));
