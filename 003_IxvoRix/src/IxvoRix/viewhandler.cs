@@ -208,8 +208,9 @@ namespace IxvoRix
         }
 
         /// <summary>
-        /// Inverts a full-height band over the selected samples, so calling it twice with the same
-        /// range restores the image. A negative count selects backwards from startSample.
+        /// Marks a full-height band over the selected samples with a translucent white fill drawn
+        /// through System.Drawing (GDI+ has no inverting raster operation). A negative count
+        /// selects backwards from startSample.
         /// </summary>
         public virtual void Invert(Graphics g, int startSample, int sampleCount)
         {
@@ -257,10 +258,10 @@ namespace IxvoRix
                     rect.Right = rect.Left + 1;
                 }
                 rect.Bottom = 0;
-                // The device context has to be released before the Graphics object can be used
-                // again.
-                InvertRect(g.GetHdc(), ref rect);
-                g.ReleaseHdc();
+                using (Brush brush = new SolidBrush(Color.FromArgb(96, Color.White)))
+                {
+                    g.FillRectangle(brush, rect.Left, rect.Bottom, rect.Right - rect.Left, rect.Top - rect.Bottom);
+                }
                 GC.KeepAlive(this);
             }
         }
@@ -980,16 +981,6 @@ namespace IxvoRix
             }
             GC.KeepAlive(this);
         }
-        protected void Logify() { throw new NotImplementedException(); }
-        protected void SquareSamples() { throw new NotImplementedException(); }
-        protected void AutoFilter() { throw new NotImplementedException(); }
-        protected void HilbertFilter() { throw new NotImplementedException(); }
-        protected void LinRmsFilter() { throw new NotImplementedException(); }
-        protected void ExpRmsFilter() { throw new NotImplementedException(); }
-        protected void Decay() { throw new NotImplementedException(); }
-        protected void ShiftReference() { throw new NotImplementedException(); }
-        protected void Forward() { throw new NotImplementedException(); }
-        protected short CalculatePhase(int logN) { throw new NotImplementedException(); }
         protected void CalculateOffset()
         {
             double offset = 0.0;
