@@ -498,11 +498,9 @@ internal unsafe partial class Module1
     internal static extern uint GetTempFileNameA(sbyte* p0, sbyte* p1, uint p2, sbyte* p3);
     /// <summary>
     /// With an asynchronous flag, the sound name or memory must stay valid until playback ends.
+    /// winmm's PlaySound: here the device stand-in plays the sound (stubs/CoreLoopback.cs).
     /// </summary>
-    [DllImport("winmm.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern int PlaySoundA(sbyte* p0, HINSTANCE__* p1, uint p2);
+    internal static int PlaySoundA(sbyte* p0, HINSTANCE__* p1, uint p2) => CoreLoopback.PlaySound(p0 == null ? null : new string(p0), p2);
     [DllImport("ole32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]

@@ -3,10 +3,12 @@
 // by a buffer on one device clock that runs in real time: what is rendered at device frame f is
 // captured at frame f + DelayFrames (a loopback), so what the program plays is what it records.
 // The delay is set by DelayFrames, or at start by the environment variable IXVORIX_LOOPBACK_DELAY
-// (frames; default 0). IxvoRix's own Core Audio code (CoreAudio, CoreSupport, CorePlayer, CoreRecorder
+// (frames; default 0). It also stands in for winmm's PlaySound, which plays a wave file on this device.
+// IxvoRix's own Core Audio code (CoreAudio, CoreSupport, CorePlayer, CoreRecorder
 // and Module1's CoreRender/CoreCapture functions) drives it.
 using System;
 using System.Diagnostics;
+using System.Threading;
 
 namespace IxvoRix
 {
@@ -99,6 +101,69 @@ namespace IxvoRix
                         _ring[slot * 2 + ch] = ch < channels ? data[i * channels + ch] : 0.0;
                 }
             }
+        }
+
+        private static Thread _sound;
+        private static volatile bool _soundStop;
+
+        /// <summary>
+        /// winmm's PlaySound: plays the wave file name once on the device, in the background with
+        /// SND_ASYNC (1); a null name stops the sound playing. Returns 1, or 0 when the file cannot
+        /// be read.
+        /// </summary>
+        public static int PlaySound(string name, uint flags)
+        {
+            if (_sound != null)
+            {
+                _soundStop = true;
+                _sound.Join();
+                _sound = null;
+            }
+            if (name == null)
+                return 1;
+            var af = new AudioFile();
+            if (af.Load(name) != 0)
+            {
+                af.Dispose();
+                return 0;
+            }
+            _soundStop = false;
+            _sound = new Thread(() => { RenderSound(af); af.Dispose(); }) { IsBackground = true };
+            _sound.Start();
+            if ((flags & 1) == 0)
+            {
+                _sound.Join();
+                _sound = null;
+            }
+            return 1;
+        }
+
+        private static void RenderSound(AudioFile af)
+        {
+            int rate = af.SampleRate;
+            long frame = Start(rate);
+            if (frame < 0)
+                return;
+            short channels = Math.Min(af.Channels, (short)2);
+            var data = new double[channels][];
+            for (short ch = 0; ch < channels; ch++)
+                data[ch] = af.get_Data(ch);
+            int period = rate / 100;
+            var block = new double[period * channels];
+            for (int done = 0; done < af.SampleCount && !_soundStop; Thread.Sleep(5))
+            {
+                while (frame < Now + rate / 10 && done < af.SampleCount)
+                {
+                    for (int i = 0; i < period; i++)
+                        for (int ch = 0; ch < channels; ch++)
+                            block[i * channels + ch] = done + i < af.SampleCount ? data[ch][done + i] : 0.0;
+                    fixed (double* p = block)
+                        Write(frame, p, period, channels);
+                    frame += period;
+                    done += period;
+                }
+            }
+            Stop();
         }
 
         /// <summary>Captures count interleaved frames from device frame frame on: what was rendered DelayFrames before, else silence.</summary>

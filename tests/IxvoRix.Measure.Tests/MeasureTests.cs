@@ -115,5 +115,89 @@ namespace IxvoRix.Measure.Tests
                 Assert.Equal(0, player.MaxChannels);
             }
         }
+
+        [Fact]
+        public void TheDelayCalibrationFindsTheLoopbackDelay()
+        {
+            CoreLoopback.DelayFrames = 100;
+            using (var player = new CorePlayer(CoreAudio.GetDefaultRenderId()))
+            using (var recorder = new CoreRecorder(CoreAudio.GetDefaultCaptureId()))
+            using (var calibrator = new Calibrator(player, recorder, SSType.wasapi))
+            {
+                recorder.GetPositionEvent += player.MeasurePlaybackPosition;
+                Assert.Equal(0, recorder.StartCapture(AudioFile.FormatType.FORMAT_F64, Rate));
+                int delay = 0;
+                Assert.Equal(0, calibrator.GetDelay(AudioFile.FormatType.FORMAT_F64, Rate, ref delay));
+                recorder.StopCapture();
+                Assert.Equal(100, delay);
+            }
+        }
+
+        [Fact]
+        public void PlaybackOfAWaveReachesTheDeviceWithTheWavesSamples()
+        {
+            CoreLoopback.DelayFrames = 0;
+            var wave = new double[2000];
+            for (int i = 0; i < wave.Length; i++)
+                wave[i] = 0.5 * Math.Sin(2 * Math.PI * 440 * (i + 0.5) / Rate);
+            using (var af = new AudioFile())
+            using (var recorder = new CoreRecorder(CoreAudio.GetDefaultCaptureId()))
+            using (var player = new SoundPlayer())
+            {
+                af.SampleRate = Rate;
+                af.Channels = 1;
+                af.SetSampleCount(wave.Length);
+                af.set_Data(0, wave);
+                Assert.Equal(0, recorder.StartCapture(AudioFile.FormatType.FORMAT_F64, Rate));
+                Assert.Equal(0, recorder.StartRecording(Rate, 1, 0f, 0));
+                Assert.Equal(0, player.PlayWave(af.AudioHandle, FilterId.AllPass, 0, (uint)wave.Length));
+                Sequence recording = null;
+                Assert.Equal(0, recorder.GetRecording(ref recording));
+                player.StopWave();
+                recorder.StopCapture();
+                int start = 0;
+                while (start < recording.FrameCount && Math.Abs(recording.GetValue(0, start)) < 1e-6)
+                    start++;
+                Assert.True(start + wave.Length <= recording.FrameCount, "the wave was not heard whole");
+                // Played normalized to full level: the recording is the wave scaled by 1 / its peak.
+                double peak = 0.0;
+                foreach (double v in wave)
+                    peak = Math.Max(peak, Math.Abs(v));
+                for (int i = 0; i < wave.Length; i++)
+                    Assert.True(Math.Abs(wave[i] / peak - recording.GetValue(0, start + i)) < 1e-3, $"sample {i}");
+            }
+        }
+
+        [Fact]
+        public void TheInputQueueCarriesTheLevelOfATonePlayedIntoTheLoopback()
+        {
+            CoreLoopback.DelayFrames = 0;
+            var tone = new Sequence(FormatType.FORMAT_F64, 1, 800, Rate);
+            for (int i = 0; i < tone.FrameCount; i++)
+                tone.SetValue(0, i, 0.5 * Math.Sin(2 * Math.PI * 1000 * i / Rate));
+            using (var player = new CorePlayer(CoreAudio.GetDefaultRenderId()))
+            using (var recorder = new CoreRecorder(CoreAudio.GetDefaultCaptureId()))
+            {
+                var queue = new System.Collections.Concurrent.ConcurrentQueue<Sequence>();
+                var ready = new AutoResetEvent(false);
+                Assert.Equal(0, player.LoopPlayStart(tone, null));
+                Assert.Equal(0, recorder.StartCapture(AudioFile.FormatType.FORMAT_F64, Rate));
+                Thread.Sleep(300);
+                recorder.StartQueueRecording(queue, ready);
+                Assert.True(ready.WaitOne(1000));
+                Thread.Sleep(300);
+                recorder.StopQueueRecording();
+                recorder.StopCapture();
+                player.LoopPlayStop();
+                double sum = 0.0;
+                int n = 0;
+                while (queue.TryDequeue(out Sequence block))
+                {
+                    for (int i = 0; i < block.FrameCount; i++, n++)
+                        sum += block.GetValue(0, i) * block.GetValue(0, i);
+                }
+                Assert.InRange(10 * Math.Log10(sum / n), 20 * Math.Log10(0.5 / Math.Sqrt(2)) - 0.1, 20 * Math.Log10(0.5 / Math.Sqrt(2)) + 0.1);
+            }
+        }
     }
 }

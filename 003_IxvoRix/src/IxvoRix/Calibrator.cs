@@ -2,7 +2,7 @@ namespace IxvoRix
 {
     using global::System;
 
-    public class Calibrator : IDisposable
+    public partial class Calibrator : IDisposable
     {
         private IPlayer _player;
         private IRecorder _recorder;

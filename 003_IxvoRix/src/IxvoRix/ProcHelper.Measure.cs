@@ -142,7 +142,7 @@ namespace IxvoRix
         /// <summary>
         /// One channel of a sequence in -1..1, cut or padded with zeros to count samples.
         /// </summary>
-        private static unsafe void Load(Sequence seq, short channel, double* data, int count)
+        internal static unsafe void Load(Sequence seq, short channel, double* data, int count)
         {
             double scale = seq.GetScale();
             for (int i = 0; i < count; i++)
@@ -153,7 +153,7 @@ namespace IxvoRix
         /// Divides the spectrum y by x bin by bin (fht_real_complex_fft layout: f[k] real, f[n-k]
         /// imaginary part), weighted by the filter channel; bins where x is empty stay empty.
         /// </summary>
-        private static unsafe void Divide(double* y, double* x, Sequence filter, short channel, int n)
+        internal static unsafe void Divide(double* y, double* x, Sequence filter, short channel, int n)
         {
             double max = 0.0;
             for (int k = 0; k <= n / 2; k++)

@@ -120,8 +120,79 @@ namespace IxvoRix
             }
         }
         #endregion
+        private const uint SND_ASYNC = 0x1;
+        private const uint SND_NODEFAULT = 0x2;
+        private const uint SND_FILENAME = 0x20000;
+
+        /// <summary>
+        /// Path of the wave file Play plays.
+        /// </summary>
         public string SoundLocation { get; set; }
-        public void Play() { throw new NotImplementedException(); }
-        public short PlayWave(IntPtr wave, FilterId filter, uint start, uint count) { throw new NotImplementedException(); }
+
+        /// <summary>
+        /// Plays the wave file at SoundLocation in the background.
+        /// </summary>
+        public void Play()
+        {
+            unsafe
+            {
+                IntPtr name = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(SoundLocation);
+                Module1.PlaySoundA((sbyte*)name, null, SND_FILENAME | SND_ASYNC | SND_NODEFAULT);
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(name);
+            }
+        }
+
+        /// <summary>
+        /// Plays count samples of the wave from start, through the band filter filter (bands below
+        /// AllPass) and, when Normalized, scaled to a peak of full level, from a temporary file;
+        /// StopWave ends it. Returns 0, or the status of the save.
+        /// </summary>
+        public unsafe short PlayWave(IntPtr wave, FilterId filter, uint start, uint count)
+        {
+            if (_bPlaying)
+                StopWave();
+            using (AudioFile clip = new AudioFile())
+            {
+                Buffer.MemoryCopy((void*)wave, (void*)clip.AudioHandle, sizeof(WaveFileDef), sizeof(WaveFileDef));
+                short channels = Math.Min(clip.Channels, (short)2);
+                double*[] source = new double*[channels];
+                for (short ch = 0; ch < channels; ch++)
+                {
+                    source[ch] = clip.get_DataPtr(ch);
+                    clip.set_DataPtr(ch, null);
+                }
+                clip.SetSampleCount((int)count);
+                double peak = 0.0;
+                for (short ch = 0; ch < channels; ch++)
+                {
+                    double* data = clip.get_DataPtr(ch);
+                    IEC1260Filter band;
+                    if (filter < FilterId.AllPass)
+                        Module1.IEC1260FilterConstruct(&band, filter, (uint)clip.SampleRate);
+                    for (uint i = 0; i < count; i++)
+                    {
+                        data[i] = filter < FilterId.AllPass ? Module1.cdb(&band, source[ch][start + i]) : source[ch][start + i];
+                        peak = Math.Max(peak, Math.Abs(data[i]));
+                    }
+                }
+                for (short ch = 0; ch < channels && _bNormalize && peak > 0.0; ch++)
+                {
+                    double* data = clip.get_DataPtr(ch);
+                    for (uint i = 0; i < count; i++)
+                        data[i] /= peak;
+                }
+                _tempPlayName = Path.GetTempFileName();
+                short ret = clip.Save(_tempPlayName);
+                if (ret != 0)
+                    return ret;
+            }
+            IntPtr name = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(_tempPlayName);
+            Module1.PlaySoundA((sbyte*)name, null, SND_FILENAME | SND_ASYNC | SND_NODEFAULT);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(name);
+            _bPlaying = true;
+            _bBusy = true;
+            OnBusy();
+            return 0;
+        }
     }
 }
