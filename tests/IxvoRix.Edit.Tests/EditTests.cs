@@ -254,6 +254,16 @@ namespace IxvoRix.Edit.Tests
             Assert.Equal(0.25, Samples(wave, 1)[10]);
         }
 
+        private static AudioFile Delta(int length, int position)
+        {
+            var af = new AudioFile { SampleRate = 48000, Channels = 1 };
+            af.SetSampleCount(length);
+            var samples = new double[length];
+            samples[position] = 1;
+            af.set_Data(0, samples);
+            return af;
+        }
+
         [Fact]
         public void ConvolverWithDelayedDeltaDelaysTheSource()
         {
@@ -264,20 +274,24 @@ namespace IxvoRix.Edit.Tests
             src.SetSampleCount(source.Length);
             src.set_Data(0, source);
             Assert.Equal(0, src.Save(TempName("source")));
-            var ir = new AudioFile { SampleRate = 48000, Channels = 1 };
-            ir.SetSampleCount(500);
-            var delta = new double[500];
-            delta[37] = 1;
-            ir.set_Data(0, delta);
 
-            var convolver = new Convolver(ir, TempName("source"), null, TempName("convolved"), false);
+            var convolver = new Convolver(Delta(500, 37), TempName("source"), null, TempName("convolved"), false);
             convolver.Start();
             Assert.Equal(0, convolver.WaitDone());
 
             double[] output = Load(TempName("convolved"), 0);
-            Assert.Equal(source.Length + delta.Length, output.Length);
+            Assert.Equal(source.Length + 500, output.Length);
             for (int i = 0; i < output.Length; i++)
                 Assert.InRange(output[i] - (i >= 37 && i - 37 < source.Length ? source[i - 37] : 0), -1e-9, 1e-9);
+
+            // With a filter, IR and filter start 1 ms (48 samples) before their onsets and the IR is filtered.
+            Assert.Equal(0, Delta(1000, 300).Save(TempName("filter")));
+            convolver = new Convolver(Delta(500, 100), TempName("source"), TempName("filter"), TempName("filtered"), false);
+            convolver.Start();
+            Assert.Equal(0, convolver.WaitDone());
+            output = Load(TempName("filtered"), 0);
+            for (int i = 0; i < output.Length; i++)
+                Assert.InRange(output[i] - (i >= 96 && i - 96 < source.Length ? source[i - 96] : 0), -1e-9, 1e-9);
         }
 
         [Fact]
