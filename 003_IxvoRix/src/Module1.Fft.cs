@@ -2,8 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using IxvoRix;
 
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("IxvoRix.Analysis.Tests")]
-
 namespace IxvoRix
 {
     /// <summary>

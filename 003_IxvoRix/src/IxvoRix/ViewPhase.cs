@@ -205,6 +205,42 @@ namespace IxvoRix
             }
         }
 
+        /// <summary>
+        /// Phase of each channel's processed range in degrees over ProcCount bins: the full phase
+        /// (unwrapped with UnwrapPhase), the minimum phase from the magnitude, or the excess phase,
+        /// full minus minimum. Returns the minimum-phase code (0 when it succeeds).
+        /// </summary>
+        protected unsafe short CalculatePhase(int logN)
+        {
+            int n = 1 << logN;
+            short result = 0;
+            double* full = (double*)Module1.cop((uint)(n * sizeof(double)));
+            double* minimum = (double*)Module1.cop((uint)(n * sizeof(double)));
+            for (short channel = 0; channel < _channels; channel++)
+            {
+                LoadSamples(channel, full, n);
+                for (int i = 0; i < n; i++)
+                    minimum[i] = full[i];
+                if (Phase != PhaseType.Minimum)
+                {
+                    Module1.fht_phase_spectrum(full, (uint)logN);
+                    if (UnwrapPhase)
+                        Unwrap(full, ProcCount);
+                }
+                if (Phase != PhaseType.Full)
+                    result = CalculateMinimumPhase(minimum, logN);
+                double* data = _data[channel];
+                for (int i = 0; i < ProcCount; i++)
+                {
+                    double phase = Phase == PhaseType.Full ? full[i] : Phase == PhaseType.Minimum ? minimum[i] : full[i] - minimum[i];
+                    data[i] = phase * 180.0 / Math.PI;
+                }
+            }
+            Module1.cor(full);
+            Module1.cor(minimum);
+            return result;
+        }
+
         protected virtual unsafe short CalculateMinimumPhase(double* pData, int logN)
         {
             int a, i;

@@ -194,7 +194,68 @@ namespace IxvoRix
                 }
             }
         }
-        public override short Process() { throw new NotImplementedException(); }
-        public override void DrawTrace(System.Drawing.Graphics g, short channel) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Magnitude spectrum of the processed range of each channel: FftWindow over the samples,
+        /// zeros up to 2^logN (the largest power of two in the file), ProcCount = 2^(logN-1) bins,
+        /// then 1/Smoothing-octave smoothing and, on a log axis, dB.
+        /// </summary>
+        public override unsafe short Process()
+        {
+            int samples = *(int*)((byte*)_wave + 276);
+            if (samples == 0)
+                return 0;
+            int logN = Module1.cmg((uint)samples);
+            ProcCount = Math.Max(1, 1 << (logN - 1));
+            ProcSampleCount = Math.Min(ProcSampleCount == 0 ? samples : ProcSampleCount, samples - ProcSampleStart);
+            short result = AllocateBuffers(ProcCount);
+            if (result != 0)
+                return result;
+            int n = 1 << logN;
+            double* buffer = (double*)Module1.cop((uint)(n * sizeof(double)));
+            for (short channel = 0; channel < _channels; channel++)
+            {
+                int count = LoadSamples(channel, buffer, n);
+                Module1.WindowSamples(buffer, (uint)count, FftWindow);
+                Module1.fht_spectrum(buffer, (uint)logN);
+                for (int i = 0; i < ProcCount; i++)
+                    _data[channel][i] = buffer[i];
+            }
+            Module1.cor(buffer);
+            if (Smoothing > 0)
+                Smooth();
+            if (HasLogYAxis)
+            {
+                SquareSamples();
+                Logify();
+            }
+            SetUnits();
+            return 0;
+        }
+
+        /// <summary>
+        /// Each bin becomes the mean of the bins within 1/Smoothing octave around it (base-ten
+        /// octaves, as the bands).
+        /// </summary>
+        protected unsafe void Smooth()
+        {
+            double border = Math.Pow(10.0, 0.3 / (2.0 * Smoothing));
+            double* sums = (double*)Module1.cop((uint)((ProcCount + 1) * sizeof(double)));
+            for (short channel = 0; channel < _channels; channel++)
+            {
+                double* data = _data[channel];
+                sums[0] = 0.0;
+                for (int i = 0; i < ProcCount; i++)
+                    sums[i + 1] = sums[i] + data[i];
+                for (int i = 1; i < ProcCount; i++)
+                {
+                    int first = Math.Max(1, (int)Math.Round(i / border));
+                    int last = Math.Max(first, Math.Min(ProcCount - 1, (int)Math.Round(i * border)));
+                    data[i] = (sums[last + 1] - sums[first]) / (last - first + 1);
+                }
+            }
+            Module1.cor(sums);
+        }
+
+        public override void DrawTrace(System.Drawing.Graphics g, short channel) { DrawValues(g, channel, j => Index2Sample(j)); }
     }
 }

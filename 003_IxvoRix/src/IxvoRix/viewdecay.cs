@@ -98,6 +98,6 @@ namespace IxvoRix
                 _yAxis[channel].Unit = "dB";
             }
         }
-        public override void DrawTrace(System.Drawing.Graphics g, short channel) { throw new NotImplementedException(); }
+        public override void DrawTrace(System.Drawing.Graphics g, short channel) { DrawValues(g, channel, j => j); }
     }
 }

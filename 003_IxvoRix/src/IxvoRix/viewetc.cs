@@ -166,6 +166,6 @@ namespace IxvoRix
             }
             GC.KeepAlive(this);
         }
-        public override void DrawTrace(System.Drawing.Graphics g, short channel) { throw new NotImplementedException(); }
+        public override void DrawTrace(System.Drawing.Graphics g, short channel) { DrawValues(g, channel, j => j); }
     }
 }
