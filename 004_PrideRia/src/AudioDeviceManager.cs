@@ -115,7 +115,7 @@ internal sealed partial class AudioDeviceManager : IDisposable {
     }
 
     /// <summary>
-    /// Runs on a worker thread and keeps only setups that validate as Playback calibrations. An
+    /// Runs on a worker thread and keeps only setups that validate (LoadAndValidate gives E_OK). An
     /// exception is handled and the names gathered so far are returned.
     /// </summary>
     internal static Task<List<string>> LoadCalibrationNamesAsync() {

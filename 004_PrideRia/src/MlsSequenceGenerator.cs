@@ -1,6 +1,5 @@
 using System;
 
-using IxvoRix.Structures;
 using PrideRia.Services;
 
 

@@ -79,7 +79,7 @@ namespace PrideRia.Domain.Stimulus
             }
             else if (stimulus == StimulusType.IPINK || stimulus == StimulusType.IPINK_CH2)
             {
-                err = (Error) Mls.GeneratePinkMLS(sequence, isInverse: true);
+                err = (Error) Mls.GeneratePinkMLS(sequence, true);
             }
             else if (stimulus == StimulusType.USER || stimulus == StimulusType.USER_CH2)
             {
