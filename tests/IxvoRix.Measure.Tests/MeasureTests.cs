@@ -199,5 +199,28 @@ namespace IxvoRix.Measure.Tests
                 Assert.InRange(10 * Math.Log10(sum / n), 20 * Math.Log10(0.5 / Math.Sqrt(2)) - 0.1, 20 * Math.Log10(0.5 / Math.Sqrt(2)) + 0.1);
             }
         }
+
+        [Fact]
+        public void ATriggeredRecordingStartsThePreTriggerTimeBeforeTheFirstLoudSample()
+        {
+            CoreLoopback.DelayFrames = 0;
+            var signal = new Sequence(FormatType.FORMAT_F64, 1, Rate, Rate);
+            for (int i = Rate / 10; i < Rate; i++)
+                signal.SetValue(0, i, 0.5);
+            using (var player = new CorePlayer(CoreAudio.GetDefaultRenderId()))
+            using (var recorder = new CoreRecorder(CoreAudio.GetDefaultCaptureId()))
+            {
+                Assert.Equal(0, recorder.StartCapture(AudioFile.FormatType.FORMAT_F64, Rate));
+                Assert.Equal(0, player.LoopPlayStart(signal, null));
+                // Trigger at -12 dB, 10 ms (80 samples) kept before it.
+                Assert.Equal(0, recorder.StartRecording(4000, 1, 0.25f, 10));
+                Sequence recording = null;
+                Assert.Equal(0, recorder.GetRecording(ref recording));
+                player.LoopPlayStop();
+                recorder.StopCapture();
+                for (int i = 0; i < 4000; i++)
+                    Assert.Equal(i < 80 ? 0.0 : 0.5, recording.GetValue(0, i));
+            }
+        }
     }
 }
