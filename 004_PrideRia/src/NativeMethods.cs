@@ -5,8 +5,9 @@ using IxvoRix;
 
 /// <summary>
 /// Calls into native code: the Windows clipboard, metafile, kernel and shell functions, and the
-/// exports of the native core (settings, wave editing and processing, test signals). The native
-/// core's functions get their behaviour with the job that uses them.
+/// exports of the native core (settings, wave editing and processing, test signals), which are
+/// IxvoRix's CoreSettings and Module1 functions. Those the core does not hold yet get their
+/// behaviour with the job that uses them.
 /// </summary>
 internal static class NativeMethods
 {
@@ -93,36 +94,36 @@ internal static class NativeMethods
 
     internal static unsafe short GetWaveHeader(IntPtr wave) { return Module1.GetWaveHeader((WaveFileDef*)wave); }
     internal static unsafe short SwapChannels(IntPtr wave) { return Module1.SwapChannels((WaveFileDef*)wave); }
-    internal static short ExtractChannel(IntPtr wave, short channel, string newName) { throw new NotImplementedException(); }
-    internal static short MergeChannel(IntPtr wave, string fileName, string newName) { throw new NotImplementedException(); }
+    internal static unsafe short ExtractChannel(IntPtr wave, short channel, string newName) { return Module1.ExtractChannel((WaveFileDef*)wave, channel, newName); }
+    internal static unsafe short MergeChannel(IntPtr wave, string fileName, string newName) { return Module1.MergeChannel((WaveFileDef*)wave, fileName, newName); }
     internal static void nrw(IntPtr wave, string newName) { throw new NotImplementedException(); }
-    internal static short CombineFiles(string newName, string testName, string referenceName) { throw new NotImplementedException(); }
+    internal static unsafe short CombineFiles(string newName, string testName, string referenceName) { return Module1.CombineFiles(newName, testName, referenceName); }
     internal static void nry(string name, ref float values) { throw new NotImplementedException(); }
     internal static void nsp(IntPtr hemf, string fileName) { throw new NotImplementedException(); }
 
-    internal static short EditAmplify(IntPtr wave, int startSample, int sampleCount, float amplification) { throw new NotImplementedException(); }
-    internal static short EditRotate(IntPtr wave, int startSample) { throw new NotImplementedException(); }
-    internal static short EditAlignChannels(IntPtr wave) { throw new NotImplementedException(); }
+    internal static unsafe short EditAmplify(IntPtr wave, int startSample, int sampleCount, float amplification) { return Module1.EditAmplify((WaveFileDef*)wave, startSample, sampleCount, amplification); }
+    internal static unsafe short EditRotate(IntPtr wave, int startSample) { return Module1.EditRotate((WaveFileDef*)wave, startSample); }
+    internal static unsafe short EditAlignChannels(IntPtr wave) { return Module1.EditAlignChannels((WaveFileDef*)wave); }
     internal static short EditCopy(IntPtr wave, int startSample, int sampleCount) { throw new NotImplementedException(); }
-    internal static short EditDelete(IntPtr wave, int startSample, int sampleCount) { throw new NotImplementedException(); }
+    internal static unsafe short EditDelete(IntPtr wave, int startSample, int sampleCount) { return Module1.EditDelete((WaveFileDef*)wave, startSample, sampleCount); }
     internal static short EditClip2File(StringBuilder fileName) { throw new NotImplementedException(); }
     internal static short EditInsertFile(IntPtr wave, int startSample, StringBuilder fileName) { throw new NotImplementedException(); }
-    internal static short EditSilence(IntPtr wave, int startSample, int sampleCount) { throw new NotImplementedException(); }
+    internal static unsafe short EditSilence(IntPtr wave, int startSample, int sampleCount) { return Module1.EditSilence((WaveFileDef*)wave, startSample, sampleCount); }
     internal static unsafe short EditWindow(IntPtr wave, int startSample, int sampleCount, short windowType) { return Module1.EditWindow((WaveFileDef*)wave, (uint)startSample, (uint)sampleCount, windowType); }
-    internal static short EditReverse(IntPtr wave, int startSample, int sampleCount) { throw new NotImplementedException(); }
-    internal static short EditTrim(IntPtr wave, int startSample, int sampleCount) { throw new NotImplementedException(); }
+    internal static unsafe short EditReverse(IntPtr wave, int startSample, int sampleCount) { return Module1.EditReverse((WaveFileDef*)wave, startSample, sampleCount); }
+    internal static unsafe short EditTrim(IntPtr wave, int startSample, int sampleCount) { return Module1.EditTrim((WaveFileDef*)wave, startSample, sampleCount); }
 
     internal static short ResampleWave(IntPtr wave, string newName, float factor) { throw new NotImplementedException(); }
-    internal static short ResampleStart(ref int resamplerId, IntPtr wave, int newRate) { throw new NotImplementedException(); }
-    internal static short ResampleStatus(ref int resamplerId, short cancel, ref float percent) { throw new NotImplementedException(); }
-    internal static short Add(IntPtr wave, IntPtr other) { throw new NotImplementedException(); }
-    internal static short AlignOverlay(IntPtr overlay, IntPtr wave, bool filter, float frequency) { throw new NotImplementedException(); }
+    internal static unsafe short ResampleStart(ref int resamplerId, IntPtr wave, int newRate) { return Module1.ResampleStart(ref resamplerId, (WaveFileDef*)wave, newRate); }
+    internal static unsafe short ResampleStatus(ref int resamplerId, short cancel, ref float percent) { return Module1.ResampleStatus(ref resamplerId, cancel, ref percent); }
+    internal static unsafe short Add(IntPtr wave, IntPtr other) { return Module1.Add((WaveFileDef*)wave, (WaveFileDef*)other); }
+    internal static unsafe short AlignOverlay(IntPtr overlay, IntPtr wave, bool filter, float frequency) { return Module1.AlignOverlay((WaveFileDef*)overlay, (WaveFileDef*)wave, filter, frequency); }
     internal static short FFTWave(IntPtr wave, string newName) { throw new NotImplementedException(); }
     internal static short IFFTWave(IntPtr wave, string newName) { throw new NotImplementedException(); }
     internal static short AutoCorrelateWave(IntPtr wave, string newName) { throw new NotImplementedException(); }
-    internal static short Mix(string mixName, string fileName) { throw new NotImplementedException(); }
+    internal static unsafe short Mix(string mixName, string fileName) { return Module1.Mix(mixName, fileName); }
     internal static short GenerateNoise(string fileName, ref float levels, int sampleCount, int sampleRate) { throw new NotImplementedException(); }
-    internal static short FFTFilter(IntPtr wave, string newName, float loFreq, float hiFreq) { throw new NotImplementedException(); }
+    internal static unsafe short FFTFilter(IntPtr wave, string newName, float loFreq, float hiFreq) { return Module1.FFTFilter((WaveFileDef*)wave, newName, loFreq, hiFreq); }
     internal static short ModulateWaveA(IntPtr wave, string modName, string newName) { throw new NotImplementedException(); }
     internal static short ModulateWaveI(IntPtr wave, string modName, string newName) { throw new NotImplementedException(); }
     internal static short CreateInversFilter(IntPtr wave, string newName) { throw new NotImplementedException(); }

@@ -35,7 +35,7 @@ sealed class ProtectionGuard : IDisposable
 										   ref int rLocalFileChecksum);
 	
 	[DllImport("IxvoRix.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, BestFitMapping=false, EntryPoint="sEcNZjh8")]
-	private static extern void InitSecurity(int Hwnd, string nuIniFile, string setSection);
+	private static extern void InitSecurity(IntPtr Hwnd, string nuIniFile, string setSection);
 
 	[DllImport("IxvoRix.dll", EntryPoint="y95kNuF9", CharSet=CharSet.Ansi)]
 	private static extern void SecTimeWinIni();
@@ -147,7 +147,7 @@ sealed class ProtectionGuard : IDisposable
 			lock(lockObj1) {
 				string fingerprintPath = PathUtil.GetAppDataPath() +
 										 Application.ProductName + ".dpf";
-				int ptr = Marshal.GetHINSTANCE(Assembly.GetExecutingAssembly().GetModules()[0]).ToInt32();
+				IntPtr ptr = Marshal.GetHINSTANCE(Assembly.GetExecutingAssembly().GetModules()[0]);
 				InitSecurity(ptr, fingerprintPath, "App.Fingerprints");
 			}
 			GetFPM();

@@ -27,7 +27,7 @@ void Rinteg(const char *modulePath, int *rFileChecksum, int *rLocalFileChecksum)
 }
 
 /* InitSecurity */
-void sEcNZjh8(int hwnd, const char *iniFile, const char *section) {}
+void sEcNZjh8(void *hwnd, const char *iniFile, const char *section) {}
 
 /* SecTimeWinIni */
 void y95kNuF9(void) {}

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using PrideRia.App.Settings;
 using PrideRia.Services;
 using PrideRia.Domain.Filter;
+using IEC1260Filter = PrideRia.Domain.Filter.IEC1260Filter;
 
 namespace PrideRia.App.DirectivityPlot
 {

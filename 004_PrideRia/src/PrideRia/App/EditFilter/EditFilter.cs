@@ -4,6 +4,9 @@ using PrideRia.App.Settings;
 using IxvoRix;
 using PrideRia.Domain;
 using PrideRia.Domain.Filter;
+using IEC1260Filter = PrideRia.Domain.Filter.IEC1260Filter;
+using BlueFilter = PrideRia.Domain.Filter.BlueFilter;
+using BLPinkFilter = PrideRia.Domain.Filter.BLPinkFilter;
 
 namespace PrideRia.App.EditFilter
 {

@@ -1590,7 +1590,7 @@ namespace PrideRia.App.Measurement
       form.SaveButtonPanel.Controls.Clear();
       for (int i = 0; i < Sys.Player.MaxDevices; i++)
       {
-        form.SaveButtonPanel.Controls.Add(Sys.Player.__ne26d776e78f4127b79962419(i));
+        form.SaveButtonPanel.Controls.Add(Sys.Player.GetDisplayControl(i));
       }
       for (int i = 0; i < Sys.Recorder.MaxChannels; i++)
       {
@@ -1612,7 +1612,7 @@ namespace PrideRia.App.Measurement
     internal void ApplyNetworkAddress(IPAddress address)
     {
       bool DoOwnWlan = false;
-      DoOwnWlan = Sys.Player.__n0f526e4af8b0653ff6ff5e63(address);
+      DoOwnWlan = Sys.Player.IsAddressAllowed(address);
       // The recorder gets the address only when the player does not take it.
       if (DoOwnWlan == false)
       {

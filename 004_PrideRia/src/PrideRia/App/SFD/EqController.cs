@@ -2,6 +2,7 @@ using System;
 using IxvoRix;
 using PrideRia.Domain;
 using PrideRia.Domain.DSP;
+using Transformer = PrideRia.Domain.DSP.Transformer;
 using PrideRia.Domain.Filter;
 using PrideRia.App.Settings;
 using PrideRia.Services;
