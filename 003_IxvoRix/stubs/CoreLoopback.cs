@@ -85,7 +85,7 @@ namespace IxvoRix
         public static ulong DeviceTime(long frame) => (ulong)(frame * 10000000L / Math.Max(_rate, 1));
 
         /// <summary>The device frame at a device time.</summary>
-        public static long Frame(ulong deviceTime) => (long)deviceTime * _rate / 10000000L;
+        public static long Frame(ulong deviceTime) => ((long)deviceTime * _rate + 5000000L) / 10000000L;
 
         /// <summary>Renders count interleaved frames of channels channels from device frame frame on.</summary>
         public static void Write(long frame, double* data, int count, short channels)
