@@ -42,6 +42,8 @@ internal unsafe partial class Module1
         cgv((adt*)(a + 8));
         int index = Array.FindIndex(CoreLoopback.Endpoints, e => e.Id == id && e.Capture == capture);
         *(uint*)(a + 16) = (uint)(index + 1);
+        // The priority class a stop restores, also when nothing was started.
+        *(int*)(a + (capture ? 96 : 72)) = (int)Process.GetCurrentProcess().PriorityClass;
         return a;
     }
 

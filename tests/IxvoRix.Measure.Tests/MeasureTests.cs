@@ -89,6 +89,8 @@ namespace IxvoRix.Measure.Tests
             {
                 // As SoundSystem joins them: the recording start tells the player where its loop stood.
                 recorder.GetPositionEvent += player.MeasurePlaybackPosition;
+                // Recorder.Restart stops before it starts.
+                Assert.Equal(0, recorder.StopCapture());
                 Assert.Equal(0, recorder.StartCapture(AudioFile.FormatType.FORMAT_F64, Rate));
                 Assert.Equal(0, player.LoopPlayStart(Stimulus(type), null));
                 Thread.Sleep(1000 * (1 << LogN) / Rate);
