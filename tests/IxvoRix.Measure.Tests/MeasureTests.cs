@@ -78,6 +78,28 @@ namespace IxvoRix.Measure.Tests
             }
         }
 
+        [Fact]
+        public void AnAsynchronousRecordingPutsTheArrivalAtTheTravelTimeOfTheDistance()
+        {
+            // 3.43 m at 343 m/s: 10 ms, 80 samples.
+            CoreSettings.Set(2, 343f);
+            using (var stimulus = Stimulus(AudioFile.StimulusType.STIM_INT_ESWEEP))
+            using (var recording = new Sequence(FormatType.FORMAT_F64, 1, 3 * (1 << LogN) / 2, Rate))
+            using (var proto = new AudioFile())
+            {
+                for (int i = 0; i < stimulus.FrameCount; i++)
+                    recording.SetValue(0, 1000 + i, stimulus.GetValue(0, i));
+                proto.Stimulus = AudioFile.StimulusType.STIM_INT_ESWEEP;
+                var po = new ProcOpts { LogN = LogN, Async = true, SRDist = 3.43f, InputChannels = 1, LoopbackChannel = -1 };
+                Assert.Equal(0, ProcHelper.ProcessMeasurement(recording, null, proto, po));
+                using (var ir = new AudioFile())
+                {
+                    Assert.Equal(0, ir.Load(proto.FileName));
+                    AssertSinglePeakAt(ir.get_Data(0), 80);
+                }
+            }
+        }
+
         [Theory]
         [InlineData(AudioFile.StimulusType.STIM_INT_ESWEEP)]
         [InlineData(AudioFile.StimulusType.STIM_INT_MLS)]

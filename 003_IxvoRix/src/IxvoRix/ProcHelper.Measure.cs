@@ -13,8 +13,9 @@ namespace IxvoRix
         /// the spectrum, band limited to the sweep limits and corrected by the microphone responses
         /// of po. With po.SkipDeconvolution, or a stimulus that has no reference (impulse, none,
         /// noise), the recording itself is saved. A synchronous recording is moved by po.Delay first;
-        /// an asynchronous response starts at the strongest peak of its first channel. Returns 0, 1 for
-        /// an empty recording, or the status of the stimulus or the save.
+        /// an asynchronous response has the strongest peak of its first channel at the travel time
+        /// over po.SRDist. Returns 0, 1 for an empty recording, or the status of the stimulus or the
+        /// save.
         /// </summary>
         public static unsafe short ProcessMeasurement(Sequence input, Sequence loopback, AudioFile proto, ProcOpts po)
         {
@@ -107,9 +108,14 @@ namespace IxvoRix
             if (reference != null && reference != loopback)
                 ((IDisposable)reference).Dispose();
 
-            // An asynchronous response starts at its first arrival.
+            // An asynchronous response is aligned at its strongest arrival, placed at the travel
+            // time over po.SRDist metres at the speed of sound (setting 2).
             if (po.Async && deconvolve)
-                FixDelay(result, -PeakIndex(result));
+            {
+                float vsound = Module1.GetSetting(2);
+                int travel = vsound > 0 ? (int)Math.Round(po.SRDist / vsound * rate) : 0;
+                FixDelay(result, travel - PeakIndex(result));
+            }
             if (po.Shift != 0 && channels > 1)
             {
                 Sequence second = result.ExtractChannels(1, 1);
