@@ -501,12 +501,5 @@ namespace IxvoRix
 		static uint[] _fillColors = new uint[] { 0x00000000, 0x00FFFFFF, 0x00FFFFFF };
 		static int[] _colorTable = new int[1280];
 		static LineDdaCallback _lineDdaCallback = new LineDdaCallback(LineProc);
-		private void AllocateSlices() { throw new NotImplementedException(); }
-		private short FillCsdSlice(int slice) { throw new NotImplementedException(); }
-		private short FillEtfSlice(int slice) { throw new NotImplementedException(); }
-		private static void LineProc(int X, int Y, int lParam) { throw new NotImplementedException(); }
-		private static double GetBandLowFrequency(FilterId band) { throw new NotImplementedException(); }
-		private static double GetBandHighFrequency(FilterId band) { throw new NotImplementedException(); }
-		public void Draw(IntPtr hdc, int width, int height) { throw new NotImplementedException(); }
 	}
 }
