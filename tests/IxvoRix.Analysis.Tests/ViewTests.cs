@@ -48,6 +48,31 @@ namespace IxvoRix.Analysis.Tests
         }
 
         [Fact]
+        public void DecayView_DrawsTheCurveFallingAcrossTheTrace()
+        {
+            double a = Ratio(0.5);
+            using (var af = Wave(n => Math.Pow(a, n), 2 * Rate))
+            using (var view = new ViewDecay(af.AudioHandle))
+            using (var image = new System.Drawing.Bitmap(200, 100))
+            using (var g = System.Drawing.Graphics.FromImage(image))
+            {
+                view.TraceColor = System.Drawing.Color.Red;
+                view.DbRange = 60;
+                Assert.Equal(0, view.Process());
+                view.ViewStartSample = 0;
+                view.ViewSampleCount = 2 * Rate;
+                g.Clear(System.Drawing.Color.White);
+                view.ScaleTrace(new System.Drawing.Rectangle(0, 0, 200, 100), 0);
+                view.DrawTrace(g, 0);
+
+                // The axis spans -60..6 dB over 100 pixels: 0 dB at y 9, -36 dB (0.3 s, x 30) at y 64.
+                Assert.True(image.GetPixel(0, 9).R > 200 && image.GetPixel(0, 9).G < 120);
+                Assert.True(image.GetPixel(30, 64).R > 200 && image.GetPixel(30, 64).G < 120);
+                Assert.True(image.GetPixel(30, 9).G > 200);
+            }
+        }
+
+        [Fact]
         public void DecayView_WithNoiseCompensation_TakesTheNoiseFloorOut()
         {
             double a = Ratio(0.5), noise = 1e-4;
