@@ -45,6 +45,7 @@ namespace IxvoRix.Measure.Tests
                 using (var ir = new AudioFile())
                 {
                     Assert.Equal(0, ir.Load(proto.FileName));
+                    System.IO.File.Delete(proto.FileName);
                     Assert.Equal(1 << LogN, ir.SampleCount);
                     return ir.get_Data(0);
                 }
@@ -95,6 +96,7 @@ namespace IxvoRix.Measure.Tests
                 using (var ir = new AudioFile())
                 {
                     Assert.Equal(0, ir.Load(proto.FileName));
+                    System.IO.File.Delete(proto.FileName);
                     AssertSinglePeakAt(ir.get_Data(0), 80);
                 }
             }
