@@ -53,6 +53,18 @@ namespace IxvoRix.Tests
             }
         }
 
+        [Fact]
+        public void ViewOfAFileNotLoadedYetTakesItsSettings()
+        {
+            using (var af = new AudioFile())
+            using (var view = new ViewPressure(af.AudioHandle))
+            {
+                view.YAxisScale = YAxis.YAxisScaleType.LinPerc;
+
+                Assert.Equal(YAxis.YAxisScaleType.LinPerc, view.YAxisScale);
+            }
+        }
+
         private static bool IsTrace(Color c) => c.R > 200 && c.G < 120 && c.B < 120;
 
         private static System.Collections.Generic.IEnumerable<Color> AllPixels(Bitmap b)

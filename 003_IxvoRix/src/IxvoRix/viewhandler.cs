@@ -842,19 +842,22 @@ namespace IxvoRix
             _wave = (WaveFileDef*)afile;
             _channels = *(short*)((byte*)_wave + 282);
             _sampleRate = *(int*)((byte*)_wave + 284);
-            _yAxis = new YAxis[_channels];
-            for (short channel = 0; channel < _channels; channel++)
+            // At least the header's two channel slots, so a view of a file not loaded yet (no
+            // channels) still has the axis its settings go to.
+            int slots = Math.Max((int)_channels, 2);
+            _yAxis = new YAxis[slots];
+            for (short channel = 0; channel < slots; channel++)
             {
                 _yAxis[channel] = new YAxis();
             }
-            _noise = new float[_channels];
-            _t60 = new float[_channels];
-            _data = new double*[_channels];
-            _pixels = new int*[_channels];
-            _max = new double[_channels];
-            _min = new double[_channels];
-            _conversion = new double[_channels];
-            for (short channel = 0; channel < _channels; channel++)
+            _noise = new float[slots];
+            _t60 = new float[slots];
+            _data = new double*[slots];
+            _pixels = new int*[slots];
+            _max = new double[slots];
+            _min = new double[slots];
+            _conversion = new double[slots];
+            for (short channel = 0; channel < slots; channel++)
             {
                 _conversion[channel] = 1.0;
             }
