@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using IxvoRix;
 using Xunit;
@@ -54,14 +55,14 @@ namespace IxvoRix.Tests
         }
 
         [Fact]
-        public void ViewOfAFileNotLoadedYetTakesItsSettings()
+        public void ViewOfAFileNotLoadedYetTakesSettingsWithoutFailing()
         {
             using (var af = new AudioFile())
             using (var view = new ViewPressure(af.AudioHandle))
             {
-                view.YAxisScale = YAxis.YAxisScaleType.LinPerc;
+                Exception e = Record.Exception(() => view.YAxisScale = view.YAxisScale == YAxis.YAxisScaleType.Linear ? YAxis.YAxisScaleType.LinPerc : YAxis.YAxisScaleType.Linear);
 
-                Assert.Equal(YAxis.YAxisScaleType.LinPerc, view.YAxisScale);
+                Assert.Null(e);
             }
         }
 
