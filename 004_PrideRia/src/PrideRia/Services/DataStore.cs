@@ -199,7 +199,7 @@ namespace PrideRia.Services
             // Path segments are used as XPath and element names unescaped, so each must be a valid
             // XML name; IsValidName checks this. Unlike the getters, this method does not go
             // through MakeXMLKey; it starts from the root element.
-            string[] path = key.Split(new char[] { '\\' });
+            string[] path = key.Split(new char[] { '\\', ':' });
             foreach (string s in path)
             {
                 //check if element exists
@@ -237,7 +237,7 @@ namespace PrideRia.Services
         public void SetValue(string key, int value)
         {
             XmlNode n = xmlDoc.DocumentElement;
-            string[] path = key.Split(new char[] { '\\' });
+            string[] path = key.Split(new char[] { '\\', ':' });
             foreach (string s in path)
             {
                 //check if element exists
@@ -275,7 +275,7 @@ namespace PrideRia.Services
         public void SetValue(string key, float value)
         {
             XmlNode n = xmlDoc.DocumentElement;
-            string[] path = key.Split(new char[] { '\\' });
+            string[] path = key.Split(new char[] { '\\', ':' });
             foreach (string s in path)
             {
                 //check if element exists
@@ -311,7 +311,7 @@ namespace PrideRia.Services
         public void SetValue(string key, bool value)
         {
             XmlNode n = xmlDoc.DocumentElement;
-            string[] path = key.Split(new char[] { '\\' });
+            string[] path = key.Split(new char[] { '\\', ':' });
             foreach (string s in path)
             {
                 //check if element exists
@@ -347,7 +347,7 @@ namespace PrideRia.Services
         public void SetValue(string key, DateTime value)
         {
             XmlNode n = xmlDoc.DocumentElement;
-            string[] path = key.Split(new char[] { '\\' });
+            string[] path = key.Split(new char[] { '\\', ':' });
             foreach (string s in path)
             {
                 //check if element exists
@@ -636,7 +636,7 @@ namespace PrideRia.Services
             }
             else
             {
-                return "TopNode/" + key.Replace('\\', '/');
+                return "TopNode/" + key.Replace('\\', '/').Replace(':', '/');
             }
         }
 
