@@ -632,11 +632,11 @@ namespace PrideRia.Services
             {
                 // An empty key addresses the root itself, so GetList("") lists the top-level
                 // names.
-                return "TopNode";
+                return "/TopNode";
             }
             else
             {
-                return "TopNode/" + key.Replace('\\', '/').Replace(':', '/');
+                return "/TopNode/" + key.Replace('\\', '/').Replace(':', '/');
             }
         }
 
