@@ -56,10 +56,12 @@ public class StartTests : IDisposable
 
     private static string ProgramPath()
     {
-        string folder = AppDomain.CurrentDomain.BaseDirectory;
+        // The program's own output folder (bin/<configuration>), where its native stand-ins are.
+        string folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
+        string configuration = Path.GetFileName(folder);
         while (!File.Exists(Path.Combine(folder, "Suite.sln")))
-            folder = Path.GetDirectoryName(folder.TrimEnd(Path.DirectorySeparatorChar));
-        return Path.Combine(folder, "004_PrideRia", "bin", "Debug", "PrideRia.exe");
+            folder = Path.GetDirectoryName(folder);
+        return Path.Combine(folder, "004_PrideRia", "bin", configuration, "PrideRia.exe");
     }
 
     /// <summary>16-bit mono PCM: a 1 kHz sine at half scale.</summary>
