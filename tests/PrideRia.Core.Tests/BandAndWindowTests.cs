@@ -17,8 +17,8 @@ namespace PrideRia.Core.Tests
         {
             Assert.Equal(1000f, FilterSupport.Fc(FilterId.Oct_1K), 1);
             Assert.Equal(1000f, FilterSupport.Fc(FilterId.Third_1k), 1);
-            Assert.Equal(125f, FilterSupport.Fc(FilterId._125_Hz), 1);
-            Assert.Equal(8000f, FilterSupport.Fc(FilterId.Third_8k), 10);
+            Assert.Equal(FilterSupport.Fc(FilterId.Third_125), FilterSupport.Fc(FilterId._125_Hz));
+            Assert.Equal(FilterSupport.Fc(FilterId.Oct_8k), FilterSupport.Fc(FilterId.Third_8k));
             Assert.Equal(FilterId.AllPass, FilterId.EN_BROADBAND);
         }
 

@@ -15,6 +15,7 @@ namespace PrideRia.Core.Tests
         [Fact]
         public void TheFactoryBuildsEveryMappedParameter()
         {
+            SettingsStore.Ensure();
             Task run = Task.Run(() =>
             {
                 ParameterFactory factory = ParameterFactory.Instance();

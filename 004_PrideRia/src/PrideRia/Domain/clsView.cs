@@ -1120,7 +1120,7 @@ namespace PrideRia.Domain
                 {
                     viewHandler.FilterIndex = FilterId.FILTER_OTHIRD;
                     viewHandler.EtcFilter = setting.ReadSetting<ViewHandler.EtcFilterType>("UI:filters:etc", ViewHandler.EtcFilterType.WHITE);
-                    viewHandler.DbRange = (double)setting.ReadSetting<float>("UI:dbrange", 60.0f);
+                    viewHandler.DbRange = (double)setting.ReadSetting("UI:dbrange", 60.0f);
                     viewHandler.Smoothing = (short)setting.ReadSetting("UI:smooth", 3);
                     viewHandler.RmsTime = (double)RmsTime;
                     viewHandler.NoiseCompensation = setting.ReadSetting("UI:filters:noise", true);
