@@ -122,11 +122,11 @@ internal static class NativeMethods
     internal static short IFFTWave(IntPtr wave, string newName) { throw new NotImplementedException(); }
     internal static short AutoCorrelateWave(IntPtr wave, string newName) { throw new NotImplementedException(); }
     internal static unsafe short Mix(string mixName, string fileName) { return Module1.Mix(mixName, fileName); }
-    internal static short GenerateNoise(string fileName, ref float levels, int sampleCount, int sampleRate) { throw new NotImplementedException(); }
+    internal static unsafe short GenerateNoise(string fileName, ref float levels, int sampleCount, int sampleRate) { fixed (float* first = &levels) return Module1.GenerateNoise(fileName, first, sampleCount, sampleRate); }
     internal static unsafe short FFTFilter(IntPtr wave, string newName, float loFreq, float hiFreq) { return Module1.FFTFilter((WaveFileDef*)wave, newName, loFreq, hiFreq); }
-    internal static short ModulateWaveA(IntPtr wave, string modName, string newName) { throw new NotImplementedException(); }
-    internal static short ModulateWaveI(IntPtr wave, string modName, string newName) { throw new NotImplementedException(); }
-    internal static short CreateInversFilter(IntPtr wave, string newName) { throw new NotImplementedException(); }
+    internal static unsafe short ModulateWaveA(IntPtr wave, string modName, string newName) { return Module1.ModulateWaveA((WaveFileDef*)wave, modName, newName); }
+    internal static unsafe short ModulateWaveI(IntPtr wave, string modName, string newName) { return Module1.ModulateWaveI((WaveFileDef*)wave, modName, newName); }
+    internal static unsafe short CreateInversFilter(IntPtr wave, string newName) { return Module1.CreateInversFilter((WaveFileDef*)wave, newName); }
     internal static short GenerateTestImpulse(int sampleRate) { throw new NotImplementedException(); }
     internal static short GenerateTestSequence(short count, int sampleRate) { throw new NotImplementedException(); }
 
