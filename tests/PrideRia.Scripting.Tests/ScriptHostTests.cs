@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using PrideRia.Domain;
+using PrideRia.Services;
+using Xunit;
+
+namespace PrideRia.Scripting.Tests
+{
+    public class ScriptHostTests
+    {
+        /// <summary>
+        /// The console job: a line typed in the console (MainForm) after its prompt runs on its
+        /// ScriptHost when Return is pressed, and reads the sample rate of an open wave through the
+        /// wave list the host puts in scope; the printed value lands in the console.
+        /// </summary>
+        [Fact]
+        public void ATypedLinePrintsTheOpenWavesSampleRateInTheConsole()
+        {
+            EnsureSettingsStore();
+            string wav = Path.Combine(Path.GetTempPath(), "scripting-" + Guid.NewGuid().ToString("N") + ".wav");
+            WriteWave(wav, 32000);
+            try
+            {
+                clsWave wave = Waves.Instance().NewWave(wav);
+                using (var form = new MainForm())
+                {
+                    var console = (RichTextBox)typeof(MainForm).GetField("consoleBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    console.AppendText("w = globals()['" + ResourceStrings.GetString(-782310723) + "']; print(w['" + wave.Key + "'].AudioFile.SampleRate * 2)");
+                    typeof(MainForm).GetMethod("ConsoleBox_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(form, new object[] { console, new KeyPressEventArgs('\r') });
+                    Assert.Contains("64000\n", console.Text);
+                }
+            }
+            finally
+            {
+                File.Delete(wav);
+            }
+        }
+
+        [Fact]
+        public void ASyntaxErrorIsReportedAsAnError()
+        {
+            var output = Run("print(6 *");
+            Assert.Contains(output, o => o.Value && o.Key.Contains("SyntaxError"));
+        }
+
+        [Fact]
+        public void AnExceptionInALineIsReportedAsAnError()
+        {
+            var output = Run("1 / 0");
+            Assert.Contains(output, o => o.Value && o.Key.Contains("zero"));
+        }
+
+        /// <summary>
+        /// Runs one line on a host and gathers what reaches its output listener: (text, is error).
+        /// </summary>
+        private static List<KeyValuePair<string, bool>> Run(string line)
+        {
+            var output = new List<KeyValuePair<string, bool>>();
+            using (var host = new ScriptHost())
+            {
+                host.AddOutputListener((s, a) => output.Add(new KeyValuePair<string, bool>(a.GetFilePath(), a.GetNewRecording())));
+                host.ExecuteString(line);
+            }
+            return output;
+        }
+
+        /// <summary>
+        /// Settings name their store after the entry assembly, which a test host lacks; this lays
+        /// down the empty store the program makes on its first start.
+        /// </summary>
+        private static void EnsureSettingsStore()
+        {
+            string file = PathUtil.GetUserDataPath() + Resources2.StringResource325();
+            if (!File.Exists(file))
+                File.WriteAllText(file, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
+        }
+
+        private static void WriteWave(string path, int rate)
+        {
+            using (var w = new BinaryWriter(File.Create(path)))
+            {
+                int samples = rate / 10;
+                w.Write(0x46464952); w.Write(36 + samples * 2); w.Write(0x45564157);
+                w.Write(0x20746d66); w.Write(16); w.Write((short)1); w.Write((short)1);
+                w.Write(rate); w.Write(rate * 2); w.Write((short)2); w.Write((short)16);
+                w.Write(0x61746164); w.Write(samples * 2);
+                for (int i = 0; i < samples; i++)
+                    w.Write((short)(8000 * Math.Sin(2 * Math.PI * 1000 * i / rate)));
+            }
+        }
+    }
+}
