@@ -34,7 +34,7 @@ namespace PrideRia.App.Scripting
         private void Initialize()
         {
             // Only this folder is watched. Plugins are listed from it and its subfolders.
-            plugingFolder = PathUtil.GetAppDataPath() + "\\Plugins";
+            plugingFolder = Path.Combine(PathUtil.GetAppDataPath(), "Plugins");
 
             // if it doesnt exist, create plugin folder under app data
             if (!Directory.Exists(plugingFolder))
