@@ -98,7 +98,19 @@ internal static class NativeMethods
     internal static unsafe short MergeChannel(IntPtr wave, string fileName, string newName) { return Module1.MergeChannel((WaveFileDef*)wave, fileName, newName); }
     internal static void nrw(IntPtr wave, string newName) { throw new NotImplementedException(); }
     internal static unsafe short CombineFiles(string newName, string testName, string referenceName) { return Module1.CombineFiles(newName, testName, referenceName); }
-    internal static void nry(string name, ref float values) { throw new NotImplementedException(); }
+    /// <summary>
+    /// One row of the per-band clipboard export: the name, then the ten band values from values
+    /// on, tab separated (a band passed as negative infinity has no valid value: an empty cell).
+    /// Each call adds its row to the text already on the clipboard.
+    /// </summary>
+    internal static unsafe void nry(string name, ref float values)
+    {
+        StringBuilder row = new StringBuilder(System.Windows.Forms.Clipboard.ContainsText() ? System.Windows.Forms.Clipboard.GetText() : string.Empty).Append(name);
+        fixed (float* band = &values)
+            for (int i = 0; i < 10; i++)
+                row.Append('\t').Append(float.IsNegativeInfinity(band[i]) ? string.Empty : band[i].ToString());
+        System.Windows.Forms.Clipboard.SetText(row.AppendLine().ToString());
+    }
     internal static void nsp(IntPtr hemf, string fileName) { throw new NotImplementedException(); }
 
     internal static unsafe short EditAmplify(IntPtr wave, int startSample, int sampleCount, float amplification) { return Module1.EditAmplify((WaveFileDef*)wave, startSample, sampleCount, amplification); }
@@ -106,8 +118,17 @@ internal static class NativeMethods
     internal static unsafe short EditAlignChannels(IntPtr wave) { return Module1.EditAlignChannels((WaveFileDef*)wave); }
     internal static short EditCopy(IntPtr wave, int startSample, int sampleCount) { throw new NotImplementedException(); }
     internal static unsafe short EditDelete(IntPtr wave, int startSample, int sampleCount) { return Module1.EditDelete((WaveFileDef*)wave, startSample, sampleCount); }
-    internal static short EditClip2File(StringBuilder fileName) { throw new NotImplementedException(); }
-    internal static short EditInsertFile(IntPtr wave, int startSample, StringBuilder fileName) { throw new NotImplementedException(); }
+    /// <summary>Writes the clipboard's wave audio (what Clipboard.SetAudio put there) to the file.</summary>
+    internal static short EditClip2File(StringBuilder fileName)
+    {
+        if (!System.Windows.Forms.Clipboard.ContainsAudio())
+            return (short)PrideRia.Services.Error.E_NOK;
+        using (System.IO.Stream audio = System.Windows.Forms.Clipboard.GetAudioStream())
+        using (System.IO.FileStream file = System.IO.File.Create(fileName.ToString()))
+            audio.CopyTo(file);
+        return 0;
+    }
+    internal static unsafe short EditInsertFile(IntPtr wave, int startSample, StringBuilder fileName) { return Module1.EditInsertFile((WaveFileDef*)wave, startSample, fileName.ToString()); }
     internal static unsafe short EditSilence(IntPtr wave, int startSample, int sampleCount) { return Module1.EditSilence((WaveFileDef*)wave, startSample, sampleCount); }
     internal static unsafe short EditWindow(IntPtr wave, int startSample, int sampleCount, short windowType) { return Module1.EditWindow((WaveFileDef*)wave, (uint)startSample, (uint)sampleCount, windowType); }
     internal static unsafe short EditReverse(IntPtr wave, int startSample, int sampleCount) { return Module1.EditReverse((WaveFileDef*)wave, startSample, sampleCount); }

@@ -123,7 +123,7 @@ internal sealed class SpeechTransmissionIndexParameter2 : Parameter, IRatingForm
 			for (flt = FilterId.SPH11; flt >= FilterId.SPH8; flt--)
 			{
 				cancelToken.ThrowIfCancellationRequested();
-				// SPH8..SPH11 map to rows 0..3 of the modulation table, two modulation frequencies
+				// SPH8..SPH11 (125 Hz..8 kHz) map to rows 0..6 of the modulation table, two modulation frequencies
 				// per band.
 				int bandIndex = (int)(flt - 3);
 				float zeta = 0f;
