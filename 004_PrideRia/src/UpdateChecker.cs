@@ -68,7 +68,7 @@ internal sealed class UpdateChecker {
         bool haveUpdate = false;
         ProxyConfig proxyConfig = ProxyConfig.Instance();
         WebProxy proxy = proxyConfig.Proxy;
-        using(var client = new CryptoHelper(Resources2.StringResource333(), Resources2.StringResource252())) {
+        using(var client = new FileEncryptor(Resources2.StringResource333(), Resources2.StringResource252())) {
             _lib = new VersionChecker(client, proxy);
             // Compares the minor part first, then the build part. The major part of the running
             // file is not compared.

@@ -16,7 +16,7 @@ internal sealed class VersionChecker {
     private string downloadUrl;
     private string checksum;
     private string changelog;
-    internal VersionChecker(CryptoHelper cryptoHelper, WebProxy wpProxy)
+    internal VersionChecker(FileEncryptor cryptoHelper, WebProxy wpProxy)
     {
         SetReady(false);
         SetErrorMessage(null);
@@ -102,7 +102,7 @@ internal sealed class VersionChecker {
     {
         changelog = strValue;
     }
-    private string ReadWebContent(CryptoHelper cryptoHelper, WebProxy wpProxy)
+    private string ReadWebContent(FileEncryptor cryptoHelper, WebProxy wpProxy)
     {
         string strContentFromWeb;
         int intReadTries = 0;
@@ -129,7 +129,7 @@ internal sealed class VersionChecker {
                     streamResponse = hwrHttpResponse.GetResponseStream();
                     using (swrReaderReceipt = new StreamReader(streamResponse, Encoding.UTF8)) {
                         strContentFromWeb = swrReaderReceipt.ReadToEnd();
-                        strContentFromWeb = cryptoHelper.DecryptString(strContentFromWeb, ResourceStrings.GetString(-782320691));
+                        strContentFromWeb = cryptoHelper.DecryptText(strContentFromWeb, ResourceStrings.GetString(-782320691));
                     }
                 }
                 Thread.Sleep(500);

@@ -22,15 +22,6 @@ internal static class GlobalSettingName
     internal static string STIWeightingType => ResourceStrings.GetString(-782335922);
 }
 
-/// <summary>FilterSupport's name for the program's string table.</summary>
-internal static class StringLookup
-{
-    internal static string GetString(int key)
-    {
-        return ResourceStrings.GetString(key);
-    }
-}
-
 /// <summary>Constants of the measurement code.</summary>
 internal static class Const
 {
