@@ -387,7 +387,7 @@ namespace PrideRia.App.Generate
                 using( FileStream fs = new FileStream( temp.FileName, FileMode.Open ) )
                 {
                     Clipboard.Clear();
-                    Clipboard.SetAudio( fs );
+                    Clipboard.SetAudio( new BinaryReader( fs ).ReadBytes( (int)fs.Length ) );
                 }
 
                 PathUtil.SafeKill( temp.FileName );
@@ -482,7 +482,7 @@ namespace PrideRia.App.Generate
                 using( FileStream fs = new FileStream( temp.FileName, FileMode.Open ) )
                 {
                     Clipboard.Clear();
-                    Clipboard.SetAudio( fs );
+                    Clipboard.SetAudio( new BinaryReader( fs ).ReadBytes( (int)fs.Length ) );
                 }
 
                 PathUtil.SafeKill( temp.FileName );
