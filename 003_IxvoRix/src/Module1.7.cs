@@ -24,7 +24,8 @@ internal unsafe partial class Module1
     internal static void ceq(CoreVolume* a) { throw new NotImplementedException(); }
 
     // Stimulus.
-    internal static bool cig(AudioFile.StimulusType stimulus, AudioFile.SourceFilterType filter) { throw new NotImplementedException(); }
+    // The stimuli whose energy ProcHelper reads in the 1 kHz third octave: the pink ones.
+    internal static bool cig(AudioFile.StimulusType stimulus, AudioFile.SourceFilterType filter) => IsPinkStimulus(stimulus, filter);
 
     // Settings and paths.
     internal static float GetSetting(int key) => CoreSettings.Values[key];
