@@ -66,6 +66,40 @@ namespace IxvoRix.Tests
             }
         }
 
+        [Fact]
+        public void ExportWritesTheProcessedViewAsAWave()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "IxvoRixView-" + Guid.NewGuid().ToString("N") + ".wav");
+            try
+            {
+                using (var af = new AudioFile())
+                {
+                    af.Channels = 1;
+                    af.SampleRate = 2000;
+                    af.SetSampleCount(3);
+                    af.set_Data(0, new[] { 0.5, -0.25, 1.0 });
+                    using (var view = new ViewPressure(af.AudioHandle))
+                    {
+                        view.YAxisScale = YAxis.YAxisScaleType.LinPerc;
+                        Assert.Equal(0, view.Process());
+
+                        Assert.Equal(0, view.ExportViewData(path));
+                    }
+                }
+                using (var exported = new AudioFile())
+                {
+                    Assert.Equal(0, exported.Load(path));
+
+                    Assert.Equal(2000, exported.SampleRate);
+                    Assert.Equal(new[] { 50.0, -25.0, 100.0 }, exported.get_Data(0));
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+        }
+
         private static bool IsTrace(Color c) => c.R > 200 && c.G < 120 && c.B < 120;
 
         private static System.Collections.Generic.IEnumerable<Color> AllPixels(Bitmap b)

@@ -1044,6 +1044,28 @@ namespace IxvoRix
             GC.KeepAlive(this);
             return result;
         }
-        public short ExportViewData(string fileName) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Writes the processed view data (ProcCount values of every channel) to fileName as a
+        /// 32-bit float wave with the file's header fields; returns the save's error code.
+        /// </summary>
+        public unsafe short ExportViewData(string fileName)
+        {
+            WaveFileDef* header = (WaveFileDef*)Module1.@new((uint)sizeof(WaveFileDef));
+            for (int i = 0; i < sizeof(WaveFileDef); i++)
+            {
+                ((byte*)header)[i] = ((byte*)_wave)[i];
+            }
+            for (short channel = 0; channel < 2; channel++)
+            {
+                ((void**)((byte*)header + 260))[channel] = channel < _channels ? _data[channel] : null;
+            }
+            *(int*)((byte*)header + 276) = _count;
+            IntPtr name = Marshal.StringToHGlobalAnsi(fileName);
+            short result = Module1.SaveWaveAs(header, (sbyte*)name, (short)AudioFile.FormatType.FORMAT_F32);
+            Marshal.FreeHGlobal(name);
+            Module1.delete(header);
+            GC.KeepAlive(this);
+            return result;
+        }
     }
 }
