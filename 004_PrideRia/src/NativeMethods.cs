@@ -148,8 +148,34 @@ internal static class NativeMethods
     internal static unsafe short ModulateWaveA(IntPtr wave, string modName, string newName) { return Module1.ModulateWaveA((WaveFileDef*)wave, modName, newName); }
     internal static unsafe short ModulateWaveI(IntPtr wave, string modName, string newName) { return Module1.ModulateWaveI((WaveFileDef*)wave, modName, newName); }
     internal static unsafe short CreateInversFilter(IntPtr wave, string newName) { return Module1.CreateInversFilter((WaveFileDef*)wave, newName); }
-    internal static short GenerateTestImpulse(int sampleRate) { throw new NotImplementedException(); }
-    internal static short GenerateTestSequence(short count, int sampleRate) { throw new NotImplementedException(); }
+    /// <summary>
+    /// Writes the test impulse, 2^18 frames at the rate like the test sweep (Sweep.WriteSweep), to
+    /// impulse.wav in the data folder.
+    /// </summary>
+    internal static short GenerateTestImpulse(int sampleRate)
+    {
+        using (Sequence seq = new Sequence(FormatType.FORMAT_F32, 1, 1 << 18, sampleRate))
+        {
+            short ret = (short)PrideRia.Domain.Stimulus.clsStimulus.Generate(AudioFile.StimulusType.IMPULSE, false, seq);
+            return ret == 0 ? seq.Save(CoreSettings.DataDir + "impulse.wav") : ret;
+        }
+    }
+
+    /// <summary>
+    /// Writes the test sequence, count periods of the MLS of 2^18 frames at the rate, to
+    /// sequence.wav in the data folder.
+    /// </summary>
+    internal static short GenerateTestSequence(short count, int sampleRate)
+    {
+        using (Sequence mls = new Sequence(FormatType.FORMAT_F32, 1, 1 << 18, sampleRate))
+        using (Sequence seq = new Sequence(FormatType.FORMAT_F32, 1, count << 18, sampleRate))
+        {
+            short ret = (short)PrideRia.Domain.Stimulus.clsStimulus.Generate(AudioFile.StimulusType.WHITE, false, mls);
+            for (int i = 0; i < seq.FrameCount; i++)
+                seq.SetValue(0, i, mls.GetValue(0, i % mls.FrameCount));
+            return ret == 0 ? seq.Save(CoreSettings.DataDir + "sequence.wav") : ret;
+        }
+    }
 
     #endregion
 }

@@ -1,7 +1,5 @@
-using System;
-
 /// <summary>
-/// Produces silence: an array of zeros. Its behaviour comes with the generate job.
+/// Produces silence: an array of zeros.
 /// </summary>
 internal sealed class ZeroArrayAllocator : ResultSource
 {
@@ -11,6 +9,6 @@ internal sealed class ZeroArrayAllocator : ResultSource
 
     internal override double[] GetValues(int pNSamples)
     {
-        throw new NotImplementedException();
+        return new double[pNSamples];
     }
 }
