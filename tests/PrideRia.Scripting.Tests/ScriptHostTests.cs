@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using PrideRia.App.Scripting;
 using PrideRia.Domain;
 using PrideRia.Services;
 using Xunit;
@@ -37,6 +39,34 @@ namespace PrideRia.Scripting.Tests
             finally
             {
                 File.Delete(wav);
+            }
+        }
+
+        /// <summary>
+        /// A plug-in dropped into the Plugins folder is reported by the folder watcher, and the
+        /// Script menu then lists it with its path for the click handler.
+        /// </summary>
+        [Fact]
+        public void ANewPluginIsReportedAndListedInTheScriptMenu()
+        {
+            Plugins plugins = Plugins.Instance();
+            string plugin = Path.Combine(plugins.PluginsFolder, "scripting-" + Guid.NewGuid().ToString("N") + ".py");
+            var changed = new System.Threading.ManualResetEventSlim();
+            EventHandler onChange = (s, e) => changed.Set();
+            plugins.PluginChangedEvent += onChange;
+            try
+            {
+                File.WriteAllText(plugin, "print(1)");
+                Assert.True(changed.Wait(TimeSpan.FromSeconds(10)), "the watcher did not report the new plug-in");
+                var menu = new ToolStripMenuItem();
+                menu.DropDownItems.Add(new ToolStripMenuItem());
+                plugins.UpdateScriptMenu(menu, (s, e) => { });
+                Assert.Contains(menu.DropDownItems.Cast<ToolStripItem>(), i => plugin.Equals(i.Tag));
+            }
+            finally
+            {
+                plugins.PluginChangedEvent -= onChange;
+                File.Delete(plugin);
             }
         }
 
