@@ -116,7 +116,16 @@ internal static class NativeMethods
     internal static unsafe short EditAmplify(IntPtr wave, int startSample, int sampleCount, float amplification) { return Module1.EditAmplify((WaveFileDef*)wave, startSample, sampleCount, amplification); }
     internal static unsafe short EditRotate(IntPtr wave, int startSample) { return Module1.EditRotate((WaveFileDef*)wave, startSample); }
     internal static unsafe short EditAlignChannels(IntPtr wave) { return Module1.EditAlignChannels((WaveFileDef*)wave); }
-    internal static short EditCopy(IntPtr wave, int startSample, int sampleCount) { throw new NotImplementedException(); }
+    /// <summary>Puts the selection on the clipboard as wave audio (a temporary wave file's bytes).</summary>
+    internal static unsafe short EditCopy(IntPtr wave, int startSample, int sampleCount)
+    {
+        string clip = System.IO.Path.GetTempFileName();
+        short rc = Module1.EditCopy((WaveFileDef*)wave, startSample, sampleCount, clip);
+        if (rc == 0)
+            System.Windows.Forms.Clipboard.SetAudio(System.IO.File.ReadAllBytes(clip));
+        System.IO.File.Delete(clip);
+        return rc;
+    }
     internal static unsafe short EditDelete(IntPtr wave, int startSample, int sampleCount) { return Module1.EditDelete((WaveFileDef*)wave, startSample, sampleCount); }
     /// <summary>Writes the clipboard's wave audio (what Clipboard.SetAudio put there) to the file.</summary>
     internal static short EditClip2File(StringBuilder fileName)
@@ -148,6 +157,7 @@ internal static class NativeMethods
     internal static unsafe short ModulateWaveA(IntPtr wave, string modName, string newName) { return Module1.ModulateWaveA((WaveFileDef*)wave, modName, newName); }
     internal static unsafe short ModulateWaveI(IntPtr wave, string modName, string newName) { return Module1.ModulateWaveI((WaveFileDef*)wave, modName, newName); }
     internal static unsafe short CreateInversFilter(IntPtr wave, string newName) { return Module1.CreateInversFilter((WaveFileDef*)wave, newName); }
+
     /// <summary>
     /// Writes the test impulse, 2^18 frames at the rate like the test sweep (Sweep.WriteSweep), to
     /// impulse.wav in the data folder.

@@ -149,7 +149,7 @@ internal sealed class NoiseFilterDialog : Form
 	{
 		try {
 			filterBoxes = new Dictionary<FilterId, TextBox>();
-			WinFormSupport.CollectControls<FilterId, TextBox>(filterBoxes, this.Controls, ResourceStrings.GetString(-782363541));
+			WinFormSupport.CollectControls<FilterId, TextBox>(filterBoxes, this.Controls, "txtFil" /* the prefix of the Designer's band box names txtFil1..txtFil10 */);
 			foreach (TextBox box in filterBoxes.Values) {
 				FilterId id = Extensions.GetKey<FilterId, TextBox>(filterBoxes, box, FilterId.None);
 				// The band id is stored in the Tag so the Leave handler can find this box's last
