@@ -8,6 +8,7 @@ using IxvoRix;
 using PrideRia.Domain;
 using PrideRia.Domain.Parameters;
 using PrideRia.Services;
+using PrideRia.Services.UI;
 using Xunit;
 using Settings = PrideRia.App.Settings.Settings;
 
@@ -105,16 +106,65 @@ namespace PrideRia.Parameters.Tests
         }
 
         /// <summary>
+        /// The export dialog copies each checked parameter as one clipboard row of the ten octave
+        /// bands 31.5 Hz..16 kHz; in the unlicensed mode only the demo band (2 kHz, the seventh)
+        /// holds a value, the others are empty cells.
+        /// </summary>
+        [Fact]
+        public void TheExportCopiesTheCheckedParametersPerBandToTheClipboard()
+        {
+            string file = WriteDecay("export.wav", 1.5);
+            StartAsTheProgram();
+            string copied = null;
+            var closed = new ManualResetEventSlim();
+            Ui.Invoke(new Action(() =>
+            {
+                clsWave wave = Waves.Instance().LoadWave(file);
+                var form = new ParamExportForm(wave.Key);
+                var closer = new System.Windows.Forms.Timer { Interval = 200 };
+                closer.Tick += (sender, e) =>
+                {
+                    foreach (Form open in EnumerateForms())
+                        if (open != form && open != Ui && open.Visible)
+                            open.Close();
+                };
+                form.Shown += (sender, e) =>
+                {
+                    for (int item = 0; item < form.ParamList.Items.Count; item++)
+                        form.ParamList.SetItemChecked(item, ((ListItemEx<short>)form.ParamList.Items[item]).ItemData == (short)ParamType.PAR_T30);
+                    closer.Start();
+                    form.CopyButton.PerformClick();
+                };
+                form.FormClosed += (sender, e) =>
+                {
+                    closer.Dispose();
+                    copied = Clipboard.GetText();
+                    closed.Set();
+                };
+                Clipboard.Clear();
+                form.Show();
+            }));
+            Assert.True(closed.Wait(TimeSpan.FromMinutes(2)), "the export did not end");
+
+            string[] cells = copied.TrimEnd('\r', '\n').Split('\t');
+            Assert.Equal(11, cells.Length);
+            Assert.Equal(ResourceStrings.GetString(-782364499), cells[0]);
+            for (int cell = 1; cell <= 10; cell++)
+            {
+                if (cell == 7)
+                    Assert.InRange(double.Parse(cells[cell]), 0.95, 1.05);
+                else
+                    Assert.Equal(string.Empty, cells[cell]);
+            }
+        }
+
+        /// <summary>
         /// Runs a calculation as the program does, on a worker, with the program's settings pushed
         /// to the core first; the modal dialogs it opens are closed and counted.
         /// </summary>
         private static int RunClosingDialogs(Action calculation)
         {
-            string store = PathUtil.GetUserDataPath() + Resources2.StringResource325();
-            if (!File.Exists(store))
-                File.WriteAllText(store, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
-            Settings.Instance();
-
+            StartAsTheProgram();
             var closed = new HashSet<Form>();
             Task run = Task.Run(calculation);
             DateTime end = DateTime.Now.AddMinutes(2);
@@ -123,13 +173,49 @@ namespace PrideRia.Parameters.Tests
                 Thread.Sleep(200);
                 foreach (Form form in EnumerateForms())
                 {
-                    if (form.Visible && closed.Add(form))
+                    if (form != Ui && form.Visible && closed.Add(form))
                         form.BeginInvoke(new Action(form.Close));
                 }
             }
             Assert.True(run.IsCompleted, "the calculation did not end");
             run.GetAwaiter().GetResult();
             return closed.Count;
+        }
+
+        /// <summary>
+        /// The program's UI thread: a hidden form pumping on an STA thread that is the first to
+        /// use WinForms, so that awaits in forms resume on it as they do in the program.
+        /// </summary>
+        private static readonly Form Ui = StartUi();
+
+        private static Form StartUi()
+        {
+            Form ui = null;
+            var ready = new ManualResetEventSlim();
+            var thread = new Thread(() =>
+            {
+                ui = new Form { ShowInTaskbar = false, Opacity = 0 };
+                ui.Load += (sender, e) => ready.Set();
+                Application.Run(ui);
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.Wait();
+            return ui;
+        }
+
+        /// <summary>
+        /// The settings store the program makes on its first start, the settings pushed to the
+        /// core (as the program's start does), and the UI thread.
+        /// </summary>
+        private static void StartAsTheProgram()
+        {
+            string store = PathUtil.GetUserDataPath() + Resources2.StringResource325();
+            if (!File.Exists(store))
+                File.WriteAllText(store, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
+            Settings.Instance();
+            Assert.NotNull(Ui);
         }
 
         private static IEnumerable<Form> EnumerateForms()
