@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using PrideRia.Domain;
+using PrideRia.Services;
+using Xunit;
+
+namespace PrideRia.Open.Tests
+{
+    /// <summary>
+    /// Opens a wave as the program does: a file dropped on the wave window (WaveEditorForm's
+    /// DragDrop handler loads it through clsWave into IxvoRix's AudioFile and shows it in a new
+    /// window), and File &gt; Save writes it back in place and opens it again.
+    /// </summary>
+    public class OpenWaveTests : IDisposable
+    {
+        private const int Rate = 22050;
+        private const int Frames = 2205;
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "prideria-open-" + Guid.NewGuid().ToString("N"));
+
+        public OpenWaveTests()
+        {
+            Directory.CreateDirectory(dir);
+            SettingsStore.Ensure();
+        }
+
+        public void Dispose()
+        {
+            foreach (clsWave wave in OpenWaves())
+                wave.Close();
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void ADroppedWaveOpensWithItsSamplesAndRateAndSaveWritesThemBack()
+        {
+            string path = Path.Combine(dir, "dropped.wav");
+            short[,] samples = WriteStereo16(path);
+            // The start without a file: one wave window with no wave in it.
+            clsWave empty = Waves.Instance().NewWave();
+            empty.Show(false);
+            WaveEditorForm window = WindowOf(empty);
+
+            var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { drop });
+
+            clsWave opened = OpenWaves().Single();
+            Assert.NotSame(empty, opened);
+            AssertSamples(samples, opened);
+            Assert.Contains(path, WindowOf(opened).Text);
+
+            // File > Save: the menu item's handler saves in place and opens the saved file again.
+            WindowOf(opened).CloseWave(null, EventArgs.Empty);
+
+            clsWave saved = OpenWaves().Single();
+            Assert.NotSame(opened, saved);
+            Assert.Equal(path, saved.AudioFile.FileName);
+            AssertSamples(samples, saved);
+        }
+
+        private static clsWave[] OpenWaves()
+        {
+            return Waves.Instance().KeyList().Select(key => Waves.Instance()[key]).ToArray();
+        }
+
+        private static WaveEditorForm WindowOf(clsWave wave)
+        {
+            return Application.OpenForms.OfType<WaveEditorForm>().Single(form => form.Text.Contains(wave.AudioFile.FileName));
+        }
+
+        private static void AssertSamples(short[,] samples, clsWave wave)
+        {
+            Assert.True(wave.Valid);
+            Assert.Equal(Rate, wave.AudioFile.SampleRate);
+            Assert.Equal(2, wave.AudioFile.Channels);
+            Assert.Equal(Frames, wave.AudioFile.SampleCount);
+            for (short ch = 0; ch < 2; ch++)
+            {
+                double[] data = wave.AudioFile.get_Data(ch);
+                for (int i = 0; i < Frames; i++)
+                    Assert.Equal(samples[i, ch], (int)Math.Round(data[i] * 32767));
+            }
+        }
+
+        /// <summary>16-bit stereo PCM as another program writes it: a sine left, a ramp right.</summary>
+        private static short[,] WriteStereo16(string path)
+        {
+            var samples = new short[Frames, 2];
+            using (var writer = new BinaryWriter(File.Create(path)))
+            {
+                writer.Write("RIFF".ToCharArray());
+                writer.Write(36 + Frames * 4);
+                writer.Write("WAVEfmt ".ToCharArray());
+                writer.Write(16);
+                writer.Write((short)1);
+                writer.Write((short)2);
+                writer.Write(Rate);
+                writer.Write(Rate * 4);
+                writer.Write((short)4);
+                writer.Write((short)16);
+                writer.Write("data".ToCharArray());
+                writer.Write(Frames * 4);
+                for (int i = 0; i < Frames; i++)
+                {
+                    samples[i, 0] = (short)(20000 * Math.Sin(2 * Math.PI * 441 * i / Rate));
+                    samples[i, 1] = (short)(i * 13 - 14000);
+                    writer.Write(samples[i, 0]);
+                    writer.Write(samples[i, 1]);
+                }
+            }
+            return samples;
+        }
+    }
+}
