@@ -17,6 +17,7 @@ internal sealed class SpectrumGraphForm : Form
     internal SpectrumGraphForm(AudioFile audioFile)
     {
         spectrum = ParameterFactory.Instance().Create(ParamType.PAR_SPECTRUM, audioFile);
+        spectrum.Calculate(BandWidthType.Fractional);
         Text = spectrum.LongName + " " + System.IO.Path.GetFileName(audioFile.FileName);
         ClientSize = new Size(420, 260);
         BackColor = Color.White;
@@ -43,7 +44,7 @@ internal sealed class SpectrumGraphForm : Form
                 float level = Math.Max(0f, 60f + (float)spectrum.GetValue(0, band) - top) / 60f;
                 e.Graphics.FillRectangle(Brushes.SteelBlue, column * width + 3, height * (1 - level), width - 6, height * level);
             }
-            e.Graphics.DrawString(FilterSupport.Fc(band).ToString(), Font, Brushes.Black, column * width + 2, height + 3);
+            e.Graphics.DrawString((1000 * Math.Pow(2, band - FilterId.Octave1k)).ToString("0.#"), Font, Brushes.Black, column * width + 2, height + 3);
         }
     }
 }
