@@ -12,7 +12,8 @@ namespace PrideRia.Open.Tests
     /// <summary>
     /// Opens a wave as the program does: a file dropped on the wave window (WaveEditorForm's
     /// DragDrop handler loads it through clsWave into IxvoRix's AudioFile and shows it in a new
-    /// window), and File &gt; Save writes it back in place and opens it again.
+    /// window) or picked from the File menu's recent files, and File &gt; Save writes it back in
+    /// place and opens it again.
     /// </summary>
     public class OpenWaveTests : IDisposable
     {
@@ -58,6 +59,24 @@ namespace PrideRia.Open.Tests
             Assert.NotSame(opened, saved);
             Assert.Equal(path, saved.AudioFile.FileName);
             AssertSamples(samples, saved);
+        }
+
+        [Fact]
+        public void AWavePickedFromTheRecentFilesMenuOpensInPlaceOfTheEmptyWindow()
+        {
+            string path = Path.Combine(dir, "recent.wav");
+            short[,] samples = WriteStereo16(path);
+            clsWave empty = Waves.Instance().NewWave();
+            empty.Show(false);
+            WaveEditorForm window = WindowOf(empty);
+
+            // The list's change event rebuilds the File menu's recent entries; one is picked.
+            Waves.Instance().MruList.MRUitem = path;
+            window.TransportLoopItem.DropDownItems.OfType<ToolStripMenuItem>().Single(item => item.Text == path).PerformClick();
+
+            clsWave opened = OpenWaves().Single();
+            Assert.NotSame(empty, opened);
+            AssertSamples(samples, opened);
         }
 
         private static clsWave[] OpenWaves()
