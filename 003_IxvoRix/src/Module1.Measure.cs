@@ -91,8 +91,9 @@ internal unsafe partial class Module1
     // ---- Render ----
 
     internal static short CorePlayer_MaxChannels_get(CoreRender* a) => Endpoint(a)?.Channels ?? 0;
-    internal static float CorePlayer_SoftwareVolume_get(CoreRender* a) => *(float*)((byte*)a + 80);
-    internal static void CorePlayer_SoftwareVolume_set(CoreRender* a, float value) => *(float*)((byte*)a + 80) = value;
+    // The software volume is given in dB (as AsioPlayer's) and held as a linear gain.
+    internal static float CorePlayer_SoftwareVolume_get(CoreRender* a) => (float)Math.Log10(*(float*)((byte*)a + 80)) * 20;
+    internal static void CorePlayer_SoftwareVolume_set(CoreRender* a, float value) => *(float*)((byte*)a + 80) = (float)Math.Pow(10, value / 20);
 
     internal static bool CorePlayer_Test(CoreRender* a, short channels, int rate, AudioFile.FormatType format)
     {
@@ -278,11 +279,8 @@ internal unsafe partial class Module1
         *(int*)(c + 208) = samples * avgCount;
         *(int*)(c + 224) = avgCount;
         *(int*)(c + 264) = 0;
-        if (triggerLevel > 0)
-        {
-            var trigger = (TriggerFilter*)@new(40);
-            *(void**)(c + 176) = cee(trigger, triggerLevel, rate * preTrigger / 1000, channels * rate * PeriodMs / 1000, channels);
-        }
+        var trigger = (TriggerFilter*)@new(40);
+        *(void**)(c + 176) = cee(trigger, triggerLevel, rate * preTrigger / 1000, channels * rate * PeriodMs / 1000, channels);
         *(IntPtr*)(c + 48) = complete;
         *(IntPtr*)(c + 56) = position;
         cgk((adr*)(c + 248)).Reset();

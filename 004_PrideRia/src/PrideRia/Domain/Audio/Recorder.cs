@@ -153,7 +153,7 @@ namespace PrideRia.Domain.Audio
         public virtual string ID
         {
             set{ _recorder.Id = value;}
-            get{ return _recorder.Id;}
+            get{ return _recorder?.Id;}
         }
         public virtual string Adapter{
             get{ return _recorder.Adapter;}

@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using IxvoRix;
+using PrideRia.App.Measurement;
+using PrideRia.Domain.Audio;
+using PrideRia.Services;
+using Xunit;
+using Settings = PrideRia.App.Settings.Settings;
+
+namespace PrideRia.Measure.Tests
+{
+    /// <summary>
+    /// Measurements as the measurement window makes them: Measurement.Controller over the SoundSystem
+    /// built from the device setup, with the Core Audio loopback stand-in chosen in that setup.
+    /// </summary>
+    public class MeasureTests
+    {
+        static MeasureTests()
+        {
+            EnsureStore(PathUtil.GetUserDataPath() + Resources2.StringResource325());
+            // The controller keeps its setup as the default preset when it closes.
+            EnsureStore(MeasurementSetup.GetSetupPath(Resources2.StringResource256()));
+        }
+
+        /// <summary>
+        /// The program makes a missing store file named after its entry assembly, which a test host
+        /// does not have; the tests lay down the empty store the program would make.
+        /// </summary>
+        private static void EnsureStore(string file)
+        {
+            if (!File.Exists(file))
+                File.WriteAllText(file, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
+        }
+
+        /// <summary>Saves a device setup with the loopback (Core Audio) as input and output and makes it current.</summary>
+        private static void SelectLoopback(string input, string output)
+        {
+            EnsureStore(PathUtil.GetDeviceSetupFolder() + "Loopback.xml");
+            using (var ds = new DeviceSetup())
+            {
+                ds.Name = "Loopback";
+                ds.InputType = SSType.CORE;
+                ds.OutputType = SSType.CORE;
+                ds.InputName = input;
+                ds.OutputName = output;
+                ds.InputChannels = 2;
+                ds.OutputChannels = 2;
+                ds.Save();
+            }
+            Settings.Instance().DeviceSetup = "Loopback";
+        }
+
+        [Fact]
+        public void ASweepMeasurementOverTheLoopbackGivesASinglePeakAtItsDelay()
+        {
+            CoreLoopback.DelayFrames = 100;
+            SelectLoopback("Loopback Input", "Loopback Output");
+            var setup = new MeasurementSetup();
+            setup.DeviceSetup = "Loopback";
+            setup.Stimulus = AudioFile.StimulusType.STIM_INT_ESWEEP;
+            setup.Receiver = AudioFile.ReceiverType.Mono;
+            setup.Length = 14;
+            // The measurement window's channel grid makes the microphone of each input channel.
+            setup.Microphone(0);
+            // As on the measurement window's thread: the measurement's steps come back to it.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
+            using (var controller = Controller.NewInstance(setup))
+            {
+                controller.Measure();
+                string ir = controller.LastMeasuredName;
+                Assert.NotNull(ir);
+                using (var af = new AudioFile())
+                {
+                    Assert.Equal(0, af.Load(ir));
+                    double[] data = af.get_Data(0);
+                    int peak = 0;
+                    for (int i = 1; i < data.Length; i++)
+                        if (Math.Abs(data[i]) > Math.Abs(data[peak]))
+                            peak = i;
+                    Assert.Equal(100, peak);
+                    // Played at the setup's volume (dB) through a loopback of unit gain.
+                    Assert.InRange(data[peak], 0.9 * Math.Pow(10, setup.PlayBackVolume / 20), 1.1 * Math.Pow(10, setup.PlayBackVolume / 20));
+                    for (int i = 0; i < data.Length; i++)
+                        if (i != peak)
+                            Assert.True(Math.Abs(data[i]) < 0.05 * data[peak], $"sample {i}: {data[i]}");
+                }
+            }
+        }
+
+        [Fact]
+        public void ADeviceSetupNamingADeviceThatIsNotThereFallsBackToNoDevice()
+        {
+            SelectLoopback("Missing Input", "Loopback Output");
+            Assert.Equal(Error.E_DEVICE_SETUP_INPUT_NOK, SoundSystem.CreateSoundSystem("Loopback"));
+            Assert.IsType<PrideRia.Domain.Audio.None.NoRecorder>(SoundSystem.gSys.Recorder);
+            Assert.Equal(SoundSystem.DDS_DEFAULT, Settings.Instance().DeviceSetup);
+        }
+    }
+}
