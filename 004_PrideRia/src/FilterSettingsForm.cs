@@ -532,11 +532,11 @@ internal sealed class FilterSettingsForm : Form
         // 
         // ShapeGrid
         // 
-        this.ShapeGrid.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
         this.ShapeGrid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
         this.ShapeGrid.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
         this.m_colFrequency,
         this.m_colMagnitude});
+        this.ShapeGrid.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
         this.ShapeGrid.ContextMenuStrip = this.m_cmsPaste;
         this.ShapeGrid.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
         this.ShapeGrid.Location = new System.Drawing.Point(6, 23);

@@ -151,8 +151,9 @@ namespace PrideRia.Domain.DSP
 						{
 							double * p2 = af2.get_DataPtr(ch);
 							// A mono reference is reused for every channel; with exactly two
-							// channels they are paired.
-							double * p = afCC.Channels == 2 ? afCC.get_DataPtr(ch) : afCC.get_DataPtr(0);
+							// channels they are paired. The transform works on a copy, as it
+							// overwrites the reference with its spectrum.
+							double[] reference = afCC.get_Data(afCC.Channels == 2 ? ch : (short)0);
 							double * p3 = af.get_DataPtr(ch);
 
 							for(int i = 0; i < af.SampleCount; i++)
@@ -164,7 +165,8 @@ namespace PrideRia.Domain.DSP
 								p2[i] = 0;
 							}
 
-							tr.CrossCorrelation(af2.SampleCount, p2, p);								
+							fixed (double * p = reference)
+								tr.CrossCorrelation(af2.SampleCount, p2, p);								
 						}
 					}
 				}
@@ -216,7 +218,7 @@ namespace PrideRia.Domain.DSP
 						for(Int16 ch = (short) 0; ch < af.Channels; ch++)
 						{
 							double * p2 = af2.get_DataPtr(ch);
-							double * p = afCC.Channels == 2 ? afCC.get_DataPtr(ch) : afCC.get_DataPtr(0);
+							double[] reference = afCC.get_Data(afCC.Channels == 2 ? ch : (short)0);
 							double * p3 = af.get_DataPtr(ch);
 
 							for(int i = 0; i < af.SampleCount; i++)
@@ -228,7 +230,8 @@ namespace PrideRia.Domain.DSP
 								p2[i] = 0;
 							}
 
-							tr.Convolution(af2.SampleCount, p2, p);								
+							fixed (double * p = reference)
+								tr.Convolution(af2.SampleCount, p2, p);								
 						}
 					}
 				}

@@ -1,0 +1,238 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using IxvoRix;
+using PrideRia.Domain;
+using PrideRia.Domain.DSP;
+using PrideRia.Services;
+using Xunit;
+using Settings = PrideRia.App.Settings.Settings;
+
+namespace PrideRia.Edit.Tests
+{
+    /// <summary>
+    /// The editor's edits and new-wave results on waves the tests write and open as the program
+    /// does (Waves), through the classes WaveEditorForm calls: clsWave (undo), its Editor and
+    /// Processor, WaveTransforms and Concatter.
+    /// </summary>
+    public class EditTests : IDisposable
+    {
+        private const int Rate = 48000;
+
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "prideria-edit-" + Guid.NewGuid().ToString("N"));
+
+        public EditTests()
+        {
+            Directory.CreateDirectory(dir);
+            string store = PathUtil.GetUserDataPath() + Resources2.StringResource325();
+            if (!File.Exists(store))
+                File.WriteAllText(store, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
+            Settings.Instance();
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>An edit with its undo step, as the editor's menu handlers take it: reverse, then undo.</summary>
+        [Fact]
+        public void AReversedSelectionIsRestoredByUndo()
+        {
+            clsWave wave = Open("ramp.wav", 2, 4096, (ch, n) => (ch + 1) * n / 8192.0);
+            double[][] before = Samples(wave);
+
+            wave.UndoSave("reverse");
+            Assert.Equal(0, wave.Editor.Reverse(1000, 100));
+            double[][] after = Samples(wave);
+            for (int ch = 0; ch < 2; ch++)
+            {
+                Assert.Equal(before[ch][1099], after[ch][1000], 6);
+                Assert.Equal(before[ch][1000], after[ch][1099], 6);
+                Assert.Equal(before[ch][999], after[ch][999], 6);
+            }
+
+            wave.Undo();
+            AssertSame(before, Samples(wave));
+        }
+
+        [Fact]
+        public void ReversingTwiceIsTheIdentity()
+        {
+            clsWave wave = Open("twice.wav", 2, 4096, Tone(440));
+            double[][] before = Samples(wave);
+            wave.Editor.Reverse(0, 4096);
+            wave.Editor.Reverse(0, 4096);
+            AssertSame(before, Samples(wave));
+        }
+
+        /// <summary>Normalize scales all channels of the selection by one factor, so its peak is full scale.</summary>
+        [Fact]
+        public void NormalizePeaksTheSelectionAtFullScale()
+        {
+            clsWave wave = Open("quiet.wav", 2, 4096, (ch, n) => (ch == 0 ? 0.25 : 0.125) * Math.Sin(2 * Math.PI * n / 64.0));
+            Assert.Equal(Error.E_OK, wave.Editor.Normalize(1024, 1024));
+            double[][] after = Samples(wave);
+            Assert.Equal(1.0, after[0].Skip(1024).Take(1024).Max(Math.Abs), 6);
+            Assert.Equal(0.5, after[1].Skip(1024).Take(1024).Max(Math.Abs), 6);
+            Assert.Equal(0.25, after[0].Take(1024).Max(Math.Abs), 3);
+        }
+
+        /// <summary>Resampling to half the rate keeps a 1 kHz tone at 1 kHz (half the samples per period count).</summary>
+        [Fact]
+        public void ResamplingKeepsAToneAtItsFrequency()
+        {
+            clsWave wave = Open("tone.wav", 1, Rate, Tone(1000));
+            Assert.Equal(0, wave.Processor.StartResampling(Rate / 2));
+            float percent = 0;
+            DateTime end = DateTime.Now.AddMinutes(1);
+            while (percent >= 0 && DateTime.Now < end)
+            {
+                wave.Processor.ResampleProgress(false, ref percent);
+                Thread.Sleep(20);
+            }
+            Assert.True(percent < 0, "resampling did not end");
+            double[] samples = Samples(wave)[0];
+            Assert.InRange(samples.Length, Rate / 2 - 2, Rate / 2 + 2);
+            int crossings = 0;
+            for (int n = 2001; n < 22000; n++)
+                if (samples[n - 1] < 0 && samples[n] >= 0)
+                    crossings++;
+            Assert.InRange(crossings / ((22000 - 2001) / (double)(Rate / 2)), 995.0, 1005.0);
+        }
+
+        [Fact]
+        public void ConvolvingWithADeltaReturnsTheInput()
+        {
+            clsWave wave = Open("input.wav", 2, 4096, (ch, n) => Math.Sin(n * (ch + 1) * 0.01) * Math.Exp(-n / 1000.0));
+            string delta = Write("delta.wav", 1, 4096, (ch, n) => n == 0 ? 1.0 : 0.0);
+            string result = Path.Combine(dir, "convolved.wav");
+            Assert.Equal(Error.E_OK, WaveTransforms.Convolve(wave.AudioFile, delta, result));
+            double[][] convolved = Samples(Waves.Instance().LoadWave(result));
+            double[][] input = Samples(wave);
+            for (int ch = 0; ch < 2; ch++)
+                for (int n = 0; n < 4096; n++)
+                    Assert.Equal(input[ch][n], convolved[ch][n], 1e-6);
+        }
+
+        /// <summary>FFT and inverse FFT open as new waves; the inverse of the transform is the input.</summary>
+        [Fact]
+        public void TheInverseFftOfTheFftIsTheInput()
+        {
+            clsWave wave = Open("signal.wav", 2, 1024, (ch, n) => 0.3 * Math.Sin(n * 0.1 + ch) + 0.2 * Math.Cos(n * 0.37));
+            clsWave fft = Waves.Instance()[WaveTransforms.FFT(wave.AudioFile)];
+            clsWave back = Waves.Instance()[WaveTransforms.IFFT(fft.AudioFile)];
+            Assert.True(fft.NewRecording && back.NewRecording);
+            AssertSame(Samples(wave), Samples(back));
+        }
+
+        [Fact]
+        public void TheSpectrumOfAToneHasItsPeakAtTheTonesBin()
+        {
+            clsWave wave = Open("bin.wav", 1, 4096, (ch, n) => 0.5 * Math.Sin(2 * Math.PI * 100 * n / 4096.0));
+            double[] spectrum = Samples(Waves.Instance()[WaveTransforms.Spectrum(wave.AudioFile)])[0];
+            Assert.Equal(2048, spectrum.Length);
+            int peak = Array.IndexOf(spectrum, spectrum.Skip(1).Max());
+            Assert.Equal(100, peak);
+            // |X| = amplitude n/2, scaled by sqrt(2/n)
+            Assert.Equal(0.5 * 4096 / 2 * Math.Sqrt(2.0 / 4096), spectrum[peak], 1e-3);
+        }
+
+        /// <summary>Cut (copy to the clipboard, delete) and paste (clipboard to file, insert) give back the wave.</summary>
+        [Fact]
+        public void PastingACutSelectionBackRestoresTheWave()
+        {
+            clsWave wave = Open("cut.wav", 2, 4096, (ch, n) => (ch == 0 ? 1 : -1) * n / 8192.0);
+            double[][] before = Samples(wave);
+            string clip = Path.Combine(dir, "clip.wav");
+            RunSta(() =>
+            {
+                Assert.Equal(0, wave.Editor.Copy(1000, 500));
+                Assert.Equal(0, wave.Editor.Delete(1000, 500));
+                Assert.Equal(3596, wave.AudioFile.SampleCount);
+                Assert.Equal(0, wave.Editor.Clip2File(clip));
+            });
+            Assert.Equal(0, wave.Editor.InsertFile(1000, ref clip));
+            AssertSame(before, Samples(wave));
+        }
+
+        [Fact]
+        public void ConcatenationAppendsTheListedFilesToTheMaster()
+        {
+            clsWave wave = Open("master.wav", 1, 1000, (ch, n) => n / 2000.0);
+            string second = Write("second.wav", 1, 500, (ch, n) => -n / 1000.0);
+            var concatter = new Concatter(wave.AudioFile);
+            ((System.Collections.Generic.List<string>)typeof(Concatter).GetField("files", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(concatter)).Add(second);
+            Assert.True(concatter.Concatenate());
+            double[] joined = Samples(Waves.Instance().LoadWave(concatter.NewName))[0];
+            Assert.Equal(1500, joined.Length);
+            Assert.Equal(999 / 2000.0, joined[999], 3);
+            Assert.Equal(-1 / 1000.0, joined[1001], 3);
+        }
+
+        private static Func<int, int, double> Tone(double frequency)
+        {
+            return (ch, n) => 0.5 * Math.Sin(2 * Math.PI * frequency * n / Rate);
+        }
+
+        private clsWave Open(string name, int channels, int count, Func<int, int, double> sample)
+        {
+            clsWave wave = Waves.Instance().LoadWave(Write(name, channels, count, sample));
+            Assert.True(wave.Valid);
+            return wave;
+        }
+
+        /// <summary>32-bit float PCM (format 3), so the samples come back as written.</summary>
+        private string Write(string name, int channels, int count, Func<int, int, double> sample)
+        {
+            string path = Path.Combine(dir, name);
+            using (var writer = new BinaryWriter(File.Create(path)))
+            {
+                writer.Write("RIFF".ToCharArray());
+                writer.Write(36 + count * 4 * channels);
+                writer.Write("WAVEfmt ".ToCharArray());
+                writer.Write(16);
+                writer.Write((short)3);
+                writer.Write((short)channels);
+                writer.Write(Rate);
+                writer.Write(Rate * 4 * channels);
+                writer.Write((short)(4 * channels));
+                writer.Write((short)32);
+                writer.Write("data".ToCharArray());
+                writer.Write(count * 4 * channels);
+                for (int n = 0; n < count; n++)
+                    for (int ch = 0; ch < channels; ch++)
+                        writer.Write((float)sample(ch, n));
+            }
+            return path;
+        }
+
+        private static double[][] Samples(clsWave wave)
+        {
+            return Enumerable.Range(0, wave.AudioFile.Channels).Select(ch => wave.AudioFile.get_Data((short)ch)).ToArray();
+        }
+
+        private static void AssertSame(double[][] expected, double[][] actual)
+        {
+            Assert.Equal(expected.Length, actual.Length);
+            for (int ch = 0; ch < expected.Length; ch++)
+            {
+                Assert.Equal(expected[ch].Length, actual[ch].Length);
+                for (int n = 0; n < expected[ch].Length; n++)
+                    Assert.Equal(expected[ch][n], actual[ch][n], 1e-6);
+            }
+        }
+
+        private static void RunSta(Action action)
+        {
+            Exception failure = null;
+            var thread = new Thread(() => { try { action(); } catch (Exception e) { failure = e; } });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+                throw failure;
+        }
+    }
+}
