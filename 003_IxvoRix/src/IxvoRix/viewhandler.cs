@@ -646,7 +646,7 @@ namespace IxvoRix
         protected virtual int Value2Pixel(double value)
         {
             double ymin = _ymin;
-            int offset = (int)Math.Round(_scale * (value - ymin));
+            int offset = (int)Math.Round(Math.Max(-1.0, Math.Min(_height + 1.0, _scale * (value - ymin))));
             int height = _height;
             int pixel = height - offset;
             pixel = Math.Max(0, Math.Min(height, pixel));
