@@ -326,6 +326,7 @@ internal sealed class ConvolverDialog : Form
     HintTips.SetToolTip(InputPathBox, ResourceStrings.GetString(-782363519));
     InputPathBox.TextChanged += (object sender, EventArgs e) =>
     {
+      inputPath = InputPathBox.Text;
       StartButton.Enabled = File.Exists(InputPathBox.Text);
     };
     InputPathBox.Enter += InputPathBox_Enter;
