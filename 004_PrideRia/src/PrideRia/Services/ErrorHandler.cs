@@ -40,7 +40,7 @@ namespace PrideRia.Services
             try
             {
                 //read the error string from the error resource
-                string errStr = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243683) + ErrorCode.ToString());
+                string errStr = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243683) + ErrorCode.ToString(ResourceStrings.GetString(-782243677)));
 
                 //prepare message box sections
                 string Caption = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782247669)) + ((short)ErrorCode).ToString() + ResourceStrings.GetString(-782358632);
@@ -78,7 +78,7 @@ namespace PrideRia.Services
             try
             {
                 //read the error string from the error resource
-                string errStr = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243683) + ErrorCode.ToString());
+                string errStr = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243683) + ErrorCode.ToString(ResourceStrings.GetString(-782243677)));
 
                 //prepare message box sections
                 string Caption = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782247669)) + ((short)ErrorCode).ToString() + ResourceStrings.GetString(-782358632);
@@ -115,7 +115,7 @@ namespace PrideRia.Services
                 //prepare message box sections
                 string Instruction = ResourceStrings.GetString(-782243462) + WarningCode.ToString() + ResourceStrings.GetString(-782243690);
                 string Caption = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243258)) + ((short)WarningCode).ToString() + ResourceStrings.GetString(-782358632);
-                string Message = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243683) + WarningCode.ToString());
+                string Message = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243683) + WarningCode.ToString(ResourceStrings.GetString(-782243677)));
 
                 //display the error box
                 using (var frm = new frmMessage(Caption, Message, Instruction, SystemIcons.Warning))
@@ -138,7 +138,7 @@ namespace PrideRia.Services
             try
             {
                 //read the error string from the error resource
-                string errStr = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243683) + WarningCode.ToString());
+                string errStr = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243683) + WarningCode.ToString(ResourceStrings.GetString(-782243677)));
 
                 //prepare message box sections
                 string Caption = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243258)) + ((short)WarningCode).ToString() + ResourceStrings.GetString(-782358632);
@@ -170,7 +170,7 @@ namespace PrideRia.Services
                 //prepare message box sections
                 string Instruction = ResourceStrings.GetString(-782243462) + MessageCode.ToString() + ResourceStrings.GetString(-782243690);
                 string Caption = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782248555)) + ((short)MessageCode).ToString() + ResourceStrings.GetString(-782358632);
-                string Message = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243683) + MessageCode.ToString());
+                string Message = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243683) + MessageCode.ToString(ResourceStrings.GetString(-782243677)));
 
                 //display the error box
                 using (var frm = new frmMessage(Caption, Message, Instruction, SystemIcons.Information))
@@ -193,7 +193,7 @@ namespace PrideRia.Services
             try
             {
                 //read the error string from the error resource
-                string errStr = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243683) + MessageCode.ToString());
+                string errStr = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782243683) + MessageCode.ToString(ResourceStrings.GetString(-782243677)));
 
                 //prepare message box sections
                 string Caption = Resources2.GetResourceManager().GetString(ResourceStrings.GetString(-782248555)) + ((short)MessageCode).ToString() + ResourceStrings.GetString(-782358632);
