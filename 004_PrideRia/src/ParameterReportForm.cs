@@ -1893,6 +1893,7 @@ internal sealed class ParameterReportForm : Form
 		this.UnitLabelBlue3.TextAlign = ContentAlignment.TopCenter;
 
 		this.SaveReportDialog.DefaultExt = ResourceStrings.GetString(-782364364);
+		this.SaveReportDialog.Filter = ResourceStrings.GetString(-782364395);
 		this.SaveReportDialog.Title = ResourceStrings.GetString(-782317389);
 
 		this.UnitLabelBlue4.BackColor = SystemColors.Control;
