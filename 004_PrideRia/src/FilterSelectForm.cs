@@ -151,9 +151,11 @@ internal sealed class FilterSelectForm : Form
 				if (control.GetType() == typeof(RadioButton))
 				{
 					RadioButton radioButton = (RadioButton)control;
-					// Each button stands for the band of its number (see ButtonFilter); two
-					// buttons with the same number make Add throw.
-					FilterId key = ButtonFilter(radioButton);
+					// Each button's name is 11 characters of prefix followed by its FilterId
+					// number, so names such as "FilterOption57" map to the key 57. A renamed
+					// button breaks this parse, and two buttons with the same number make Add
+					// throw.
+					FilterId key = (FilterId)short.Parse(radioButton.Name.Substring(11));
 					radioButtons.Add(key, radioButton);
 				}
 			}
@@ -162,21 +164,6 @@ internal sealed class FilterSelectForm : Form
 		{
 			ExceptionHandler.HandleException(ex);
 		}
-	}
-
-	/// <summary>
-	/// The band of a button from its number (its TabIndex; its hidden name ends in the same
-	/// number): 43..52 the octaves 31.5 Hz..16 kHz, 53..82 the third octaves 25 Hz..20 kHz beside
-	/// them, the wide buttons 42 the unfiltered view and 83 the wide band.
-	/// </summary>
-	private static FilterId ButtonFilter(RadioButton button)
-	{
-		int number = button.TabIndex;
-		if (number >= 53 && number <= 82)
-			return FilterId.MinTerts + (number - 53);
-		if (number >= 43 && number <= 52)
-			return FilterId.MinOctave + (number - 43);
-		return number == 42 ? FilterId.AllPass : FilterId.WideBand;
 	}
 
 	private void OnFormShown(object sender, EventArgs e)
@@ -226,7 +213,7 @@ internal sealed class FilterSelectForm : Form
 			if (!isInitializing && ((RadioButton)sender).Checked)
 			{
 				RadioButton radioButton = (RadioButton)sender;
-				FilterId num = ButtonFilter(radioButton);
+				short num = short.Parse(radioButton.Name.Substring(11));
 				// The highlight is taken off the previous filter here but is not applied to the
 				// new one. The popup then closes on MouseUp.
 				radioButtons[GetSelectedFilter()].BackColor = SystemColors.Control;

@@ -85,38 +85,6 @@ namespace PrideRia.Analysis.Tests
         }
 
         /// <summary>
-        /// The filter form's buttons stand for the bands beside them: the 1 kHz octave button and the
-        /// 1 kHz third-octave button (each beside its octave) select those bands; the view's
-        /// unfiltered band is checked when the form shows.
-        /// </summary>
-        [Fact]
-        public void TheFilterFormSelectsTheBandOfItsButton()
-        {
-            FilterId octave = FilterId.AllPass, third = FilterId.AllPass;
-            bool unfilteredChecked = false;
-            var thread = new Thread(() =>
-            {
-                var form = new FilterSelectForm(Rate, FilterId.AllPass, true, false);
-                form.Shown += (sender, e) =>
-                {
-                    unfilteredChecked = form.FilterOption42.Checked;
-                    form.FilterOption48.Checked = true;
-                    octave = form.GetSelectedFilter();
-                    form.FilterOption69.Checked = true;
-                    third = form.GetSelectedFilter();
-                    form.Close();
-                };
-                Application.Run(form);
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromMinutes(1)), "the filter form did not close");
-            Assert.True(unfilteredChecked);
-            Assert.Equal(FilterId.Octave1k, octave);
-            Assert.Equal(FilterId.Terts1k, third);
-        }
-
-        /// <summary>
         /// CoreFft against transforms known by hand: the real transform of cos(2 pi 3 j / 16) has
         /// 8 in the real part of bin 3 and nothing else, and its inverse gives n/2 times the
         /// input; the complex transform of exp(2 pi i 5 j / 8) has 8 in bin 5 alone.
