@@ -4,29 +4,31 @@ using IxvoRix;
 namespace PrideRia.App.DirectivityPlot
 {
     /// <summary>
-    /// A wave file as a source of directivity recordings. Its behaviour comes with the directivity
-    /// plot job.
+    /// A wave file as a source of directivity recordings: one turn of the turntable over the
+    /// whole file, its samples read per channel and its input gain (dB) per channel.
     /// </summary>
     public class AudioFileAdapter : IFileAdapter
     {
         public event EventHandler Change = delegate { };
         public event EventHandler Exit = delegate { };
 
+        private readonly AudioFile file;
+
         internal AudioFileAdapter(AudioFile audioFile)
         {
-            throw new NotImplementedException();
+            file = audioFile;
         }
 
-        public bool IsAudioFile { get { throw new NotImplementedException(); } }
-        public short Channels { get { throw new NotImplementedException(); } }
-        public string FileName { get { throw new NotImplementedException(); } }
-        public int SampleRate { get { throw new NotImplementedException(); } }
-        public int SampleCount { get { throw new NotImplementedException(); } }
-        public double[] Gain { get { throw new NotImplementedException(); } }
+        public bool IsAudioFile { get { return true; } }
+        public short Channels { get { return file.Channels; } }
+        public string FileName { get { return file.FileName; } }
+        public int SampleRate { get { return file.SampleRate; } }
+        public int SampleCount { get { return file.SampleCount; } }
+        public double[] Gain { get { double[] gain = new double[Channels]; for (short ch = 0; ch < gain.Length; ch++) gain[ch] = file.get_InputGain(ch); return gain; } }
 
         public double[] GetData(short channel)
         {
-            throw new NotImplementedException();
+            return file.get_Data(channel);
         }
     }
 }

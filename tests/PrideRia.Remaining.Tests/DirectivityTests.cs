@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PrideRia.App.DirectivityPlot;
+using PrideRia.Services;
+using Xunit;
+
+namespace PrideRia.Remaining.Tests
+{
+    /// <summary>
+    /// The directivity (polar) plot from a text file of levels over the turn: the plot window's
+    /// controller imports it through TextFileAdapter/CurveFileReader and its renderer draws it.
+    /// </summary>
+    public class DirectivityTests : IDisposable
+    {
+        private readonly string file = Path.Combine(Path.GetTempPath(), "directivity-" + Guid.NewGuid().ToString("N") + ".txt");
+
+        public void Dispose()
+        {
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void APolarPlotIsDrawnFromATextFileOfLevels()
+        {
+            // 8 points over the turn (every 45 degrees), one column per band.
+            File.WriteAllLines(file, new[] { "title\tloudspeaker", "points\t8", "1000\t2000" }
+                .Concat(Enumerable.Range(0, 8).Select(i => (-i).ToString() + "\t" + (-2 * i).ToString())));
+            using (var plot = new DirectivityPlotForm(null))
+            {
+                var controller = (Controller)SettingsTests.Field(plot, "controller");
+                controller.ImportFile(file);
+
+                Curve[] curves = controller.Curves.ToArray();
+                Assert.Equal(new[] { "1000", "2000" }, curves.Select(c => c.GetLabel()));
+                Assert.Equal(8, curves[1].GetPointCount());
+                Assert.Equal(-14f, curves[1][7]);
+                Assert.Equal(0, curves[0].GetMaxIndex());
+
+                using (var image = new Bitmap(300, 300))
+                {
+                    using (Graphics g = Graphics.FromImage(image))
+                    {
+                        g.Clear(Color.White);
+                        controller.DrawCurves(g, new RectangleF(0, 0, 300, 300));
+                    }
+                    Color first = curves[0].GetColor();
+                    Assert.Contains(Pixels(image), p => p.R == first.R && p.G == first.G && p.B == first.B);
+                }
+            }
+        }
+
+        [Fact]
+        public void AMalformedLevelLineIsReportedAsABadImportFormatAndNothingIsPlotted()
+        {
+            File.WriteAllLines(file, new[] { "title\tloudspeaker", "points\t2", "1000\t2000", "0\t0", "-3\tloud" });
+            var shown = new List<string>();
+            using (var plot = new DirectivityPlotForm(null))
+            using (var closer = new Timer { Interval = 100 })
+            {
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        shown.Add(box.Text + string.Concat(box.Controls.Cast<Control>().Select(c => c.Text)));
+                        box.Close();
+                    }
+                };
+                closer.Start();
+                var controller = (Controller)SettingsTests.Field(plot, "controller");
+                controller.ImportFile(file);
+                Assert.Empty(controller.Curves);
+            }
+            Assert.True(shown.Any(t => t.Contains(Error.E_BAD_IMPORT_FORMAT.ToString())), string.Join("|", shown));
+        }
+
+        private static IEnumerable<Color> Pixels(Bitmap image)
+        {
+            for (int x = 0; x < image.Width; x++)
+                for (int y = 0; y < image.Height; y++)
+                    yield return image.GetPixel(x, y);
+        }
+    }
+}
