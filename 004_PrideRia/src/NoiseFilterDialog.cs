@@ -150,10 +150,6 @@ internal sealed class NoiseFilterDialog : Form
 		try {
 			filterBoxes = new Dictionary<FilterId, TextBox>();
 			WinFormSupport.CollectControls<FilterId, TextBox>(filterBoxes, this.Controls, ResourceStrings.GetString(-782363541));
-			// The band boxes by their number (FilterId 1..10) too, as the hidden name prefix finds none.
-			TextBox[] boxes = { Filter1Box, Filter2Box, Filter3Box, Filter4Box, Filter5Box, Filter6Box, Filter7Box, Filter8Box, Filter9Box, Filter10Box };
-			for (int band = 0; band < boxes.Length; band++)
-				filterBoxes[(FilterId)(band + 1)] = boxes[band];
 			foreach (TextBox box in filterBoxes.Values) {
 				FilterId id = Extensions.GetKey<FilterId, TextBox>(filterBoxes, box, FilterId.None);
 				// The band id is stored in the Tag so the Leave handler can find this box's last
