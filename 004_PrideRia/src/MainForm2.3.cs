@@ -139,8 +139,10 @@ internal sealed partial class MainForm2 : Form
 				}
 			}
 			else ChannelGrid.Columns[ResourceStrings.GetString(-782339135)].Visible = false;
-			// This re-syncs the stimulus checkbox on the output row with the setup.
-			ChannelGrid.Rows[0].Cells[ResourceStrings.GetString(-782339082)].Value = controller.Setup.PlayStimulus;
+			// This re-syncs the stimulus checkbox on the output row with the setup; only a change is
+			// written, as a write of the same value raises CellValueChanged under Mono (not .NET).
+			if (!Equals(ChannelGrid.Rows[0].Cells[ResourceStrings.GetString(-782339082)].Value, controller.Setup.PlayStimulus))
+				ChannelGrid.Rows[0].Cells[ResourceStrings.GetString(-782339082)].Value = controller.Setup.PlayStimulus;
 		}
 		catch (Exception Ex)
 		{	ExceptionHandler.HandleException(Ex);
