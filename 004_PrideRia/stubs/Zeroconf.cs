@@ -1,6 +1,7 @@
 // STAND-IN (Zeroconf): the part of the Zeroconf mDNS discovery library that DeviceDiscovery
 // (MessageServices.cs) calls; the library is not served for .NET Framework 4.8. ResolveAsync
-// sends a multicast DNS PTR query for each service type to 224.0.0.251:5353, listens for the
+// sends a DNS PTR query for each service type to port 5353 of the address set as ZeroconfQueryAddress
+// in the program's configuration (this machine; mDNS's own group 224.0.0.251 otherwise), listens for the
 // scan time, and returns one host per answering address, with its instance name and the
 // queried service types it answered for.
 using System;
@@ -28,7 +29,7 @@ namespace Zeroconf
 
     public static class ZeroconfResolver
     {
-        private static readonly IPEndPoint MulticastEndPoint = new IPEndPoint(System.Net.IPAddress.Parse("224.0.0.251"), 5353);
+        private static readonly IPEndPoint MulticastEndPoint = new IPEndPoint(System.Net.IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["ZeroconfQueryAddress"] ?? "224.0.0.251"), 5353);
 
         private sealed class Service : IService
         {
