@@ -246,8 +246,9 @@ namespace PrideRia.Services
                 lastCommonRoot = x;
             }
 
-            // No common first segment returns toPath unchanged.
-            if (lastCommonRoot == -1)
+            // No common first segment returns toPath unchanged, and so does an empty toPath (a
+            // rooted Unix path starts with an empty segment that an empty toPath would match).
+            if (lastCommonRoot == -1 || toPath.Length == 0)
                 return toPath;
 
             // add up directories

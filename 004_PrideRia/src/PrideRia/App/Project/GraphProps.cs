@@ -122,7 +122,7 @@ namespace PrideRia.App.Project
                 string paramCode = GetParamCode(Param);
                 // Record of fields separated by ';': regression, unused, autoMin, autoMax, minY,
                 // maxY, octaves, drawStyle, scaleX. Older records may lack the scaleX field.
-                string e = Settings.Settings.Instance().ReadSetting("ProjParam." + paramCode,"0;False;False;0;1;False;False;0;0");
+                string e = Settings.Settings.Instance().ReadSetting("ProjParam." + paramCode,"0;0;0;0;0;1;False;0;0");
                 string[] parts = e.Split(';');
                 // Reset before reading, so a missing field falls back to none rather than the
                 // previous parameter's value.

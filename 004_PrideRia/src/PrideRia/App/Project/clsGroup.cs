@@ -742,12 +742,12 @@ namespace PrideRia.App.Project {
     /// </summary>
     public void Save(DataStore ds, string rootFolder) {
       try {
-        string path = "Gruppe" + ID.ToString() + "\\";
+        string path = Constants.Project + Constants.Groups + "\\Group" + ID.ToString() + "\\";
         ds.SetValue(path + "Sichtbar", _visible);
         ds.SetValue(path + "Name", _name);
         ds.SetValue(path + "Farbe1", ColorTranslator.ToOle(_colors[0]));
         ds.SetValue(path + "Farbe2", ColorTranslator.ToOle(_colors[1]));
-        path = path + "Dateien\\";
+        path = path + "Dateien\\Datei";
         // Paths are stored relative to rootFolder so that a project can be moved along with its
         // files. Load reverses this with GetCanonicalPath.
         for (short i = 0; i <= _waves.Count - 1; i++) {
@@ -768,7 +768,7 @@ namespace PrideRia.App.Project {
       var result = true;
       try {
         Clear();
-        string path = "Gruppe" + ID.ToString() + "\\";
+        string path = Constants.Project + Constants.Groups + "\\Group" + ID.ToString() + "\\";
         // Group 1 is visible and expanded by default; every other group is hidden and collapsed by
         // default.
         _visible = ds.GetValue(path + "Sichtbar", ID == 1 ? true : false);
@@ -777,7 +777,7 @@ namespace PrideRia.App.Project {
         _colors[0] = ColorTranslator.FromOle(ds.GetValue(path + "Farbe1", ColorTranslator.ToOle(_defColor[0])));
         _colors[1] = ColorTranslator.FromOle(ds.GetValue(path + "Farbe2", ColorTranslator.ToOle(_defColor[1])));
         setColorImage(colorImage());
-        path = path + "Dateien\\";
+        path = path + "Dateien\\Datei";
         short curnum = 1;
         var curFile = ds.GetValue(path + curnum.ToString(), String.Empty);
         // Files are numbered from 1 without gaps. An empty entry ends the list, so any file after

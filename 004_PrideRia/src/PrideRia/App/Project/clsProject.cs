@@ -356,7 +356,7 @@ namespace PrideRia.App.Project
 
                 saveFileDialog.Title = "Save an Image File";
                 saveFileDialog.FileName = Name;
-                saveFileDialog.Filter = "Project Files (*.dlp)|*.dlp|All Files (*.*)|*.*";
+                saveFileDialog.Filter = "Project Files (*.dxp)|*.dxp|All Files (*.*)|*.*";
                 saveFileDialog.FilterIndex = 1;
                 string pathName = System.IO.Path.GetDirectoryName(Name);
                 // Name is only a bare title until the project has been saved or opened, and then
@@ -366,7 +366,7 @@ namespace PrideRia.App.Project
 
                 saveFileDialog.AutoUpgradeEnabled = true;
                 saveFileDialog.CheckPathExists = true;
-                saveFileDialog.DefaultExt = "*.dlp";
+                saveFileDialog.DefaultExt = "dxp";
                 saveFileDialog.OverwritePrompt = true;
                 saveFileDialog.RestoreDirectory = true;
 
@@ -405,10 +405,12 @@ namespace PrideRia.App.Project
                 // clear project file
                 ds.DeleteValue(Constants.Project + Constants.Groups);
 
+                // The reference clears the whole project node before it writes itself, so it
+                // goes before the groups.
+                Reference.Save(ds, rootFolder);
+
                 foreach (clsGroup gr in Groups)
                     gr.Save(ds, rootFolder);
-
-                Reference.Save(ds, rootFolder);
 
                 // Flags are reset only after Detach, so a failure in any step before it leaves the
                 // project marked as changed or new.
@@ -432,7 +434,7 @@ namespace PrideRia.App.Project
 
                 openFileDialog.Title = "Projekt Datei öffnen";
                 openFileDialog.FileName = string.Empty;
-                openFileDialog.Filter = "Project Files (*.dlp)|*.dlp|All Files (*.*)|*.*";
+                openFileDialog.Filter = "Project Files (*.dxp)|*.dxp|All Files (*.*)|*.*";
                 openFileDialog.FilterIndex = 1;
                 openFileDialog.InitialDirectory = Settings.Settings.Instance().DataDir;
                 openFileDialog.AddExtension = true;
@@ -440,7 +442,7 @@ namespace PrideRia.App.Project
                 openFileDialog.AutoUpgradeEnabled = true;
                 openFileDialog.CheckFileExists = true;
                 openFileDialog.CheckPathExists = true;
-                openFileDialog.DefaultExt = "dlp";
+                openFileDialog.DefaultExt = "dxp";
                 openFileDialog.Multiselect = false;
                 openFileDialog.RestoreDirectory = true;
                 openFileDialog.ShowReadOnly = false;

@@ -53,8 +53,8 @@ namespace PrideRia.App.Project
     /// <summary>X axis of a project graph.</summary>
     public enum GraphMode
     {
-        MODE_BAND,
         frequency,
+        MODE_BAND = frequency,
         distance,
     }
 
