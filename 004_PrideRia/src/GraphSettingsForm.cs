@@ -424,7 +424,7 @@ internal sealed class GraphSettingsForm : Form
 
         // if we have key, do the conversion to int
         if (!string.IsNullOrEmpty(key) && key.StartsWith(mParamIdSig))
-        { result = (ParamType)Int16.Parse(key.Substring(mParamIdSig.Length)); }
+        { result = (ParamType)Int16.Parse(key.Substring(1)); }
 
         // return result
         return result;
@@ -1098,13 +1098,13 @@ internal sealed class GraphSettingsForm : Form
     // key prefix of parameter nodes in the tree
     private static string mParamIdSig
     {
-        get { return ParamSupport.ParamNodeKey; }
+        get { return ResourceStrings.GetString(-782354621); }
     }
 
     // key prefix of parameter group nodes in the tree
     private static string mParamGroupIdSig
     {
-        get { return ParamSupport.ClassNodeKey; }
+        get { return ResourceStrings.GetString(-782355459); }
     }
 
     // project

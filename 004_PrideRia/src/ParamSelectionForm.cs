@@ -52,13 +52,13 @@ internal sealed class ParamSelectionForm : Form
             ParamSupport.FillParamTree(paramTree, false, false, true);
             WinFormSupport.ForEachNode(paramTree.Nodes, t =>
             {
-                // Class nodes are skipped; every other node name is the parameter key prefix
-                // followed by a short ParamType value, e.g. "param12" gives 12.
-                if (t.Name.StartsWith(ParamSupport.ClassNodeKey))
+                // Nodes whose name starts with this prefix are skipped; every other node name is
+                // one character followed by a short ParamType value, e.g. "x12" gives 12.
+                if (t.Name.StartsWith(ResourceStrings.GetString(-782355459)))
                 {
                     return;
                 }
-                var index = short.Parse(t.Name.Substring(ParamSupport.ParamNodeKey.Length));
+                var index = short.Parse(t.Name.Substring(1));
                 t.Checked = Settings.Instance().ReadSetting(ResourceStrings.GetString(-782313476) + ParamSupport.GetParamCode((ParamType)index), false);
             });
             paramTree.SelectedNode = paramTree.Nodes[0];
@@ -192,11 +192,11 @@ internal sealed class ParamSelectionForm : Form
         {
             WinFormSupport.ForEachNode(paramTree.Nodes, t =>
             {
-                if (!t.Name.StartsWith(ParamSupport.ClassNodeKey))
+                if (!t.Name.StartsWith(ResourceStrings.GetString(-782355459)))
                 {
                     if (t.Checked)
                     {
-                        var id = (ParamType)short.Parse(t.Name.Substring(ParamSupport.ParamNodeKey.Length));
+                        var id = (ParamType)short.Parse(t.Name.Substring(1));
                         ret.Add(id);
                     }
                 }
@@ -275,9 +275,9 @@ internal sealed class ParamSelectionForm : Form
 
         WinFormSupport.ForEachNode(paramTree.Nodes, t =>
         {
-            if (!t.Name.StartsWith(ParamSupport.ClassNodeKey))
+            if (!t.Name.StartsWith(ResourceStrings.GetString(-782355459)))
             {
-                var index = short.Parse(t.Name.Substring(ParamSupport.ParamNodeKey.Length));
+                var index = short.Parse(t.Name.Substring(1));
                 // One boolean setting per parameter, keyed by the shared prefix plus the parameter
                 // code; Load reads the same keys.
                 Settings.Instance().WriteSetting(ResourceStrings.GetString(-782313476) + ParamSupport.GetParamCode((ParamType)index), t.Checked);

@@ -17,9 +17,6 @@ namespace PrideRia.Domain
     {
         // Parameter property storage key
         public static string PSKey = "ParameterSupport";
-        // Key prefixes of the class and parameter nodes that FillParamTree makes
-        public const string ClassNodeKey = "pc";
-        public const string ParamNodeKey = "param";
 
         /// <summary>
         /// Return a string describing the specified ParamClass.
