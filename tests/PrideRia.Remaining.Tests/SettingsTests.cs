@@ -17,9 +17,7 @@ namespace PrideRia.Remaining.Tests
         [Fact]
         public void ASettingSavedInPreferencesIsKeptAfterARestart()
         {
-            string store = PathUtil.GetUserDataPath() + Resources2.StringResource325();
-            if (!File.Exists(store))
-                File.WriteAllText(store, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
+            string store = EnsureStore();
             bool grid = Settings.Instance().Grid;
 
             using (var form = new SettingsForm2())
@@ -35,6 +33,15 @@ namespace PrideRia.Remaining.Tests
             Settings.Instance().Dispose();
             Assert.Equal(!grid, Settings.Instance().Grid);
             Assert.Contains(">" + (!grid).ToString(), File.ReadAllText(store), StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The settings store the program makes on its first start (a test host has no entry assembly to name it).</summary>
+        internal static string EnsureStore()
+        {
+            string store = PathUtil.GetUserDataPath() + Resources2.StringResource325();
+            if (!File.Exists(store))
+                File.WriteAllText(store, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
+            return store;
         }
 
         internal static object Field(object owner, string name)
