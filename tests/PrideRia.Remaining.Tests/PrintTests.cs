@@ -1,0 +1,55 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using PrideRia.Domain;
+using Xunit;
+
+namespace PrideRia.Remaining.Tests
+{
+    /// <summary>
+    /// Print of an open wave (File &gt; Print, Ctrl+P): the wave view's page handler draws the
+    /// wave's axes, grid and trace onto the page.
+    /// </summary>
+    public class PrintTests
+    {
+        [Fact]
+        public void ThePrintPageHandlerDrawsTheWaveOnThePage()
+        {
+            SettingsTests.EnsureStore();
+            string path = Path.Combine(Path.GetTempPath(), "print-" + Guid.NewGuid().ToString("N") + ".wav");
+            WriteWave(path);
+            clsWave wave = Waves.Instance().NewWave();
+            wave.LoadFile(path);
+            wave.Show(false);
+            // No printer is installed here (Mono prints through CUPS): the page the print handler
+            // gets is drawn on a bitmap, as the print dialog's document would hand it over.
+            using (var page = new Bitmap(850, 1100))
+            {
+                using (Graphics g = Graphics.FromImage(page))
+                {
+                    g.Clear(Color.White);
+                    wave.View.PrintWave(null, new PrintPageEventArgs(g, new Rectangle(50, 50, 750, 1000), new Rectangle(0, 0, 850, 1100), new PageSettings()));
+                }
+                Assert.Contains(Enumerable.Range(0, 750).Select(x => page.GetPixel(50 + x, 300)), p => p.ToArgb() != Color.White.ToArgb());
+            }
+            wave.Close();
+            File.Delete(path);
+        }
+
+        private static void WriteWave(string path)
+        {
+            using (var writer = new BinaryWriter(File.Create(path)))
+            {
+                const int rate = 8000, frames = 800;
+                writer.Write("RIFF".ToCharArray()); writer.Write(36 + frames * 2); writer.Write("WAVEfmt ".ToCharArray());
+                writer.Write(16); writer.Write((short)1); writer.Write((short)1); writer.Write(rate); writer.Write(rate * 2); writer.Write((short)2); writer.Write((short)16);
+                writer.Write("data".ToCharArray()); writer.Write(frames * 2);
+                for (int i = 0; i < frames; i++)
+                    writer.Write((short)(10000 * Math.Sin(2 * Math.PI * 440 * i / rate)));
+            }
+        }
+    }
+}
