@@ -33,6 +33,8 @@ namespace PrideRia.Remaining.Tests
             Settings.Instance().Dispose();
             Assert.Equal(!grid, Settings.Instance().Grid);
             Assert.Contains(">" + (!grid).ToString(), File.ReadAllText(store), StringComparison.OrdinalIgnoreCase);
+            Settings.Instance().Grid = grid;
+            Settings.Instance().Save();
         }
 
         /// <summary>The settings store the program makes on its first start (a test host has no entry assembly to name it).</summary>
