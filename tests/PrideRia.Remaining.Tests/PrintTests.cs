@@ -39,6 +39,37 @@ namespace PrideRia.Remaining.Tests
             File.Delete(path);
         }
 
+        [Fact]
+        public void TheViewGoesToTheClipboardAsAMetafileAndItsExportIsRefusedInDemoMode()
+        {
+            SettingsTests.EnsureStore();
+            string path = Path.Combine(Path.GetTempPath(), "clip-" + Guid.NewGuid().ToString("N") + ".wav");
+            WriteWave(path);
+            clsWave wave = Waves.Instance().NewWave();
+            wave.LoadFile(path);
+            wave.Show(false);
+            WaveEditorForm window = Application.OpenForms.OfType<WaveEditorForm>().Last();
+            var shown = new System.Collections.Generic.List<string>();
+            using (var closer = new Timer { Interval = 100 })
+            {
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    {
+                        shown.Add(box.Text + string.Concat(box.Controls.Cast<Control>().Select(c => c.Text)));
+                        box.Close();
+                    }
+                };
+                closer.Start();
+                ((ToolStripMenuItem)SettingsTests.Field(window, "ShowMarkersItem")).PerformClick();
+                Assert.Empty(shown);
+                ((ToolStripMenuItem)SettingsTests.Field(window, "RecordMenuItem")).PerformClick();
+            }
+            wave.Close();
+            File.Delete(path);
+            Assert.True(shown.Count == 1 && shown[0].Contains(PrideRia.Services.Error.E_UNREGISTERED.ToString()), string.Join("|", shown));
+        }
+
         private static void WriteWave(string path)
         {
             using (var writer = new BinaryWriter(File.Create(path)))

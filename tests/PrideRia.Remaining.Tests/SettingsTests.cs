@@ -37,9 +37,17 @@ namespace PrideRia.Remaining.Tests
             Settings.Instance().Save();
         }
 
-        /// <summary>The settings store the program makes on its first start (a test host has no entry assembly to name it).</summary>
+        private static ProtectionGuard guard;
+
+        /// <summary>
+        /// The program's start: its protection guard (AppLifecycle.StartApplication makes it; the
+        /// licence stand-in refuses, so the program runs unlicensed) and the settings store it
+        /// makes on its first start (a test host has no entry assembly to name it).
+        /// </summary>
         internal static string EnsureStore()
         {
+            if (guard == null)
+                guard = new ProtectionGuard();
             string store = PathUtil.GetUserDataPath() + Resources2.StringResource325();
             if (!File.Exists(store))
                 File.WriteAllText(store, "<?xml version=\"1.0\"?><TopNode> </TopNode>");

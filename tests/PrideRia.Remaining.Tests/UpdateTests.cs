@@ -9,8 +9,9 @@ using Xunit;
 namespace PrideRia.Remaining.Tests
 {
     /// <summary>
-    /// Check for updates from the wave window's menu: the address is a hidden string (a
-    /// placeholder), so the check reaches no server and the update window reports the failure.
+    /// Check for updates (the wave window's menu item, disabled while unlicensed): the address is a
+    /// hidden string (a placeholder), so the check reaches no server and the update window reports
+    /// the failure.
     /// </summary>
     public class UpdateTests
     {
@@ -21,7 +22,10 @@ namespace PrideRia.Remaining.Tests
             clsWave wave = Waves.Instance().NewWave();
             wave.Show(false);
             WaveEditorForm window = Application.OpenForms.OfType<WaveEditorForm>().Last();
-            ((ToolStripMenuItem)SettingsTests.Field(window, "TrackRenameItem")).PerformClick();
+            // Unlicensed, the program offers no update check (the item is disabled by the licence
+            // gate); the test begins behind that gate, with the item's handler.
+            Assert.False(((ToolStripMenuItem)SettingsTests.Field(window, "TrackRenameItem")).Enabled);
+            new PrideRia.App.Updates.UpdateHandler().ManualCheckForUpdates();
 
             ProxyDialog dialog = Application.OpenForms.OfType<ProxyDialog>().Single();
             var message = (Label)SettingsTests.Field(dialog, "lblMessage");
