@@ -77,6 +77,38 @@ namespace PrideRia.Remaining.Tests
             Assert.True(shown.Any(t => t.Contains(Error.E_BAD_IMPORT_FORMAT.ToString())), string.Join("|", shown));
         }
 
+        [Fact]
+        public void APolarCurveIsComputedFromTheOpenWaveInABand()
+        {
+            SettingsTests.EnsureStore();
+            // One turn recorded as a 1 kHz tone, 20 dB quieter over the second half of the turn.
+            string wav = Path.ChangeExtension(file, ".wav");
+            const int rate = 48000;
+            using (var writer = new BinaryWriter(File.Create(wav)))
+            {
+                writer.Write("RIFF".ToCharArray()); writer.Write(36 + rate * 2); writer.Write("WAVEfmt ".ToCharArray());
+                writer.Write(16); writer.Write((short)1); writer.Write((short)1); writer.Write(rate); writer.Write(rate * 2); writer.Write((short)2); writer.Write((short)16);
+                writer.Write("data".ToCharArray()); writer.Write(rate * 2);
+                for (int i = 0; i < rate; i++)
+                    writer.Write((short)((i < rate / 2 ? 20000 : 2000) * Math.Sin(2 * Math.PI * 1000 * i / rate)));
+            }
+            var wave = PrideRia.Domain.Waves.Instance().NewWave();
+            wave.LoadFile(wav);
+            using (var plot = new DirectivityPlotForm(wave.AudioFile))
+            {
+                var controller = (Controller)SettingsTests.Field(plot, "controller");
+                controller.AddFilter(IxvoRix.FilterId.Octave1k);
+                Curve curve = controller.Curves.Single();
+                var clock = System.Diagnostics.Stopwatch.StartNew();
+                while ((curve.IsBusy() || curve.GetProgress() < 100) && clock.Elapsed.TotalSeconds < 20)
+                    Application.DoEvents();
+                int n = curve.GetPointCount();
+                Assert.InRange(curve[n / 4] - curve[3 * n / 4], 19f, 21f);
+            }
+            wave.Close();
+            File.Delete(wav);
+        }
+
         private static IEnumerable<Color> Pixels(Bitmap image)
         {
             for (int x = 0; x < image.Width; x++)
