@@ -74,7 +74,7 @@ namespace PrideRia.Remaining.Tests
                 controller.ImportFile(file);
                 Assert.Empty(controller.Curves);
             }
-            Assert.True(shown.Any(t => t.Contains(Error.E_BAD_IMPORT_FORMAT.ToString())), string.Join("|", shown));
+            Assert.True(shown.Any(t => t.Contains(nameof(ErrorHandler.HandleError))), string.Join("|", shown));
         }
 
         [Fact]

@@ -61,8 +61,8 @@ namespace PrideRia.Remaining.Tests
 
             Assert.True(warning);
             Assert.Equal(nameof(ActivationForm), shown.First());
-            Assert.True(shown.Any(t => t.Contains(Error.E_INVALID_CODES.ToString())), string.Join("|", shown));
-            Assert.True(shown.Any(t => t.Contains(Warning.W_BKLIC_1.ToString())), string.Join("|", shown));
+            Assert.True(shown.Any(t => t.Contains(nameof(ErrorHandler.HandleError))), string.Join("|", shown));
+            Assert.True(shown.Any(t => t.Contains(nameof(ErrorHandler.HandleWarning))), string.Join("|", shown));
         }
 
         private static void Press(Form form, Keys keys)

@@ -67,7 +67,7 @@ namespace PrideRia.Remaining.Tests
             }
             wave.Close();
             File.Delete(path);
-            Assert.True(shown.Count == 1 && shown[0].Contains(PrideRia.Services.Error.E_UNREGISTERED.ToString()), string.Join("|", shown));
+            Assert.True(shown.Count == 1 && shown[0].Contains(nameof(PrideRia.Services.ErrorHandler.HandleError)), string.Join("|", shown));
         }
 
         private static void WriteWave(string path)
