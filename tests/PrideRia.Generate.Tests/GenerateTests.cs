@@ -127,23 +127,7 @@ namespace PrideRia.Generate.Tests
         private string WriteSilence(string name, int count)
         {
             string path = Path.Combine(dir, name);
-            using (var writer = new BinaryWriter(File.Create(path)))
-            {
-                writer.Write("RIFF".ToCharArray());
-                writer.Write(36 + count * 2);
-                writer.Write("WAVEfmt ".ToCharArray());
-                writer.Write(16);
-                writer.Write((short)1);
-                writer.Write((short)1);
-                writer.Write(Rate);
-                writer.Write(Rate * 2);
-                writer.Write((short)2);
-                writer.Write((short)16);
-                writer.Write("data".ToCharArray());
-                writer.Write(count * 2);
-                for (int i = 0; i < count; i++)
-                    writer.Write((short)0);
-            }
+            TestWave.WritePcm16(path, Rate, 1, count, (frame, channel) => 0);
             return path;
         }
     }

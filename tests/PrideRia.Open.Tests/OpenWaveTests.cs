@@ -107,28 +107,12 @@ namespace PrideRia.Open.Tests
         private static short[,] WriteStereo16(string path)
         {
             var samples = new short[Frames, 2];
-            using (var writer = new BinaryWriter(File.Create(path)))
+            for (int i = 0; i < Frames; i++)
             {
-                writer.Write("RIFF".ToCharArray());
-                writer.Write(36 + Frames * 4);
-                writer.Write("WAVEfmt ".ToCharArray());
-                writer.Write(16);
-                writer.Write((short)1);
-                writer.Write((short)2);
-                writer.Write(Rate);
-                writer.Write(Rate * 4);
-                writer.Write((short)4);
-                writer.Write((short)16);
-                writer.Write("data".ToCharArray());
-                writer.Write(Frames * 4);
-                for (int i = 0; i < Frames; i++)
-                {
-                    samples[i, 0] = (short)(20000 * Math.Sin(2 * Math.PI * 441 * i / Rate));
-                    samples[i, 1] = (short)(i * 13 - 14000);
-                    writer.Write(samples[i, 0]);
-                    writer.Write(samples[i, 1]);
-                }
+                samples[i, 0] = (short)(20000 * Math.Sin(2 * Math.PI * 441 * i / Rate));
+                samples[i, 1] = (short)(i * 13 - 14000);
             }
+            TestWave.WritePcm16(path, Rate, 2, Frames, (frame, channel) => samples[frame, channel]);
             return samples;
         }
     }

@@ -241,23 +241,7 @@ namespace PrideRia.Parameters.Tests
                 peak = Math.Max(peak, Math.Abs(samples[n]));
             }
             string path = Path.Combine(dir, name);
-            using (var writer = new BinaryWriter(File.Create(path)))
-            {
-                writer.Write("RIFF".ToCharArray());
-                writer.Write(36 + count * 2);
-                writer.Write("WAVEfmt ".ToCharArray());
-                writer.Write(16);
-                writer.Write((short)1);
-                writer.Write((short)1);
-                writer.Write(Rate);
-                writer.Write(Rate * 2);
-                writer.Write((short)2);
-                writer.Write((short)16);
-                writer.Write("data".ToCharArray());
-                writer.Write(count * 2);
-                foreach (double sample in samples)
-                    writer.Write((short)Math.Round(sample / peak * 30000));
-            }
+            TestWave.WritePcm16(path, Rate, 1, count, (frame, channel) => (short)Math.Round(samples[frame] / peak * 30000));
             return path;
         }
     }

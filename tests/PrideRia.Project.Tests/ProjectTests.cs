@@ -175,23 +175,7 @@ public class ProjectTests : IDisposable
         string path = Path.Combine(dir, name);
         var random = new Random(7);
         int samples = 24000;
-        using (var writer = new BinaryWriter(File.Create(path)))
-        {
-            writer.Write("RIFF".ToCharArray());
-            writer.Write(36 + samples * 2);
-            writer.Write("WAVEfmt ".ToCharArray());
-            writer.Write(16);
-            writer.Write((short)1);
-            writer.Write((short)1);
-            writer.Write(48000);
-            writer.Write(48000 * 2);
-            writer.Write((short)2);
-            writer.Write((short)16);
-            writer.Write("data".ToCharArray());
-            writer.Write(samples * 2);
-            for (int i = 0; i < samples; i++)
-                writer.Write((short)(16000 * (random.NextDouble() - 0.5) * Math.Exp(-6.9 * i / 48000.0 / rt)));
-        }
+        TestWave.WritePcm16(path, 48000, 1, samples, (i, channel) => (short)(16000 * (random.NextDouble() - 0.5) * Math.Exp(-6.9 * i / 48000.0 / rt)));
         return path;
     }
 }

@@ -84,14 +84,7 @@ namespace PrideRia.Remaining.Tests
             // One turn recorded as a 1 kHz tone, 20 dB quieter over the second half of the turn.
             string wav = Path.ChangeExtension(file, ".wav");
             const int rate = 48000;
-            using (var writer = new BinaryWriter(File.Create(wav)))
-            {
-                writer.Write("RIFF".ToCharArray()); writer.Write(36 + rate * 2); writer.Write("WAVEfmt ".ToCharArray());
-                writer.Write(16); writer.Write((short)1); writer.Write((short)1); writer.Write(rate); writer.Write(rate * 2); writer.Write((short)2); writer.Write((short)16);
-                writer.Write("data".ToCharArray()); writer.Write(rate * 2);
-                for (int i = 0; i < rate; i++)
-                    writer.Write((short)((i < rate / 2 ? 20000 : 2000) * Math.Sin(2 * Math.PI * 1000 * i / rate)));
-            }
+            TestWave.WritePcm16(wav, rate, 1, rate, (i, channel) => (short)((i < rate / 2 ? 20000 : 2000) * Math.Sin(2 * Math.PI * 1000 * i / rate)));
             var wave = PrideRia.Domain.Waves.Instance().NewWave();
             wave.LoadFile(wav);
             using (var plot = new DirectivityPlotForm(wave.AudioFile))

@@ -72,15 +72,8 @@ namespace PrideRia.Remaining.Tests
 
         private static void WriteWave(string path)
         {
-            using (var writer = new BinaryWriter(File.Create(path)))
-            {
-                const int rate = 8000, frames = 800;
-                writer.Write("RIFF".ToCharArray()); writer.Write(36 + frames * 2); writer.Write("WAVEfmt ".ToCharArray());
-                writer.Write(16); writer.Write((short)1); writer.Write((short)1); writer.Write(rate); writer.Write(rate * 2); writer.Write((short)2); writer.Write((short)16);
-                writer.Write("data".ToCharArray()); writer.Write(frames * 2);
-                for (int i = 0; i < frames; i++)
-                    writer.Write((short)(10000 * Math.Sin(2 * Math.PI * 440 * i / rate)));
-            }
+            const int rate = 8000, frames = 800;
+            TestWave.WritePcm16(path, rate, 1, frames, (i, channel) => (short)(10000 * Math.Sin(2 * Math.PI * 440 * i / rate)));
         }
     }
 }
