@@ -38,19 +38,30 @@ public class StartTests : IDisposable
         start.EnvironmentVariables["MONO_IOMAP"] = "all";
         start.EnvironmentVariables["HOME"] = dir;
         start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(dir, "data");
-        using (Process program = Process.Start(start))
+        // One connection held from before the start: Xvfb resets when its last client leaves, and
+        // a program connecting during that reset finds no display.
+        IntPtr display = XOpenDisplay(IntPtr.Zero);
+        Assert.NotEqual(IntPtr.Zero, display);
+        try
         {
-            try
+            using (Process program = Process.Start(start))
             {
-                string title = WaitForWindow(name => name.Contains("start-sine.wav"), TimeSpan.FromSeconds(90));
-                Assert.False(program.HasExited);
-                Assert.NotNull(title);
+                try
+                {
+                    string title = WaitForWindow(display, name => name.Contains("start-sine.wav"), TimeSpan.FromSeconds(90));
+                    Assert.False(program.HasExited);
+                    Assert.NotNull(title);
+                }
+                finally
+                {
+                    if (!program.HasExited)
+                        program.Kill();
+                }
             }
-            finally
-            {
-                if (!program.HasExited)
-                    program.Kill();
-            }
+        }
+        finally
+        {
+            XCloseDisplay(display);
         }
     }
 
@@ -86,12 +97,12 @@ public class StartTests : IDisposable
         }
     }
 
-    private static string WaitForWindow(Func<string, bool> match, TimeSpan timeout)
+    private static string WaitForWindow(IntPtr display, Func<string, bool> match, TimeSpan timeout)
     {
         Stopwatch watch = Stopwatch.StartNew();
         while (watch.Elapsed < timeout)
         {
-            foreach (string name in WindowNames())
+            foreach (string name in WindowNames(display))
             {
                 if (match(name))
                     return name;
@@ -102,19 +113,10 @@ public class StartTests : IDisposable
     }
 
     /// <summary>The names of the X windows under the root, two levels deep.</summary>
-    private static List<string> WindowNames()
+    private static List<string> WindowNames(IntPtr display)
     {
         var names = new List<string>();
-        IntPtr display = XOpenDisplay(IntPtr.Zero);
-        Assert.NotEqual(IntPtr.Zero, display);
-        try
-        {
-            CollectNames(display, XDefaultRootWindow(display), 2, names);
-        }
-        finally
-        {
-            XCloseDisplay(display);
-        }
+        CollectNames(display, XDefaultRootWindow(display), 2, names);
         return names;
     }
 
