@@ -111,7 +111,7 @@ internal static class NativeMethods
                 row.Append('\t').Append(float.IsNegativeInfinity(band[i]) ? string.Empty : band[i].ToString());
         System.Windows.Forms.Clipboard.SetText(row.AppendLine().ToString());
     }
-    internal static void nsp(IntPtr hemf, string fileName) { throw new NotImplementedException(); }
+    internal static void nsp(IntPtr hemf, string fileName) { SaveEmfToFile(hemf, fileName); }
 
     internal static unsafe short EditAmplify(IntPtr wave, int startSample, int sampleCount, float amplification) { return Module1.EditAmplify((WaveFileDef*)wave, startSample, sampleCount, amplification); }
     internal static unsafe short EditRotate(IntPtr wave, int startSample) { return Module1.EditRotate((WaveFileDef*)wave, startSample); }
@@ -143,14 +143,34 @@ internal static class NativeMethods
     internal static unsafe short EditReverse(IntPtr wave, int startSample, int sampleCount) { return Module1.EditReverse((WaveFileDef*)wave, startSample, sampleCount); }
     internal static unsafe short EditTrim(IntPtr wave, int startSample, int sampleCount) { return Module1.EditTrim((WaveFileDef*)wave, startSample, sampleCount); }
 
-    internal static short ResampleWave(IntPtr wave, string newName, float factor) { throw new NotImplementedException(); }
+    /// <summary>
+    /// Writes the wave resampled to newName: a positive factor multiplies the rate (interpolation),
+    /// a negative one divides it (decimation).
+    /// </summary>
+    internal static unsafe short ResampleWave(IntPtr wave, string newName, float factor)
+    {
+        short rc = Module1.EditCopy((WaveFileDef*)wave, 0, ((WaveFileDef*)wave)->FrameCount, newName);
+        using (AudioFile copy = new AudioFile())
+        {
+            if (rc == 0)
+                rc = copy.Load(newName);
+            int id = 0, newRate = (int)Math.Round(factor < 0 ? copy.SampleRate / -factor : copy.SampleRate * factor);
+            if (rc == 0)
+                rc = ResampleStart(ref id, copy.AudioHandle, newRate);
+            for (float percent = 0; rc == 0 && percent >= 0; System.Threading.Thread.Sleep(20))
+                rc = ResampleStatus(ref id, 0, ref percent);
+            if (rc == 0)
+            {
+                copy.SampleRate = newRate;
+                rc = copy.Save();
+            }
+        }
+        return rc;
+    }
     internal static unsafe short ResampleStart(ref int resamplerId, IntPtr wave, int newRate) { return Module1.ResampleStart(ref resamplerId, (WaveFileDef*)wave, newRate); }
     internal static unsafe short ResampleStatus(ref int resamplerId, short cancel, ref float percent) { return Module1.ResampleStatus(ref resamplerId, cancel, ref percent); }
     internal static unsafe short Add(IntPtr wave, IntPtr other) { return Module1.Add((WaveFileDef*)wave, (WaveFileDef*)other); }
     internal static unsafe short AlignOverlay(IntPtr overlay, IntPtr wave, bool filter, float frequency) { return Module1.AlignOverlay((WaveFileDef*)overlay, (WaveFileDef*)wave, filter, frequency); }
-    internal static short FFTWave(IntPtr wave, string newName) { throw new NotImplementedException(); }
-    internal static short IFFTWave(IntPtr wave, string newName) { throw new NotImplementedException(); }
-    internal static short AutoCorrelateWave(IntPtr wave, string newName) { throw new NotImplementedException(); }
     internal static unsafe short Mix(string mixName, string fileName) { return Module1.Mix(mixName, fileName); }
     internal static unsafe short GenerateNoise(string fileName, ref float levels, int sampleCount, int sampleRate) { fixed (float* first = &levels) return Module1.GenerateNoise(fileName, first, sampleCount, sampleRate); }
     internal static unsafe short FFTFilter(IntPtr wave, string newName, float loFreq, float hiFreq) { return Module1.FFTFilter((WaveFileDef*)wave, newName, loFreq, hiFreq); }

@@ -80,45 +80,19 @@ namespace PrideRia.Domain
 
         public string FFT()
         {
-            // An empty string is returned when the native call fails. No error is reported to the
-            // user in that case.
-            string fullFileName = string.Empty;
-            string newName = PathUtil.NewTempName();
-            short res = NativeMethods.FFTWave(_audioFile.AudioHandle, newName);
-            if (res == 0)
-            {
-                // The result is registered as a new recording, marked changed and returned by its
-                // key rather than by the temp path.
-                clsWave wav = Waves.Instance().NewWave();
-                wav.LoadFile(newName, string.Empty);
-                wav.Changed = true;
-                wav.NewRecording = true;
-                fullFileName = wav.Key;
-            }
-            return fullFileName;
+            return PrideRia.Domain.DSP.WaveTransforms.FFT(_audioFile);
         }
 
         public string IFFT()
         {
-            string fullFileName = string.Empty;
-            string newName = PathUtil.NewTempName();
-            short res = NativeMethods.IFFTWave(_audioFile.AudioHandle, newName);
-            if (res == 0)
-            {
-                clsWave wav = Waves.Instance().NewWave();
-                wav.LoadFile(newName, string.Empty);
-                wav.Changed = true;
-                wav.NewRecording = true;
-                fullFileName = wav.Key;
-            }
-            return fullFileName;
+            return PrideRia.Domain.DSP.WaveTransforms.IFFT(_audioFile);
         }
 
         public string AutoCorrelate()
         {
             string fullFileName = string.Empty;
             string newName = PathUtil.NewTempName();
-            short res = NativeMethods.AutoCorrelateWave(_audioFile.AudioHandle, newName);
+            short res = (short)PrideRia.Domain.DSP.WaveTransforms.AutoCorrelate(_audioFile, newName);
             if (res == 0)
             {
                 clsWave wav = Waves.Instance().NewWave();
