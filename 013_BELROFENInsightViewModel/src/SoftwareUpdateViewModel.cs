@@ -127,6 +127,12 @@ namespace BELROFEN.Insight.ViewModel
                 ApplicationLoadedCommandActionV2();
             });
 
+            // The window's close button stores the version and the reminder as the close command does.
+            Messenger.Default.Register<object>(this, PublicTokens.BKWindow_CloseButtonClick, e =>
+            {
+                CloseButtonCommandAction();
+            });
+
             _logger = logger ?? throw new NullReferenceException(nameof(ILogger));
             _newsFeedService = newsFeedService ?? throw new NullReferenceException(nameof(INewsFeedService));
             _argumentService = argumentService ?? throw new NullReferenceException(nameof(IArgumentService));
