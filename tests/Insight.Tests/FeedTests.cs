@@ -138,7 +138,7 @@ namespace Insight.Tests
 
 namespace Insight.Tests
 {
-    public class NewsDateTests
+    public class FeedRuleTests
     {
         [Fact]
         public void NewsIsDueOnlyBetweenItsStartAndEndDates()
@@ -148,6 +148,14 @@ namespace Insight.Tests
             Assert.True(BELROFEN.Insight.Core.Extensions.StringExtensions.IsBetween(now, now, now.AddDays(1)));
             Assert.False(BELROFEN.Insight.Core.Extensions.StringExtensions.IsBetween(now, now.AddDays(1), now.AddDays(2)));
             Assert.False(BELROFEN.Insight.Core.Extensions.StringExtensions.IsBetween(now, now.AddDays(-2), now.AddDays(-1)));
+        }
+
+        [Fact]
+        public void UpdateIsFoundOnlyWhenTheWebVersionIsNewerThanTheInstalledOne()
+        {
+            Assert.False(BELROFEN.Insight.Core.Extensions.StringExtensions.IsInstalledVersionGreaterThan("24.1", "24.1.0.5"));
+            Assert.True(BELROFEN.Insight.Core.Extensions.StringExtensions.IsInstalledVersionGreaterThan("24.1.0.5", "24.1.0.5"));
+            Assert.True(BELROFEN.Insight.Core.Extensions.StringExtensions.IsInstalledVersionGreaterThan("25.0", "24.1.0.5"));
         }
     }
 }
