@@ -28,19 +28,24 @@ namespace IxvoRix
             double[] h = Iso3382.BandData(af, channel, band);
             int start = Iso3382.CalcIRStartISO(channel, af);
             for (int slot = first; slot < values.Length && slot < 20; slot++)
+                values[slot] = (float)Transfer(h, start, Frequency(band, slot), af.SampleRate);
+        }
+
+        /// <summary>
+        /// Schroeder's modulation transfer at f Hz of the response h from sample start on.
+        /// </summary>
+        internal static double Transfer(double[] h, int start, double f, int sampleRate)
+        {
+            double re = 0.0, im = 0.0, energy = 0.0;
+            for (int n = start; n < h.Length; n++)
             {
-                double f = Frequency(band, slot);
-                double re = 0.0, im = 0.0, energy = 0.0;
-                for (int n = start; n < h.Length; n++)
-                {
-                    double e = h[n] * h[n];
-                    double phase = 2.0 * Math.PI * f * (n - start) / af.SampleRate;
-                    re += e * Math.Cos(phase);
-                    im += e * Math.Sin(phase);
-                    energy += e;
-                }
-                values[slot] = (float)(Math.Sqrt(re * re + im * im) / energy);
+                double e = h[n] * h[n];
+                double phase = 2.0 * Math.PI * f * (n - start) / sampleRate;
+                re += e * Math.Cos(phase);
+                im += e * Math.Sin(phase);
+                energy += e;
             }
+            return Math.Sqrt(re * re + im * im) / energy;
         }
 
         private static double Frequency(FilterId band, int slot)

@@ -160,7 +160,7 @@ namespace IxvoRix
 		FI_BAND_MAX2 = Octave16k,
 		ThirdOctave = Terts12,
 		FirstThirdOctave = Terts12,
-		Filter12_5Hz = Terts12,
+		Filter12_5Hz = MinTerts,
 		ThirdOctavRef = MinTerts,
 		FILTER_SYSTEM_BASE = Terts12,
 		FILTER_ZERO_PHASE = Terts12,
