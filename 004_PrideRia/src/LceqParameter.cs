@@ -59,7 +59,7 @@ sealed class LceqParameter : PrideRia.Domain.Parameters.Parameter
 
 			FilterId maxBand = FilterSupport.GetMaxBand(_af.SampleRate, BandWidthType.ThirdOctave);
 
-			// Relies on FilterId values being consecutive from 12.5 Hz up to maxBand.
+			// Relies on FilterId values being consecutive from 25 Hz (the weighting table's first band) up to maxBand.
 			for (FilterId filter = FilterId.Filter12_5Hz; filter <= maxBand; ++filter)
 			{
 				// are we killed

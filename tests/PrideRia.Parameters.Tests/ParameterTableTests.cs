@@ -159,6 +159,86 @@ namespace PrideRia.Parameters.Tests
         }
 
         /// <summary>
+        /// The electroacoustic rows of test-tone recordings (1 s, 16 bit). A 1 kHz sine of
+        /// amplitude A: crest factor 20 lg √2 = 3.01 dB, no harmonics. With 2nd and 3rd harmonics
+        /// of A/100 and A/200: THD = 10 lg(0.01² + 0.005²) = -39.03 dB, THD+N the same over the
+        /// 16-bit noise, SFDR = 40 dB (the 2nd harmonic). 60 Hz and 7 kHz at 4:1 (SMPTE) with
+        /// sidebands at 7 kHz ± 60 Hz of 1/100 of the 7 kHz tone: IMD = 10 lg(2 · 0.01²) = -37.0 dB.
+        /// </summary>
+        [Fact]
+        public void TheElectroacousticRowsOfTestTonesHoldTheirRatios()
+        {
+            string pure = WriteTone("sine.wav", t => 0.5 * Math.Sin(2 * Math.PI * 1000 * t));
+            string harmonics = WriteTone("thd.wav", t => 0.5 * (Math.Sin(2 * Math.PI * 1000 * t) + 0.01 * Math.Sin(2 * Math.PI * 2000 * t) + 0.005 * Math.Sin(2 * Math.PI * 3000 * t)));
+            string twoTones = WriteTone("imd.wav", t => 0.4 * Math.Sin(2 * Math.PI * 60 * t) + 0.1 * Math.Sin(2 * Math.PI * 7000 * t)
+                + 0.001 * Math.Sin(2 * Math.PI * 6940 * t) + 0.001 * Math.Sin(2 * Math.PI * 7060 * t));
+            int dialogs = RunClosingDialogs(() =>
+            {
+                Func<string, ParamType, double> row = (file, type) =>
+                {
+                    Parameter parameter = ParameterFactory.Instance().Create(type, Waves.Instance().LoadWave(file).AudioFile);
+                    parameter.CalculateAsync(FilterId.NOV, CancellationToken.None, null).Wait();
+                    return parameter.IsValueValid(0, FilterId.NOV) ? parameter.GetValue(0, FilterId.NOV) : double.NaN;
+                };
+                Assert.InRange(row(pure, ParamType.PAR_CF), 2.99, 3.03);
+                Assert.InRange(row(pure, ParamType.PAR_THD), -200, -90);
+                Assert.InRange(row(harmonics, ParamType.PAR_THD), -39.13, -38.93);
+                Assert.InRange(row(harmonics, ParamType.PAR_THDN), -39.13, -38.93);
+                Assert.InRange(row(harmonics, ParamType.PAR_SFDR), 39.9, 40.1);
+                Assert.InRange(row(twoTones, ParamType.PAR_IMD), -37.1, -36.9);
+            });
+            Assert.Equal(0, dialogs);
+        }
+
+        /// <summary>
+        /// The STIPA row measured from the response (PAR_STIPA_MN) takes each octave's modulation
+        /// transfer at its two STIPA frequencies: for the 1 s decay m(F) = 1 / sqrt(1 + (2 pi F /
+        /// 13.8)^2), e.g. m(0.63 Hz) = 0.96 and m(12.5 Hz) = 0.17. By hand, the band indices
+        /// (125 Hz..8 kHz) 0.530, 0.639, 0.753, 0.482, 0.586, 0.693, 0.435 weighted as the
+        /// parameter weighs them give STIPA = 0.593 (the band filters and the noise take off a
+        /// little). The file holds no speech levels (not set).
+        /// </summary>
+        [Fact]
+        public void TheStipaOfAResponseWithA1SecondDecayComesFromItsModulationTransfer()
+        {
+            string file = WriteDecay("stipa.wav", 1.5);
+            int dialogs = RunClosingDialogs(() =>
+            {
+                AudioFile af = Waves.Instance().LoadWave(file).AudioFile;
+                for (FilterId band = FilterId.Octave125; band <= FilterId.Octave8k; band++)
+                {
+                    af.set_SpeechSignal(0, band, -10000f);
+                    af.set_SpeechNoise(0, band, -10000f);
+                }
+                Parameter parameter = ParameterFactory.Instance().Create(ParamType.PAR_STIPA_MN, af);
+                parameter.CalculateAsync(FilterId.NOV, CancellationToken.None, null).Wait();
+                Assert.True(parameter.IsValueValid(0, FilterId.NOV));
+                Assert.InRange(parameter.GetValue(0, FilterId.NOV), 0.56, 0.62);
+            });
+            Assert.Equal(0, dialogs);
+        }
+
+        /// <summary>
+        /// LCeq sums the C-weighted third-octave levels from 25 Hz, where the weighting table
+        /// starts: for a 1 kHz tone (0 dB C-weighting) it is the tone's level.
+        /// </summary>
+        [Fact]
+        public void TheCWeightedLevelOfA1kHzToneIsItsLevel()
+        {
+            string file = WriteTone("lceq.wav", t => 0.5 * Math.Sin(2 * Math.PI * 1000 * t));
+            int dialogs = RunClosingDialogs(() =>
+            {
+                AudioFile af = Waves.Instance().LoadWave(file).AudioFile;
+                af.CalType = AudioFile.CalibrationType.CT_REF;
+                Parameter parameter = ParameterFactory.Instance().Create(ParamType.PAR_LCEQ, af);
+                parameter.CalculateAsync(FilterId.NOV, CancellationToken.None, null).Wait();
+                Assert.True(parameter.IsValueValid(0, FilterId.NOV));
+                Assert.InRange(parameter.GetValue(0, FilterId.NOV), Iso3382.CalcSPL(af, 0, FilterId.NOV) - 0.2, Iso3382.CalcSPL(af, 0, FilterId.NOV) + 0.2);
+            });
+            Assert.Equal(0, dialogs);
+        }
+
+        /// <summary>
         /// Runs a calculation as the program does, on a worker, with the program's settings pushed
         /// to the core first; the modal dialogs it opens are closed and counted.
         /// </summary>
@@ -224,6 +304,14 @@ namespace PrideRia.Parameters.Tests
             foreach (Form form in Application.OpenForms)
                 forms.Add(form);
             return forms;
+        }
+
+        /// <summary>16-bit mono PCM: one second of signal(t), full scale 1.</summary>
+        private string WriteTone(string name, Func<double, double> signal)
+        {
+            string path = Path.Combine(dir, name);
+            TestWave.WritePcm16(path, Rate, 1, Rate, (frame, channel) => (short)Math.Round(32767 * signal(frame / (double)Rate)));
+            return path;
         }
 
         /// <summary>16-bit mono PCM: 50 ms of silence, then Gaussian noise whose energy falls 60 dB per second.</summary>
