@@ -581,16 +581,57 @@ internal sealed partial class AudioParamsForm : Form
         this.ApplyFloatField(this.LevelOffsetBox1, wave, (target, value) => target.AudioFile.set_WndPos(1, value), -0.2f);
     }
 
-    /// <summary>Writes the calibration tab's values into the wave. Comes with the parameters job.</summary>
+    /// <summary>
+    /// Writes each channel's speech levels (signal and noise boxes per band) and its delta check
+    /// into the wave. A blank box stores the unset marker -1000, so cleared levels are removed; the
+    /// second channel is written only while its group is enabled.
+    /// </summary>
     private void ApplyCalibrationValues(clsWave wave)
     {
-        throw new NotImplementedException();
+        for (short ch = 0; ch < 2 && (ch == 0 || this.CalibrationGroup.Enabled); ch++)
+        {
+            wave.AudioFile.set_SpeechDelta(ch, this.channelCheckBoxes[ch].Checked);
+            foreach (KeyValuePair<FilterId, TextBox> box in this.filterBoxesPrimary[ch])
+            {
+                wave.AudioFile.set_SpeechSignal(ch, box.Key, this.ParseFloatOrDefault(box.Value.Text, 0f));
+            }
+            foreach (KeyValuePair<FilterId, TextBox> box in this.deltaTextBoxes[ch])
+            {
+                wave.AudioFile.set_SpeechNoise(ch, box.Key, this.ParseFloatOrDefault(box.Value.Text, 0f));
+            }
+        }
     }
 
-    /// <summary>Fills the measurement tab's fields from the selection. Comes with the parameters job.</summary>
+    /// <summary>
+    /// Fills the speech level boxes and delta checks from the selection: a box shows the level
+    /// all selected files share, or stays empty. The second channel's group is enabled only when
+    /// every file has two channels.
+    /// </summary>
     private void PopulateMeasurementFields()
     {
-        throw new NotImplementedException();
+        try
+        {
+            this.CalibrationGroup.Enabled = this.AllValuesEqual<short>(p => p.AfInfo.Channels) && this.SelectedParams[0].AfInfo.Channels > 1;
+            for (short ch = 0; ch < 2; ch++)
+            {
+                short channel = ch;
+                this.channelCheckBoxes[ch].Checked = this.AllValuesEqual<bool>(p => p.AfInfo.get_SpeechDelta(channel)) && this.SelectedParams[0].AfInfo.get_SpeechDelta(channel);
+                foreach (KeyValuePair<FilterId, TextBox> box in this.filterBoxesPrimary[ch])
+                {
+                    FilterId band = box.Key;
+                    box.Value.Text = this.AllValuesEqual<float>(p => p.AfInfo.get_SpeechSignal(channel, band)) ? this.FormatLevel(this.SelectedParams[0].AfInfo.get_SpeechSignal(channel, band)) : string.Empty;
+                }
+                foreach (KeyValuePair<FilterId, TextBox> box in this.deltaTextBoxes[ch])
+                {
+                    FilterId band = box.Key;
+                    box.Value.Text = this.AllValuesEqual<float>(p => p.AfInfo.get_SpeechNoise(channel, band)) ? this.FormatLevel(this.SelectedParams[0].AfInfo.get_SpeechNoise(channel, band)) : string.Empty;
+                }
+            }
+        }
+        catch (Exception ex)
+        {
+            ExceptionHandler.HandleException(ex);
+        }
     }
 
     private void ApplyIntegerField(TextBox textBox, clsWave wave, Action<clsWave, int> setter)
