@@ -192,8 +192,8 @@ internal static class NativeMethods
     }
 
     /// <summary>
-    /// Writes the test sequence, count periods of the MLS of 2^18 frames at the rate, to
-    /// sequence.wav in the data folder.
+    /// Writes the test sequence, count periods of the MLS of order 18 (2^18-1 frames each, as
+    /// GenerateMLS repeats it) at the rate, to sequence.wav in the data folder.
     /// </summary>
     internal static short GenerateTestSequence(short count, int sampleRate)
     {
@@ -202,7 +202,7 @@ internal static class NativeMethods
         {
             short ret = (short)PrideRia.Domain.Stimulus.clsStimulus.Generate(AudioFile.StimulusType.WHITE, false, mls);
             for (int i = 0; i < seq.FrameCount; i++)
-                seq.SetValue(0, i, mls.GetValue(0, i % mls.FrameCount));
+                seq.SetValue(0, i, mls.GetValue(0, i % (mls.FrameCount - 1)));
             return ret == 0 ? seq.Save(CoreSettings.DataDir + "sequence.wav") : ret;
         }
     }

@@ -70,6 +70,60 @@ namespace PrideRia.Generate.Tests
         }
 
         /// <summary>
+        /// With no wave open the editor hands the form a new file with only the rate set; the
+        /// stimulus page's first entry (White) is an MLS: the pasted file has one channel of
+        /// 2^14 samples (the shortest order at 48 kHz), all at +1 or -1, repeating after 2^14-1.
+        /// </summary>
+        [Fact]
+        public void WithNoWaveOpenTheFirstStimulusIsAnMlsPastedAsANewFile()
+        {
+            var file = new AudioFile();
+            file.SampleRate = Rate;
+            using (var form = new SignalGeneratorForm(file))
+            {
+                form.Show();
+                Application.DoEvents();
+                Field<TabControl>(form, "tabControl").SelectedIndex = 1;
+                Field<ComboBox>(form, "stimulusComboBox").SelectedIndex = 0;
+                Field<ComboBox>(form, "orderComboBox").SelectedIndex = 0;
+                form.okButton.PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+
+            string clip = Path.Combine(dir, "clip.wav");
+            Assert.Equal(0, Waves.Instance().LoadWave(WriteSilence("base.wav", 1)).Editor.Clip2File(clip));
+            using (var pasted = new AudioFile())
+            {
+                Assert.Equal(0, pasted.Load(clip));
+                Assert.Equal(1, pasted.Channels);
+                Assert.Equal(1 << 14, pasted.SampleCount);
+                double[] data = pasted.get_Data(0);
+                Assert.All(data, v => Assert.InRange(Math.Abs(v), 0.999, 1.0));
+                for (int i = 0; i + (1 << 14) - 1 < data.Length; i++)
+                    Assert.Equal(data[i], data[i + (1 << 14) - 1]);
+            }
+        }
+
+        /// <summary>
+        /// The test sequence item writes its periods of the order-18 MLS back to back, so the
+        /// file repeats after 2^18-1 samples everywhere.
+        /// </summary>
+        [Fact]
+        public void TheTestSequenceRepeatsTheMlsWithoutABreak()
+        {
+            CoreSettings.SetDataDir(dir + Path.DirectorySeparatorChar);
+            Assert.Equal(0, NativeMethods.GenerateTestSequence(2, Rate));
+            using (var sequence = new AudioFile())
+            {
+                Assert.Equal(0, sequence.Load(Path.Combine(dir, "sequence.wav")));
+                double[] data = sequence.get_Data(0);
+                int period = (1 << 18) - 1;
+                for (int i = 0; i + period < data.Length; i++)
+                    Assert.Equal(data[i], data[i + period]);
+            }
+        }
+
+        /// <summary>
         /// The form's own checks: a length under its minimum (one sample once the wave holds
         /// samples), in samples or in seconds (less than one sample at the rate), and a frequency
         /// that is not above 0 Hz are refused, and the controller keeps its values.
