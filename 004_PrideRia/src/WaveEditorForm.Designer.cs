@@ -2452,6 +2452,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ToggleGridItem.Name = ResourceStrings.GetString(-782271190);
 		this.ToggleGridItem.Size = new System.Drawing.Size(0xcc, 0x16);
 		this.ToggleGridItem.Text = ResourceStrings.GetString(-782271162);
+		this.ToggleGridItem.Click += this.InvertWave;
 		this.ToggleLoopMenuItem.Name = ResourceStrings.GetString(-782271152);
 		this.ToggleLoopMenuItem.Size = new System.Drawing.Size(0xcc, 0x16);
 		this.ToggleLoopMenuItem.Text = ResourceStrings.GetString(-782271124);
