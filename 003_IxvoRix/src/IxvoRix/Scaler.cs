@@ -211,8 +211,97 @@ namespace IxvoRix
 			GC.SuppressFinalize(this);
 			GC.KeepAlive(this);
 		}
-		private void ScaleThreadIso() { throw new NotImplementedException(); }
-		private void ScaleThreadOld() { throw new NotImplementedException(); }
-		private void ScaleThreadExp() { throw new NotImplementedException(); }
+		/// <summary>Air absorption of ISO 9613-1 for both the model and the full scale.</summary>
+		private void ScaleThreadIso() => ScaleThread(IsoAbsorption, false);
+
+		/// <summary>
+		/// The older estimate of air absorption, m = 5.5e-4 (50 / h) (f / 1000)^1.7 per metre,
+		/// which knows the humidity only.
+		/// </summary>
+		private void ScaleThreadOld() => ScaleThread((f, t, h, p) => 5.5e-4 * (50.0 / Math.Max(h, 1.0)) * Math.Pow(f / 1000.0, 1.7), false);
+
+		/// <summary>
+		/// ISO 9613-1 as ScaleThreadIso, taken through each band's reverberation time: the band
+		/// gets the decay of the full-scale room, made at most free of decay.
+		/// </summary>
+		private void ScaleThreadExp() => ScaleThread(IsoAbsorption, true);
+
+		/// <summary>
+		/// Reads the file, and with Absorption set gives each full-scale band (octaves or third
+		/// octaves at the sample rate divided by ScaleFactor) an exponential gain that trades the
+		/// model's air absorption at ScaleFactor times the band's frequency for the full scale's at
+		/// the band's frequency, held from the band's IR length on and at most MAX_SCALE; then
+		/// writes the file back with its sample rate divided by ScaleFactor. The model's air is the file's unless ModelOverride is set. Progress runs
+		/// from 0 and turns negative once the result is set.
+		/// </summary>
+		private unsafe void ScaleThread(Func<double, double, double, double, double> absorption, bool throughReverb)
+		{
+			short result = 0;
+			using (AudioFile af = new AudioFile())
+			{
+				result = af.Load(new string(_scaleFile));
+				float modelTemp = _modelOverride ? _modelTemperature : af.Temperature;
+				float modelHumidity = _modelOverride ? _modelHumidity : af.Humidity;
+				float modelPressure = _modelOverride ? _modelPressure : af.Pressure;
+				FilterId first = _octaves ? FilterId.Octave16 : FilterId.Terts12;
+				FilterId last = _octaves ? FilterId.Octave16k : FilterId.Terts16k;
+				int rate = af.SampleRate;
+				int scaledRate = Module1.RoundToInt(rate / (double)_scaleFactor);
+				for (short channel = 0; result == 0 && _absorption && channel < af.Channels && !_scaleAbort; channel++)
+				{
+					double[] sum = new double[af.SampleCount];
+					for (FilterId band = first; band <= last && !_scaleAbort; band++)
+					{
+						_scaleProgress = 100f * (channel * (last - first + 1) + (band - first)) / (af.Channels * (last - first + 1));
+						double fc = Module1.cbp(band, (uint)scaledRate);
+						if (fc <= 0.0)
+							continue;
+						// Amplitude growth per model second: half the difference of the energy losses.
+						double modelLoss = absorption(fc * _scaleFactor, modelTemp, modelHumidity, modelPressure) * SoundSpeed(modelTemp);
+						double fullLoss = absorption(fc, _actualTemperature, _actualHumidity, _actualPressure) * SoundSpeed(_actualTemperature) * _scaleFactor;
+						double growth = 0.5 * (modelLoss - fullLoss);
+						if (throughReverb)
+						{
+							// 1/T' = 1/T - (model - full loss) / 13.8 in model seconds, 1/T' no less than 0.
+							double decay = 13.8 / Math.Max(1e-6, CalcRev(_scaleFactor, channel, band, af) / _scaleFactor);
+							growth = 0.5 * Math.Min(modelLoss - fullLoss, decay);
+						}
+						int length = Math.Min(af.SampleCount, CalcIrLength(_scaleFactor, channel, band, af));
+						// The band's filter at the scaled rate is the model's band on the same samples.
+						af.SampleRate = scaledRate;
+						double[] x = Iso3382.BandData(af, channel, band);
+						af.SampleRate = rate;
+						for (int n = 0; n < x.Length; n++)
+							sum[n] += x[n] * Math.Min(MAX_SCALE, Math.Exp(growth * Math.Min(n, Math.Max(length, 0)) / rate));
+					}
+					af.set_Data(channel, sum);
+				}
+				if (result == 0 && !_scaleAbort)
+				{
+					af.SampleRate = scaledRate;
+					result = af.Save(af.FileName);
+				}
+			}
+			_scaleResult = result;
+			// A negative progress tells the caller that the worker has finished.
+			_scaleProgress = -1f;
+		}
+
+		private static double SoundSpeed(double celsius) => 331.3 * Math.Sqrt(1.0 + celsius / 273.15);
+
+		/// <summary>
+		/// Energy attenuation per metre (the dB/m of ISO 9613-1 over 10 lg e) at f Hz, in air of t
+		/// degrees Celsius, h percent relative humidity and p hPa.
+		/// </summary>
+		private static double IsoAbsorption(double f, double t, double h, double p)
+		{
+			double pr = p / 1013.25, tr = (t + 273.15) / 293.15, kelvin = t + 273.15;
+			double molar = h * Math.Pow(10.0, -6.8346 * Math.Pow(273.16 / kelvin, 1.261) + 4.6151) / pr;
+			double frO = pr * (24.0 + 4.04e4 * molar * (0.02 + molar) / (0.391 + molar));
+			double frN = pr / Math.Sqrt(tr) * (9.0 + 280.0 * molar * Math.Exp(-4.170 * (Math.Pow(tr, -1.0 / 3.0) - 1.0)));
+			double alpha = 8.686 * f * f * (1.84e-11 / pr * Math.Sqrt(tr) + Math.Pow(tr, -2.5)
+				* (0.01275 * Math.Exp(-2239.1 / kelvin) / (frO + f * f / frO) + 0.1068 * Math.Exp(-3352.0 / kelvin) / (frN + f * f / frN)));
+			return alpha / 4.343;
+		}
 	}
 }
