@@ -8,14 +8,14 @@ namespace PrideRia.Domain.Parameters
     public static class Weights
     {
         /// <summary>
-        /// Any wFilter other than A, C or Z throws.
+        /// Any wFilter other than AWeighting, CWeighting or Z throws.
         /// </summary>
         public static float Weighting(IxvoRix.FilterId wFilter, IxvoRix.FilterId filter)
         {
             switch (wFilter)
             {
-                case IxvoRix.FilterId.A: return AWeighting(filter);
-                case IxvoRix.FilterId.C: return CWeighting(filter);
+                case IxvoRix.FilterId.AWeighting: return AWeighting(filter);
+                case IxvoRix.FilterId.CWeighting: return CWeighting(filter);
                 case IxvoRix.FilterId.Z: return ZWeighting(filter);
             }
 
