@@ -1,9 +1,8 @@
-using System;
 using PrideRia.Services;
 
 /// <summary>
 /// Carries a device error from the measurement controller to the UI thread, where ReportError
-/// shows it. Its behaviour comes with the measure job.
+/// shows it.
 /// </summary>
 internal sealed class ErrorDisplay
 {
@@ -11,6 +10,6 @@ internal sealed class ErrorDisplay
 
     internal void ReportError()
     {
-        throw new NotImplementedException();
+        ErrorHandler.HandleError(Info.error);
     }
 }

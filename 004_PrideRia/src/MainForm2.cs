@@ -1129,7 +1129,7 @@ internal sealed partial class MainForm2 : Form
     /// </summary>
     /// <param name="ms">New State</param>
 
-    private void UpdateStatus(MeasurementState ms)
+    internal void UpdateStatus(MeasurementState ms)
     {
         string avg = null;
 

@@ -1,9 +1,8 @@
-using System;
 using PrideRia.App.Measurement;
 
 /// <summary>
 /// Carries a measurement state change to the measurement window on the UI thread, where
-/// ApplySource applies it. Its behaviour comes with the measure job.
+/// ApplySource applies it.
 /// </summary>
 internal sealed class SettingApplier
 {
@@ -12,6 +11,6 @@ internal sealed class SettingApplier
 
     internal void ApplySource()
     {
-        throw new NotImplementedException();
+        Owner.UpdateStatus(Source.state);
     }
 }

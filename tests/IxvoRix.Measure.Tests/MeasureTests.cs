@@ -68,6 +68,7 @@ namespace IxvoRix.Measure.Tests
         [Theory]
         [InlineData(AudioFile.StimulusType.STIM_INT_ESWEEP)]
         [InlineData(AudioFile.StimulusType.STIM_INT_MLS)]
+        [InlineData(AudioFile.StimulusType.STIM_INT_WIDENING_H)]
         public void ADirectPathGivesADeltaAndADelayedPathMovesItByTheDelay(AudioFile.StimulusType type)
         {
             using (var stimulus = Stimulus(type))

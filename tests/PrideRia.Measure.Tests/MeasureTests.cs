@@ -45,6 +45,9 @@ namespace PrideRia.Measure.Tests
                 ds.OutputName = output;
                 ds.InputChannels = 2;
                 ds.OutputChannels = 2;
+                // The loopback's own format, as the device setup dialog chooses it.
+                ds.InputFormat = AudioFile.FormatType.IEEEF32;
+                ds.OutputFormat = AudioFile.FormatType.IEEEF32;
                 ds.Save();
             }
             Settings.Instance().DeviceSetup = "Loopback";
@@ -57,7 +60,8 @@ namespace PrideRia.Measure.Tests
             SelectLoopback("Loopback Input", "Loopback Output");
             var setup = new MeasurementSetup();
             setup.DeviceSetup = "Loopback";
-            setup.Stimulus = AudioFile.StimulusType.STIM_INT_ESWEEP;
+            // A sweep of the measurement window's stimulus list.
+            setup.Stimulus = AudioFile.StimulusType.Pwr_Stim_48;
             setup.Receiver = AudioFile.ReceiverType.Mono;
             setup.Length = 14;
             // The measurement window's channel grid makes the microphone of each input channel.
@@ -94,6 +98,42 @@ namespace PrideRia.Measure.Tests
             Assert.Equal(Error.E_DEVICE_SETUP_INPUT_NOK, SoundSystem.CreateSoundSystem("Loopback"));
             Assert.IsType<PrideRia.Domain.Audio.None.NoRecorder>(SoundSystem.gSys.Recorder);
             Assert.Equal(SoundSystem.DDS_DEFAULT, Settings.Instance().DeviceSetup);
+        }
+
+        [Fact]
+        public void TheRtaShowsTheLevelOfATonePlayedIntoTheLoopback()
+        {
+            CoreLoopback.DelayFrames = 0;
+            SelectLoopback("Loopback Input", "Loopback Output");
+            Assert.Equal(Error.E_OK, SoundSystem.CreateSoundSystem("Loopback"));
+            string file = Path.GetTempFileName();
+            // 1 kHz at half full scale, played as the wave window plays it without auto-scale.
+            TestWave.WritePcm16(file, 48000, 1, 5 * 48000, (i, c) => (short)(16384 * Math.Sin(2 * Math.PI * 1000 * i / 48000.0)));
+            var analyzer = new SpectrumAnalyzer(new MeasurementSetup());
+            var frame = new System.Threading.AutoResetEvent(false);
+            analyzer.AddFrameReady((s, e) => frame.Set());
+            using (var af = new AudioFile())
+            using (var player = new SoundPlayer { Normalized = false })
+            using (var graph = new PrideRia.Services.UI.AEGraph())
+            {
+                Assert.Equal(0, af.Load(file));
+                analyzer.Start();
+                Assert.Equal(0, player.PlayWave(af.AudioHandle, FilterId.AllPass, 0, (uint)af.SampleCount));
+                System.Threading.Thread.Sleep(1000);
+                Assert.True(frame.WaitOne(2000));
+                analyzer.UpdateDisplay(graph, null);
+                player.StopWave();
+                analyzer.Stop();
+                // The narrow-band trace of the window's graph: its peak is the tone, at its RMS level in dB re full scale.
+                var trace = graph.GetTrace(0);
+                int peak = 0;
+                for (int i = 1; i < trace.Count; i++)
+                    if (trace[i].y > trace[peak].y)
+                        peak = i;
+                Assert.InRange(trace[peak].x, 1000 - 48000.0 / analyzer.GetFftSize(), 1000 + 48000.0 / analyzer.GetFftSize());
+                Assert.InRange(trace[peak].y, 20 * Math.Log10(0.5 / Math.Sqrt(2)) - 1.5, 20 * Math.Log10(0.5 / Math.Sqrt(2)) + 0.1);
+            }
+            File.Delete(file);
         }
     }
 }

@@ -37,7 +37,8 @@ namespace IxvoRix
             else if (!po.SkipDeconvolution && !mls)
             {
                 reference = new Sequence(FormatType.FORMAT_F64, 1, N, rate);
-                if (Module1.IsSweepStimulus(stimulus) || stimulus == AudioFile.StimulusType.STIM_INT_LSWEEP || stimulus == AudioFile.StimulusType.STIM_EXT_LSWEEP)
+                if (Module1.IsSweepStimulus(stimulus) || stimulus == AudioFile.StimulusType.STIM_INT_LSWEEP || stimulus == AudioFile.StimulusType.STIM_EXT_LSWEEP
+                    || (stimulus >= AudioFile.StimulusType.STIM_INT_WIDENING_L && stimulus <= AudioFile.StimulusType.STIM_EXT_WIDENING_H))
                     status = Sweep.GenerateSweep(stimulus, reference);
                 else if (stimulus == AudioFile.StimulusType.STIM_INT_PMLS || stimulus == AudioFile.StimulusType.STIM_EXT_PMLS)
                     status = Mls.GeneratePinkMLS(reference, false);
