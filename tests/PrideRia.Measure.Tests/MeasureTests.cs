@@ -135,5 +135,27 @@ namespace PrideRia.Measure.Tests
             }
             File.Delete(file);
         }
+
+        [Fact]
+        public void ALevelCalibrationOfAWaveMakesItsCalibratorToneReadTheCalibratorLevel()
+        {
+            string file = Path.GetTempFileName();
+            // A calibrator's 1 kHz tone, recorded at half full scale.
+            TestWave.WritePcm16(file, 48000, 1, 48000, (i, c) => (short)(16384 * Math.Sin(2 * Math.PI * 1000 * i / 48000.0)));
+            PrideRia.Domain.clsWave wave = PrideRia.Domain.Waves.Instance().NewWave();
+            wave.LoadFile(file);
+            using (var form = new CalibrationForm(wave))
+            {
+                form.Show();
+                form.ReferenceBox.Value = 94;
+                form.OkButton.PerformClick();
+            }
+            double sum = 0.0;
+            foreach (double v in wave.AudioFile.get_Data(0))
+                sum += v * v;
+            // 94 dB SPL is 1.0 Pa (re 20 uPa): the calibrated scale turns the tone's RMS into it.
+            Assert.InRange(Math.Sqrt(sum / wave.AudioFile.SampleCount) * wave.AudioFile.get_Scale(0), 0.99 * 1.0024, 1.01 * 1.0024);
+            File.Delete(file);
+        }
     }
 }
