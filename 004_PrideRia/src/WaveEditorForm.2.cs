@@ -43,8 +43,13 @@ internal sealed partial class WaveEditorForm : Form
             {
                 panel.Capture = true;
                 y = Math.Max(0, Math.Min(panel.ClientSize.Height, waveView.Pixel2Pixel(num, x)));
-                Cursor.Position = panel.PointToScreen(new Point(x, y));
-                ignoreNextMove = true;
+                // Moved only when it is not already there: Mono answers each move with two
+                // MouseMove events, and moving again on the second never ends.
+                if (new Point(x, y) != b.Location)
+                {
+                    Cursor.Position = panel.PointToScreen(new Point(x, y));
+                    ignoreNextMove = true;
+                }
             }
             else
             {
