@@ -205,11 +205,6 @@ namespace PrideRia.Parameters.Tests
             int dialogs = RunClosingDialogs(() =>
             {
                 AudioFile af = Waves.Instance().LoadWave(file).AudioFile;
-                for (FilterId band = FilterId.Octave125; band <= FilterId.Octave8k; band++)
-                {
-                    af.set_SpeechSignal(0, band, -10000f);
-                    af.set_SpeechNoise(0, band, -10000f);
-                }
                 Parameter parameter = ParameterFactory.Instance().Create(ParamType.PAR_STIPA_MN, af);
                 parameter.CalculateAsync(FilterId.NOV, CancellationToken.None, null).Wait();
                 Assert.True(parameter.IsValueValid(0, FilterId.NOV));

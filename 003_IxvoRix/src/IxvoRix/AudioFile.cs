@@ -1061,8 +1061,8 @@ namespace IxvoRix
         
         #endregion Properties
         /// <summary>
-        /// Create an empty audio file: a header of one channel with no samples, its other fields zero
-        /// (no sample format: Save writes the default format, setting 21).
+        /// Create an empty audio file: a header of one channel with no samples and no speech levels,
+        /// its other fields zero (no sample format: Save writes the default format, setting 21).
         /// </summary>
         public unsafe AudioFile()
         {
@@ -1070,6 +1070,13 @@ namespace IxvoRix
             for (int i = 0; i < sizeof(WaveFileDef); i++)
                 ((byte*)_wave)[i] = 0;
             Channels = 1;
+            // The speech levels start as not set (-1000 or below), as their readers take them.
+            for (short ch = 0; ch < 2; ch++)
+                for (FilterId band = FilterId.Octave125; band <= FilterId.Octave8k; band++)
+                {
+                    set_SpeechSignal(ch, band, -1000f);
+                    set_SpeechNoise(ch, band, -1000f);
+                }
         }
 
         /// <summary>
