@@ -27,10 +27,7 @@ namespace PrideRia.Analysis.Tests
         public AnalysisViewTests()
         {
             Directory.CreateDirectory(dir);
-            string store = PathUtil.GetUserDataPath() + Resources2.StringResource325();
-            if (!File.Exists(store))
-                File.WriteAllText(store, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
-            new ProtectionGuard();
+            SettingsStore.Ensure();
         }
 
         public void Dispose()

@@ -25,9 +25,7 @@ namespace PrideRia.Edit.Tests
         public EditTests()
         {
             Directory.CreateDirectory(dir);
-            string store = PathUtil.GetUserDataPath() + Resources2.StringResource325();
-            if (!File.Exists(store))
-                File.WriteAllText(store, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
+            SettingsStore.Ensure();
             Settings.Instance();
         }
 

@@ -17,25 +17,15 @@ namespace PrideRia.Measure.Tests
     {
         static MeasureTests()
         {
-            EnsureStore(PathUtil.GetUserDataPath() + Resources2.StringResource325());
+            SettingsStore.Ensure();
             // The controller keeps its setup as the default preset when it closes.
-            EnsureStore(MeasurementSetup.GetSetupPath(Resources2.StringResource256()));
-        }
-
-        /// <summary>
-        /// The program makes a missing store file named after its entry assembly, which a test host
-        /// does not have; the tests lay down the empty store the program would make.
-        /// </summary>
-        private static void EnsureStore(string file)
-        {
-            if (!File.Exists(file))
-                File.WriteAllText(file, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
+            SettingsStore.Ensure(MeasurementSetup.GetSetupPath(Resources2.StringResource256()));
         }
 
         /// <summary>Saves a device setup with the loopback (Core Audio) as input and output and makes it current.</summary>
         private static void SelectLoopback(string input, string output)
         {
-            EnsureStore(PathUtil.GetDeviceSetupFolder() + "Loopback.xml");
+            SettingsStore.Ensure(PathUtil.GetDeviceSetupFolder() + "Loopback.xml");
             using (var ds = new DeviceSetup())
             {
                 ds.Name = "Loopback";

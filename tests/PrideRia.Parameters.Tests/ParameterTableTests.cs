@@ -257,28 +257,8 @@ namespace PrideRia.Parameters.Tests
             return closed.Count;
         }
 
-        /// <summary>
-        /// The program's UI thread: a hidden form pumping on an STA thread that is the first to
-        /// use WinForms, so that awaits in forms resume on it as they do in the program.
-        /// </summary>
-        private static readonly Form Ui = StartUi();
-
-        private static Form StartUi()
-        {
-            Form ui = null;
-            var ready = new ManualResetEventSlim();
-            var thread = new Thread(() =>
-            {
-                ui = new Form { ShowInTaskbar = false, Opacity = 0 };
-                ui.Load += (sender, e) => ready.Set();
-                Application.Run(ui);
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            ready.Wait();
-            return ui;
-        }
+        /// <summary>The program's UI thread.</summary>
+        private static readonly Form Ui = TestUi.Form;
 
         /// <summary>
         /// The settings store the program makes on its first start, the settings pushed to the
@@ -286,9 +266,7 @@ namespace PrideRia.Parameters.Tests
         /// </summary>
         private static void StartAsTheProgram()
         {
-            string store = PathUtil.GetUserDataPath() + Resources2.StringResource325();
-            if (!File.Exists(store))
-                File.WriteAllText(store, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
+            SettingsStore.Ensure();
             Settings.Instance();
             Assert.NotNull(Ui);
         }

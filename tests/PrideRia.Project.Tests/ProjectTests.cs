@@ -17,10 +17,7 @@ public class ProjectTests : IDisposable
     public ProjectTests()
     {
         Directory.CreateDirectory(dir);
-        // The settings store the program makes at its start (named after the entry assembly, which a test host lacks).
-        string settings = PathUtil.GetUserDataPath() + Resources2.StringResource325();
-        if (!File.Exists(settings))
-            File.WriteAllText(settings, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
+        SettingsStore.Ensure();
     }
 
     public void Dispose()
@@ -137,24 +134,7 @@ public class ProjectTests : IDisposable
         return (T)Ui.Invoke(action);
     }
 
-    private static readonly Form Ui = StartUi();
-
-    private static Form StartUi()
-    {
-        Form ui = null;
-        var ready = new ManualResetEventSlim();
-        var thread = new Thread(() =>
-        {
-            ui = new Form { ShowInTaskbar = false, Opacity = 0 };
-            ui.Load += (sender, e) => ready.Set();
-            Application.Run(ui);
-        });
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.IsBackground = true;
-        thread.Start();
-        ready.Wait();
-        return ui;
-    }
+    private static readonly Form Ui = TestUi.Form;
 
     /// <summary>The empty store a project file starts as (the program names its new stores after the entry assembly, which a test host lacks).</summary>
     private string ProjectFile(string name)

@@ -80,7 +80,7 @@ namespace PrideRia.Remaining.Tests
         [Fact]
         public void APolarCurveIsComputedFromTheOpenWaveInABand()
         {
-            SettingsTests.EnsureStore();
+            SettingsStore.Ensure();
             // One turn recorded as a 1 kHz tone, 20 dB quieter over the second half of the turn.
             string wav = Path.ChangeExtension(file, ".wav");
             const int rate = 48000;

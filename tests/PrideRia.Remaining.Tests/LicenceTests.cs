@@ -19,7 +19,7 @@ namespace PrideRia.Remaining.Tests
         [Fact]
         public void AboutShowsTheDemoWarningAndActivationAndLicenceInfoAreRefused()
         {
-            SettingsTests.EnsureStore();
+            SettingsStore.Ensure();
             clsWave wave = Waves.Instance().NewWave();
             wave.Show(false);
             WaveEditorForm window = Application.OpenForms.OfType<WaveEditorForm>().Last();

@@ -15,7 +15,7 @@ namespace PrideRia.Remaining.Tests
         [Fact]
         public void TheSettingsTypedInAreWrittenToTheHeaderAndKeptInTheSavedFile()
         {
-            SettingsTests.EnsureStore();
+            SettingsStore.Ensure();
             string path = Path.Combine(Path.GetTempPath(), "params-" + Guid.NewGuid().ToString("N") + ".wav");
             TestWave.WritePcm16(path, 48000, 2, 4800, (frame, channel) => (short)(8000 * Math.Sin(frame * 0.13)));
             clsWave wave = Waves.Instance().NewWave();

@@ -18,7 +18,7 @@ namespace PrideRia.Remaining.Tests
         [Fact]
         public void ThePrintPageHandlerDrawsTheWaveOnThePage()
         {
-            SettingsTests.EnsureStore();
+            SettingsStore.Ensure();
             string path = Path.Combine(Path.GetTempPath(), "print-" + Guid.NewGuid().ToString("N") + ".wav");
             WriteWave(path);
             clsWave wave = Waves.Instance().NewWave();
@@ -42,7 +42,7 @@ namespace PrideRia.Remaining.Tests
         [Fact]
         public void TheViewGoesToTheClipboardAsAMetafileAndItsExportIsRefusedInDemoMode()
         {
-            SettingsTests.EnsureStore();
+            SettingsStore.Ensure();
             string path = Path.Combine(Path.GetTempPath(), "clip-" + Guid.NewGuid().ToString("N") + ".wav");
             WriteWave(path);
             clsWave wave = Waves.Instance().NewWave();

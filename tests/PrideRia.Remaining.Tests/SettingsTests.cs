@@ -17,7 +17,7 @@ namespace PrideRia.Remaining.Tests
         [Fact]
         public void ASettingSavedInPreferencesIsKeptAfterARestart()
         {
-            string store = EnsureStore();
+            string store = SettingsStore.Ensure();
             bool grid = Settings.Instance().Grid;
 
             using (var form = new SettingsForm2())
@@ -35,23 +35,6 @@ namespace PrideRia.Remaining.Tests
             Assert.Contains(">" + (!grid).ToString(), File.ReadAllText(store), StringComparison.OrdinalIgnoreCase);
             Settings.Instance().Grid = grid;
             Settings.Instance().Save();
-        }
-
-        private static ProtectionGuard guard;
-
-        /// <summary>
-        /// The program's start: its protection guard (AppLifecycle.StartApplication makes it; the
-        /// licence stand-in refuses, so the program runs unlicensed) and the settings store it
-        /// makes on its first start (a test host has no entry assembly to name it).
-        /// </summary>
-        internal static string EnsureStore()
-        {
-            if (guard == null)
-                guard = new ProtectionGuard();
-            string store = PathUtil.GetUserDataPath() + Resources2.StringResource325();
-            if (!File.Exists(store))
-                File.WriteAllText(store, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
-            return store;
         }
 
         internal static object Field(object owner, string name)

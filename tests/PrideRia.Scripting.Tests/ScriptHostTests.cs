@@ -21,7 +21,7 @@ namespace PrideRia.Scripting.Tests
         [Fact]
         public void ATypedLinePrintsTheOpenWavesSampleRateInTheConsole()
         {
-            EnsureSettingsStore();
+            SettingsStore.Ensure();
             string wav = Path.Combine(Path.GetTempPath(), "scripting-" + Guid.NewGuid().ToString("N") + ".wav");
             WriteWave(wav, 32000);
             try
@@ -96,17 +96,6 @@ namespace PrideRia.Scripting.Tests
                 host.ExecuteString(line);
             }
             return output;
-        }
-
-        /// <summary>
-        /// Settings name their store after the entry assembly, which a test host lacks; this lays
-        /// down the empty store the program makes on its first start.
-        /// </summary>
-        private static void EnsureSettingsStore()
-        {
-            string file = PathUtil.GetUserDataPath() + Resources2.StringResource325();
-            if (!File.Exists(file))
-                File.WriteAllText(file, "<?xml version=\"1.0\"?><TopNode> </TopNode>");
         }
 
         private static void WriteWave(string path, int rate)
