@@ -7,9 +7,10 @@ using PrideRia.Services;
 /// </summary>
 internal static class SettingsStore
 {
-    /// <summary>The program's settings store; returns its path.</summary>
+    /// <summary>The program's settings store, and the saved-items store its wave windows read; returns the first's path.</summary>
     internal static string Ensure()
     {
+        Ensure(PathUtil.GetUserDataPath() + Resources2.StringResource410());
         return Ensure(PathUtil.GetUserDataPath() + Resources2.StringResource325());
     }
 
