@@ -80,6 +80,13 @@ namespace IxvoRix.Parameters.Tests
         }
 
         [Fact]
+        public void AFileWithoutSamplesHasItsOnsetAt0()
+        {
+            // A file that failed to load, as a project still hands it to the source distance.
+            Assert.Equal(0, Iso3382.CalcIRStartISO(0, new AudioFile()));
+        }
+
+        [Fact]
         public void ClarityAndDefinitionOfAnExponentialDecayMatchTheClosedForm()
         {
             // Energy r^n per sample: the early part up to k samples holds (1 - r^k)/(1 - r), the

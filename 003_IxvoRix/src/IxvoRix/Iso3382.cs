@@ -15,10 +15,12 @@ namespace IxvoRix
         /// <summary>
         /// Sample index where the impulse response of a channel starts: the first sample whose
         /// squared value comes within the IRStartLevel setting (20 dB in ISO 3382-1, A.3.4) of the
-        /// squared peak.
+        /// squared peak; 0 for a file without samples.
         /// </summary>
         public static int CalcIRStartISO(int channel, AudioFile af)
         {
+            if (af.SampleCount == 0)
+                return 0;
             double[] x = af.get_Data((short)channel);
             double peak = 0.0;
             for (int n = 0; n < x.Length; n++)
