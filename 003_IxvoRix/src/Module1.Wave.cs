@@ -275,14 +275,18 @@ internal unsafe partial class Module1
         bool dither = GetSetting(3) != 0;
         for (int ch = 0; ch < channels; ch++)
         {
+            // The channel's scale is kept in the header's wdef chunk; samples are read back times it.
+            ((float*)(fields + ChannelScaleOffset))[ch] = 1f;
             double* source = (double*)((void**)(fields + ChannelBuffersOffset))[ch];
             if (source == null)
                 continue;
+            double peak = 1d;
             fixed (byte* pData = data)
             fixed (byte* pSamples = samples)
             {
                 for (int i = 0; i < sampleCount; i++)
                 {
+                    peak = Math.Max(peak, Math.Abs(source[i]));
                     byte* target = pData + ((long)i * channels + ch) * bytes;
                     switch (type)
                     {
@@ -293,12 +297,12 @@ internal unsafe partial class Module1
                 if (type != AudioFile.FormatType.FORMAT_F32 && type != AudioFile.FormatType.FORMAT_F64)
                 {
                     // Integer samples: one channel at a time through the converters, then
-                    // interleaved; 24 in 32 goes in the container's upper three bytes.
+                    // interleaved; 24 in 32 goes in the container's upper three bytes. A channel
+                    // beyond full scale (and any dithered one) is scaled to its peak, the channel's scale.
                     short size = (short)(type == AudioFile.FormatType.FORMAT_X24B ? 3 : bytes);
-                    if (dither)
-                        DitherToBytes(source, (sbyte*)pSamples, sampleCount, size);
-                    else
-                        ConvertToBytes(source, (sbyte*)pSamples, sampleCount, size, false);
+                    ((float*)(fields + ChannelScaleOffset))[ch] = (float)(dither
+                        ? DitherToBytes(source, (sbyte*)pSamples, sampleCount, size)
+                        : ConvertToBytes(source, (sbyte*)pSamples, sampleCount, size, peak > 1d));
                     for (int i = 0; i < sampleCount; i++)
                     {
                         byte* target = pData + ((long)i * channels + ch) * bytes;
@@ -367,7 +371,7 @@ internal unsafe partial class Module1
         ("srcnum", 1412, 'i', 1), ("recnum", 1416, 'i', 1), ("rotate", 1420, 'i', 1), ("wndrise", 1424, 'f', 2),
         ("wndflat", 1432, 'f', 2), ("wndfall", 1440, 'f', 2), ("wndpos", 1448, 'f', 2), ("modified", 1456, 'b', 1),
         ("active", 1457, 'b', 1), ("guid", 1460, 'b', 16), ("project", 1476, 't', 256), ("position", 1732, 't', 256),
-        ("engineer", 1988, 't', 256), ("copyright", 2244, 't', 256), ("comments", 2500, 't', 256),
+        ("engineer", 1988, 't', 256), ("copyright", 2244, 't', 256), ("comments", 2500, 't', 256), ("scale", ChannelScaleOffset, 'f', 2),
         ("gainint", 2764, 'f', 24), ("sysid", 2860, 't', 256), ("lvl_calid", 3116, 't', 256), ("caltype", 3372, 's', 1),
         ("reference", 3376, 'f', 1), ("speech", 3380, 'b', 124)
     };

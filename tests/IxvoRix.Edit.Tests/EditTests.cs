@@ -208,6 +208,21 @@ namespace IxvoRix.Edit.Tests
             return af.get_Data(channel);
         }
 
+        /// <summary>A 16-bit save of values beyond full scale scales them to their peak, which the file keeps; a reload gives them back.</summary>
+        [Fact]
+        public void SixteenBitSaveKeepsValuesBeyondFullScale()
+        {
+            double[] values = { 0.25, -3.0, 2.0 };
+            var af = new AudioFile { SampleRate = 48000, Channels = 1 };
+            af.SetSampleCount(values.Length);
+            af.set_Data(0, values);
+            Assert.Equal(0, af.Save(TempName("beyond"), (short)AudioFile.FormatType.FORMAT_X16));
+            Assert.Equal(0, af.Load());
+            double[] loaded = af.get_Data(0);
+            for (int i = 0; i < values.Length; i++)
+                Assert.InRange(loaded[i] - values[i], -3.0 / 32767, 3.0 / 32767);
+        }
+
         [Fact]
         public void FftFilterKeepsOnlyTheBand()
         {
