@@ -554,6 +554,10 @@ namespace PrideRia.Services
 			MouseClick += new MouseEventHandler(ClickDown);
 			Resize += new EventHandler((sender,e) =>
 			{				
+				// Under Mono the control is scaled to its font, and so resized, when this method
+				// resumes layout: before Init has taken the label width, which would be set to 0.
+				if (_mDW == 0)
+					return;
 				label1.Width = _mDW;				
 				RL.Width = _mDW - 1;
 
