@@ -141,6 +141,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 this.Owner.Activate();
             }
             base.OnClosing(e);
+            if (!e.Cancel)
+            {
+                this.Unsubscribe();
+            }
         }
         protected override void OnClosed(EventArgs e)
         {
@@ -441,6 +445,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         private static void OnPlacementTargetPropertyChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs e)
         {
             UIElement target = (UIElement)e.NewValue;
+            UIElement oldTarget = (UIElement)e.OldValue;
             BKAttachedWindow window = (BKAttachedWindow)dependencyObject;
 
             if (target == null)
@@ -450,8 +455,8 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 {
                     window.Owner.Closing -= new System.ComponentModel.CancelEventHandler(window.Owner_Closing);
                     window.Owner.LocationChanged -= new System.EventHandler(window.Owner_LocationChanged);
-                    window.PlacementTarget.LayoutUpdated -= new System.EventHandler(window.Owner_LocationChanged);
-                    window.PlacementTarget.IsVisibleChanged -= new System.Windows.DependencyPropertyChangedEventHandler(window.PlacementTarget_Disappearing);
+                    oldTarget.LayoutUpdated -= new System.EventHandler(window.Owner_LocationChanged);
+                    oldTarget.IsVisibleChanged -= new System.Windows.DependencyPropertyChangedEventHandler(window.PlacementTarget_Disappearing);
                     window.Owner = null;
                     window.subscribedToOwnerMove = false;
                 }
@@ -459,8 +464,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             else
             {
                 // PlacementTarget already holds the new value here, so the handlers below attach
-                // to the new target, while the removals in the owner-change branch also act on the
-                // new target, not the old one.
+                // to the new target, while the removals act on the old target from e.OldValue.
                 var owner = VisualTreeHelper.GetParent(target);
                 while (!(owner is Window) && owner != null)
                 {
@@ -478,8 +482,8 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                         {
                             window.Owner.Closing -= new System.ComponentModel.CancelEventHandler(window.Owner_Closing);
                             window.Owner.LocationChanged -= new System.EventHandler(window.Owner_LocationChanged);
-                            window.PlacementTarget.LayoutUpdated -= new System.EventHandler(window.Owner_LocationChanged);
-                            window.PlacementTarget.IsVisibleChanged -= new System.Windows.DependencyPropertyChangedEventHandler(window.PlacementTarget_Disappearing);
+                            oldTarget.LayoutUpdated -= new System.EventHandler(window.Owner_LocationChanged);
+                            oldTarget.IsVisibleChanged -= new System.Windows.DependencyPropertyChangedEventHandler(window.PlacementTarget_Disappearing);
                         }
                         // Save owner
                         window.Owner = (Window)owner;
@@ -488,12 +492,22 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                         window.Owner.LocationChanged += new System.EventHandler(window.Owner_LocationChanged);
                         window.PlacementTarget.LayoutUpdated += new System.EventHandler(window.Owner_LocationChanged);
                         window.PlacementTarget.IsVisibleChanged += new System.Windows.DependencyPropertyChangedEventHandler(window.PlacementTarget_Disappearing);
+                        window.subscribedToOwnerMove = true;
                     }
                     else if (!window.subscribedToOwnerMove)
                     {
                         // Subscribe to new owner
                         window.Owner.Closing += new System.ComponentModel.CancelEventHandler(window.Owner_Closing);
                         window.Owner.LocationChanged += new System.EventHandler(window.Owner_LocationChanged);
+                        window.PlacementTarget.LayoutUpdated += new System.EventHandler(window.Owner_LocationChanged);
+                        window.PlacementTarget.IsVisibleChanged += new System.Windows.DependencyPropertyChangedEventHandler(window.PlacementTarget_Disappearing);
+                        window.subscribedToOwnerMove = true;
+                    }
+                    else
+                    {
+                        // Same owner, new target: move the target handlers over
+                        oldTarget.LayoutUpdated -= new System.EventHandler(window.Owner_LocationChanged);
+                        oldTarget.IsVisibleChanged -= new System.Windows.DependencyPropertyChangedEventHandler(window.PlacementTarget_Disappearing);
                         window.PlacementTarget.LayoutUpdated += new System.EventHandler(window.Owner_LocationChanged);
                         window.PlacementTarget.IsVisibleChanged += new System.Windows.DependencyPropertyChangedEventHandler(window.PlacementTarget_Disappearing);
                     }
@@ -507,6 +521,17 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                     window.Owner.LocationChanged += new System.EventHandler(window.Owner_LocationChanged);
                     window.PlacementTarget.LayoutUpdated += new System.EventHandler(window.Owner_LocationChanged);
                     window.PlacementTarget.IsVisibleChanged += new System.Windows.DependencyPropertyChangedEventHandler(window.PlacementTarget_Disappearing);
+                    window.subscribedToOwnerMove = true;
+                }
+                else if (window.subscribedToOwnerMove)
+                {
+                    // The new target is in no window: the handlers come off the old target and
+                    // the owner, so a later target change or Unsubscribe does not miss them.
+                    window.Owner.Closing -= new System.ComponentModel.CancelEventHandler(window.Owner_Closing);
+                    window.Owner.LocationChanged -= new System.EventHandler(window.Owner_LocationChanged);
+                    oldTarget.LayoutUpdated -= new System.EventHandler(window.Owner_LocationChanged);
+                    oldTarget.IsVisibleChanged -= new System.Windows.DependencyPropertyChangedEventHandler(window.PlacementTarget_Disappearing);
+                    window.subscribedToOwnerMove = false;
                 }
 
                 if (owner != null)
@@ -564,10 +589,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                     // The screen is chosen by where the target's top-left corner is, so a target
                     // spanning monitors uses the screen holding that corner.
                     System.Drawing.Rectangle boundsScreen = System.Windows.Forms.Screen.FromPoint(new System.Drawing.Point((Int32)position.X, (Int32)position.Y)).Bounds;
-                    Double bSCreenWidth = boundsScreen.Width;
-                    Double bSCreenheight = boundsScreen.Height;
-                    Double bSCreenLeft = boundsScreen.Left;
-                    Double bSCreenTop = boundsScreen.Top;
+                    Double bSCreenWidth = boundsScreen.Width / ratio;
+                    Double bSCreenheight = boundsScreen.Height / ratio;
+                    Double bSCreenLeft = boundsScreen.Left / ratio;
+                    Double bSCreenTop = boundsScreen.Top / ratio;
 
                     Double relativePositionX = position.X / ratio;
                     Double relativePositionY = position.Y / ratio;
@@ -673,8 +698,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                             break;
                     }
 
-                    // Screen bounds are in device pixels while Left and Top are in WPF units; the
-                    // subtraction mixes both units as they stand.
+                    // Screen bounds were converted to WPF units above, matching Left and Top.
                     Double left = this.Left - bSCreenLeft;
                     Double top = this.Top - bSCreenTop;
 
@@ -711,7 +735,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                                 this.VerticalAlignment = VerticalAlignment.Top;
                             }
                         }
-                        else if (top + this.Height > bSCreenheight)
+                        else if (top + height > bSCreenheight)
                         {
                             if (this.Placement == PlacementMode.Bottom && relativePositionY > height)
                             {
@@ -749,7 +773,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                                 this.HorizontalAlignment = HorizontalAlignment.Left;
                             }
                         }
-                        else if (left + this.Width > bSCreenWidth)
+                        else if (left + width > bSCreenWidth)
                         {
                             if (this.Placement == PlacementMode.Right && relativePositionX > width)
                             {
