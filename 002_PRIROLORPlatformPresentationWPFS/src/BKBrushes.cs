@@ -87,7 +87,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         public static Brush OverlayLighten { get { return ColorKeyToBrush("OverlayLighten"); } }
         public static Brush OverlayShadow { get { return ColorKeyToBrush("OverlayShadow"); } }
         public static Brush StatusOK { get { return ColorKeyToBrush("StatusOK"); } }
-        public static Brush StatusWarning { get { return ColorKeyToBrush("StatusIndetermined"); } }
+        public static Brush StatusWarning { get { return ColorKeyToBrush("StatusWarning"); } }
         public static Brush StatusIndetermined { get { return ColorKeyToBrush("StatusIndetermined"); } }
         public static Brush StatusCritical { get { return ColorKeyToBrush("StatusCritical"); } }
         public static Brush StatusGenerator { get { return ColorKeyToBrush("StatusGenerator"); } }
