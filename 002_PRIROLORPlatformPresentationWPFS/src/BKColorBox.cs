@@ -26,7 +26,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         static BKColorBox()
         {
             // Create the 'Color' dependency property.
-            ColorProperty = DependencyProperty.Register("Color", typeof(Color), typeof(BKColorBox), new PropertyMetadata(null));
+            ColorProperty = DependencyProperty.Register("Color", typeof(Color), typeof(BKColorBox), new PropertyMetadata(default(Color)));
 
             // Make sure that this control uses this style, even though it derives from another.
             DefaultStyleKeyProperty.OverrideMetadata(typeof(BKColorBox), new FrameworkPropertyMetadata(typeof(BKColorBox)));
