@@ -26,7 +26,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         static BKColorToggleBox()
         {
             // Create the 'Color' dependency property.
-            ColorProperty = DependencyProperty.Register("Color", typeof(Color), typeof(BKColorToggleBox), new PropertyMetadata(null));
+            ColorProperty = DependencyProperty.Register("Color", typeof(Color), typeof(BKColorToggleBox), new PropertyMetadata(default(Color)));
 
             // Make sure that this control uses this style, even though it derives from another.
             DefaultStyleKeyProperty.OverrideMetadata(typeof(BKColorToggleBox), new FrameworkPropertyMetadata(typeof(BKColorToggleBox)));
