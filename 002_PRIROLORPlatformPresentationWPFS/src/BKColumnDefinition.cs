@@ -24,10 +24,11 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 		protected void OnLoaded(object sender, RoutedEventArgs e)
 		{
 			// if the minwidth was specified, store it as default min with.
-			if (MinWidth > 0 && DefaultMinWidth == 0)
+			if (MinWidth > 0 && (DefaultMinWidth == 0
+				|| DependencyPropertyHelper.GetValueSource(this, DefaultMinWidthProperty).BaseValueSource == BaseValueSource.Default))
 			{
-				// DefaultMinWidth defaults to 78, so MinWidth is copied here only when
-				// DefaultMinWidth was explicitly set to 0. The DefaultMinWidth callback then
+				// MinWidth is copied here when DefaultMinWidth still holds its default of 78 or
+				// was explicitly set to 0. The DefaultMinWidth callback then
 				// writes the same value back into MinWidth.
 				DefaultMinWidth = MinWidth;
 			}
