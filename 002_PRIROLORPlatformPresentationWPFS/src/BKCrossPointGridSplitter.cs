@@ -86,9 +86,11 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             // outside it. Otherwise a release elsewhere would never raise DragCompleted.
             initialMousePosition = Mouse.GetPosition(this);
             previousMousePosition = initialMousePosition;
-            // Capture starts on any mouse button, but only the left button drives dragging and
-            // completion.
-            this.CaptureMouse();
+            // Capture starts only on the left button, which drives dragging and completion.
+            if (e.ChangedButton == MouseButton.Left)
+            {
+                this.CaptureMouse();
+            }
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
