@@ -177,6 +177,11 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                     return;
                 }
 
+                if (e.NewValue == null)
+                {
+                    return;
+                }
+
                 DateTime newValue = (DateTime)e.NewValue;
 
                 DateTime currentValueDatePart = new DateTime(Convert.ToInt64(Math.Truncate(picker.TotalSeconds)) * (Convert.ToInt64(Math.Pow(10, 7))));
@@ -269,7 +274,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 if ((int)e.NewValue != picker.SelectedDateTime.Millisecond)
                 {
                     DateTime dt = new DateTime(picker.SelectedDateTime.Year, picker.SelectedDateTime.Month, picker.SelectedDateTime.Day, picker.SelectedDateTime.Hour, picker.SelectedDateTime.Minute, picker.SelectedDateTime.Second, (int)e.NewValue);
-                    picker.TotalSeconds = Convert.ToDecimal(Math.Truncate(dt.Ticks / Math.Pow(10, 7))) + Convert.ToDecimal(Convert.ToDouble(picker.SelectedFemtosecond) / Math.Pow(10, 15));
+                    picker.TotalSeconds = Convert.ToDecimal(Math.Truncate(dt.Ticks / Math.Pow(10, 7))) + Convert.ToDecimal((int)e.NewValue) / 1000m + Convert.ToDecimal(picker.SelectedFemtosecond % Convert.ToInt64(Math.Pow(10, 12))) / Convert.ToDecimal(Math.Pow(10, 15));
                 }
             }
         }
@@ -283,7 +288,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             Int64 selectedFemtosecond = (Int64)e.NewValue;
 
             // Since the whole numbers (seconds) are only defined to milliseconds, we first must truncate the number to the 12th digit and then calculate milliseconds
-            int milliseconds = Convert.ToInt32(selectedFemtosecond / Math.Pow(10, 12));
+            int milliseconds = Convert.ToInt32(Math.Truncate(selectedFemtosecond / Math.Pow(10, 12)));
 
             if (picker != null)
             {
@@ -592,11 +597,17 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                     {
                         decimalValue += new string('0', 15 - decimalValue.Length);
                     }
-                    value = Int64.Parse(decimalValue);
+                    if (!Int64.TryParse(decimalValue, out value))
+                    {
+                        value = 0;
+                    }
                 }
                 else
                 {
-                    value = Int64.Parse(box.Text);
+                    if (!Int64.TryParse(box.Text, out value))
+                    {
+                        value = 0;
+                    }
                 }
 
                 if (e.Key == Key.Up)
