@@ -190,10 +190,16 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 				double deltaY = pt.Y - initialSplitterY;
 
 				// Define columns based in changed position
-				AdjustColumnWidth(deltaX, false);
+				if (changingColumnLeft != null && changingColumnRight != null)
+				{
+					AdjustColumnWidth(deltaX, false);
+				}
 
 				// Define rows based in changed position
-				AdjustRowHeight(deltaY, false);
+				if (changingRowAbove != null && changingRowBelow != null)
+				{
+					AdjustRowHeight(deltaY, false);
+				}
 			}
 		}
 
@@ -213,10 +219,16 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 					double deltaY = pt.Y - initialSplitterY;
 
 					// Define columns based in changed position
-					AdjustColumnWidth(deltaX, true);
+					if (changingColumnLeft != null && changingColumnRight != null)
+					{
+						AdjustColumnWidth(deltaX, true);
+					}
 
 					// Define rows based in changed position
-					AdjustRowHeight(deltaY, true);
+					if (changingRowAbove != null && changingRowBelow != null)
+					{
+						AdjustRowHeight(deltaY, true);
+					}
 				}
 
 				// After resize has been completed, update various properties
@@ -275,7 +287,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 				// Remove DragDelta handler for columns
 				if (changingColumnLeft != null && changingColumnRight != null)
 				{
-					RemoveHandler(Thumb.DragDeltaEvent, new RoutedEventHandler(OnSplitterDragDelta));
+					RemoveHandler(BKCrossPointGridSplitter.DragDeltaEvent, new RoutedEventHandler(OnCrossPointSplitterDragDelta));
 					changingColumnLeft.IsSplitterResized = false;
 					changingColumnRight.IsSplitterResized = false;
 					changingColumnLeft = null;
@@ -285,7 +297,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 				// Remove DragDelta handler for rows
 				if (changingRowAbove != null && changingRowBelow != null)
 				{
-					RemoveHandler(Thumb.DragDeltaEvent, new RoutedEventHandler(OnSplitterDragDelta));
+					RemoveHandler(BKCrossPointGridSplitter.DragDeltaEvent, new RoutedEventHandler(OnCrossPointSplitterDragDelta));
 					changingRowAbove.IsSplitterResized = false;
 					changingRowBelow.IsSplitterResized = false;
 					changingRowAbove = null;
