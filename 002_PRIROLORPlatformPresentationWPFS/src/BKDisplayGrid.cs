@@ -662,15 +662,15 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                         AdjustColumnWidth(xDelta, true);
                         // A negative width is clamped to 0 and the overshoot is moved to the other
                         // side, so the total stays the same. For example, left -20 and right 220
-                        // become left 0 and right 240.
+                        // become left 0 and right 200.
                         if (actualWidthLeft < 0)
                         {
-                            actualWidthRight -= actualWidthLeft;
+                            actualWidthRight += actualWidthLeft;
                             actualWidthLeft = 0;
                         }
                         if (actualWidthRight < 0)
                         {
-                            actualWidthLeft -= actualWidthRight;
+                            actualWidthLeft += actualWidthRight;
                             actualWidthRight = 0;
                         }
                     }
@@ -681,12 +681,12 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                         AdjustRowHeight(yDelta, true);
                         if (actualHeightAbove < 0)
                         {
-                            actualHeightBelow -= actualHeightAbove;
+                            actualHeightBelow += actualHeightAbove;
                             actualHeightAbove = 0;
                         }
                         if (actualHeightBelow < 0)
                         {
-                            actualHeightAbove -= actualHeightBelow;
+                            actualHeightAbove += actualHeightBelow;
                             actualHeightBelow = 0;
                         }
                     }
