@@ -364,12 +364,12 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 			// here, and the resulting sizes are written to PersistedWidth/PersistedHeight.
 			if (splitter.ShowsPreview)
 			{
-				if (splitter.Orientation == Orientation.Vertical)
+				if (splitter.Orientation == Orientation.Vertical && this.changingColumnLeft != null && this.changingColumnRight != null)
 				{
 					Point currentPosition = Mouse.GetPosition(this);
 					double deltaX = currentPosition.X - this.initialSplitterX;
 					this.AdjustColumnWidth(deltaX, true);
-					// changingColumnLeft/Right may be null here when the drag start found no
+					// changingColumnLeft/Right are set here, because the drag start found a
 					// flexible pair.
 					if (changingColumnLeft.Width.GridUnitType == GridUnitType.Pixel)
 					{
@@ -382,7 +382,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 						changingColumnRight.PersistedWidth = actualWidthRight;
 					}
 				}
-				else if (splitter.Orientation == Orientation.Horizontal)
+				else if (splitter.Orientation == Orientation.Horizontal && this.changingRowAbove != null && this.changingRowBelow != null)
 				{
 					// Make sure the row definition properties have been set
 					Point currentPosition = Mouse.GetPosition(this);
