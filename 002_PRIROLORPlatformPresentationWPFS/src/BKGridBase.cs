@@ -1078,6 +1078,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                                     totalHeight -= row.MinHeight;
                                     sqeezableHeight -= row.PersistedHeight;
                                     countPixel--;
+                                    found = true;
                                 }
                             }
                         }
@@ -1229,6 +1230,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                                     totalWidth -= column.MinWidth;
                                     sqeezableWidth -= column.PersistedWidth;
                                     countPixel--;
+                                    found = true;
                                 }
                             }
 
@@ -2305,14 +2307,14 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                         var rowIndex = Grid.GetRow(splitter);
                         ToggleCrossPointSplitter(splitter, colIndex, rowIndex);
                     }
-                    else if (((BKGridSplitter)splitter).Orientation == Orientation.Vertical)
+                    else if (splitter is BKGridSplitter && ((BKGridSplitter)splitter).Orientation == Orientation.Vertical)
                     {
                         // Splitter is also visible when it touches another splitter in the same column.
                         int colIndex = Grid.GetColumn(splitter);
                         if (colIndex < ColumnDefinitions.Count)
                             ToggleColumnSplitter(splitter, colIndex, ChildHasVisibleRows(splitter));
                     }
-                    else if (((BKGridSplitter)splitter).Orientation == Orientation.Horizontal)
+                    else if (splitter is BKGridSplitter && ((BKGridSplitter)splitter).Orientation == Orientation.Horizontal)
                     {
                         // Splitter is also visible when it touches another splitter in the same row.
                         int rowIndex = Grid.GetRow(splitter);
