@@ -57,7 +57,11 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 
 		public static void ShowVideo()
 		{
-			helpWindow = new Views.HelpWindow();
+			if (helpWindow == null)
+			{
+				helpWindow = new Views.HelpWindow();
+				helpWindow.Closed += HelpWindow_Closed;
+			}
 			helpWindow.Show();
 
 		}
