@@ -424,6 +424,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 RemoveEventHandlers();
                 AddEventHandlers();
                 AssignSourceToMediaElement();
+                if (IsPlaying == true)
+                {
+                    Play();
+                }
             }
             else
             {
@@ -433,12 +437,28 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 
         private void OnUnloaded(object sender, RoutedEventArgs e)
         {
+            timer.Stop();
+            timer.Elapsed -= Timer_Tick;
+            paused = true;
             ReleaseSourceFromMediaElement();
             RemoveEventHandlers();
         }
 
         private void OnMediaEnded(object sender, RoutedEventArgs e)
         {
+            if (IsPlaying == true)
+            {
+                if (Loop == true)
+                {
+                    IsPlaying = false;
+                    PositionInSeconds = 0;
+                    IsPlaying = true;
+                }
+                else
+                {
+                    IsPlaying = false;
+                }
+            }
             RaiseEvent(new RoutedEventArgs(MediaEndedEvent, this));
         }
 
@@ -664,8 +684,8 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             {
                 if (part_MediaElement.NaturalDuration.HasTimeSpan == true)
                 {
-                    // End is detected only when the position equals the duration exactly.
-                    if (part_MediaElement.Position.TotalSeconds == part_MediaElement.NaturalDuration.TimeSpan.TotalSeconds)
+                    // End is detected when the position reaches the duration, or by MediaEnded.
+                    if (part_MediaElement.Position.TotalSeconds >= part_MediaElement.NaturalDuration.TimeSpan.TotalSeconds)
                     {
                         if (Loop == true)
                         {
