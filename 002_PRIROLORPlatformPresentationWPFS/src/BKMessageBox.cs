@@ -195,9 +195,9 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                         // Freezables are bound to the thread that created them.
                         image.Freeze();
                     }
-                    // BeginInvoke does not wait. The re-posted call has no owner, so it goes down
+                    // Invoke waits for the dialog's answer. The re-posted call has no owner, so it goes down
                     // the owner == null branch again on the UI thread.
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                    Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
                         result = Show(owner, messageBoxText, title, button, image, defaultButton, showExtraCheckBox, extraCheckBoxContent);
                     }));
