@@ -36,8 +36,11 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             part_TextBox = GetTemplateChild("PART_TextBox") as TextBox;
             // Weak handlers keep the text box from holding this control alive across template
             // changes.
-            WeakEventManager<TextBox, KeyEventArgs>.AddHandler(part_TextBox, "KeyUp", Part_TextBox_KeyUp);
-            WeakEventManager<TextBox, TextCompositionEventArgs>.AddHandler(part_TextBox, "PreviewTextInput", Part_TextBox_PreviewTextInput);
+            if (part_TextBox != null)
+            {
+                WeakEventManager<TextBox, KeyEventArgs>.AddHandler(part_TextBox, "KeyUp", Part_TextBox_KeyUp);
+                WeakEventManager<TextBox, TextCompositionEventArgs>.AddHandler(part_TextBox, "PreviewTextInput", Part_TextBox_PreviewTextInput);
+            }
         }
 
         public int MaxLength
