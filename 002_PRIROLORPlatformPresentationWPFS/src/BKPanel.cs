@@ -267,9 +267,9 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                     // 17 covers the margin and the drop-down arrow beside the measured title text.
                     requiredTitleOrMenuWidth = MenuRootItemSize(Title).Width + 17; //17 is appx 8 for margin + 9 for drop-down button arrow
                 }
-                else if (part_Menu.Visibility == Visibility.Visible && Menu != null)
+                else if (part_Menu.Visibility == Visibility.Visible && Menu != null && Menu.Items.Count > 0)
                 {
-                    // Only the first menu item is measured. An empty Items collection throws here.
+                    // Only the first menu item is measured. An empty Items collection is skipped.
                     System.Windows.Controls.MenuItem control = Menu.Items[0] as System.Windows.Controls.MenuItem;
                     if (control != null && control.Header != null)
                     {
@@ -496,6 +496,21 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                         }
                     }
                     parent = VisualTreeHelper.GetParent(parent);
+                }
+
+                // When focus leaves this panel, the nearest ancestor panel may now hold it directly.
+                if ((bool)e.NewValue == false)
+                {
+                    DependencyObject ancestor = VisualTreeHelper.GetParent(this);
+                    while (ancestor != null && !(ancestor is Window) && !(ancestor is BKPanel))
+                    {
+                        ancestor = VisualTreeHelper.GetParent(ancestor);
+                    }
+                    BKPanel ancestorPanel = ancestor as BKPanel;
+                    if (ancestorPanel != null && ancestorPanel.IsKeyboardFocusWithin && PanelChildWithKeyboardFocusWithin(ancestorPanel) == null)
+                    {
+                        ancestorPanel.IsKeyboardFocusWithinThisPanel = true;
+                    }
                 }
             }
             base.OnPropertyChanged(e);
