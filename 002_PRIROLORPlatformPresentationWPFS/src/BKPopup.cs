@@ -170,6 +170,17 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                     FindAndUpdateOwner();
                 }
             }
+            else if (e.Property == Popup.PlacementTargetProperty && subscribedToOwnerMove)
+            {
+                // The handlers sit on the old target, so they are taken off it here; the next open
+                // attaches them to the new target.
+                UIElement oldTarget = (UIElement)e.OldValue;
+                Owner.Closing -= new System.ComponentModel.CancelEventHandler(Owner_Closing);
+                Owner.LocationChanged -= new EventHandler(Owner_LocationChanged);
+                oldTarget.LayoutUpdated -= new EventHandler(Owner_LocationChanged);
+                oldTarget.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(PlacementTarget_Disappearing);
+                subscribedToOwnerMove = false;
+            }
         }
 
         /// <summary>
@@ -225,6 +236,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                             Owner.LocationChanged += new EventHandler(Owner_LocationChanged);
                             PlacementTarget.LayoutUpdated += new EventHandler(Owner_LocationChanged);
                             PlacementTarget.IsVisibleChanged += new DependencyPropertyChangedEventHandler(PlacementTarget_Disappearing);
+                            subscribedToOwnerMove = true;
                         }
                         else
                         {
@@ -237,6 +249,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                                 Owner.LocationChanged += new EventHandler(Owner_LocationChanged);
                                 PlacementTarget.LayoutUpdated += new EventHandler(Owner_LocationChanged);
                                 PlacementTarget.IsVisibleChanged += new DependencyPropertyChangedEventHandler(PlacementTarget_Disappearing);
+                                subscribedToOwnerMove = true;
                             }
                         }
 
@@ -255,6 +268,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                     Owner.LocationChanged += new EventHandler(Owner_LocationChanged);
                     PlacementTarget.LayoutUpdated += new EventHandler(Owner_LocationChanged);
                     PlacementTarget.IsVisibleChanged += new DependencyPropertyChangedEventHandler(PlacementTarget_Disappearing);
+                    subscribedToOwnerMove = true;
 
                     #endregion
                 }
@@ -281,13 +295,13 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         }
 
         /// <summary>
-        /// Hides the popup whenever the target's visibility changes in either direction; the new
-        /// value is read but not used.
+        /// Hides the popup when the target becomes hidden and shows it again when the target
+        /// becomes visible.
         /// </summary>
         private void PlacementTarget_Disappearing(object sender, DependencyPropertyChangedEventArgs e)
         {
             bool targetIsVisible = (bool)e.NewValue;
-            this.Visibility = System.Windows.Visibility.Hidden;
+            this.Visibility = targetIsVisible ? System.Windows.Visibility.Visible : System.Windows.Visibility.Hidden;
         }
 
         /// <summary>
@@ -358,10 +372,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             // Screen.FromPoint takes an integer System.Drawing.Point, so the WPF coordinates are
             // truncated. For example (1919.6, 40.2) becomes (1919, 40).
             var pointNow = new System.Drawing.Point((int)xy.X, (int)xy.Y);
-            // Width and Height are the layout values the element declares, not its rendered size;
-            // they are NaN when unset, and any comparison with NaN is false.
-            var targetWidth = target.Width;
-            var targetHeight = target.Height;
+            // ActualWidth and ActualHeight are the element's rendered size, so they are defined
+            // even when no explicit Width or Height is set.
+            var targetWidth = target.ActualWidth;
+            var targetHeight = target.ActualHeight;
 
             var targetMonitor = System.Windows.Forms.Screen.FromPoint(pointNow);
             var targetMonitorBounds = targetMonitor.Bounds;
