@@ -106,6 +106,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 {
                     control.ApplyAnimationClock(RangeBase.ValueProperty, null);
                     control.BeginAnimation(ProgressBar.ValueProperty, null, HandoffBehavior.Compose);
+                    control.Value = newValue;
                 }
 
             }
