@@ -484,6 +484,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             // Group expanders can only be found once the visual tree exists, so the search waits
             // for Loaded rather than running in the constructor.
             this.Loaded += OnLoaded;
+            this.Unloaded += OnUnloaded;
         }
 
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
@@ -539,9 +540,12 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 // element marks the event handled.
                 this.AddHandler(BKSearchTextBox.SearchEvent, new RoutedEventHandler(this.OnSearch), true);
 
-                // This runs only when the search box exists. The toggle button is passed as it was
-                // found and may itself be null.
-                WeakEventManager<ToggleButton, RoutedEventArgs>.AddHandler(this.part_SearchToggleButton, "Checked", Part_SearchToggleButton_Checked);
+                // This runs only when the search box exists, and only for a toggle button that
+                // the template defines.
+                if (this.part_SearchToggleButton != null)
+                {
+                    WeakEventManager<ToggleButton, RoutedEventArgs>.AddHandler(this.part_SearchToggleButton, "Checked", Part_SearchToggleButton_Checked);
+                }
             }
         }
 
@@ -596,6 +600,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         {
             try
             {
+                OnUnloaded(sender, e);
                 // This is the only place the list is filled. Group expanders added after Loaded
                 // are not tracked.
                 this.expanders = TreeHelper.FindChildren<BKPropertyGroupExpander>(this).ToList();
@@ -636,6 +641,22 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             }
         }
 
+
+        /// <summary>
+        /// Removes the value-changed handlers added in OnLoaded from the tracked group expanders.
+        /// </summary>
+        private void OnUnloaded(object sender, RoutedEventArgs e)
+        {
+            if (this.expanders == null)
+            {
+                return;
+            }
+            DependencyPropertyDescriptor descriptor = DependencyPropertyDescriptor.FromProperty(IsExpandedProperty, typeof(BKPropertyGroupExpander));
+            foreach (BKPropertyGroupExpander element in this.expanders)
+            {
+                descriptor.RemoveValueChanged(element, new EventHandler(this.OnChildIsExpandedChanged));
+            }
+        }
 
         /// <summary>
         /// Controls the "Single-Expanded" Behavior of the Expander. Only one <see cref="BKPropertyGroupExpander" /> can be expanded at a time.
