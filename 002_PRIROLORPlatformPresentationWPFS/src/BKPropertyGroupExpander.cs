@@ -460,15 +460,16 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 {
                     if (groupFavoriteState == GroupFavoriteState.AllChecked)
                     {
-                        // Only the inline content presenter is walked, never the popup presenter,
-                        // so items shown in the popup are switched only if they also live under
-                        // PART_Content.
+                        // Both the inline and the popup content presenters are walked, so items
+                        // shown in the popup are switched as well.
                         expander.TogglePorpertyItems(true, expander.part_ContentPresenter);
+                        expander.TogglePorpertyItems(true, expander.part_PopupContentPresenter);
                     }
                 }
                 else
                 {
                     expander.TogglePorpertyItems(false, expander.part_ContentPresenter);
+                    expander.TogglePorpertyItems(false, expander.part_PopupContentPresenter);
                 }
                 // Reset after the walk so later single-item changes recompute the group state
                 // again.
