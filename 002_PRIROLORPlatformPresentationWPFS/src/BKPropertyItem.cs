@@ -717,11 +717,11 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             {
                 MatchesFilter = true;
             }
-            else if (PropertyName.ToUpper().Contains(FilterString.ToUpper()))
+            else if (PropertyName != null && PropertyName.ToUpper().Contains(FilterString.ToUpper()))
             {
                 MatchesFilter = true;
             }
-            else if (FilterTags.ToUpper().Contains(FilterString.ToUpper()))
+            else if (FilterTags != null && FilterTags.ToUpper().Contains(FilterString.ToUpper()))
             {
                 MatchesFilter = true;
             }
