@@ -128,7 +128,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         if ((double) e.NewValue + bkRangeSlider.MinimumSelectionRange < bkRangeSlider.Maximum)
           bkRangeSlider.SelectionEnd = (double) e.NewValue + bkRangeSlider.MinimumSelectionRange;
         else
+        {
+          bkRangeSlider.SelectionEnd = bkRangeSlider.Maximum;
           bkRangeSlider.SelectionStart = bkRangeSlider.Maximum - bkRangeSlider.MinimumSelectionRange;
+        }
       }
       bkRangeSlider.selectionRange = bkRangeSlider.SelectionEnd - bkRangeSlider.SelectionStart;
     }
@@ -148,7 +151,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         if ((double) e.NewValue - bkRangeSlider.MinimumSelectionRange > bkRangeSlider.Minimum)
           bkRangeSlider.SelectionStart = (double) e.NewValue - bkRangeSlider.MinimumSelectionRange;
         else
+        {
+          bkRangeSlider.SelectionStart = bkRangeSlider.Minimum;
           bkRangeSlider.SelectionEnd = bkRangeSlider.Minimum + bkRangeSlider.MinimumSelectionRange;
+        }
       }
       bkRangeSlider.selectionRange = bkRangeSlider.SelectionEnd - bkRangeSlider.SelectionStart;
     }
