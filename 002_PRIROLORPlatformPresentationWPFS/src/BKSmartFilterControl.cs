@@ -98,15 +98,14 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 
 
         /// <summary>
-        /// The default list lives in the property metadata, so it is one instance shared by every
-        /// control that never sets SelectedItems. The selection handler adds to and removes from
-        /// that instance directly.
+        /// Each control creates its own list in its constructor. The selection handler adds to and
+        /// removes from that instance directly.
         /// </summary>
         public static readonly DependencyProperty SelectedItemsProperty =
                                                         DependencyProperty.Register("SelectedItems",
                                                         typeof(List<String>),
                                                         typeof(BKSmartFilterControl),
-                                                        new FrameworkPropertyMetadata(new List<String>(),
+                                                        new FrameworkPropertyMetadata(null,
                                                                                      FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
                                                                                       OnSelectedItemsChanged));
         public List<string> SelectedItems
@@ -192,6 +191,11 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         static BKSmartFilterControl()
         {
             FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(BKSmartFilterControl), new FrameworkPropertyMetadata(typeof(BKSmartFilterControl)));
+        }
+
+        public BKSmartFilterControl()
+        {
+            SetCurrentValue(SelectedItemsProperty, new List<String>());
         }
 
         /// <summary>
