@@ -160,7 +160,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             /// </summary>
             protected override List<AutomationPeer> GetChildrenCore()
             {
-                List<AutomationPeer> baseChildren = base.GetChildrenCore();
+                List<AutomationPeer> baseChildren = base.GetChildrenCore() ?? new List<AutomationPeer>();
 
                 var owner = this.Owner as BKTabControl;
                 if (owner != null)
@@ -169,21 +169,21 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                     var leadingContent = owner.part_LeadingCustomContent;
                     // Only UIElement content gets a peer; plain data objects or strings in a slot
                     // add nothing.
-                    if (leadingContent.Content is UIElement)
+                    if (leadingContent != null && leadingContent.Content is UIElement)
                     {
                         AddPeerForChild(baseChildren, leadingContent.Content as UIElement);
                     }
 
                     // Process the trailing element
                     var trailingContent = owner.part_TrailingCustomContent;
-                    if (trailingContent.Content is UIElement)
+                    if (trailingContent != null && trailingContent.Content is UIElement)
                     {
                         AddPeerForChild(baseChildren, trailingContent.Content as UIElement);
                     }
 
                     // Process the tab content
                     var tabContent = owner.part_TabContent;
-                    if (tabContent.Content is UIElement)
+                    if (tabContent != null && tabContent.Content is UIElement)
                     {
                         AddPeerForChild(baseChildren, tabContent.Content as UIElement);
                     }
