@@ -134,7 +134,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 // rather than at the element with keyboard focus.
                 if (command is RoutedCommand r)
                     r.Execute(CommandParameter, this);
-                else
+                else if (command.CanExecute(CommandParameter))
                     command.Execute(CommandParameter);
             }
 
