@@ -159,8 +159,8 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             Queue<object> queue = new Queue<object>(output.Reverse());
             Stack<List<string>> evaluationStack = new Stack<List<string>>();
 
-            // A lone token is treated as a term and matched here. On the general path a bare
-            // operand would be pushed unmatched.
+            // A lone token is treated as a term and matched here. On the general path each
+            // operand is matched as it is pushed.
             if (queue.Count == 1)
             {
                 var token = queue.Dequeue().ToString();
@@ -182,7 +182,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                     }
                     else if (t == typeof(string))
                     {
-                        evaluationStack.Push(new List<string>() { token as string });
+                        evaluationStack.Push(GetFromSourceList(new List<string>() { token as string }));
                     }
                     else if (t == typeof(Operators))
                     {
@@ -265,21 +265,18 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         }
 
         /// <summary>
-        /// An item is kept if it lacks at least one term, so with several terms this is not the
-        /// complement of their union. Duplicates are removed.
+        /// Returns every source item that is not in the given list of matched items. Duplicates
+        /// are removed.
         /// </summary>
         private List<string> GetNotInFromSourceList(List<string> list)
         {
             List<string> result = new List<string>();
 
-            foreach (var item in list)
+            foreach (var source in m_SourceList)
             {
-                foreach (var source in m_SourceList)
+                if (!list.Contains(source))
                 {
-                    if (source.IndexOf(item, 0, StringComparison.InvariantCultureIgnoreCase) < 0)
-                    {
-                        result.Add(source);
-                    }
+                    result.Add(source);
                 }
             }
 
@@ -302,22 +299,21 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             return result;
         }
         /// <summary>
-        /// Both operands are re-matched against the source, so an earlier result acts as a set of
-        /// substring terms rather than as final items.
+        /// Both operands are already matched source items, so they are combined as sets.
         /// </summary>
         private List<string> Evaluate(List<string> result1, Operators opr, List<string> result2)
         {
-            List<string> result = GetFromSourceList(result1);
+            List<string> result = result1;
             List<string> resultB = new List<string>();
 
             switch (opr)
             {
                 case Operators.And:
-                    var part2 = GetFromSourceList(result2);
+                    var part2 = result2;
                     resultB.AddRange(result.Intersect(part2));
                     break;
                 case Operators.Or:
-                    var part3 = GetFromSourceList(result2);
+                    var part3 = result2;
                     resultB.AddRange(result.Union(part3));
                     break;
             }
