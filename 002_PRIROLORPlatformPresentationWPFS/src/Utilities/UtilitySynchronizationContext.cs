@@ -63,6 +63,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles.Utilities
         private static bool CanRunDirectly()
         {
             return syncThread == Thread.CurrentThread
+                || syncContext == null
                 || syncContext.GetType() == typeof(SynchronizationContext);
         }
 
