@@ -568,8 +568,9 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles.Views
         /// <param name="e"></param>
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            // This only records Cancel. The dialog stays open here.
+            // This records Cancel and closes the dialog.
             MessageBoxResult = System.Windows.MessageBoxResult.Cancel;
+            this.Close();
         }
 
         /// <summary>
