@@ -246,6 +246,7 @@ public virtual event CompleteHandler RecordingCompleteEvent;
 
             if (_thread != null)
                 StopRecording();
+            DeleteThread();
             AsioDriver _driverInstance = _driver;
             if (_driverInstance == null)
                 return 184;
@@ -403,8 +404,8 @@ public virtual event CompleteHandler RecordingCompleteEvent;
             case AudioFile.FormatType.FORMAT_X32:
                 for ( n=0; n<sampleCount; n++)
                 {
-                    // Scales by -1/2^31, so the sign of 32-bit integer samples is inverted.
-                    pWork[ind] = (double)(((int *)pBuffer)[n])*-4.656612873077393e-10;
+                    // Scales by 1/2^31 to map 32-bit integer values to about -1..1.
+                    pWork[ind] = (double)(((int *)pBuffer)[n])*4.656612873077393e-10;
                     ind += _driver.InputChannels;
                 }
                 break;
