@@ -271,11 +271,11 @@ namespace IxvoRix
             unsafe
             {
                 WaveFileDef* mid = (WaveFileDef*)(ir.AudioHandle.ToPointer());
-                // The rotate status goes into _result, but this method itself always returns 0.
+                // The rotate status goes into _result, and this method returns it.
                 _result = EditRotate(mid, (uint)irStartChn1);
             }
 
-            return 0;
+            return _result;
         }
 
         /// <summary>
