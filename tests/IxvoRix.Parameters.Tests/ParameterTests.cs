@@ -126,6 +126,14 @@ namespace IxvoRix.Parameters.Tests
             Assert.InRange(ti, expectedTi - 0.002, expectedTi + 0.002);
         }
 
+        [Fact]
+        public void WithoutAnEchoConfigEveryEchoStimulusHasAFlatSpectrum()
+        {
+            // No echo.xml beside the tests: the spectra keep their zero defaults.
+            foreach (var echo in new[] { AudioFile.EchoType.contlow, AudioFile.EchoType.interhigh })
+                Assert.Equal(0f, EchoConfig.Instance.Spectrum(echo, FilterId.Octave1kHz));
+        }
+
         /// <summary>IEC 60268-16: apparent S/N 10 lg(m/(1-m)) clipped to ±15 dB, mapped onto 0..1.</summary>
         private static double TransmissionIndex(double m) =>
             (Math.Max(-15, Math.Min(15, 10 * Math.Log10(m / (1 - m)))) + 15) / 30;

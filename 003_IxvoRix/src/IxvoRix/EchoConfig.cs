@@ -30,8 +30,8 @@ namespace IxvoRix
             switch (etype) {
             case AudioFile.EchoType.contlow:
             case AudioFile.EchoType.interlow:
-                // Throws if no config file was found, since the spectrum arrays are then never
-                // allocated.
+                // Yields zero if no config file was found, since the spectrum arrays are allocated
+                // all zero.
                 ret = _loSpectrum[(int)filter];
                 break;
             case AudioFile.EchoType.conthigh:
@@ -157,7 +157,7 @@ namespace IxvoRix
         
         // instance
         int _stimulusCount;
-        private float[] _hiSpectrum;
-        private float[] _loSpectrum;
+        private float[] _hiSpectrum = new float[49];
+        private float[] _loSpectrum = new float[49];
     }
 }
