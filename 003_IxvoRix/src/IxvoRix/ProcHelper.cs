@@ -79,9 +79,8 @@ namespace IxvoRix
                         Sequence sequence = new Sequence(FormatType.FORMAT_F32, 1);
                         if (sequence.Load(Microphone[channel]) == 0)
                         {
-                            // The loop runs over the loaded file's length, so that file must not
-                            // be longer than pFilter.
-                            for (frame = 0; frame < sequence.FrameCount; frame += 1)
+                            // The loop runs over the shorter of the loaded file and pFilter.
+                            for (frame = 0; frame < sequence.FrameCount && frame < pFilter.FrameCount; frame += 1)
                             {
                                 double value = pFilter.GetValue(channel, frame) * sequence.GetValue(0, frame);
                                 pFilter.SetValue(channel, frame, value);
