@@ -99,15 +99,18 @@ namespace IxvoRix
 			double* slices = _slices;
 			if (slices != null) {
 				FreeMemory(slices);
+				_slices = null;
 			}
 			refSlice = _refSlice;
 			if (refSlice != null) {
 				FreeMemory(refSlice);
+				_refSlice = null;
 			}
 			transformer = _tr;
 			if (transformer != null) {
 				cae(transformer);
 				delete(transformer);
+				_tr = null;
 			}
 			GC.KeepAlive(this);
 		}
