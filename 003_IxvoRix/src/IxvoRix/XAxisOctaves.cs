@@ -201,7 +201,7 @@ namespace IxvoRix
             if (magnitude < 1000)
             {
                 {
-                    var a1 = string.Format("{0}", value);
+                    var a1 = string.Format("{0:G10}", value);
                     GC.KeepAlive(this);
                     return a1;
                 }
@@ -209,7 +209,7 @@ namespace IxvoRix
             else
             {
                 {
-                    var b2 = string.Format("{0}k", value / 1000);
+                    var b2 = string.Format("{0:G10}k", value / 1000);
                     GC.KeepAlive(this);
                     return b2;
                 }
