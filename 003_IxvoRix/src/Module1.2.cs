@@ -230,8 +230,8 @@ internal partial class Module1
                 sin = Math.Sin(angle);
                 cos = Math.Cos(angle);
                 value = cos * f[(int)low] + f[(int)high] * sin;
+                f[(int)high] = f[(int)high] * cos - f[(int)low] * sin;
                 f[(int)low] = value;
-                f[(int)high] = value * sin - f[(int)high] * cos;
                 low++;
                 high--;
             }
