@@ -624,7 +624,7 @@ internal partial class Module1
                 while (index < riseLength && index < Count)
                 {
                     var position = (double)index / (double)riseLength;
-                    pData[index] = (position - Math.Sin(position * 6.2831853071795845) * 0.5 * 3.1415926535897922) * pData[index];
+                    pData[index] = (position - Math.Sin(position * 6.2831853071795845) * 0.5 / 3.1415926535897922) * pData[index];
                     index++;
                 }
 
@@ -642,7 +642,7 @@ internal partial class Module1
                 while (index < riseLength && index < Count)
                 {
                     var position = (double)index / (double)riseLength;
-                    pData[index] = (position - Math.Sin(position * 6.2831853071795845) * 0.852 * 0.5 * 3.1415926535897922) * pData[index];
+                    pData[index] = (position - Math.Sin(position * 6.2831853071795845) * 0.852 * 0.5 / 3.1415926535897922) * pData[index];
                     index++;
                 }
 
@@ -660,7 +660,7 @@ internal partial class Module1
                 while (index < riseLength && index < Count)
                 {
                     var position = (double)index / (double)riseLength;
-                    pData[index] = (position - Math.Sin(position * 6.2831853071795845) * 1.19 * 0.5 * 3.1415926535897922 + Math.Sin(position * 12.566370614359169) * 0.19 * 0.25 * 3.1415926535897922) * pData[index];
+                    pData[index] = (position - Math.Sin(position * 6.2831853071795845) * 1.19 * 0.5 / 3.1415926535897922 + Math.Sin(position * 12.566370614359169) * 0.19 * 0.25 / 3.1415926535897922) * pData[index];
                     index++;
                 }
 
@@ -678,7 +678,7 @@ internal partial class Module1
                 while (index < riseLength && index < Count)
                 {
                     var position = (double)index / (double)riseLength;
-                    pData[index] = (position - Math.Sin(position * 6.2831853071795845) * 1.19 * 0.5 * 3.1415926535897922 + Math.Sin(position * 12.566370614359169) * 0.19 * 0.25 * 3.1415926535897922) * pData[index];
+                    pData[index] = (position - Math.Sin(position * 6.2831853071795845) * 1.19 * 0.5 / 3.1415926535897922 + Math.Sin(position * 12.566370614359169) * 0.19 * 0.25 / 3.1415926535897922) * pData[index];
                     index++;
                 }
 

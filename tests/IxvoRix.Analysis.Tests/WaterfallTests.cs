@@ -80,6 +80,23 @@ namespace IxvoRix.Analysis.Tests
             }
         }
 
+        [Theory]
+        [InlineData(1)]
+        [InlineData(4)]
+        [InlineData(7)]
+        [InlineData(10)]
+        public unsafe void CsdRiseWindow_FadesInFromZeroToOne(short windowType)
+        {
+            // The first 40 samples of a rise of about 100, as FillCsdSlice tapers each CSD slice.
+            var data = new double[40];
+            for (int i = 0; i < data.Length; i++)
+                data[i] = 1.0;
+            fixed (double* p = data)
+                Module1.ApplyRiseWindow(p, (uint)data.Length, windowType, 48f);
+            for (int i = 1; i < data.Length; i++)
+                Assert.InRange(data[i], data[i - 1], 1.0);
+        }
+
         private static int Brightest(Bitmap image, int x)
         {
             int brightest = 0;
