@@ -951,10 +951,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Writes a leading zero byte at pS[0], then the four 16-bit words as hex from the highest word
-    /// down, four uppercase digits each, with a space between groups. That is 1 + 4*4 + 3 = 20
+    /// Writes the four 16-bit words as hex from the highest word down, four uppercase digits each,
+    /// with a space between groups, followed by a terminating zero byte. That is 4*4 + 3 + 1 = 20
     /// bytes, so pS must hold at least 20. For example, words {0x0001, 0x0000, 0xBEEF, 0x1234} (low
-    /// word first) produce "\0" followed by "1234 BEEF 0000 0001".
+    /// word first) produce "1234 BEEF 0000 0001".
     /// </summary>
     internal static unsafe void BignumToString(Bignum* number, sbyte* pS)
     {
@@ -971,7 +971,7 @@ internal partial class Module1
         int index;
 
         *(sbyte*)pS = (sbyte)0;
-        output = pS + 1;
+        output = pS;
         index = 3;
         do {
             highDigit = (ushort)((uint)words[index] >> 12);
@@ -1014,6 +1014,7 @@ internal partial class Module1
             }
             index = index - 1;
         } while (index >= 0);
+        *(sbyte*)output = (sbyte)0;
     }
 
     internal static unsafe void BignumSetWords(Bignum* number, ushort* pWord)
