@@ -14,7 +14,7 @@ internal sealed class AudioFileConverter
 
   /// <summary>
   /// Returns the path of the new sequence. If anything after extraction fails, the returned path is
-  /// the deleted extraction file.
+  /// empty.
   /// </summary>
   internal async System.Threading.Tasks.Task<string> ConvertAsync(int targetRate, int length, bool is24Bit)
   {
@@ -48,9 +48,9 @@ internal sealed class AudioFileConverter
       // factor that depends on the bit depth.
       calibration /= 2E-05f;
       calibration = is24Bit ? 8388607.0 * System.Math.Sqrt(2.0) * calibration : 256.0 * calibration;
-      // The loop reads resampled[index] up to length, so length must not exceed resampledCount or
-      // the read goes out of range.
-      for (int index = 0; index < length; ++index)
+      // The loop reads resampled[index] up to length, but never beyond resampledCount; any further
+      // samples are left unset.
+      for (int index = 0; index < length && index < resampledCount; ++index)
         sequence.SetValue((short) 0, index, resampled[index] * calibration);
       tempPath = PrideRia.Services.PathUtil.NewTempName();
       sequence.Save(tempPath);
@@ -59,6 +59,7 @@ internal sealed class AudioFileConverter
     catch (System.Exception ex)
     {
       PrideRia.Services.ExceptionHandler.HandleException(ex);
+      tempPath = string.Empty;
     }
     return tempPath;
   }
