@@ -24,6 +24,10 @@ internal sealed partial class AudioParamsForm : Form
 
     private bool calibrationEnabled;
 
+    private int systemCalibrationFallback = -1;
+
+    private int levelCalibrationFallback = -1;
+
     private IContainer components;
 
     internal ToolTip HelpTooltip;
@@ -474,16 +478,16 @@ internal sealed partial class AudioParamsForm : Form
         this.ApplyFloatField(this.InternalValue2Box, wave, (target, value) => target.AudioFile.set_GainExtCha(0, value), 0f);
         this.ApplyFloatField(this.InternalValue3Box, wave, (target, value) => target.AudioFile.set_GainExtCha(1, value), 0f);
         // SelectedIndex is never -1 after PopulateCalibrationFields, which selects at least the
-        // added blank entry. That means the chosen system calibration, even the blank one, is
-        // always copied to each file.
-        if (this.SystemCalibrationBox.SelectedIndex != -1)
+        // added blank entry. The chosen system calibration is copied to each file unless the
+        // blank fallback entry is still selected.
+        if (this.SystemCalibrationBox.SelectedIndex != -1 && this.SystemCalibrationBox.SelectedIndex != this.systemCalibrationFallback)
         {
             SystemCalibration systemCalibration = (SystemCalibration)this.SystemCalibrationBox.SelectedItem;
             systemCalibration.CopyToFile(wave.AudioFile);
         }
         // The level calibration is applied only while its combo is visible.
         // PopulateCalibrationFields hides the combo when it does not apply to the selection.
-        if (this.LevelCalibrationCombo.Visible && this.LevelCalibrationCombo.SelectedIndex != -1)
+        if (this.LevelCalibrationCombo.Visible && this.LevelCalibrationCombo.SelectedIndex != -1 && this.LevelCalibrationCombo.SelectedIndex != this.levelCalibrationFallback)
         {
             LevelCalibration levelCalibration = (LevelCalibration)this.LevelCalibrationCombo.SelectedItem;
             levelCalibration.CopyToFile(wave.AudioFile);
@@ -747,6 +751,7 @@ internal sealed partial class AudioParamsForm : Form
             if (this.SystemCalibrationBox.SelectedIndex == -1)
             {
                 this.SystemCalibrationBox.SelectedIndex = num;
+                this.systemCalibrationFallback = num;
             }
             // flag3 is true only when every selection shares stimulus, source filter and
             // calibration state, the stimulus and filter can be calibrated, and the files are not
@@ -800,6 +805,7 @@ internal sealed partial class AudioParamsForm : Form
                 if (this.LevelCalibrationCombo.SelectedIndex == -1)
                 {
                     this.LevelCalibrationCombo.SelectedIndex = num;
+                    this.levelCalibrationFallback = num;
                 }
             }
             else
