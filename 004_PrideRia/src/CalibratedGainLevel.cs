@@ -102,10 +102,10 @@ internal sealed class CalibratedGainLevel : PrideRia.Domain.Parameters.Parameter
         
         double f_IR = IxvoRix.Iso3382.CalcGxy(_af, iCh, filterId, 0, 0.08f, (int)f);
 
-        // Results at or below -1000 are taken as failure and replaced with a -0 value.
+        // Results at or below -1000 are taken as failure and replaced with a NaN value.
         if(f_IR > -1000)
             return (float)(f_IR - d - (10 * Math.Log10(_af.SampleRate/22050f)));
         else
-            return -(float)Double.Epsilon;
+            return float.NaN;
     }
 }
