@@ -90,9 +90,13 @@ internal sealed class CalibrationDialog : Form
 				this.soundSystem.Recorder.ChannelCount = this.soundSystem.Recorder.MaxChannels;
 				this.soundSystem.Recorder.Start();
 				int measuredDelay = 0;
-				// Only the status of the last run is returned; earlier failures are logged with
-				// their delay but not reported.
-				status = (PrideRia.Services.Error)calibrator.GetDelay(this.soundSystem.OutputFormat, (int)this.soundSystem.SampleRate, ref measuredDelay);
+				// The status of the first failing run is returned; every run is logged with its
+				// delay.
+				PrideRia.Services.Error runStatus = (PrideRia.Services.Error)calibrator.GetDelay(this.soundSystem.OutputFormat, (int)this.soundSystem.SampleRate, ref measuredDelay);
+				if (status == PrideRia.Services.Error.E_OK)
+				{
+					status = runStatus;
+				}
 				this.soundSystem.Recorder.Stop();
 				this.WriteLog(i.ToString() + " " + measuredDelay.ToString());
 				delays[(int)i] = measuredDelay;
@@ -111,7 +115,10 @@ internal sealed class CalibrationDialog : Form
 			int travelDelay = (int)((int)this.soundSystem.SampleRate * testValue / PrideRia.App.Settings.Settings.Instance().Vsound);
 			this.WriteLog("meanDelay: " + meanDelay + ", total estimateddelay = " + travelDelay);
 			// Only the system latency is stored, with the acoustic path removed.
-			this.soundSystem.DeviceSetup.Delay = meanDelay - travelDelay;
+			if (status == PrideRia.Services.Error.E_OK)
+			{
+				this.soundSystem.DeviceSetup.Delay = meanDelay - travelDelay;
+			}
 			calibrator.Dispose();
 			this.progressBar.Value = 100;
 			this.Refresh();
