@@ -783,11 +783,11 @@ internal sealed class CalibrationForm2 : Form
 
 	private void Form_Closing(Object sender, FormClosingEventArgs e)
 	{
-		// While a calculation has the controls locked, closing by the user is refused unless the
-		// button states show the run has finished.
+		// While a calculation has the controls locked, closing by the user is refused as long as
+		// the calculation loop is still running.
 		if (e.CloseReason == CloseReason.UserClosing && !AddFilesButton.Enabled)
 		{
-			if (AddFilesButton.Enabled || StopButton.Enabled || !CalculateButton.Enabled)
+			if (fIsRunning)
 			{
 				e.Cancel = true;
 			}
