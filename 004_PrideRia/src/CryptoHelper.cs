@@ -21,7 +21,7 @@ internal sealed class CryptoHelper : IDisposable
         string hash = string.Empty;
         using (SHA256Managed SHA256 = new SHA256Managed())
         { 
-            using (Stream stream = new FileStream(fileName, FileMode.Open))
+            using (Stream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {
                 hash = Convert.ToBase64String(SHA256.ComputeHash(stream));
             }
