@@ -22,7 +22,7 @@ internal sealed class DataFileHeader
     {
         var l_header = new byte[32];
 
-        p_FileStream.Read(l_header, 0, 12);
+        p_FileStream.Read(l_header, 0, 32);
 
         SetMagic(BitConverter.ToInt32(l_header, 0));
 
