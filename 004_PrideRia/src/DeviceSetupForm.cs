@@ -339,6 +339,13 @@ internal sealed class DeviceSetupForm : Form
 		try
 		{
 			int num = -1;
+			foreach (ListItemEx<object> item2 in InputDeviceComboBox.Items)
+			{
+				if (item2.ItemData is CoreRecorder)
+				{
+					((CoreRecorder)item2.ItemData).Dispose();
+				}
+			}
 			List<ListItemEx<object>> list = await deviceManager.GetInputItemsAsync();
 			InputDeviceComboBox.Items.Clear();
 			foreach (ListItemEx<object> item in list)
