@@ -59,17 +59,18 @@ internal sealed class DirectivityCsvWriter
                 float[,] newArrayForExport = new float[uiiFilters.Count, plotdata[0].GetPointCount()];
                 colTitles = new List<string>();
                 colTitles.Add(ResourceStrings.GetString(-782344836));
+                colTitles.AddRange(new string[uiiFilters.Count]);
                 foreach (Curve curve in plotdata)
                 {
                     double shiftindex;
-                    colTitles.Add(curve.GetLabel());
+                    colTitles[uiiFilters.IndexOf(curve.GetFilter()) + 1] = curve.GetLabel();
                     // Rotates the curve so that the offset angle is moved to index 0; for 360
                     // points and a 0 degree offset the shift is 360 - 360*180/360 = 180.
                     shiftindex = curve.GetPointCount() - curve.GetPointCount() * ((OffsetDeg + 180) % 360) / 360;
                     for (int col = 0; col < curve.GetPointCount(); col++)
                     {
                         // Curves that share a filter write to the same column, so the last such
-                        // curve overwrites the earlier ones, while each curve still adds a title.
+                        // curve overwrites the earlier ones, including their title.
                         newArrayForExport[uiiFilters.IndexOf(curve.GetFilter()), col] = curve[((int)shiftindex + col) % curve.GetPointCount()];
                     }
                 }

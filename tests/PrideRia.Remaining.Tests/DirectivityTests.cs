@@ -102,6 +102,32 @@ namespace PrideRia.Remaining.Tests
             File.Delete(wav);
         }
 
+        /// <summary>
+        /// The CSV export of curves added out of band order (2 kHz, then 1 kHz): each band's title
+        /// stands over its own levels.
+        /// </summary>
+        [Fact]
+        public void TheCsvExportPutsEachBandsTitleOverItsLevels()
+        {
+            var high = new Curve(4, IxvoRix.FilterId.Octave2k, 0);
+            var low = new Curve(4, IxvoRix.FilterId.Octave1k, 0);
+            high.SetLabel("2000");
+            low.SetLabel("1000");
+            for (int i = 0; i < 4; i++)
+            {
+                high[i] = -20f;
+                low[i] = -10f;
+            }
+            new DirectivityCsvWriter().WriteDirectivityCsv(file, new List<Curve> { high, low }, "loudspeaker", 0f);
+            string sep = ResourceStrings.GetString(-782344844);
+            string[] lines = File.ReadAllLines(file);
+            string[] titles = lines[2].Split(new[] { sep }, StringSplitOptions.None);
+            string[] levels = lines[3].Split(new[] { sep }, StringSplitOptions.None);
+            Assert.Equal(levels.Length, titles.Length);
+            Assert.Equal((-10f).ToString(), levels[Array.IndexOf(titles, "1000")]);
+            Assert.Equal((-20f).ToString(), levels[Array.IndexOf(titles, "2000")]);
+        }
+
         private static IEnumerable<Color> Pixels(Bitmap image)
         {
             for (int x = 0; x < image.Width; x++)
