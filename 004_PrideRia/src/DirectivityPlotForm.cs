@@ -359,9 +359,11 @@ internal sealed class DirectivityPlotForm : Form
 		global::System.Drawing.Color color = controller.FindFilterColor(key);
 		using (global::System.Drawing.Pen pen = new global::System.Drawing.Pen(color))
 		{
-			// The Graphics from CreateGraphics is not disposed here.
-			global::System.Drawing.Graphics graphics = filterSplitContainer.Panel1.CreateGraphics();
-			graphics.DrawRectangle(pen, checkBox.Left - 1, checkBox.Top - 1, checkBox.Width + 1, checkBox.Height + 1);
+			// The Graphics from CreateGraphics is disposed once the frame is drawn.
+			using (global::System.Drawing.Graphics graphics = filterSplitContainer.Panel1.CreateGraphics())
+			{
+				graphics.DrawRectangle(pen, checkBox.Left - 1, checkBox.Top - 1, checkBox.Width + 1, checkBox.Height + 1);
+			}
 		}
 	}
 
@@ -1394,6 +1396,7 @@ internal sealed class DirectivityPlotForm : Form
 				ShowFilterButtons();
 			}
 		};
+		base.KeyPreview = true;
 		base.KeyPress += delegate(object sender, global::System.Windows.Forms.KeyPressEventArgs e)
 		{
 			try
@@ -1409,7 +1412,7 @@ internal sealed class DirectivityPlotForm : Form
 					e.Handled = true;
 					break;
 				case '\u0013':
-					PrintButtonClick(sender, e);
+					controller.Save((float)plotBox.Height / (float)plotBox.Width);
 					e.Handled = true;
 					break;
 				case '\u001b':
