@@ -29,12 +29,15 @@ internal class EnergyCurveParameter : Parameter
 
     internal override void NotifyBaseSettingChanged(string a)
     {
-        // Only these two settings reload Exponent and Tau and drop earlier results; all others go
-        // to the base handler.
+        // Only these two settings reload Exponent and Tau and drop earlier results, and only for the
+        // user-set type; all others go to the base handler.
         if (a == ResourceStrings.GetString(-782335557) || a == ResourceStrings.GetString(-782335537))
         {
-            LoadSettings();
-            Clear();
+            if (Type == ParamType.PAR_EC_U)
+            {
+                LoadSettings();
+                Clear();
+            }
         }
         else
         {
