@@ -48,6 +48,7 @@ internal sealed unsafe class FftWorkspace : IDisposable
       if (size != structure.SourceSize)
       {
         FreeSlot(ref structure);
+        slots[(int)type] = structure;
         structure.IntWorkSize = 0;
         structure.DoubleWorkSize = 0;
         switch (type)
@@ -64,8 +65,8 @@ internal sealed unsafe class FftWorkspace : IDisposable
           case FftType.ddct:
           case FftType.ddst:
             structure.IntWorkSize = (int)Math.Ceiling(2.0 + Math.Sqrt((double)(size / 2)));
-            // For size 1024: 1279 doubles and ceil(2 + sqrt(512)) = 25 ints.
-            structure.DoubleWorkSize = (int)Math.Ceiling(((double)size) * 5.0 / 4.0 - 1.0);
+            // For size 1024: 1280 doubles and ceil(2 + sqrt(512)) = 25 ints.
+            structure.DoubleWorkSize = (int)Math.Ceiling(((double)size) * 5.0 / 4.0);
             break;
           case FftType.dfct:
           case FftType.dfst:
