@@ -91,8 +91,7 @@ internal sealed class FileSelectionForm
 			deleteButton.Enabled = false;
 			List<string> downloadedFiles = new List<string>();
 			// Subscribed only for the length of the download loop so device progress is forwarded
-			// to this form's listeners; if a download throws, the catch runs without this
-			// unsubscribe.
+			// to this form's listeners; if a download throws, the catch unsubscribes as well.
 			_aether!.ProgressEvent += ProgressReceived;
 			for (int i = 0; i < fileView.SelectedRows.Count; i++)
 			{
@@ -115,6 +114,12 @@ internal sealed class FileSelectionForm
 		}
 		catch (Exception exception)
 		{
+			if (_aether != null)
+			{
+				_aether.ProgressEvent -= ProgressReceived;
+			}
+			okButton.Enabled = true;
+			deleteButton.Enabled = fileView.SelectedRows.Count > 0;
 			ExceptionHandler.HandleException(exception);
 		}
 	}
