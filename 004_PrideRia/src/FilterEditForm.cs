@@ -68,7 +68,16 @@ internal sealed class FilterEditForm: Form
 	{
 		// The filter runs before the dialog closes; if it throws, the dialog stays open and no OK
 		// result is set.
-		ctrl.Filter();
+		try
+		{
+			ctrl.Filter();
+		}
+		catch (Exception ex)
+		{
+			this.DialogResult = System.Windows.Forms.DialogResult.None;
+			ExceptionHandler.HandleException(ex);
+			return;
+		}
 		this.DialogResult = System.Windows.Forms.DialogResult.OK;
 		this.Close();
 	}
@@ -408,7 +417,10 @@ internal sealed class FilterEditForm: Form
 			// Clearing the list can raise this event with no item selected, which makes the cast
 			// result null.
 			ListItemEx<FilterId> filterList = cbList.SelectedItem as ListItemEx<FilterId>;
-			ctrl.FilterIndex = filterList.ItemData;
+			if (filterList != null)
+			{
+				ctrl.FilterIndex = filterList.ItemData;
+			}
 		}
 	}
 
