@@ -700,6 +700,10 @@ internal sealed class FilterSettingsForm : Form
         {
             try
             {
+                if (ShapeList.SelectedItem == null)
+                {
+                    return;
+                }
                 _dsc.Shape = (Shape)ShapeList.SelectedItem;
                 CreateDGV(_dsc.Shape);
             }
@@ -753,6 +757,10 @@ internal sealed class FilterSettingsForm : Form
         this.rb_AutoCSmoothing.UseVisualStyleBackColor = true;
         this.rb_AutoCSmoothing.CheckedChanged += new System.EventHandler((sender, e) =>
         {
+            if (_dsc.CBWSmoothing != this.rb_AutoCSmoothing.Checked)
+            {
+                _dsc.Shape = CreateShape();
+            }
             _dsc.CBWSmoothing = this.rb_AutoCSmoothing.Checked;
             Equalizer_Initialize();
         });
@@ -771,6 +779,10 @@ internal sealed class FilterSettingsForm : Form
         this.rb_FixedCSmoothing.UseVisualStyleBackColor = true;
         this.rb_FixedCSmoothing.CheckedChanged += new System.EventHandler((sender, e) =>
         {
+            if (_dsc.CBWSmoothing != !this.rb_FixedCSmoothing.Checked)
+            {
+                _dsc.Shape = CreateShape();
+            }
             _dsc.CBWSmoothing = !this.rb_FixedCSmoothing.Checked;
             Equalizer_Initialize();
         });
