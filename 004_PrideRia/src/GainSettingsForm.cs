@@ -234,7 +234,7 @@ internal sealed class GainSettingsForm : Form
         // buttonOk
         // 
         this.buttonOk.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-        this.buttonOk.DialogResult = System.Windows.Forms.DialogResult.OK;
+        this.buttonOk.DialogResult = System.Windows.Forms.DialogResult.None;
         this.buttonOk.Location = new System.Drawing.Point(12, 149);
         this.buttonOk.Name = ResourceStrings.GetString(-782344450);
         this.buttonOk.Size = new System.Drawing.Size(75, 23);
