@@ -878,7 +878,7 @@ internal sealed class GraphGridPresenter
                                 if (group * maxGroupsPerPage + vgroup >= groups)
                                     break;
 
-                                string text = proj.Groups[group * maxGroupsPerPage + vgroup].Name;
+                                string text = VisibleGroupName(proj, group * maxGroupsPerPage + vgroup);
                                 float textWidth = PrintSupport.MeasureStringWidth(g, groupHeaderFont, text);
 
                                 if (yCoord + layoutSize.Height < BoundsRect.Y + BoundsRect.Height)
@@ -915,8 +915,10 @@ internal sealed class GraphGridPresenter
                         }
                     }
 
-                    if (printing.GetGroupIndex() != -1)
+                    if (printing.GetGroupIndex() == group)
                         break;
+                    if (printing.GetGroupIndex() != -1)
+                        continue;
 
                     using (Font tableFont = new Font(ResourceStrings.GetString(-782343830), 10, FontStyle.Regular))
                     {
@@ -1142,7 +1144,7 @@ internal sealed class GraphGridPresenter
 
             // When the last grid column has been reached, the table is done and the labels follow
             // below it. Otherwise another page is requested.
-            if (printing.GetGroupIndex() >= grid.ColumnCount - 1)
+            if (printing.GetGroupIndex() >= grid.ColumnCount || grid.ColumnCount == 0)
             {
                 printing.SetPendingFlag(true);
                 // The labels area starts at the last y position reached by the table.
@@ -1232,6 +1234,19 @@ internal sealed class GraphGridPresenter
         return color;
     }
 
+
+    /// <summary>
+    /// Returns the name of the visible group with files at the given position, in grid order.
+    /// </summary>
+    private string VisibleGroupName(clsProject proj, int index)
+    {
+        foreach (clsGroup grp in proj)
+        {
+            if (grp.Visible && grp.FileCount > 0 && index-- == 0)
+                return grp.Name;
+        }
+        return string.Empty;
+    }
 
     /// <summary>
     /// This counts the grid columns a group needs. It is one statistics column per channel set for
