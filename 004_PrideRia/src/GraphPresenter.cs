@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
@@ -397,8 +398,8 @@ internal sealed class GraphPresenter
                             }
 
                             #region Plot regression data
-                            // A fit needs at least two points. The line ends are the first and
-                            // last entries of data, in the order the files were iterated.
+                            // A fit needs at least two points. The line ends are the smallest and
+                            // largest X values in data.
                             if (data.Count > 1 && props.Regression != RegressionMode.none)
                             {
                                 bool isLog = (props.Regression == RegressionMode.log);
@@ -411,24 +412,24 @@ internal sealed class GraphPresenter
                                 double minX;
                                 if (!isLog)
                                 {
-                                    minX = data[0].X;
+                                    minX = data.Min(pt => pt.X);
                                 }
                                 else
                                 {
                                     // Undo the log10 so the ends are back in distance units.
                                     double @base = 10;
-                                    minX = Math.Pow(@base, data[0].X);
+                                    minX = Math.Pow(@base, data.Min(pt => pt.X));
                                 }
 
                                 double maxX;
                                 if (!isLog)
                                 {
-                                    maxX = data[data.Count - 1].X;
+                                    maxX = data.Max(pt => pt.X);
                                 }
                                 else
                                 {
                                     double @base = 10;
-                                    maxX = Math.Pow(@base, data[data.Count - 1].X);
+                                    maxX = Math.Pow(@base, data.Max(pt => pt.X));
                                 }
 
                                 // plot function (2-Pt Line)
