@@ -503,6 +503,14 @@ internal sealed class GroupFilesForm : System.Windows.Forms.Form
         this.Text = ResourceStrings.GetString(-782355362);
         this.FormClosing += new System.Windows.Forms.FormClosingEventHandler((object sender, System.Windows.Forms.FormClosingEventArgs e) =>
         {
+            if (DialogResult != System.Windows.Forms.DialogResult.OK)
+            {
+                foreach (PrideRia.App.Project.clsGroup item in addedGroups)
+                {
+                    project.RemoveGroup(item);
+                }
+            }
+
             project = null;
             this.addedGroups.Clear();
         });
