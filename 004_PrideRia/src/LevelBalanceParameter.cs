@@ -15,7 +15,7 @@ internal sealed class LevelBalanceParameter : Parameter
         Class = ParamClass.PC_LEVEL;
         ShortName = ResourceStrings.GetString(-782293329);
         LongName = ResourceStrings.GetString(-782293325);
-        Unit = "m";
+        Unit = "dB";
         IsFrequencyIndependent = true;
         IsDistanceIndependent = false;
         IsDualChannel = false;
