@@ -163,7 +163,7 @@ internal sealed partial class MainForm2 : Form
             MainTabs.SelectedIndex = Settings.Instance().ReadSetting("MeasurementSettingsTabControlTabIndex", 0);
             AdvancedButton.Visible = Settings.Instance().ReadSetting("ShowConnectionButton", false);
             LoadSetupValues();
-            VolumeTrack.Value = (int)Math.Round(controller.Setup.PlayBackVolume);
+            VolumeTrack.Value = (int)Extensions.Clip(Math.Round(controller.Setup.PlayBackVolume), (double)VolumeTrack.Minimum, (double)VolumeTrack.Maximum);
             OnVolumeChanged(VolumeTrack, EventArgs.Empty);
             // The form closes when the recorder fails to start, and none of the steps below run.
             Error val = (Error)controller.Sys.Recorder.Start();
@@ -247,7 +247,7 @@ internal sealed partial class MainForm2 : Form
             StimulusFileLabel.Text = Path.GetFileNameWithoutExtension(controller.Setup.UserDefinedStimulus);
             HelpToolTip.SetToolTip(StimulusFileLabel, controller.Setup.UserDefinedStimulus);
             // Volume is rounded and clamped to the slider range. AttachController sets it again
-            // without clamping.
+            // with the same clamping.
             VolumeTrack.Value = (int)Extensions.Clip(Math.Round(controller.Setup.PlayBackVolume), (double)VolumeTrack.Minimum, (double)VolumeTrack.Maximum);
             OnVolumeChanged(VolumeTrack, EventArgs.Empty);
             // The handler is removed while the value is set from the setup, so loading does not
