@@ -127,7 +127,10 @@ internal sealed partial class MainForm2 : Form
 				for (Int32 c = 0; c < controller.Setup.SelectedChannels.Count; c += 2)
 				{	Int32 row = controller.Setup.SelectedChannels[c] + 1;
 					Single probeDist = controller.Setup.Microphone(controller.Setup.SelectedChannels[c]).ProbeDist;
-					if (row < ChannelGrid.RowCount) ChannelGrid.Rows[row].Cells[ResourceStrings.GetString(-782339135)].Value = probeDist.ToString(ResourceStrings.GetString(-782349498), Cultures.CurrentCulture);
+					if (row < ChannelGrid.RowCount)
+					{	ChannelGrid.Rows[row].Cells[ResourceStrings.GetString(-782339135)].Value = probeDist.ToString(ResourceStrings.GetString(-782349498), Cultures.CurrentCulture);
+						ChannelGrid.Rows[row].Cells[ResourceStrings.GetString(-782339135)].ReadOnly = false;
+					}
 
 					if (c + 1 < controller.Setup.SelectedChannels.Count)
 					{	row = controller.Setup.SelectedChannels[c + 1] + 1;
