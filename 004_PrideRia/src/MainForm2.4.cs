@@ -463,7 +463,7 @@ internal sealed partial class MainForm2 : Form
                 args.DrawBackground();
                 if (args.Index >= 0)
                 {
-                    var imageIndex = (short)this.ReceiverCombo.Items[args.Index];
+                    var imageIndex = Convert.ToInt16(this.ReceiverCombo.Items[args.Index]);
                     args.Graphics.DrawImage(this.ListImages.Images[imageIndex], new PointF(args.Bounds.Left + 1, args.Bounds.Top));
                 }
                 args.DrawFocusRectangle();
