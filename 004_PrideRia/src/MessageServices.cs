@@ -200,13 +200,12 @@ sealed class DeviceDiscovery
 
         while (!cancel.IsCancellationRequested)
         {
-            // The type list is rebuilt only when the count changes; replacing one type with
-            // another of equal count is not picked up.
-            if (lookupServices.Count != serviceTypes.Count)
+            // The type list is rebuilt whenever the registered types differ from it.
+            lock (lockObject)
             {
-                serviceTypes.Clear();
-                lock (lockObject)
+                if (!lookupServices.Select(x => x.Key).SequenceEqual(serviceTypes))
                 {
+                    serviceTypes.Clear();
                     foreach (CallbackSet item in lookupServices)
                     {
                         serviceTypes.Add(item.Key);
