@@ -55,9 +55,9 @@ internal sealed class MlsSequenceGenerator : ResultSource {
 			factor[m] = (uint)(1 << (int)(taps[0] - taps[m]));
 
 		double[] seq = new double[length];
-		// The output repeats with period 2^order, capped at length; e.g. order 17 gives a period
-		// of 131072.
-		int cycle = Math.Min(length, 1 << GetOrder());
+		// The output repeats with period 2^order - 1, capped at length; e.g. order 17 gives a period
+		// of 131071.
+		int cycle = Math.Min(length, (1 << GetOrder()) - 1);
 		uint init = (uint)(1 << (int)(taps[0] - 1));
 		uint state = init;
 
