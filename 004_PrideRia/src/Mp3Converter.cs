@@ -17,7 +17,7 @@ internal sealed class Mp3Converter
 	/// </summary>
 	internal async Task<string> ConvertFileAsync(string sourcePath, int reserved)
 	{
-		File.Copy(sourcePath, ResourceStrings.GetString(-782292429));
+		File.Copy(sourcePath, ResourceStrings.GetString(-782292429), true);
 		MP3Stream stream = new MP3Stream(sourcePath);
 		byte[] buffer = new byte[4096];
 		long totalBytes = 0L;
@@ -48,7 +48,7 @@ internal sealed class Mp3Converter
 		Trace.TraceInformation(string.Format(ResourceStrings.GetString(-782292386), sampleCount));
 		stereo.Save(ResourceStrings.GetString(-782292365));
 		stereo.Dispose();
-		Sequence mono = new Sequence(FormatType.DOUBLE, 1, sampleCount, 48000);
+		Sequence mono = new Sequence(FormatType.DOUBLE, 1, sampleCount, frequency);
 		for (int i = 0; i < sampleCount; i++)
 		{
 			mono.SetValue(0, i, leftSamples[i]);
