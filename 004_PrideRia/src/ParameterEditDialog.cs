@@ -132,7 +132,8 @@ internal sealed class ParameterEditDialog : Form
 		this.applyButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 		this.applyButton.BackColor = System.Drawing.SystemColors.Control;
 		this.applyButton.Cursor = System.Windows.Forms.Cursors.Default;
-		this.applyButton.Enabled = false;
+		this.applyButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+		this.applyButton.Enabled = true;
 		this.applyButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
 		this.applyButton.Font = new System.Drawing.Font(ResourceStrings.GetString(-782348532), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		this.applyButton.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -160,7 +161,7 @@ internal sealed class ParameterEditDialog : Form
 		this.okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 		this.okButton.BackColor = System.Drawing.SystemColors.Control;
 		this.okButton.Cursor = System.Windows.Forms.Cursors.Default;
-		this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+		this.okButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 		this.okButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
 		this.okButton.Font = new System.Drawing.Font(ResourceStrings.GetString(-782348532), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		this.okButton.ForeColor = System.Drawing.SystemColors.ControlText;
