@@ -245,8 +245,8 @@ internal sealed class ParameterEditorForm : Form
 			{
 				if (ValueBox.Text.IsNumeric())
 				{
-					// Parsed as a whole number. Txy is parsed again below as a float, because its
-					// limits may have fractions.
+					// Parsed as a whole number. Txy, the start level and the distance are parsed
+					// again below as floats, because they may have fractions.
 					short newVal = InputParser.UIParseShort(ValueBox.Text, 0);
 					switch (selectedParameter)
 					{
@@ -369,8 +369,8 @@ internal sealed class ParameterEditorForm : Form
 
 						case ParamType.PAR_IRSTART:
 							{
-								m_IrStartLevel = newVal;
-								if (newVal < 0)
+								m_IrStartLevel = InputParser.UIParseFloat(ValueBox.Text, m_IrStartLevel);
+								if (m_IrStartLevel < 0f)
 								{
 									eventArgs.Cancel = true;
 									ErrorNotifier.SetError((Control)eventSender, Resources2.StringResource432());
@@ -380,8 +380,8 @@ internal sealed class ParameterEditorForm : Form
 
 						case ParamType.PAR_SRDIST:
 							{
-								m_MinSrDist = newVal;
-								if (newVal < 0)
+								m_MinSrDist = InputParser.UIParseFloat(ValueBox.Text, m_MinSrDist);
+								if (m_MinSrDist < 0f)
 								{
 									eventArgs.Cancel = true;
 									ErrorNotifier.SetError((Control)eventSender, Resources2.StringResource432());
