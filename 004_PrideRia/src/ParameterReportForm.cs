@@ -363,12 +363,10 @@ internal sealed class ParameterReportForm : Form
 			this.ReportDocument.PrintPage += handler;
 			this.ReportDocument.DocumentName = ResourceStrings.GetString(-782344763) + this.Text;
 
-			// Print is called once per requested copy. The handler is added only for this print
-			// and removed afterwards, so OnPrintPage never runs twice for one page.
-			for (short copy = 1; copy <= ReportDocument.PrinterSettings.Copies; copy++)
-			{
-				this.ReportDocument.Print();
-			}
+			// Print is called once; the printer settings supply the requested copies. The handler
+			// is added only for this print and removed afterwards, so OnPrintPage never runs twice
+			// for one page.
+			this.ReportDocument.Print();
 
 			this.ReportDocument.PrintPage -= handler;
 		}
@@ -2767,7 +2765,7 @@ internal sealed class ParameterReportForm : Form
 		{
 			try
 			{
-				if (e.KeyChar == 3)
+				if (e.KeyChar == 3 && !calculating.IsSet)
 				{
 					OnCopyClick(sender, e);
 				}
