@@ -77,6 +77,20 @@ namespace PrideRia.Edit.Tests
             Assert.Equal(0.25, after[0].Take(1024).Max(Math.Abs), 3);
         }
 
+        /// <summary>The compressor lowers the loud selection and leaves the samples around it as they were.</summary>
+        [Fact]
+        public void CompressingASelectionLeavesTheRestOfTheWave()
+        {
+            clsWave wave = Open("loud.wav", 1, 4096, Tone(1000));
+            double[] before = Samples(wave)[0];
+            var compressor = new PrideRia.App.Compress.Compressor { Threshold = -20, Knee = 6, Ratio = 4, Attack = 1, Release = 10, Lookahead = 1 };
+            Assert.Equal(Error.E_OK, compressor.Compress(wave.AudioFile, 2048, 1024));
+            double[] after = Samples(wave)[0];
+            Assert.Equal(before.Take(2048), after.Take(2048));
+            Assert.Equal(before.Skip(3072), after.Skip(3072));
+            Assert.True(after.Skip(2560).Take(512).Max(Math.Abs) < 0.4);
+        }
+
         /// <summary>Resampling to half the rate keeps a 1 kHz tone at 1 kHz (half the samples per period count).</summary>
         [Fact]
         public void ResamplingKeepsAToneAtItsFrequency()

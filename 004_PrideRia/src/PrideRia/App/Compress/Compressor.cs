@@ -212,7 +212,7 @@ namespace PrideRia.App.Compress
 
 
             // Compute the compression response curve to obtain the required gain of each sample
-            for (n = 0; n < a.SampleCount; n++)
+            for (n = start; n < start + count; n++)
             {
                 // Get the sample value of the current channel in dB
                 dB = 20.0 * Math.Log10(Math.Abs(src1[n]));
@@ -250,7 +250,7 @@ namespace PrideRia.App.Compress
             recir_time = 0.0;
             // Walking backwards, each peak reduction ramps down linearly over p_time samples
             // before it, so the gain starts falling ahead of the peak.
-            for (i = a.SampleCount - 1; i >= 0; i--)
+            for (i = start + count - 1; i >= start; i--)
             {
                 v = x[i];
                 if (v <= recir_time)
@@ -269,9 +269,9 @@ namespace PrideRia.App.Compress
             // current sample rate and set initial accumulated time.
             ad = Math.Exp(-1.0 / (a.SampleRate * Attack / 1000.0));
             ar = Math.Exp(-1.0 / (a.SampleRate * Release / 1000.0));
-            s1 = *x; /* set initial gain */
-            v = *x; /* set initial accumulated value */
-            for (j = 0; j < a.SampleCount; j++)
+            s1 = x[start]; /* set initial gain */
+            v = x[start]; /* set initial accumulated value */
+            for (j = start; j < start + count; j++)
             {
                 mx = x[j];
                 // The held value falls with the release factor, but a new larger reduction takes
@@ -283,7 +283,7 @@ namespace PrideRia.App.Compress
             }
 
             // Apply gain to each sample
-            for (i = 0; i < a.SampleCount; i++)
+            for (i = start; i < start + count; i++)
             {
                 // The reduction in dB becomes a factor below or equal to 1, e.g. 6 dB gives about
                 // 0.5.
