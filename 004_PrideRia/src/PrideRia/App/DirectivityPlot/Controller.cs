@@ -87,7 +87,7 @@ namespace PrideRia.App.DirectivityPlot
             printDocument = new PrintDocument();
             // Printing uses the same drawing path as the screen and image export, scaled to the
             // page's margin bounds.
-            printDocument.PrintPage += (object sender, PrintPageEventArgs e) => { DrawCurves(e.Graphics, e.MarginBounds); };
+            printDocument.PrintPage += (object sender, PrintPageEventArgs e) => { DrawCurves(e.Graphics, new RectangleF(0, 0, e.MarginBounds.Width, e.MarginBounds.Height)); };
         }
 
         /// <summary>
@@ -245,12 +245,8 @@ namespace PrideRia.App.DirectivityPlot
                 printDialog.Document = printDocument;
                 if (printDialog.ShowDialog() == DialogResult.OK)
                 {
-                    // Print is called once per copy, so the requested copy count is carried out by
-                    // this loop.
-                    for (short i = 0; i < printDocument.PrinterSettings.Copies; ++i)
-                    {
-                        printDocument.Print();
-                    }
+                    // Print is called once, and the requested copy count travels with the print job.
+                    printDocument.Print();
                 }
             }
         }
