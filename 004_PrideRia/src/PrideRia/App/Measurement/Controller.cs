@@ -28,6 +28,7 @@ namespace PrideRia.App.Measurement
     private MeasurementState state;
     private CancellationTokenSource cancellationSource;
     private bool disposed = false;
+    private bool measureRunning = false;
 
     private RecordingSession session;
 
@@ -651,18 +652,20 @@ namespace PrideRia.App.Measurement
 
     public async Task RecordAsync()
     {
+      bool ownsRun = false;
       try
       {
         try
         {
           // A second call while measuring acts as a stop toggle.
-          if (this.IsMeasuring)
+          if (this.IsMeasuring || this.measureRunning)
           {
             Trace.TraceInformation(ResourceStrings.GetString(-782336845));
             this.Stop();
             return;
           }
 
+          this.measureRunning = ownsRun = true;
           Trace.TraceInformation(ResourceStrings.GetString(-782336794));
           this.SetState(MeasurementState.Measure);
           this.ApplySettings();
@@ -686,6 +689,8 @@ namespace PrideRia.App.Measurement
       }
       finally
       {
+        if (ownsRun)
+          this.measureRunning = false;
         this.SetState(MeasurementState.Ready);
         Trace.TraceInformation(ResourceStrings.GetString(-782337014));
       }
@@ -918,9 +923,11 @@ namespace PrideRia.App.Measurement
             {
               form.SetState(4);
               form.BringToFront();
-              // This wait is not awaited, so the condition returns true at once and the binaural
-              // second pass starts without waiting for the form.
-              this.WaitUntilAsync(() => form.GetState() == 2 || form.GetState() == 3, token);
+              // Windows messages are pumped while waiting, so the form's preview runs on and the
+              // binaural second pass starts only once it ends in done or abort (or on cancel).
+              Task wait = this.WaitUntilAsync(() => form.GetState() == 2 || form.GetState() == 3, token);
+              while (!wait.IsCompleted)
+                Application.DoEvents();
               return true;
             }
             return false;
