@@ -136,9 +136,9 @@ namespace PrideRia.App.MixPaste
         /// <param name="gainDb">Gain in dB (negative to attenuate)</param>
         private unsafe void DoMix(double* target, double* clip, int targetStart, int count, float gainDb)
         {
-            // The gain uses a factor of 10 per 10 dB. Examples: 0 dB gives 1.0, -10 dB gives 0.1,
-            // and +3 dB gives about 2.0.
-            double linearGain = Math.Pow(10f, gainDb / 10f);
+            // The gain uses a factor of 10 per 20 dB. Examples: 0 dB gives 1.0, -20 dB gives 0.1,
+            // and +6 dB gives about 2.0.
+            double linearGain = Math.Pow(10f, gainDb / 20f);
             for (int i = 0; i < count; i++) {
                 // Plain addition with no clipping or normalisation, so the mixed values can exceed
                 // the target's previous peak.
