@@ -256,8 +256,8 @@ namespace PrideRia.App.Project {
       try {
         _waves.Clear();
         // These starting ranges differ from initChannelsBands, which is what Add, Remove and
-        // Duplicate use. There each range begins at YO_1000 or TO_1250 and only grows upward with
-        // sample rate.
+        // Duplicate use. There each range begins at YO_1000 or TO_1250 and widens with the waves
+        // in the group.
         _lstBand[(short)BandWidthType.Allpass] = FilterId.YO_Allp_Impi;
         _frstBand[(short)BandWidthType.Allpass] = FilterId.YO_Allp_Impi;
         _lstBand[(short)BandWidthType.FullOctave] = FilterId.YO_63;
@@ -842,8 +842,9 @@ namespace PrideRia.App.Project {
         _project.Changed = true;
       }
       initChannelsBands();
-      // After Remove only the statistics are marked stale. The individual values of the remaining
-      // waves are still valid.
+      // After Remove the values and the statistics are marked stale, so group parameters are
+      // worked out again for the remaining waves.
+      ClearValuesCalculated();
       ClearStatisticsCalculated();
     }
     #endregion
@@ -980,8 +981,10 @@ namespace PrideRia.App.Project {
           foreach (clsParams curWave in _waves) {
             FilterId checkBand = FilterSupport.GetMaxBand(curWave.AfInfo.SampleRate, band);
             // The last band only widens, to the highest band that the sample rate of any wave in
-            // the group allows. The first band stays fixed.
+            // the group allows. The first band widens down to the lowest band.
             _lstBand[(short)band] = (int)checkBand > (int)_lstBand[(short)band] ? checkBand : _lstBand[(short)band];
+            FilterId minBand = FilterSupport.GetMinBand(band);
+            _frstBand[(short)band] = (int)minBand < (int)_frstBand[(short)band] ? minBand : _frstBand[(short)band];
           }
         }
       }
