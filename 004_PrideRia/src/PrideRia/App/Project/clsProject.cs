@@ -844,6 +844,7 @@ namespace PrideRia.App.Project
         /// <param name="bandWidth">band width that should be calculated.</param>
         public void Calculate(ParamType param, BandWidthType bandWidth)
         {
+            bool acquired = false;
             try
             {
                 // if there are calculations in progess cancel them first
@@ -851,6 +852,7 @@ namespace PrideRia.App.Project
 
                 // wait for last calculation to finish		
                 semMultipleCalc.WaitOne();
+                acquired = true;
 
                 // if reference group is a file or group recalculate reference group
                 if (Reference.ReferenceType == clsReference.RefType.REF_FILE || Reference.ReferenceType == clsReference.RefType.REF_GROUP)
@@ -880,7 +882,13 @@ namespace PrideRia.App.Project
                     clsGroup_calcWorkerCompleted(this, new RunWorkerCompletedEventArgs(null, null, false));
                 }
             }
-            catch (Exception e) { ExceptionHandler.HandleException(e); }
+            catch (Exception e)
+            {
+                ExceptionHandler.HandleException(e);
+                // count the failed start as done, so the permit is given back once nothing is left running
+                if (acquired)
+                    clsGroup_calcWorkerCompleted(this, new RunWorkerCompletedEventArgs(null, null, false));
+            }
         }
 
         /// <summary>
