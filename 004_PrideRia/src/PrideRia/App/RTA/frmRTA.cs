@@ -144,14 +144,9 @@ namespace PrideRia.App.RTA
 					};
 					this.printDocument.PrintPage += printHandler;
 					this.printDocument.DocumentName = "fRTA";
-					// Print is called once per requested copy, so a Copies value of 3 gives three
-					// separate print jobs.
-					short copy = 0;
-					while(copy < this.printDocument.PrinterSettings.Copies)
-					{
-						this.printDocument.Print();
-						copy = (short)checked(copy + 1);
-					}
+					// Print is called once; the printer settings already carry the requested number
+					// of copies.
+					this.printDocument.Print();
 					// Detached after printing so the next print does not attach a second handler
 					// and draw each page twice.
 					this.printDocument.PrintPage -= printHandler;
@@ -471,7 +466,7 @@ namespace PrideRia.App.RTA
 				}
 				// Setting the index raises SelectedIndexChanged, but the handler does nothing when
 				// the channel is unchanged.
-				this.deviceComboBox.SelectedIndex = this.analyzer.GetChannel();
+				this.deviceComboBox.SelectedIndex = Math.Min((int)this.analyzer.GetChannel(), this.deviceComboBox.Items.Count - 1);
 			}
 			this.deviceComboBox.EndUpdate();
 		}
