@@ -91,6 +91,20 @@ namespace PrideRia.Edit.Tests
             Assert.True(after.Skip(2560).Take(512).Max(Math.Abs) < 0.4);
         }
 
+        /// <summary>A frequency shape is stored as its encoded text and read back from it.</summary>
+        [Fact]
+        public void AnEncodedShapeDecodesToTheSamePoints()
+        {
+            var shape = new PrideRia.App.SFD.Shape("curve");
+            shape.Add(100f, -3f);
+            shape.Add(1000f, 6f);
+            var decoded = new PrideRia.App.SFD.Shape("curve");
+            Assert.True(decoded.Decode(shape.Encode()));
+            Assert.Equal(2, decoded.Count);
+            Assert.Equal(100f, decoded.Freq(0));
+            Assert.Equal(6f, decoded.Magnitude(1));
+        }
+
         /// <summary>Resampling to half the rate keeps a 1 kHz tone at 1 kHz (half the samples per period count).</summary>
         [Fact]
         public void ResamplingKeepsAToneAtItsFrequency()

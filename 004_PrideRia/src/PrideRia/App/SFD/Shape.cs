@@ -108,7 +108,7 @@ namespace PrideRia.App.SFD
             {
                 return true; // no shape defined
             }
-            string[] shapes = shape.Split(new char[] { ';' });
+            string[] shapes = shape.Split(new char[] { '|' });
 
             int count = shapes.GetLength(0) / 2;
             for (int i = 0; i < count; i++)
