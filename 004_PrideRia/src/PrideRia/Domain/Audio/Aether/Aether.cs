@@ -425,7 +425,7 @@ namespace PrideRia.Domain.Audio.Aether
                     StopConnectionTimer();
 
                     // This returns early if a socket already exists but is not yet open.
-                    if (statusSocket != null) return;
+                    if (statusSocket != null) { statusLock.Release(); return; }
 
                     // The path needs to be "/." so we will send to the root service
                     statusSocket = new WebSocket($"ws://{ipAddress}/.",
