@@ -168,7 +168,7 @@ namespace PrideRia.Domain.Audio.Aether
         {
             get
             {
-                return m_Collection.Count;
+                lock( m_SyncLock ) return m_Collection.Count;
             }
         }
 
@@ -181,9 +181,12 @@ namespace PrideRia.Domain.Audio.Aether
             get
             {
                 // Only indexes past the end return null. A negative i still throws from List.
-                if( i >= m_Collection.Count )
-                    return null;
-                return m_Collection[i];
+                lock( m_SyncLock )
+                {
+                    if( i >= m_Collection.Count )
+                        return null;
+                    return m_Collection[i];
+                }
             }
         }
 
@@ -193,7 +196,7 @@ namespace PrideRia.Domain.Audio.Aether
         /// <returns>Enumerator</returns>
         public IEnumerator<Aether> GetEnumerator()
         {
-            return m_Collection.GetEnumerator();
+            lock( m_SyncLock ) return m_Collection.ToList().GetEnumerator();
         }
 
         /// <summary>
@@ -202,7 +205,7 @@ namespace PrideRia.Domain.Audio.Aether
         /// <returns>Enumerator</returns>
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return m_Collection.GetEnumerator();
+            lock( m_SyncLock ) return m_Collection.ToList().GetEnumerator();
         }
 
         /// <summary>
@@ -262,6 +265,7 @@ namespace PrideRia.Domain.Audio.Aether
 
         private void AddDevices( List<Aether> ittr )
         {
+            lock( m_SyncLock )
             foreach( Aether entry in ittr )
             {
                 // The channel equals the list index, and that is what the indexer relies on.
@@ -357,12 +361,14 @@ namespace PrideRia.Domain.Audio.Aether
 
                                 adapterThreads[threadCount] = new Thread( new ThreadStart(() =>
                                 {
-                                    UdpClient caster;
+                                    UdpClient caster = null;
                                     //  関連付けられたUDPネットワークインタフェースを取得して
                                     //  ブロードキャストで探索データを投げる、応答を待って
 
 
 
+                                    try
+                                    {
                                     caster = new UdpClient( localIP );
                                     caster.Client.SetSocketOption( SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1 );
                                     caster.Client.SetSocketOption( SocketOptionLevel.Socket, SocketOptionName.DontRoute, 1 );
@@ -371,16 +377,20 @@ namespace PrideRia.Domain.Audio.Aether
 
                                     //  loop, accepting UDP packets back from the wire, in the form of JSON encoded packets that
                                     //  describe an LAN Audio Module supported device and what capabilities it has.  
+                                    Task<UdpReceiveResult> future = null;
                                     while( DateTime.Now.CompareTo( now ) < 0 )
                                     {
-                                        var future = caster.ReceiveAsync();
-                                        // Waits at most 500 ms per receive, so the deadline is
+                                        if( future == null )
+                                            future = caster.ReceiveAsync();
+                                        // Waits at most 500 ms per pass, keeping an unfinished receive
+                                        // for the next pass, so the deadline is
                                         // checked at least twice a second. A receive left pending
                                         // when the socket closes ends up in the empty catch.
                                         if( future.Wait( 500 ) )
                                             try   // when we're finished and close the endpoint, this is where it unwinds.  
                                             {
                                                 UdpReceiveResult incoming = future.Result;
+                                                future = null;
                                                 
                                                 Aether newEntry = BuildSubscriber( incoming );
 
@@ -397,6 +407,12 @@ namespace PrideRia.Domain.Audio.Aether
                                     }
                                     //  end the socket, we're done processing
                                     caster.Close( );
+                                    }
+                                    catch( Exception e )
+                                    {
+                                        Trace.TraceError( "Aether Collector(adapter): " + e.Message );
+                                        caster?.Close( );
+                                    }
                                 }));
                                 
                                 //  start the thread and increment to the next item in the pool
@@ -501,8 +517,12 @@ namespace PrideRia.Domain.Audio.Aether
                     {
                         // Each item is taken out of the list before it is disconnected and
                         // disposed, so the collection never holds a disposed device.
-                        Aether item = m_Collection[0];
-                        m_Collection.RemoveAt( 0 );
+                        Aether item;
+                        lock( m_SyncLock )
+                        {
+                            item = m_Collection[0];
+                            m_Collection.RemoveAt( 0 );
+                        }
                         item.Disconnect();
                         item.Dispose();
                     }
