@@ -48,14 +48,12 @@ namespace PrideRia.Domain.Audio.Aether
                 Aether aether = (Aether)s;
                 if (aether.Connected)
                 {
-                    // Only the first subscription on the channel is restarted, and it may be
-                    // either kind.
-                    Subscription sub = _qlist.Find(g => g.GetChannel() == aether.Channel);
-                    if (sub != null)
-                    {
+                    // Every subscription on the channel is restarted, so both kinds resume.
+                    var subs = _qlist.FindAll(g => g.GetChannel() == aether.Channel);
+                    foreach (Subscription sub in subs)
                         StopRecording(sub);
+                    foreach (Subscription sub in subs)
                         StartRecording(sub);
-                    }
                 }
                 OnConnectionEvent(s, e);
             };
@@ -151,9 +149,9 @@ namespace PrideRia.Domain.Audio.Aether
                 Subscription subscription = new Subscription(1, Guid.NewGuid(), channel, queue, sema);
                 lock (_qlist)
                     _qlist.Add(subscription);
-                // This checks the audio flag [channel, 0], not the VU flag; StartRecording checks
-                // the VU flag again before starting.
-                if (!_recording[channel, 0])
+                // The device VU stream is started only for the first VU subscriber on the channel,
+                // and later subscribers share it.
+                if (!_recording[channel, 1])
                 {
                     StartRecording(subscription);
                 }
@@ -185,8 +183,8 @@ namespace PrideRia.Domain.Audio.Aether
                 {
                     _qlist.Remove(sub);
                     // The worker thread for this kind is cancelled only when no subscriptions of
-                    // any kind remain.
-                    if (_qlist.Count == 0 && _procThread[sub.GetIndex()] != null)
+                    // this kind remain.
+                    if (!_qlist.Exists(a => a.GetIndex() == sub.GetIndex()) && _procThread[sub.GetIndex()] != null)
                     {
                         _cts[sub.GetIndex()].Cancel();
                         _procThread[sub.GetIndex()] = null;
@@ -226,24 +224,27 @@ namespace PrideRia.Domain.Audio.Aether
                             // The one-second timeout lets the loop check for cancellation even
                             // when no events arrive.
                             int signaledHandle = WaitHandle.WaitAny(waMaster, 1000);
-                            if (signaledHandle != WaitHandle.WaitTimeout &&
-                                signaledHandle != waMaster.Length - 1)
+                            if (signaledHandle != waMaster.Length - 1)
                             {
                                 lock (_lock)
                                 {
-                                    if (_multiQueue[signaledHandle, 0]?.IsEmpty == false)
+                                    if (signaledHandle != WaitHandle.WaitTimeout &&
+                                        signaledHandle < _multiQueue.GetLength(0) &&
+                                        _multiQueue[signaledHandle, 0]?.IsEmpty == false)
                                     {
-                                        // Each signal dequeues one buffer; AutoResetEvent signals
-                                        // can coalesce, so extra buffers wait for the next signal.
-                                        _multiQueue[signaledHandle, 0].TryDequeue(out float[] buffer);
-                                        lock (_qlist)
+                                        // Each signal drains every queued buffer, since
+                                        // AutoResetEvent signals can coalesce.
+                                        while (_multiQueue[signaledHandle, 0].TryDequeue(out float[] buffer))
                                         {
-                                            foreach (Subscription s in _qlist)
+                                            lock (_qlist)
                                             {
-                                                if (signaledHandle == s.GetChannel() && s.GetIndex() == 0)
+                                                foreach (Subscription s in _qlist)
                                                 {
-                                                    s.GetQueue().Enqueue(buffer);
-                                                    s.semaphore.Release();
+                                                    if (signaledHandle == s.GetChannel() && s.GetIndex() == 0)
+                                                    {
+                                                        s.GetQueue().Enqueue(buffer);
+                                                        s.semaphore.Release();
+                                                    }
                                                 }
                                             }
                                         }
@@ -313,22 +314,25 @@ namespace PrideRia.Domain.Audio.Aether
             while (!ct.IsCancellationRequested)
             {
                 int signaledHandle = WaitHandle.WaitAny(waMaster, 1000);
-                if (signaledHandle != WaitHandle.WaitTimeout &&
-                    signaledHandle != waMaster.Length - 1)
+                if (signaledHandle != waMaster.Length - 1)
                 {
                     lock (_lock)
                     {
-                        if (_multiQueue[signaledHandle, 1]?.IsEmpty == false)
+                        if (signaledHandle != WaitHandle.WaitTimeout &&
+                            signaledHandle < _multiQueue.GetLength(0) &&
+                            _multiQueue[signaledHandle, 1]?.IsEmpty == false)
                         {
-                            _multiQueue[signaledHandle, 1].TryDequeue(out float[] buffer);
-                            lock (_qlist)
+                            while (_multiQueue[signaledHandle, 1].TryDequeue(out float[] buffer))
                             {
-                                foreach (Subscription s in _qlist)
+                                lock (_qlist)
                                 {
-                                    if (signaledHandle == s.GetChannel() && 1 == s.GetIndex())
+                                    foreach (Subscription s in _qlist)
                                     {
-                                        s.GetQueue().Enqueue(buffer);
-                                        s.semaphore.Release();
+                                        if (signaledHandle == s.GetChannel() && 1 == s.GetIndex())
+                                        {
+                                            s.GetQueue().Enqueue(buffer);
+                                            s.semaphore.Release();
+                                        }
                                     }
                                 }
                             }
