@@ -345,6 +345,7 @@ namespace PrideRia.Domain.Audio.Aether
             catch (Exception e)
             {
                 ExceptionHandler.HandleException(e);
+                error = Error.E_AETHER_GETREC;
             }
             return error;
         }
