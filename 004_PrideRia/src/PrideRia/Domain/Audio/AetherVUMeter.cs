@@ -103,9 +103,9 @@ namespace PrideRia.Domain.Audio
                                 (float)(10.0 * Math.Log10((double)power)) :
                                 float.NegativeInfinity;
 
-                            // Compares against the previous peak in dB, not its linear value, so
-                            // the overload test is approximate once a peak exists.
-                            float m = Math.Max(peak, Math.Abs(max));
+                            // Uses this buffer's linear peak; the held value is kept in dB
+                            // below.
+                            float m = Math.Abs(max);
                             if (m >= _olLimit)
                             {
                                 Overload = true;
