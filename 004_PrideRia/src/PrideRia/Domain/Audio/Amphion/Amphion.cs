@@ -279,6 +279,8 @@ namespace PrideRia.Domain.Audio.Amphion
                 if (!this.connected)
                 {
                     pingTimer?.Dispose();
+                    watchdogTimer?.Dispose();
+                    watchdogTimer = null;
                 }
             }
         }
