@@ -25,6 +25,7 @@ namespace PrideRia.Domain.Audio.Amphion
         private ProgressBar _progressBar;
         private PictureBox _picCaptureIcon;
         private ImageList _imageList;
+        private EventHandler<ConnectionEventArgs> _connectionHandler;
 
         public AmphionControl(Amphion amphion)
         {
@@ -42,7 +43,7 @@ namespace PrideRia.Domain.Audio.Amphion
             // Events may arrive off the UI thread, so every update is marshalled through Invoke;
             // the label is refreshed only on connect, while the icon is repainted for both connect
             // and disconnect.
-            _amphion.ConnectionEvent += (sender, e) => this.Invoke(() =>
+            _connectionHandler = (sender, e) => this.Invoke(() =>
             {
                 if (e.Connected && _amphion != null)
                 {
@@ -51,6 +52,7 @@ namespace PrideRia.Domain.Audio.Amphion
 
                 App_SelectedChangedEvent(sender, e);
             });
+            _amphion.ConnectionEvent += _connectionHandler;
         }
 
         #region Private Methods
@@ -80,6 +82,12 @@ namespace PrideRia.Domain.Audio.Amphion
         /// </summary>
         private void App_SelectedChangedEvent(object sender, EventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(() => App_SelectedChangedEvent(sender, e));
+                return;
+            }
+
             if (_amphion == null)
             {
                 this._picCaptureIcon.Image = this._imageList.Images[_disabledDeselected];
@@ -110,9 +118,11 @@ namespace PrideRia.Domain.Audio.Amphion
             {
                 try
                 {
-                    // Only the progress handler is detached here; the selection, play and
-                    // connection handlers stay on the speaker.
+                    // All handlers attached in the constructor are detached here.
                     _amphion.ProgressEvent -= App_ProgressEvent;
+                    _amphion.SelectedEvent -= App_SelectedChangedEvent;
+                    _amphion.PlayEvent -= App_SelectedChangedEvent;
+                    _amphion.ConnectionEvent -= _connectionHandler;
                 }
                 catch
                 {
