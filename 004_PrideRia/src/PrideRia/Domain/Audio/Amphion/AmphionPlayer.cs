@@ -296,6 +296,9 @@ namespace PrideRia.Domain.Audio.Amphion
                 base.Dispose(false);
                 return;
             }
+
+            DeActivate();
+            base.Dispose(true);
         }
 
         #endregion
