@@ -77,8 +77,12 @@ namespace PrideRia.Domain.Audio.Amphion
                         // A cancelled upload skips playback, while the error stays E_OK.
                         if (error == Error.E_OK && !ct.IsCancellationRequested)
                         {
-                            _amphionPlayer.Play(stimName);
+                            error = _amphionPlayer.Play(stimName);
                         }
+                    }
+                    else
+                    {
+                        error = Error.E_RENDER;
                     }
 
                 }
