@@ -210,17 +210,20 @@ namespace PrideRia.Domain.Audio.BkSlm
         #region IEnumerable Members
 
         /// <summary>
-        /// Enumerates the live list without the lock, so an add or remove from the async path
-        /// during enumeration can make it throw.
+        /// Enumerates a copy of the list taken under the lock, so an add or remove from the async
+        /// path during enumeration does not affect it.
         /// </summary>
         public IEnumerator<SoundLevelMeter> GetEnumerator()
         {
-            return _collection.GetEnumerator();
+            lock (_synlocker)
+            {
+                return new List<SoundLevelMeter>(_collection).GetEnumerator();
+            }
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return _collection.GetEnumerator();
+            return GetEnumerator();
         }
 
         #endregion
