@@ -40,7 +40,10 @@ namespace PrideRia.Domain.Audio.BkSlm
             connected = slm != null ? slm.Connected : false;
 
             InitializeComponent();
-            AttachSlm();
+            if (slm != null)
+            {
+                AttachSlm();
+            }
         }
         /// <summary>
         /// Handlers are attached before the first UpdateState and UpdateCharge so no change between
