@@ -233,6 +233,7 @@ namespace PrideRia.Domain.Audio.BkSlm
             catch (Exception err)
             {
                 ExceptionHandler.HandleException(err);
+                ret = Error.E_AETHER_GETREC;
             }
             return ret;
         }
