@@ -149,9 +149,9 @@ namespace PrideRia.Domain.Audio.BkSlm
 
 							// Peak hold: a new peak resets the counter, otherwise the held value
 							// decays after _peakHoldCnt buffers.
-							if (localPeakValue >= PeakValue || _peakCnt == 0)
+							if (currentPeakValue >= PeakValue || _peakCnt == 0)
 							{
-								PeakValue = localPeakValue;
+								PeakValue = (float)currentPeakValue;
 								_peakCnt = _peakHoldCnt;
 							}
 							else
