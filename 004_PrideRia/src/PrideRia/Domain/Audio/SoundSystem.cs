@@ -75,6 +75,7 @@ namespace PrideRia.Domain.Audio
 				{
 					// no device setup defined create and save default
 					CreateDefaultDeviceSetup();
+					deviceSetup = PrideRia.App.Settings.Settings.Instance().DeviceSetup;
 				}
 
 				// An existing instance is reinitialised in place, so references already handed out
@@ -90,7 +91,7 @@ namespace PrideRia.Domain.Audio
 					instance = new SoundSystem();
 				}
 
-				err = DeviceSetup.LoadAndValidate(PrideRia.App.Settings.Settings.Instance().DeviceSetup);
+				err = DeviceSetup.LoadAndValidate(deviceSetup);
 				if (err != Error.E_OK)
 				{
 					if (PrideRia.App.Settings.Settings.Instance().DeviceSetup == DDS_DEFAULT)
@@ -101,12 +102,13 @@ namespace PrideRia.Domain.Audio
 					{
 						CreateDefaultDeviceSetup();
 					}
+					deviceSetup = PrideRia.App.Settings.Settings.Instance().DeviceSetup;
 				}
 
-				// Loaded again from settings rather than from the argument, because
-				// CreateDefaultDeviceSetup may have replaced the name.
+				// Loaded by the resolved name, which CreateDefaultDeviceSetup may have
+				// replaced with the default.
 				DeviceSetup DSet = new DeviceSetup();
-				DSet.Load(PrideRia.App.Settings.Settings.Instance().DeviceSetup);
+				DSet.Load(deviceSetup);
 				instance.DeviceSetup = DSet;
 			}
 			catch (Exception ex)
@@ -587,6 +589,11 @@ namespace PrideRia.Domain.Audio
 					Sequence loopback = recording.ExtractChannels(po.LoopbackChannel, 1);
 
 					err = (Error)ProcHelper.ProcessMeasurement(input, loopback, proto, po);
+					if (input != recording)
+					{
+						input?.Dispose();
+					}
+					loopback?.Dispose();
 
 					// update PLATO index file list
 					if (err == Error.E_OK)
@@ -645,7 +652,7 @@ namespace PrideRia.Domain.Audio
 				{
 
 					// take channel from separate recording
-					Sequence input = new Sequence(IxvoRix.FormatType.FMT_32F, 1, af.SampleCount, af.SampleRate);
+					Sequence input = new Sequence(IxvoRix.FormatType.FMT_32F, po.InputChannels, af.SampleCount, af.SampleRate);
 					input.Load(lf[po.LoopbackChannel / po.InputChannels]);
 					loopback = input.ExtractChannels((short)(po.LoopbackChannel % po.InputChannels), 1);
 					input.Dispose();
@@ -670,7 +677,7 @@ namespace PrideRia.Domain.Audio
 						{
 							// The sign is flipped because the file's stored gain has the opposite
 							// sign to the sensitivity.
-							proto.set_GainLvlCal(curC, -af.get_GainLvlCal(curC));
+							proto.set_GainLvlCal(curC, -af.get_GainLvlCal(chan));
 						}
 						else if (null != lc)
 						{
