@@ -127,6 +127,35 @@ namespace PrideRia.Measure.Tests
         }
 
         [Fact]
+        public void TheLevelMeterOfAToneReadsItsPeakWithoutOverloadUnderANegativeChannelGain()
+        {
+            CoreLoopback.DelayFrames = 0;
+            SelectLoopback("Loopback Input", "Loopback Output");
+            Assert.Equal(Error.E_OK, SoundSystem.CreateSoundSystem("Loopback"));
+            string file = Path.GetTempFileName();
+            // 1 kHz at half full scale, played into the loopback while its input's meter runs.
+            TestWave.WritePcm16(file, 48000, 1, 5 * 48000, (i, c) => (short)(16384 * Math.Sin(2 * Math.PI * 1000 * i / 48000.0)));
+            VUMeter meter = SoundSystem.gSys.Manifold.CreateVUMeter(0, new MeasurementSetup().VuOptions);
+            // A channel gain of -20 dB, as the measurement window passes a channel's gain: the meter reads 20 dB higher.
+            meter.SetCalibrationOffset(-20);
+            using (var af = new AudioFile())
+            using (var player = new SoundPlayer { Normalized = false })
+            {
+                Assert.Equal(0, af.Load(file));
+                meter.Start();
+                Assert.Equal(0, player.PlayWave(af.AudioHandle, FilterId.AllPass, 0, (uint)af.SampleCount));
+                System.Threading.Thread.Sleep(1500);
+                player.StopWave();
+                meter.Stop();
+            }
+            // Half full scale is -6 dB, 14 dB with the gain; the tone stays below the overload limit (full scale).
+            Assert.False(meter.Overload);
+            Assert.InRange(meter.PeakValue, 14 - 0.5, 14 + 0.5);
+            meter.Dispose();
+            File.Delete(file);
+        }
+
+        [Fact]
         public void ALevelCalibrationOfAWaveMakesItsCalibratorToneReadTheCalibratorLevel()
         {
             string file = Path.GetTempFileName();

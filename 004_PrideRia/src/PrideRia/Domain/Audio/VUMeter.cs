@@ -271,9 +271,8 @@ namespace PrideRia.Domain.Audio
 										RmsValue = float.NegativeInfinity;
 									}
 
-									// max is not reset after an interval, so the next interval
-									// compares against this dB value instead of a linear
-									// amplitude.
+									// max is reset after an interval, so the next interval
+									// starts again from a linear amplitude.
 									if (max > float.Epsilon)
 									{
 										// convert to dB
@@ -296,6 +295,7 @@ namespace PrideRia.Domain.Audio
 									}
 
 									// and restart measurement
+									max = 0;
 									lvlCnt = _interval;
 								}
 							}
