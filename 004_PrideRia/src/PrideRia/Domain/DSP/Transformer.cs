@@ -31,8 +31,8 @@ namespace PrideRia.Domain.DSP
 			int i;
 			double tmp = Math.Sqrt(1.0/(double) n);
 
-			// The complex transform here uses tables requested under the rdft type.
-			FftWorkspace.FftSlot tbl = _coreCosTableBuilder.GetWorkArea(FftWorkspace.FftType.rdft, n);
+			// The complex transform here uses tables requested under the cdft type.
+			FftWorkspace.FftSlot tbl = _coreCosTableBuilder.GetWorkArea(FftWorkspace.FftType.cdft, n);
 
 			// The real and imaginary parts are interleaved because cdft takes one array of 2n
 			// doubles.
@@ -61,7 +61,7 @@ namespace PrideRia.Domain.DSP
 			int i;
 			double tmp = Math.Sqrt(1.0/(double) n);
 
-			FftWorkspace.FftSlot tbl = _coreCosTableBuilder.GetWorkArea(FftWorkspace.FftType.rdft, n);
+			FftWorkspace.FftSlot tbl = _coreCosTableBuilder.GetWorkArea(FftWorkspace.FftType.cdft, n);
 
 			double* dataTemp = (double *) Marshal.AllocHGlobal(2 * n * sizeof(double));			
 
@@ -281,7 +281,7 @@ namespace PrideRia.Domain.DSP
 
 			double f = 1.0 / n;
 			for(int i = 0; i < length; i++) 
-				data[i] = f * Math.Sqrt( data2[2*i] * data2[2*i] + data[i] * data[i]);
+				data[i] = Math.Sqrt( f * f * data2[2*i] * data2[2*i] + data[i] * data[i]);
 
 			Marshal.FreeHGlobal( (IntPtr) data2);
 		}
