@@ -72,7 +72,7 @@ namespace PrideRia.Domain.DSP
 		}
 
 		/// <summary>
-		/// Autocorrelation of each channel, saved under newName. Exceptions still return E_OK.
+		/// Autocorrelation of each channel, saved under newName. Exceptions return E_NOK.
 		/// </summary>
 		public static unsafe Error AutoCorrelate(AudioFile af, string newName)
 		{
@@ -114,6 +114,7 @@ namespace PrideRia.Domain.DSP
 			catch(Exception exc)
 			{
 				ExceptionHandler.HandleException(exc);
+				return Error.E_NOK;
 			}
 
 			return Error.E_OK;
