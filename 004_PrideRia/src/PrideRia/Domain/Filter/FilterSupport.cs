@@ -205,7 +205,9 @@ namespace PrideRia.Domain.Filter
         {
             if ((FilterIndex >= IxvoRix.FilterId.Octave) && (FilterIndex <= IxvoRix.FilterId.FullOctave))
                 return BandWidthType.FullOctave;
-            // Third-octave ids also return Allpass here. Only octave ids report FullOctave.
+            // Third-octave ids report ThirdOctave. Any other id reports Allpass.
+            if ((FilterIndex >= IxvoRix.FilterId.ThirdOctave) && (FilterIndex <= IxvoRix.FilterId.AntiAlias))
+                return BandWidthType.ThirdOctave;
             return BandWidthType.Allpass;
         }
 
