@@ -113,7 +113,7 @@ namespace PrideRia.Domain
             }
             else if (nDecimals > 0)
             {
-                strFormat = "F" + new string('0', nDecimals);
+                strFormat = "F" + nDecimals.ToString();
             }
             else
             {
