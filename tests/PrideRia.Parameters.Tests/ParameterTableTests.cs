@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using IxvoRix;
 using PrideRia.Domain;
+using PrideRia.Domain.Filter;
 using PrideRia.Domain.Parameters;
 using PrideRia.Services;
 using PrideRia.Services.UI;
@@ -81,6 +82,28 @@ namespace PrideRia.Parameters.Tests
                 parameters.Detach();
             });
             Assert.Equal(0, dialogs);
+        }
+
+        /// <summary>
+        /// The impulse length of a band (its limit from the reverberation cache) is the same whether
+        /// the band is calculated alone or with all octave bands, and each value is shown with its
+        /// parameter's decimals (T30: three).
+        /// </summary>
+        [Fact]
+        public void EachBandKeepsItsOwnImpulseLengthAndValuesShowTheirDecimals()
+        {
+            string file = WriteDecay("irlength.wav", 1.5);
+            FilterId band = FilterId.HighPass;
+            RunClosingDialogs(() =>
+            {
+                Parameter length = ParameterFactory.Instance().Create(ParamType.PAR_IRLENGTH, Waves.Instance().LoadWave(file).AudioFile);
+                length.CalculateAsync(BandWidthType.Fractional, CancellationToken.None, null).Wait();
+                double withAllBands = length.GetValue(0, band);
+                length.CalculateAsync(band, CancellationToken.None, null).Wait();
+                Assert.InRange(length.GetValue(0, band), 1, Rate * 2);
+                Assert.Equal(length.GetValue(0, band), withAllBands);
+            });
+            Assert.Equal(1.234.ToString("0.000"), ParamSupport.ApplyParamFormat(1.234, ParamType.PAR_T30));
         }
 
         /// <summary>

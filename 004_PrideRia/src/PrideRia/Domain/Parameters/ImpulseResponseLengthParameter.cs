@@ -58,16 +58,17 @@ namespace PrideRia.Domain.Parameters
 
                 foreach(FilterId filter in lst)
                 {
+                    int bandVal = val;
                     // With the measurement-time setting on, each band is further limited by its
                     // own reverb-cache length.
                     if(_TMeasure)
                     {
                         int irLen = data.GetNinf( ch, filter );
-                        // val is not reset per filter, so each band's limit also carries into the
-                        // bands that come after it in the list.
-                        val = Math.Min( val, irLen );
+                        // bandVal starts from val for each filter, so each band's limit applies
+                        // only to that band.
+                        bandVal = Math.Min( val, irLen );
                     }
-                    SetValue( ch, filter, val, true);
+                    SetValue( ch, filter, bandVal, true);
                     progressCounter.ReportStep();
                 }
 			}
