@@ -35,9 +35,9 @@ namespace PrideRia.Domain.Parameters
                 foreach(FilterId filter in lst)
                 {
                     token.ThrowIfCancellationRequested();
-                    // The magnitude is taken, so the negative bound below never rejects anything;
-                    // only values of 1000 or more become NaN.
-                    float val = Math.Abs( data.GetInr( ch, filter ) );
+                    // The signed value is kept;
+                    // values of -1000 or less, or 1000 or more, become NaN.
+                    float val = data.GetInr( ch, filter );
                     val = (val > -1000) && (val < 1000) ? val : Single.NaN;
                     SetValue( ch, filter, val, !Single.IsNaN( val ) && !Single.IsInfinity( val ) );
                     progressCounter.ReportStep();
