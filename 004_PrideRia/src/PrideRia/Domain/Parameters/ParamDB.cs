@@ -118,10 +118,10 @@ namespace PrideRia.Domain.Parameters
                         }
                         conn.Close();
                     }
-                    // A source that already has values is removed from table file.
+                    // A source that already has values has its timestamp in table file refreshed.
                     if (r == true)
                     {
-                        DeleteFromFile(guid);
+                        Touch(guid);
                     }
                     if (r == false)
                     {
@@ -141,9 +141,6 @@ namespace PrideRia.Domain.Parameters
                             }
                             conn.Close();
                         }
-                        // This delete removes the row that was just inserted, so table file ends
-                        // up without this guid on both branches.
-                        DeleteFromFile(guid);
                         r = true;
                     }
                 }                
