@@ -24,8 +24,8 @@ namespace PrideRia.Domain.Parameters
         private Dictionary<ParamType, ParamClass> mParamClassMap;
 
         /// <summary>
-        /// Cache of per-file parameters; every read or write from Create and the Exit handler
-        /// happens under measmutex, while OnChange enumerates it without that lock.
+        /// Cache of per-file parameters; every read or write from Create, the Exit handler and
+        /// OnChange happens under measmutex.
         /// </summary>
         private Dictionary<AudioFile, List<Parameter>> mParameterAfMap = new Dictionary<AudioFile, List<Parameter>>();
 
@@ -440,16 +440,17 @@ namespace PrideRia.Domain.Parameters
         {
             if (e.SettingGroup == Settings.SettingGroupType.SET_PARAMETER)
             {
-                // Enumerated without measmutex, so a Create or file Exit on another thread during
-                // this loop can raise InvalidOperationException from the modified dictionary.
-                foreach (var paramSet in mParameterAfMap)
+                // The parameters are copied under measmutex and notified outside it, so a Create
+                // or file Exit on another thread cannot modify the collections being enumerated.
+                List<Parameter> paramList;
+                lock (measmutex)
                 {
-                    List<Parameter> paramList = paramSet.Value;
+                    paramList = mParameterAfMap.Values.SelectMany(l => l).ToList();
+                }
 
-                    foreach (Parameter param in paramList)
-                    {
-                        param.NotifyBaseSettingChanged(e.Key);
-                    }
+                foreach (Parameter param in paramList)
+                {
+                    param.NotifyBaseSettingChanged(e.Key);
                 }
             }
         }
