@@ -38,8 +38,7 @@ namespace PrideRia.Domain
         private readonly int mLength;
         private readonly FilterId mFilter;
         /// <summary>
-        /// Holds two channels only; a file with more than two channels makes InitChannelInfo index
-        /// past the array.
+        /// Holds one entry per channel of the audio file.
         /// </summary>
         private ChannelStats[] mChannelInfo = new ChannelStats[2];
         public SignalInfo(AudioFile af, FilterId filter, int startSample, int sampleCount)
@@ -48,6 +47,7 @@ namespace PrideRia.Domain
             mFilter = filter;
             mStart = startSample;
             mLength = sampleCount;
+            mChannelInfo = new ChannelStats[mAf.Channels];
 
             InitChannelInfo();
         }
