@@ -154,7 +154,8 @@ namespace PrideRia.Domain.Stimulus
         public static bool IsWhite(StimulusType Stimulus, SourceFilterType Filter)
         {
             if (Stimulus == StimulusType.SWEEP || Stimulus == StimulusType.SWEEP_CH2 || Stimulus == StimulusType.WHITE ||
-                Stimulus == StimulusType.WHITE_CH2 || Stimulus == StimulusType.IMPULSE || Stimulus == StimulusType.IMPULS || Stimulus == StimulusType.NONE)
+                Stimulus == StimulusType.WHITE_CH2 || Stimulus == StimulusType.IMPULSE || Stimulus == StimulusType.IMPULS || Stimulus == StimulusType.NONE ||
+                Stimulus == StimulusType.TENT)
             {
                 if (Filter == SourceFilterType.FLAT)
                 {
