@@ -89,9 +89,17 @@ namespace PrideRia.Domain
         public clsWave NewWave(string fileName)
         {
             // Unlike LoadWave, this does not check that the file exists and lets LoadFile
-            // exceptions reach the caller, with the wave already registered.
+            // exceptions reach the caller, after taking the wave out of the registry.
             clsWave wave = NewWave();
-            wave.LoadFile(fileName, string.Empty);
+            try
+            {
+                wave.LoadFile(fileName, string.Empty);
+            }
+            catch
+            {
+                RemoveKey(wave.Key);
+                throw;
+            }
             return wave;
         }
 
@@ -133,14 +141,19 @@ namespace PrideRia.Domain
                 if (System.IO.File.Exists(fileName))
                 {
                     // The wave is registered before LoadFile runs, so if loading throws, the
-                    // handler reports it and null is returned while the entry stays in the
-                    // dictionary.
+                    // entry is removed from the dictionary, the handler reports it and null is
+                    // returned.
                     wave = NewWave();
                     wave.LoadFile(fileName, string.Empty);
                 }
             }
             catch (Exception ex)
             {
+                if (wave != null)
+                {
+                    RemoveKey(wave.Key);
+                    wave = null;
+                }
                 ExceptionHandler.HandleException(ex);
             }
             return wave;
