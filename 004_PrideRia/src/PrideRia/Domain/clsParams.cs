@@ -324,12 +324,18 @@ namespace PrideRia.Domain
         /// </summary>
         public void Show()
         {
-            if (FindWave(FileName) == false)
+            if (FindWave() == false)
             {
                 // A new wave is only created when no loaded wave already refers to this file name.
                 _currentWave = Waves.Instance().NewWave();       //  sets _current to a new instance of clsWave
+                _internalName = _currentWave.Key;
                 _currentWave.LoadFile(FileName, string.Empty);  //  sets _current.fileName=filename
 
+                AttachWaveEvents();
+            }
+            else if (_currentWave == null)
+            {
+                _currentWave = Waves.Instance()[_internalName];
                 AttachWaveEvents();
             }
             _currentWave.Show(false); // false: hide settings menu
