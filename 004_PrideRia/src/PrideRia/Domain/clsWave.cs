@@ -177,8 +177,11 @@ namespace PrideRia.Domain
                 {
                     if (frmBasicChildView.InvokeRequired)
                     {
-                        frmBasicChildView.Invoke(new MethodInvoker(frmBasicChildView.Close));
-                        frmBasicChildView.Invoke(new MethodInvoker(frmBasicChildView.Dispose));
+                        frmBasicChildView.Invoke(new MethodInvoker(delegate
+                        {
+                            frmBasicChildView.Close();
+                            frmBasicChildView.Dispose();
+                        }));
                     }
                     else
                     {
