@@ -77,6 +77,14 @@ namespace PrideRia.Edit.Tests
             Assert.Equal(0.25, after[0].Take(1024).Max(Math.Abs), 3);
         }
 
+        [Fact]
+        public void NormalizingASilentSelectionLeavesItSilent()
+        {
+            clsWave wave = Open("silent.wav", 2, 4096, (ch, n) => 0.0);
+            Assert.Equal(Error.E_OK, wave.Editor.Normalize(0, 4096));
+            Assert.All(Samples(wave), channel => Assert.All(channel, v => Assert.Equal(0.0, v)));
+        }
+
         /// <summary>The compressor lowers the loud selection and leaves the samples around it as they were.</summary>
         [Fact]
         public void CompressingASelectionLeavesTheRestOfTheWave()

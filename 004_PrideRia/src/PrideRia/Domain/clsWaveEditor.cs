@@ -244,9 +244,9 @@ namespace PrideRia.Domain
                 }
             }
 
-            // If every inspected sample is zero, max is 0 and the factor becomes infinity. A peak
+            // If every inspected sample is zero, max is 0 and the factor stays 1.0. A peak
             // of 0.5 gives a factor of 2.0.
-            factor = 1.0 / max;
+            factor = (max == 0.0) ? 1.0 : 1.0 / max;
 
             for (channels = 0; channels < _audioFile.Channels; channels++)
             {
