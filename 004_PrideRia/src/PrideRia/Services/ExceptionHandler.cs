@@ -18,13 +18,13 @@ namespace PrideRia.Services
     public static class ExceptionHandler
     {
         /// <summary>
-        /// Traces the message and shows the exception dialog. The captured Environment.StackTrace
-        /// is the stack of this call, not the stack where ex was thrown.
+        /// Traces the message and shows the exception dialog. The captured trace is the stack where
+        /// ex was thrown; for an exception that was never thrown it is the stack of this call.
         /// </summary>
         public static void HandleException(Exception ex)
         {
             //Notification
-            ExceptionInfo exInfo = new ExceptionInfo(ex, Environment.StackTrace, Settings.Instance().DeviceSetup);
+            ExceptionInfo exInfo = new ExceptionInfo(ex, ex.StackTrace ?? Environment.StackTrace, Settings.Instance().DeviceSetup);
             Trace.TraceError(ex.Message);
             Trace.Flush();
 
@@ -48,7 +48,7 @@ namespace PrideRia.Services
                 if (AppLifecycle.IsExiting())
                     return;
 
-                ExceptionInfo exInfo = new ExceptionInfo(t.Exception, Environment.StackTrace, Settings.Instance().DeviceSetup);
+                ExceptionInfo exInfo = new ExceptionInfo(t.Exception, t.Exception.StackTrace, Settings.Instance().DeviceSetup);
                 frmException MessageBox = new frmException(exInfo);
 
                 // An Abort result is the only one that ends the application; any other result
@@ -356,9 +356,8 @@ namespace PrideRia.Services
             {
                 System.Exception ex = exInfo.Ex;
                 string sIndent = string.Empty;
-                // With no arguments String.Format still parses braces, so a brace in an exception
-                // message can throw and leave only the header.
-                message = string.Format(Cultures.InvariantCulture, message + sStringHeaderEnd + ExceptionMessage(ex, sIndent), Array.Empty<object>());
+                // The exception text is appended as is, so braces in it are kept literally.
+                message = message + sStringHeaderEnd + ExceptionMessage(ex, sIndent);
                 // Inner exceptions are nested two more spaces per level.
                 while (ex.InnerException != null)
                 {
@@ -401,7 +400,7 @@ namespace PrideRia.Services
         {
             string sStringHeaderEnd = Environment.NewLine;
             string message = string.Format(Cultures.InvariantCulture,indent + " *EXCEPTION:  " + ex.GetType().Name + sStringHeaderEnd, Array.Empty<object>());
-            message += string.Format(Cultures.InvariantCulture,indent + " Message: " + ex.Message + sStringHeaderEnd, Array.Empty<object>());
+            message += indent + " Message: " + ex.Message + sStringHeaderEnd;
             message += string.Format(Cultures.InvariantCulture,indent + " Source: " + ex.Source + sStringHeaderEnd, Array.Empty<object>());
             message += string.Format(Cultures.InvariantCulture,string.Format(ResourceStrings.GetString(-782243897), indent, ex.TargetSite, sStringHeaderEnd), Array.Empty<object>());
             // The second argument is passed as a format argument, not as a value to insert in the
