@@ -40,6 +40,7 @@ namespace PrideRia.Services
             // Clamped to 0.01 so that Log never receives zero or a negative value.
             x = Math.Max(x, 0.01);
             x0 = Math.Max(x0, 0.01);
+            x1 = Math.Max(x1, 0.01);
 
             // b and a are chosen so that b·ln(a·x) passes through x0 at x0 and through x1 at x1.
             double b = (x0 - x1) / Math.Log(x0 / x1);
