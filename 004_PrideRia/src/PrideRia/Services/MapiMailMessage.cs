@@ -251,28 +251,41 @@ namespace PrideRia.Services
 			// Msg.Recipients2 points into it.
 			using (RecipientCollection.RecipientBuffer d = _Recipients.CreateBuffer())
 			{
-				msg.Subject2 = _Subject;
-				msg.NoteText = _Body;
-				msg.Recipients2 = d.GetPointer();
-				msg.RecipientCount = _Recipients.Count;
-				// With no files, Files2 and FileCount stay zero. _CreateFilesPtr also returns zero
-				// with a count of 0 for more than 100 files.
-				if (_Files.Count > 0)
+				try
 				{
-					msg.Files2 = _CreateFilesPtr(out msg.FileCount);
+					msg.Subject2 = _Subject;
+					msg.NoteText = _Body;
+					msg.Recipients2 = d.GetPointer();
+					msg.RecipientCount = _Recipients.Count;
+					// With no files, Files2 and FileCount stay zero. _CreateFilesPtr also returns zero
+					// with a count of 0 for more than 100 files.
+					if (_Files.Count > 0)
+					{
+						msg.Files2 = _CreateFilesPtr(out msg.FileCount);
+					}
+					
+					// Signaled before the call, because MAPISendMail can block for as long as the mail
+					// client is open.
+					_Evt_MapiStarted.Set();
+					
+					// No session and no parent window handle are passed. A return of 0 means success.
+					_Error = MapiNative.MAPISendMail(IntPtr.Zero, IntPtr.Zero, msg, 8, 0);
 				}
-				
-				// Signaled before the call, because MAPISendMail can block for as long as the mail
-				// client is open.
-				_Evt_MapiStarted.Set();
-				
-				// No session and no parent window handle are passed. A return of 0 means success.
-				_Error = MapiNative.MAPISendMail(IntPtr.Zero, IntPtr.Zero, msg, 8, 0);
-				
-				if (_Files.Count > 0)
+				catch (DllNotFoundException)
 				{
-					// File descriptors are freed only after the native call no longer uses them.
-					_DestroyFilesPtr(msg);
+					_Error = 999;
+				}
+				catch (Exception)
+				{
+					_Error = 1;
+				}
+				finally
+				{
+					if (_Files.Count > 0)
+					{
+						// File descriptors are freed only after the native call no longer uses them.
+						_DestroyFilesPtr(msg);
+					}
 				}
 				
 				if (_Error != 0)
@@ -280,6 +293,8 @@ namespace PrideRia.Services
 					_ShowError(_Error);
 				}
 
+				// Also signaled here, so ShowDialog does not wait forever when building failed.
+				_Evt_MapiStarted.Set();
 				// Set last, so ShowDialog reads the final error code unless its wait has already
 				// timed out.
 				_Evt_MapiFinished.Set();
