@@ -186,7 +186,7 @@ namespace PrideRia.Services
                 Comp1 = n * X2 - X * X;
                 Comp2 = n * XY - X * Y;
 
-                if (Comp1 < double.MinValue)
+                if (Comp1 < float.Epsilon)
                 {
                     rc = Single.MaxValue;
                     offset = 0;
@@ -199,7 +199,7 @@ namespace PrideRia.Services
                     offset = (Y - (rc) * X) / Math.Max(n, 1);
                 }
                 Comp1 = (n * X2 - X * X) * (n * Y2 - Y * Y);
-                if (Comp1 < double.MinValue)
+                if (Comp1 < float.Epsilon)
                 {
                     cc = -10;
                     err = Error.E_NOK;
