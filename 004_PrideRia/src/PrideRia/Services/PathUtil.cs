@@ -365,7 +365,7 @@ namespace PrideRia.Services
                     Settings.Instance().ReadSetting("alwaysOverride", true))
                 {
                     int i = GetFilePostfix(SavePrefix, 1, Extension);
-                    NewName = string.Format("{0}_{1}", SavePrefix, i);
+                    NewName = string.Format("{0}_{1:D3}", SavePrefix, i);
                 }
                 else
                 {
