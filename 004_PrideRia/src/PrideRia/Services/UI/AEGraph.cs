@@ -1412,17 +1412,17 @@ namespace PrideRia.Services.UI
                     m_AutoScaleChanged = DateTime.Now;
                 }
 
-                // This writes the held extremes into the public YMin/YMax. GetYMin/GetYMax fall
+                // This writes the displayed auto bounds into the public YMin/YMax. GetYMin/GetYMax fall
                 // back to those values when no trace has data, so a cleared graph keeps the last
                 // auto range.
                 if (m_YAutoMin)
                 {
-                    YMin = m_YAbsMin;
+                    YMin = m_YMin;
                 }
 
                 if (m_YAutoMax)
                 {
-                    YMax = m_YAbsMax;
+                    YMax = m_YMax;
                 }
 
                 // Equal bounds would make the value-to-pixel divisions below divide by zero, so
