@@ -46,6 +46,8 @@ namespace PrideRia.Services.UI
 		private double _minX;
 		private double _maxX;
 
+		private int _validCount;
+
 		public AETrace()
 		{
 			_pointList = new List<Point>();
@@ -149,9 +151,9 @@ namespace PrideRia.Services.UI
 				_pointList.Sort(_comparePoints);
 			if (!double.IsInfinity(y) && !double.IsNaN(y))
 			{
-				// When this point is the only one in the list, it seeds the bounds. Later points
+				// When this point is the only valid one in the list, it seeds the bounds. Later points
 				// only widen them.
-				if (_pointList.Count > 1)
+				if (++_validCount > 1)
 				{
 					_setMinY(Math.Min(MinY, y));
 					_setMaxY(Math.Max(MaxY, y));
