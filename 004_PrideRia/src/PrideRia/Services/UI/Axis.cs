@@ -207,6 +207,7 @@ namespace PrideRia.Services.UI
 		public sealed override void Calculate()
 		{
 			_majorTicks = new List<double>();
+			_minorTicks = new List<double>();
 
 			MajorStepSize = 1;
 			for (short t = (short)MinValue; t <= MaxValue; t++)
@@ -254,6 +255,7 @@ namespace PrideRia.Services.UI
 		public sealed override void Calculate()
 		{
 			_majorTicks = new List<double>();
+			_minorTicks = new List<double>();
 
 			MajorStepSize = 1;
 			for (short t = (short)MinValue; t <= MaxValue; t++)
