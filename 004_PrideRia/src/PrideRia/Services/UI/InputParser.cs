@@ -69,7 +69,7 @@ namespace PrideRia.Services.UI
 			{
 				// Same float path and half-to-even rounding as UIParseInt.
 				float val = UIParseFloat(stringValue, defaultValue);
-				short result = (short)Math.Round(val);
+				short result = checked((short)Math.Round(val));
 				return result;
 			}
 			catch
