@@ -76,8 +76,8 @@ namespace PrideRia.Services.UI
         private void InsertPage(TabPage page, int index)
         {
             // The stored original index can exceed the current tab count when earlier pages are
-            // still hidden; for example, showing original index 3 with only two tabs visible
-            // throws here.
+            // still hidden, so it is mapped to the number of visible tracked pages that precede it.
+            index = m_TabPageList.Count(pair => pair.Value < index && m_tabControl.TabPages.Contains(pair.Key));
             if (index < 0 || index > m_tabControl.TabCount)//if the index is less than 0 or more than the # of tabs
                 throw new ArgumentException("The TabPage index must be between 0 and " + m_tabControl.TabCount);//then raise an exception
 
