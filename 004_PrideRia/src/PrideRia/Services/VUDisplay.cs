@@ -319,6 +319,10 @@ namespace PrideRia.Services
 		/// <param name="e">EventArgs</param>
 		private void ClickDown(object sender, MouseEventArgs e)
 		{
+			if (_meters[0] == null)
+			{
+				return;
+			}
 			if (e.Button == MouseButtons.Left)
 			{
 				// All clicks report the first meter's channel, whichever channel area was clicked.
@@ -337,6 +341,10 @@ namespace PrideRia.Services
 		/// <param name="e">Event Arguments.</param>
 		private void ChangeSize(object sender, EventArgs e)
 		{
+			if (_meters[0] == null)
+			{
+				return;
+			}
 			_channelDoubleClicked(this, new ChannelEventArgs(_meters[0].Channel));
 		}
 		#endregion
