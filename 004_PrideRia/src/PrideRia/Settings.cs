@@ -328,7 +328,7 @@ namespace PrideRia
 
                     // The speed of sound is derived from the temperature just read. At the default
                     // 20 the result is 20.1 * sqrt(293), which is about 20.1 * 17.12, or roughly
-                    // 344.1. It has no setter of its own and is set only here in readValues.
+                    // 344.1. It has no setter of its own and is also recomputed by the Temperature setter.
                     mVsound = (float)(20.1 * Math.Sqrt(273 + mTemperature));
 
                 }
@@ -559,6 +559,7 @@ namespace PrideRia
                     if (mTemperature != value)
                     {
                         mTemperature = value;
+                        mVsound = (float)(20.1 * Math.Sqrt(273 + mTemperature));
                         fire_SettingChanged(SettingGroupType.SET_MEASUREMENT, ResourceStrings.GetString(-782338105));
                     }
                 }
