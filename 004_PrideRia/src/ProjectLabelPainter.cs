@@ -113,7 +113,7 @@ using PrideRia.App.Project;
                         // Second font
                         using (Font font2 = new Font("Arial", 10, FontStyle.Regular)) {
                            // Loop through all files
-                           for (short i = 0; i <= grp.FileCount; i++) {
+                           for (short i = 0; i < grp.FileCount; i++) {
 
                               // When resuming, files before the saved index are skipped; the index
                               // is cleared once the saved file is reached.
