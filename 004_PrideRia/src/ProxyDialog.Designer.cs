@@ -73,11 +73,11 @@ internal sealed class ProxyDialog : Form
             lblProxyPort.Enabled = true;
             txtProxyPort.Enabled = true;
             labelP.Enabled = true;
-
-            cbIndividualProxy.Checked = proxyConfig.UseProxy;
-            txtProxyUrl.Text = proxyConfig.ProxyAddress;
-            txtProxyPortIndividual.Text = proxyConfig.ProxyPort.ToString();
         }
+
+        cbIndividualProxy.Checked = proxyConfig.UseProxy;
+        txtProxyUrl.Text = proxyConfig.ProxyAddress;
+        txtProxyPortIndividual.Text = proxyConfig.ProxyPort.ToString();
         
         heightSmall = panel1.Top - groupBox1.Top;
 
@@ -224,7 +224,7 @@ internal sealed class ProxyDialog : Form
         if (cbIndividualProxy.Checked)
         {
             proxyConfig.ProxyAddress = txtProxyUrl.Text;
-            proxyConfig.ProxyPort = int.Parse(txtProxyPortIndividual.Text);
+            proxyConfig.ProxyPort = DataStore.ParseInt(txtProxyPortIndividual.Text, proxyConfig.ProxyPort);
         }
 
         Confirmed.Invoke(this, new EventArgs());
