@@ -129,7 +129,7 @@ sealed class RecordingManifold : Manifold, IDisposable
 
 			// The length check covers channels beyond the current array size; for such channels
 			// recording is not started here.
-			if (_isRecording.Length > channel && !_isRecording[channel, 0])
+			if (_isRecording.GetLength(0) > channel && !_isRecording[channel, 0])
 				StartRecording(subscription);
 
 			return subscription.GetGuid();
@@ -200,8 +200,8 @@ sealed class RecordingManifold : Manifold, IDisposable
 			{
 				_qlist.Remove(sub);
 
-				// all users gone - kill the threads
-				if (_qlist.Count == 0)    
+				// all users of this buffer type gone - kill its thread
+				if (!_qlist.Exists(s => s.GetIndex() == sub.GetIndex()))
 				{
 					if (_tasks[sub.GetIndex()] != null)
 					{
@@ -286,8 +286,8 @@ sealed class RecordingManifold : Manifold, IDisposable
 	}
 
 	/// <summary>
-	/// Waits on each channel's data event plus the cancel handle; a hit on a channel moves one
-	/// buffer to every level subscriber of that channel.
+	/// Waits on each channel's data event plus the cancel handle; a hit on a channel moves every
+	/// queued buffer to every level subscriber of that channel.
 	/// </summary>
 	private void ProcessLevels(object token)
 	{
@@ -309,10 +309,10 @@ sealed class RecordingManifold : Manifold, IDisposable
 			{
 				lock (_lock)
 				{
-					if (_queues[trigger, 0] != null && !_queues[trigger, 0].IsEmpty)
+					while (_queues[trigger, 0] != null && !_queues[trigger, 0].IsEmpty)
 					{
 						float[] values;
-						// Only one buffer is taken per signal, and the same array instance goes to
+						// Every queued buffer is taken per signal, and the same array instance goes to
 						// every matching subscriber.
 						_queues[trigger, 0].TryDequeue(out values);
 
@@ -365,7 +365,7 @@ sealed class RecordingManifold : Manifold, IDisposable
 			{
 				lock (_lock)
 				{
-					if (_queues[trigger, 1] != null && !_queues[trigger, 1].IsEmpty)
+					while (_queues[trigger, 1] != null && !_queues[trigger, 1].IsEmpty)
 					{
 						float[] values;
 						_queues[trigger, 1].TryDequeue(out values);
