@@ -42,6 +42,9 @@ using PrideRia.Domain.Audio;
       // Task state
       private bool mIsTaskRun = false;
 
+      // Running dequeue task
+      private Task mRecordTask = null;
+
       #endregion
 
 
@@ -103,6 +106,9 @@ using PrideRia.Domain.Audio;
             throw new System.SystemException(ResourceStrings.GetString(-782337652));
          }
 
+         // wait until a previous loop has drained and saved its data
+         if (mRecordTask != null) Task.WaitAny(mRecordTask);
+
          SetIsTaskRun(true);
 
          // create a cancel token source
@@ -117,7 +123,8 @@ using PrideRia.Domain.Audio;
          // register recorder
          SoundSystem.gSys.Recorder.StartQueueRecording(mSequenceQ, mSyncEvent);
 
-         return Task.Run(() => RecordLoop());
+         mRecordTask = Task.Run(() => RecordLoop());
+         return mRecordTask;
       }
 
       /// <summary>
