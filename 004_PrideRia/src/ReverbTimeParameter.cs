@@ -39,7 +39,8 @@ internal sealed class ReverbTimeParameter : Parameter
       {
         ratio = float.NaN;
       }
-      else if (reverbTime.GetValue(channel, FilterId.Octave2kHz) == float.MaxValue || reverbTime.GetValue(channel, FilterId.Octave4kHz) == float.MaxValue)
+      else if (reverbTime.GetValue(channel, FilterId.Octave2kHz) == float.MaxValue || reverbTime.GetValue(channel, FilterId.Octave4kHz) == float.MaxValue
+               || reverbTime.GetValue(channel, FilterId.Octave500Hz) == float.MaxValue || reverbTime.GetValue(channel, FilterId.Octave1kHz) == float.MaxValue)
       {
         ratio = float.NaN;
       }
