@@ -103,6 +103,12 @@ internal sealed class SampleRateDialog : Form
 					    //Give the progress bar a chance to be updated 
 					    Application.DoEvents(); 
 					}
+					if (err != Error.E_OK)
+					{
+						if (m_Cancel == false)
+							PrideRia.Services.ErrorHandler.HandleError(err);
+						DialogResult = DialogResult.Cancel;
+					}
 				}
 				else
 				{
@@ -132,6 +138,12 @@ internal sealed class SampleRateDialog : Form
 		}
 		catch (Exception ex)
 		{
+			m_Changing = false;
+			DialogResult = DialogResult.None;
+			Cursor = Cursors.Default;
+			rateComboBox.Enabled = true;
+			formatComboBox.Enabled = true;
+			OnValueChanged();
             ExceptionHandler.HandleException(ex);
 		}
 	}
