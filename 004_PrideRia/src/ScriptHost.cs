@@ -139,12 +139,14 @@ internal sealed class ScriptHost : IDisposable
         {
             // Syntax errors are formatted by the engine so the message includes location details.
             // Other exceptions report only their Message.
+            this.DeliverBufferedOutput();
             ExceptionOperations service = this._engine.GetService<ExceptionOperations>(new object[0]);
             string message = service.FormatException(exception);
             this.OutputError(message + Environment.NewLine);
         }
         catch (Exception exception3)
         {
+            this.DeliverBufferedOutput();
             this.OutputError(exception3.Message + Environment.NewLine);
         }
         finally
@@ -164,6 +166,16 @@ internal sealed class ScriptHost : IDisposable
     private void OutputError(string pMsg)
     {
         this._scriptOutput(this, new FileStatusEventArgs(pMsg, true));
+    }
+
+    private void DeliverBufferedOutput()
+    {
+        if (this._output.Length > 0L)
+        {
+            this._output.Seek(0L, SeekOrigin.Begin);
+            this._sr.DiscardBufferedData();
+            this.OutputString(this._sr.ReadToEnd());
+        }
     }
 
     /// <summary>

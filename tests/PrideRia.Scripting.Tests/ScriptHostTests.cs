@@ -84,6 +84,14 @@ namespace PrideRia.Scripting.Tests
             Assert.Contains(output, o => o.Value && o.Key.Contains("zero"));
         }
 
+        [Fact]
+        public void WhatALinePrintsBeforeItsExceptionIsStillShown()
+        {
+            var output = Run("print(4242); 1 / 0");
+            Assert.Contains(output, o => !o.Value && o.Key.Contains("4242"));
+            Assert.Contains(output, o => o.Value && o.Key.Contains("zero"));
+        }
+
         /// <summary>
         /// Runs one line on a host and gathers what reaches its output listener: (text, is error).
         /// </summary>
