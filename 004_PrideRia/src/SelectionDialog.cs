@@ -155,7 +155,7 @@ internal sealed class SelectionDialog : Form
                     st = (InputParser.UIParseFloat(st, 0) * lbtsSampleRate).ToString("0");
                 startBox.Text = st;
 
-                if (en != "--- END ---" && endBox.Text != "--- IR START ---" && endBox.Text != "--- IR CROSSING ---")
+                if (en != "--- END ---" && en != "--- IR START ---" && en != "--- IR CROSSING ---")
                     en = (InputParser.UIParseFloat(en, 0) * lbtsSampleRate).ToString("0");
                 endBox.Text = en;
 
@@ -186,7 +186,7 @@ internal sealed class SelectionDialog : Form
                     st = (InputParser.UIParseFloat(st, 0) / lbtsSampleRate).ToString("F3");
                 startBox.Text = st;
 
-                if (en != "--- END ---" && endBox.Text != "--- IR START ---" && endBox.Text != "--- IR CROSSING ---")
+                if (en != "--- END ---" && en != "--- IR START ---" && en != "--- IR CROSSING ---")
                     en = (InputParser.UIParseFloat(en, 0) / lbtsSampleRate).ToString("F3");
                 endBox.Text = en;
 
