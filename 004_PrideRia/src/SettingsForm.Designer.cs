@@ -218,7 +218,7 @@ internal sealed class SettingsForm : System.Windows.Forms.Form
             float num2 = SpectrumAnalyzer.GetTimeConstant(i);
             if (num2 >= num)
             {
-                string text = SpectrumAnalyzer.FormatFftSize(i);
+                string text = num2.ToString();
                 TimeConstantBox.Items.Add(new PrideRia.Services.UI.ListItemEx<int>(text, i));
             }
             if (i <= analyzer.GetTimeConstantIndex())
