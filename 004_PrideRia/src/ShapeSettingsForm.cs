@@ -226,8 +226,9 @@ internal sealed partial class ShapeSettingsForm : System.Windows.Forms.Form
     {
         try
         {
-            // With no selection this is null, and ShowValues then throws into the handler.
+            // With no selection this is null, and the grid is then left as it is.
             Shape s = (Shape)ShapeList.SelectedItem;
+            if (s == null) { return; }
             ShowValues(s);
         }
         catch (Exception ex3) { ExceptionHandler.HandleException(ex3); }
