@@ -4,6 +4,7 @@ using PrideRia.Domain.Stimulus;
 using PrideRia.Services;
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using PrideRia.Domain.Audio;
@@ -111,7 +112,7 @@ internal sealed partial class SignalGeneratorForm : Form
         float result2;
         // A length in samples may equal the minimum, but a length in seconds must exceed minimum /
         // rate. For example, a minimum of 1 at 48000 Hz needs more than about 0.0000208 s.
-        if (float.TryParse(lengthTextBox.Text, out result2) && ((controller.LengthInSamples && result2 >= (float)result) || (!controller.LengthInSamples && result2 > (float)result / (float)sampleRate)))
+        if (float.TryParse(lengthTextBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, Cultures.InvariantCulture, out result2) && ((controller.LengthInSamples && result2 >= (float)result) || (!controller.LengthInSamples && result2 > (float)result / (float)sampleRate)))
         {
             controller.Length = result2;
             e.Cancel = false;
@@ -298,8 +299,8 @@ internal sealed partial class SignalGeneratorForm : Form
         Controls.SetChildIndex(orderGroupBox, controller.IsSignal ? 1 : 0);
         secondsRadioButton.Checked = !controller.LengthInSamples;
         samplesRadioButton.Checked = controller.LengthInSamples;
-        // Uses the invariant culture. The validators parse with the current culture, so a
-        // comma-decimal locale may reject this text.
+        // Uses the invariant culture. The length validator parses the same way; the other
+        // validators use the current culture, so a comma-decimal locale may reject their text.
         lengthTextBox.Text = controller.Length.ToString(Cultures.InvariantCulture);
         linearRadioButton.Checked = controller.LinearVolume;
         dbRadioButton.Checked = !controller.LinearVolume;
