@@ -56,7 +56,7 @@ sealed class SignalToNoiseParameter : Parameter
                     }
 
                     double l_signalOnly = MathUtil.EnergySub(l_signal, l_noise);
-                    l_SNR = l_signalOnly - l_level.GetValue(1, l_filterId);
+                    l_SNR = l_signalOnly - l_noise;
                 }
                 else
                 {
