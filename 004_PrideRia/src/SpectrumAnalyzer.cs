@@ -734,8 +734,9 @@ internal sealed partial class SpectrumAnalyzer : IDisposable
             float gain = 0.0f;
             // One double per FFT point; freed in finally, so it is released even when the loop
             // throws.
-            pData = (double*)(void*)Marshal.AllocHGlobal(GetFftSize() * sizeof(double));
-            var dataLeft = GetFftSize();
+            var allocSize = GetFftSize();
+            pData = (double*)(void*)Marshal.AllocHGlobal(allocSize * sizeof(double));
+            var dataLeft = allocSize;
             while (!token.IsCancellationRequested)
             {
                 try
@@ -756,6 +757,14 @@ internal sealed partial class SpectrumAnalyzer : IDisposable
                         {
                             if (GetState() != ProcessState.Pause)
                             {
+                                if (allocSize != GetFftSize())
+                                {
+                                    Marshal.FreeHGlobal((IntPtr)pData);
+                                    pData = null;
+                                    allocSize = GetFftSize();
+                                    pData = (double*)(void*)Marshal.AllocHGlobal(allocSize * sizeof(double));
+                                    dataLeft = allocSize;
+                                }
                                 // Gain is looked up once per capture run, on the first block; zero
                                 // marks it as not yet read, so a calibration change needs a
                                 // restart.
@@ -868,7 +877,7 @@ internal sealed partial class SpectrumAnalyzer : IDisposable
     {
         // The start time is reset when averaging begins, so the integration time runs from the
         // first averaged frame.
-        if (m_Count == 1) m_StartTimer = DateTime.Now;
+        if (m_Count == 1 && (GetAveragingMode() == AveragingMode.Linear || GetAveragingMode() == AveragingMode.lintint)) m_StartTimer = DateTime.Now;
 
         var dataInterval = (double)GetFftSize() / m_SampleRate;
         if (GetAveragingMode() == AveragingMode.exp)
@@ -1231,7 +1240,7 @@ internal sealed partial class SpectrumAnalyzer : IDisposable
     // Value decays towards smaller amplitude with decay factor if data point < peak hold data
     private void GetPeaks(SpectrumFrame outputData)
     {
-        if (m_MaxData.Length != outputData.Spectrum.Length)
+        if (m_MaxData.Length != GetDataOut(outputData.Channel) || outputData.Spectrum.Length < m_MaxData.Length)
         {
             return;
         }
@@ -1623,7 +1632,9 @@ internal sealed partial class SpectrumAnalyzer : IDisposable
             {
                 if (GetState() != ProcessState.Off)
                 {
+                    var captureThread = m_ThreadInput;
                     Stop();
+                    captureThread?.Join();
                 }
                 SaveSettings();
                 if (m_ThreadResetEvent != null) m_ThreadResetEvent.Dispose();
