@@ -41,11 +41,11 @@ internal sealed class VuMeterPresenter : System.IDisposable
       int perDisplay = VuMeterPresenter.GetChannelsPerDisplay(this.GetReceiverType());
       displayCount = this.channels.Count / perDisplay;
       height = this.form.MicButtonPanel.ClientSize.Height;
-      // The margin is applied at the threshold itself, but two rows only start above it. A count
-      // equal to the threshold therefore gets a margin yet keeps full height.
-      int margin = displayCount >= this.twoRowThreshold ? this.form.MicButtonPanel.Margin.Vertical : 0;
+      // Two rows, and the margin, apply when the raw channel count exceeds the threshold, as in
+      // BuildDisplays.
+      int margin = this.channels.Count > this.twoRowThreshold ? this.form.MicButtonPanel.Margin.Vertical : 0;
       foreach (PrideRia.Services.VUDisplay display in this.form.MicButtonPanel.Controls)
-        display.Height = displayCount > this.twoRowThreshold ? height / 2 - margin : height;
+        display.Height = this.channels.Count > this.twoRowThreshold ? height / 2 - margin : height;
     }));
     // This is read after the handler is registered but before it can run. Until it is read the
     // threshold is 0, so BuildDisplays must not run earlier.
@@ -98,6 +98,7 @@ internal sealed class VuMeterPresenter : System.IDisposable
     this.receiverType = value;
     this.ClearDisplaysSafe();
     this.BuildDisplays();
+    this.ApplyCalibration(this.calibration);
   }
 
   internal void ClearOverloads()
@@ -115,6 +116,7 @@ internal sealed class VuMeterPresenter : System.IDisposable
     this.ClearDisplaysSafe();
     this.channels = value;
     this.BuildDisplays();
+    this.ApplyCalibration(this.calibration);
   }
 
   internal void ApplyGain(short channel, float gain)
@@ -180,7 +182,7 @@ internal sealed class VuMeterPresenter : System.IDisposable
         vu.Channels = displayChannels;
         vu.Width = vu.MinWidth;
         // Splits into two rows when the raw channel count exceeds the threshold; the completed
-        // handler compares display count instead. Inside the split branch the inner condition is
+        // handler compares the same count. Inside the split branch the inner condition is
         // always false, so the margin is always subtracted there.
         vu.Height = this.channels.Count > this.twoRowThreshold ? height / 2 - (this.channels.Count <= this.twoRowThreshold ? 0 : this.form.MicButtonPanel.Margin.Vertical) : height;
       }
