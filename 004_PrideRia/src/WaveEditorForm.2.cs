@@ -622,10 +622,19 @@ internal sealed partial class WaveEditorForm : Form
                 // repeated prints do not stack handlers.
                 PrintDocument.PrintPage += eventHandler;
                 PrintDocument.DocumentName = this.Text;
-                // Print() is called once per requested copy.
-                for (short num = 1; num <= PrintDocument.PrinterSettings.Copies; num += 1)
+                // Print() is called once per requested copy, each job printing a single copy.
+                short copies = PrintDocument.PrinterSettings.Copies;
+                PrintDocument.PrinterSettings.Copies = 1;
+                try
                 {
-                    PrintDocument.Print();
+                    for (short num = 1; num <= copies; num += 1)
+                    {
+                        PrintDocument.Print();
+                    }
+                }
+                finally
+                {
+                    PrintDocument.PrinterSettings.Copies = copies;
                 }
 
                 PrintDocument.PrintPage -= eventHandler;
