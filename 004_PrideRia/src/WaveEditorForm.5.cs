@@ -873,6 +873,7 @@ internal sealed partial class WaveEditorForm : Form
             isZoomed = true;
             if (!hasAudioFile)
             {
+                isZoomed = false;
                 return;
             }
             var nRatio = waveView.SampleCount / WavePanel.ClientRectangle.Width;
