@@ -454,7 +454,7 @@ internal sealed class WaveformForm : Form
                 }
 
                 // Druk het overview af op de printer.
-                e.Graphics.DrawImage((Image)oBitmap, this.Bounds);
+                e.Graphics.DrawImage((Image)oBitmap, e.MarginBounds);
             }
         }
         catch (Exception StandardErrorInfo)
@@ -730,9 +730,8 @@ internal sealed class WaveformForm : Form
                     this.documentToPrint.PrintPage += objOnPrintPage;
                     this.documentToPrint.DocumentName = "WAVESURFER: " + this.Text;
 
-                    // Voer de printopdracht het aantal opgegeven kopieen uit.
-                    for (short intCount = 1; intCount <= this.documentToPrint.PrinterSettings.Copies; intCount++)
-                        this.documentToPrint.Print();
+                    // Voer de printopdracht uit; de printer maakt zelf het aantal opgegeven kopieen.
+                    this.documentToPrint.Print();
 
                     // Maak de printer los.
                     this.documentToPrint.PrintPage -= objOnPrintPage;
