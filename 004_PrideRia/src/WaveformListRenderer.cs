@@ -77,9 +77,12 @@ internal sealed class WaveformListRenderer
     internal void RemoveStaleEntries(clsProject p_project)
     {
         var l_allItems = new List<string>();
-        foreach (string l_key in _tDoneIrs.Keys)
+        lock (_tDoneIrs)
         {
-            l_allItems.Add(l_key);
+            foreach (string l_key in _tDoneIrs.Keys)
+            {
+                l_allItems.Add(l_key);
+            }
         }
 
         foreach (clsGroup l_item in p_project.Groups)
@@ -90,9 +93,12 @@ internal sealed class WaveformListRenderer
             }
         }
 
-        foreach (string l_item in l_allItems)
+        lock (_tDoneIrs)
         {
-            _tDoneIrs.Remove(l_item);
+            foreach (string l_item in l_allItems)
+            {
+                _tDoneIrs.Remove(l_item);
+            }
         }
     }
 
@@ -152,7 +158,10 @@ internal sealed class WaveformListRenderer
             }
 
             /* Find IR */
-            if (_tDoneIrs.TryGetValue(l_fileName, out WaveformData l_spectrumData))
+            WaveformData l_spectrumData;
+            bool l_found;
+            lock (_tDoneIrs) { l_found = _tDoneIrs.TryGetValue(l_fileName, out l_spectrumData); }
+            if (l_found)
             {
                 /* Draw waveform */
                 DrawWaveform(l_spectrumData, e);
@@ -258,10 +267,12 @@ internal sealed class WaveformListRenderer
                 try
                 {
                     string l_fileName = ((clsParams) _box.Items[l_index]).FileName;
-                    if (_tDoneIrs.ContainsKey(l_fileName) == false)
+                    bool l_known;
+                    lock (_tDoneIrs) { l_known = _tDoneIrs.ContainsKey(l_fileName); }
+                    if (l_known == false)
                     {
                         WaveformData l_data = CalcSpectrumData(l_fileName);
-                        _tDoneIrs.Add(l_fileName, l_data);
+                        lock (_tDoneIrs) { _tDoneIrs[l_fileName] = l_data; }
                     }
 
                     PaintCompleted?.Invoke(this, l_index);
@@ -370,7 +381,13 @@ internal sealed class WaveformListRenderer
             SetDuration(p_duration);
             _samples = new Tuple<float, float>[GetChannelCount(), GetBinCount()];
             SetImage(null);
-            SetStartTimes(new[] {-1f, -1f});
+            var l_startTimes = new float[Math.Max((int) p_channelCount, 2)];
+            for (int l_i = 0; l_i < l_startTimes.Length; l_i++)
+            {
+                l_startTimes[l_i] = -1f;
+            }
+
+            SetStartTimes(l_startTimes);
         }
 
         internal short GetChannelCount() { return _channelCount; }
