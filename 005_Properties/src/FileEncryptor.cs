@@ -23,7 +23,7 @@ sealed class FileEncryptor : IDisposable
         SHA256Managed sha = new SHA256Managed();
         try
         {
-            using (Stream stream = new FileStream(path, FileMode.Open))
+            using (Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 hash = Convert.ToBase64String(sha.ComputeHash(stream));
             }
@@ -97,8 +97,9 @@ sealed class FileEncryptor : IDisposable
             {
                 ((IDisposable)algorithm).Dispose();
             }
+            input.Close();
+            output.Close();
         }
-        output.Close();
     }
 
     internal string EncryptText(string text, string ivPhrase)
@@ -107,7 +108,7 @@ sealed class FileEncryptor : IDisposable
         MemoryStream memory = new MemoryStream();
         ICryptoTransform transform = algorithm.CreateEncryptor();
         CryptoStream cryptoStream = new CryptoStream(memory, transform, CryptoStreamMode.Write);
-        byte[] plainBytes = Encoding.ASCII.GetBytes(text);
+        byte[] plainBytes = Encoding.UTF8.GetBytes(text);
         cryptoStream.Write(plainBytes, 0, plainBytes.Length);
         cryptoStream.FlushFinalBlock();
         byte[] cipherBytes = memory.ToArray();
@@ -132,7 +133,7 @@ sealed class FileEncryptor : IDisposable
             cryptoStream.Write(cipherBytes, 0, cipherBytes.Length);
             cryptoStream.FlushFinalBlock();
             plainBytes = memory.ToArray();
-            result = Encoding.ASCII.GetString(plainBytes, 0, plainBytes.Length);
+            result = Encoding.UTF8.GetString(plainBytes, 0, plainBytes.Length);
         }
         finally
         {
