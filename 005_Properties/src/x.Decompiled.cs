@@ -57,12 +57,23 @@ public sealed class UpdateForm : Form
 		StartUpdate();
 	}
 
-	private void StartUpdate()
+	private async void StartUpdate()
 	{
 		statusLabel.Text = StringResources.GetTextFourth();
 		statusLabel.Refresh();
 		progressBar.Value = 0;
-		if (!Task.Factory.StartNew(RunLoadUpdateInfo).Wait(100000))
+		Task loadTask = Task.Factory.StartNew(RunLoadUpdateInfo);
+		if (await Task.WhenAny(loadTask, Task.Delay(100000)) != loadTask)
+		{
+			if (!IsDisposed)
+			{
+				statusLabel.Text = "Unable to load update information. Please try again.";
+				retryButton.Visible = true;
+			}
+			return;
+		}
+		await loadTask;
+		if (IsDisposed)
 		{
 			return;
 		}
