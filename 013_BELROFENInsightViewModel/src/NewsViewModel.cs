@@ -207,6 +207,7 @@ namespace BELROFEN.Insight.ViewModel
                 _logger.Log($"URL is not valid [{_newsItems?.FirstOrDefault()?.InformationUrl}]!");
                 _logger.Log($"Closing application...");
                 _windowService.CloseWindow<NewsViewModel>("name_MainView");
+                return;
             }
 
             // MAXIMUM VERSION VALIDATION
@@ -214,6 +215,7 @@ namespace BELROFEN.Insight.ViewModel
             {
                 _logger.Log($"Closing application...");
                 _windowService.CloseWindow<NewsViewModel>("name_MainView");
+                return;
             }
 
             // MAXIMUM DATE VALIDATION
@@ -221,6 +223,7 @@ namespace BELROFEN.Insight.ViewModel
             {
                 _logger.Log($"Closing application...");
                 _windowService.CloseWindow<NewsViewModel>("name_MainView");
+                return;
             }
             
             // FIRST ENTRY IN NEWS COLLECTION IS THE MOST LATEST ENTRY
