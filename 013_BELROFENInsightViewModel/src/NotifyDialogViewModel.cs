@@ -62,8 +62,8 @@ namespace BELROFEN.Insight.ViewModel
                 CancelButtonContent = Resources.en_US.CancelButtonContent;
 
                 ComboboxNotifyItems = new List<string>();
-                // Only two choices are listed, one week and never, while the handler maps index 1
-                // to fourteen days and uses indices up to 3.
+                // Only two choices are listed, one week and never; the handler maps list position 1
+                // to the never index 3.
                 ComboboxNotifyItems.AddRange(new List<string> { Resources.en_US.ComboboxNotifyItemsSettingsDialogOneWeek, Resources.en_US.ComboboxNotifyItemsSettingsDialogNever }); 
             }
         }
@@ -78,7 +78,7 @@ namespace BELROFEN.Insight.ViewModel
 
         private void NotifyMeAgainCommandAction()
         {
-            int selectedItemsIndex = ComboboxNotifyItemsSelectedIndex;
+            int selectedItemsIndex = ComboboxNotifyItemsSelectedIndex == 1 ? 3 : ComboboxNotifyItemsSelectedIndex;
             DateTime dateTime = DateTime.Now;
 
              NotifyDialogModel model;
@@ -103,7 +103,7 @@ namespace BELROFEN.Insight.ViewModel
             else if (selectedItemsIndex == 3)
             {
                 // NEVER AGAIN
-                model = new NotifyDialogModel(selectedItemsIndex, dateTime.Add(TimeSpan.MaxValue));
+                model = new NotifyDialogModel(selectedItemsIndex, DateTime.MaxValue);
             }
             else
             {
