@@ -86,8 +86,9 @@ internal sealed class CryptoHelper : IDisposable
             {
                 rm.Dispose();
             }
+            fin.Close();
+            fout.Close();
         }            
-        fout.Close();
     }
 
     internal string EncryptString(string strToEncrypt, string vector)
@@ -96,7 +97,7 @@ internal sealed class CryptoHelper : IDisposable
         MemoryStream ms = new MemoryStream();
         ICryptoTransform ict = rm.CreateEncryptor();
         CryptoStream cs = new CryptoStream(ms, ict, CryptoStreamMode.Write);
-        byte[] str = Encoding.ASCII.GetBytes(strToEncrypt);
+        byte[] str = Encoding.UTF8.GetBytes(strToEncrypt);
         cs.Write(str, 0, str.Length);
         cs.FlushFinalBlock();
         byte[] enc = ms.ToArray();
@@ -119,7 +120,7 @@ internal sealed class CryptoHelper : IDisposable
             cs.Write(enc, 0, enc.Length);
             cs.FlushFinalBlock();
             byte[] buffer = ms.ToArray();
-            result = Encoding.ASCII.GetString(buffer, 0, buffer.Length);
+            result = Encoding.UTF8.GetString(buffer, 0, buffer.Length);
         }
         finally
         {
