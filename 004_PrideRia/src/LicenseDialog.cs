@@ -103,10 +103,7 @@ internal sealed class LicenseDialog : Form
 			// clicks never stack several handlers.
 			ReportDocument.PrintPage += hdl;
 			ReportDocument.DocumentName = "\"Diracle\"" + this.Text;
-			for (Int16 i=0; i < ReportDocument.PrinterSettings.Copies; i++)
-			{
-				ReportDocument.Print();	
-			}
+			ReportDocument.Print();
 			ReportDocument.PrintPage -= hdl;
 		}
 	}
