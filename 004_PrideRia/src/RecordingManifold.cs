@@ -87,14 +87,13 @@ sealed class RecordingManifold : Manifold, IDisposable
 			var ss = (BkSlm)sender;
 			if(ss.Connected)
 			{
-				// A subscriber already waiting on this channel is restarted so recording binds to
-				// the newly connected meter.
-				var sub = _qlist.Find(s => (s.GetChannel() == ss.Channel));
-				if (sub != null)
-				{
+				// Every subscriber already waiting on this channel is restarted so recording binds
+				// to the newly connected meter, for levels and VU alike.
+				var subs = _qlist.FindAll(s => (s.GetChannel() == ss.Channel));
+				foreach (Subscription sub in subs)
 					StopRecording(sub);
+				foreach (Subscription sub in subs)
 					StartRecording(sub);
-				}
 			}
 
 			OnConnectionEvent(sender, new ConnectionEventArgs(ss.Connected));
@@ -303,13 +302,14 @@ sealed class RecordingManifold : Manifold, IDisposable
 
 		while (!cancelToken.IsCancellationRequested)
 		{
-			// The one-second timeout lets the loop recheck cancellation even when no data arrives.
+			// The one-second timeout lets the loop recheck cancellation and the channel count even
+			// when no data arrives.
 			int trigger = WaitHandle.WaitAny(waitHandles, 1000);
-			if (trigger != WaitHandle.WaitTimeout && trigger != waitHandles.Length - 1)
+			if (trigger != waitHandles.Length - 1)
 			{
 				lock (_lock)
 				{
-					while (_queues[trigger, 0] != null && !_queues[trigger, 0].IsEmpty)
+					while (trigger != WaitHandle.WaitTimeout && _queues[trigger, 0] != null && !_queues[trigger, 0].IsEmpty)
 					{
 						float[] values;
 						// Every queued buffer is taken per signal, and the same array instance goes to
@@ -361,11 +361,11 @@ sealed class RecordingManifold : Manifold, IDisposable
 		while (!cancelToken.IsCancellationRequested)
 		{
 			int trigger = WaitHandle.WaitAny(waitHandles, 1000);
-			if (trigger != WaitHandle.WaitTimeout && trigger != waitHandles.Length - 1)
+			if (trigger != waitHandles.Length - 1)
 			{
 				lock (_lock)
 				{
-					while (_queues[trigger, 1] != null && !_queues[trigger, 1].IsEmpty)
+					while (trigger != WaitHandle.WaitTimeout && _queues[trigger, 1] != null && !_queues[trigger, 1].IsEmpty)
 					{
 						float[] values;
 						_queues[trigger, 1].TryDequeue(out values);
