@@ -652,7 +652,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 // determine changes in widths since initial position
                 if (sp.ShowsPreview)
                 {
-                    if (sp.Orientation == Orientation.Vertical)
+                    if (sp.Orientation == Orientation.Vertical && changingColumnLeft != null && changingColumnRight != null)
                     {
                         Point pt = Mouse.GetPosition(this);
                         double xDelta = pt.X - initialSplitterX;
@@ -674,7 +674,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                             actualWidthRight = 0;
                         }
                     }
-                    else if (sp.Orientation == Orientation.Horizontal)
+                    else if (sp.Orientation == Orientation.Horizontal && changingRowAbove != null && changingRowBelow != null)
                     {
                         Point pt = Mouse.GetPosition(this);
                         double yDelta = pt.Y - initialSplitterY;
