@@ -493,10 +493,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 		/// </summary>
 		protected virtual void OnLoaded(object sender, RoutedEventArgs e)
 		{
-			// A MinHeight set in markup becomes the default only while DefaultMinHeight is 0; with
-			// the registered default of 32 this branch is skipped unless DefaultMinHeight was
-			// explicitly set to 0.
-			if (this.MinHeight > 0.0 && this.DefaultMinHeight == 0.0)
+			// A MinHeight set in markup becomes the default while DefaultMinHeight still holds its
+			// registered default of 32 or was explicitly set to 0.
+			if (this.MinHeight > 0.0 && (this.DefaultMinHeight == 0.0
+				|| DependencyPropertyHelper.GetValueSource(this, DefaultMinHeightProperty).BaseValueSource == BaseValueSource.Default))
 			{
 				this.DefaultMinHeight = this.MinHeight;
 			}
