@@ -136,6 +136,13 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             part_Seconds = GetTemplateChild("PART_Seconds") as TextBox;
             part_Decimals = GetTemplateChild("PART_Decimals") as TextBox;
 
+            // The weak event manager throws on a null source, so a template without the time
+            // parts gets no handlers.
+            if (part_Hours == null || part_Minutes == null || part_Seconds == null || part_Decimals == null)
+            {
+                return;
+            }
+
             // Attach the TextBox events
             // KeyDown
             WeakEventManager<TextBox, KeyEventArgs>.AddHandler(part_Hours, "PreviewKeyDown", NumericTextBox_PreviewKeyDown);
