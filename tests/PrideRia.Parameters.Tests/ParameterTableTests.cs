@@ -289,9 +289,9 @@ namespace PrideRia.Parameters.Tests
         /// </summary>
         private static void StartAsTheProgram()
         {
+            Assert.NotNull(Ui);
             SettingsStore.Ensure();
             Settings.Instance();
-            Assert.NotNull(Ui);
         }
 
         private static IEnumerable<Form> EnumerateForms()
