@@ -448,16 +448,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         {
             if (IsPlaying == true)
             {
-                if (Loop == true)
-                {
-                    IsPlaying = false;
-                    PositionInSeconds = 0;
-                    IsPlaying = true;
-                }
-                else
-                {
-                    IsPlaying = false;
-                }
+                RestartOrStopAtEnd();
             }
             RaiseEvent(new RoutedEventArgs(MediaEndedEvent, this));
         }
@@ -687,18 +678,24 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                     // End is detected when the position reaches the duration, or by MediaEnded.
                     if (part_MediaElement.Position.TotalSeconds >= part_MediaElement.NaturalDuration.TimeSpan.TotalSeconds)
                     {
-                        if (Loop == true)
-                        {
-                            IsPlaying = false;
-                            PositionInSeconds = 0;
-                            IsPlaying = true;
-                        }
-                        else
-                        {
-                            IsPlaying = false;
-                        }
+                        RestartOrStopAtEnd();
                     }
                 }
+            }
+        }
+
+        /// <summary>At the end of the media: from the start again when looping, else stopped.</summary>
+        private void RestartOrStopAtEnd()
+        {
+            if (Loop == true)
+            {
+                IsPlaying = false;
+                PositionInSeconds = 0;
+                IsPlaying = true;
+            }
+            else
+            {
+                IsPlaying = false;
             }
         }
 
