@@ -22,6 +22,17 @@ namespace PrideRia.Measure.Tests
             SettingsStore.Ensure(MeasurementSetup.GetSetupPath(Resources2.StringResource256()));
         }
 
+        /// <summary>The loopback as the sound system, and a 5 s file of a 1 kHz tone at half full scale; returns its path.</summary>
+        private static string LoopbackAndTone()
+        {
+            CoreLoopback.DelayFrames = 0;
+            SelectLoopback("Loopback Input", "Loopback Output");
+            Assert.Equal(Error.E_OK, SoundSystem.CreateSoundSystem("Loopback"));
+            string file = Path.GetTempFileName();
+            TestWave.WritePcm16(file, 48000, 1, 5 * 48000, (i, c) => (short)(16384 * Math.Sin(2 * Math.PI * 1000 * i / 48000.0)));
+            return file;
+        }
+
         /// <summary>Saves a device setup with the loopback (Core Audio) as input and output and makes it current.</summary>
         private static void SelectLoopback(string input, string output)
         {
@@ -93,12 +104,8 @@ namespace PrideRia.Measure.Tests
         [Fact]
         public void TheRtaShowsTheLevelOfATonePlayedIntoTheLoopback()
         {
-            CoreLoopback.DelayFrames = 0;
-            SelectLoopback("Loopback Input", "Loopback Output");
-            Assert.Equal(Error.E_OK, SoundSystem.CreateSoundSystem("Loopback"));
-            string file = Path.GetTempFileName();
             // 1 kHz at half full scale, played as the wave window plays it without auto-scale.
-            TestWave.WritePcm16(file, 48000, 1, 5 * 48000, (i, c) => (short)(16384 * Math.Sin(2 * Math.PI * 1000 * i / 48000.0)));
+            string file = LoopbackAndTone();
             var analyzer = new SpectrumAnalyzer(new MeasurementSetup());
             var frame = new System.Threading.AutoResetEvent(false);
             analyzer.AddFrameReady((s, e) => frame.Set());
@@ -129,12 +136,8 @@ namespace PrideRia.Measure.Tests
         [Fact]
         public void TheLevelMeterOfAToneReadsItsPeakWithoutOverloadUnderANegativeChannelGain()
         {
-            CoreLoopback.DelayFrames = 0;
-            SelectLoopback("Loopback Input", "Loopback Output");
-            Assert.Equal(Error.E_OK, SoundSystem.CreateSoundSystem("Loopback"));
-            string file = Path.GetTempFileName();
             // 1 kHz at half full scale, played into the loopback while its input's meter runs.
-            TestWave.WritePcm16(file, 48000, 1, 5 * 48000, (i, c) => (short)(16384 * Math.Sin(2 * Math.PI * 1000 * i / 48000.0)));
+            string file = LoopbackAndTone();
             VUMeter meter = SoundSystem.gSys.Manifold.CreateVUMeter(0, new MeasurementSetup().VuOptions);
             // A channel gain of -20 dB, as the measurement window passes a channel's gain: the meter reads 20 dB higher.
             meter.SetCalibrationOffset(-20);
