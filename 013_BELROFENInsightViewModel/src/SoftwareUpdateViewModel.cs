@@ -210,9 +210,12 @@ namespace BELROFEN.Insight.ViewModel
                 dialogTextHeader,
                 currentVersion);
 
-            WebViewSource = new Uri(_softwareUpdates
+            if (Uri.TryCreate(_softwareUpdates
                 .FirstOrDefault()?
-                .InformationUrl);
+                .InformationUrl, UriKind.Absolute, out var informationUri))
+            {
+                WebViewSource = informationUri;
+            }
 
             // Version strings are kept as SHA-256 digests so they can be compared with the digests
             // stored in the registry.
@@ -466,7 +469,7 @@ namespace BELROFEN.Insight.ViewModel
                 //One week
                 else if (itemPosition == 1)
                 {
-                    notifyDate = notifyDate.AddDays(14);
+                    notifyDate = notifyDate.AddDays(7);
                 }
                 //Never
                 else if (itemPosition == 2)
