@@ -166,9 +166,8 @@ namespace BELROFEN.Insight.ViewModel
             int selectedItemsIndex = ComboboxNotifyItemsSelectedIndex;
             DateTime nextNotification = DateTime.Now;
 
-            // Indices follow ComboboxNotifyItems order: 0 is one day, 1 adds 14 days though its
-            // label is the one-week text, 2 is never; any other index keeps DateTime.Now, so the
-            // reminder is due at once.
+            // Indices follow ComboboxNotifyItems order: 0 is one day, 1 is one week, 2 is never;
+            // any other index keeps DateTime.Now, so the reminder is due at once.
             if (selectedItemsIndex == 0)
             {
                 // TODAY + 1 DAY
@@ -176,8 +175,8 @@ namespace BELROFEN.Insight.ViewModel
             }
             else if (selectedItemsIndex == 1)
             {
-                // TODAY + 2 WEEKS
-                nextNotification = nextNotification.AddDays(14);
+                // TODAY + 1 WEEK
+                nextNotification = nextNotification.AddDays(7);
             }
             else if (selectedItemsIndex == 2)
             {
