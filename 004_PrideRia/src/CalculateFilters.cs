@@ -11,15 +11,15 @@ internal static class OctaveSmoothing
     /// window around its position, using a running sum.
     /// </summary>
     /// <param name="inp">Array containing the data.</param>
-    /// <param name="width">Width of the filter in points.</param>
-    /// <param name="sampleRate">Divisor of the smoothing width exponent.</param>
-    static internal void ApplyOctaveSmoothing(double[] inp, int width, float sampleRate)
+    /// <param name="sampleRate">Sample rate of the data in Hz.</param>
+    /// <param name="fraction">Fraction of an octave the window spans (24 for 1/24 octave).</param>
+    static internal void ApplyOctaveSmoothing(double[] inp, int sampleRate, float fraction)
     {
         // Ratio of the window edges to the centre; both edges sit half the smoothing exponent away
         // from the centre.
-        double border = System.Math.Pow(10.0, 0.3 / (2.0F * sampleRate));
+        double border = System.Math.Pow(10.0, 0.3 / (2.0F * fraction));
         double x = 2.0 * (inp.Length - 1);
-        double ratio = x / width;
+        double ratio = x / sampleRate;
 
         double[] y = new double[inp.Length];
 
@@ -28,7 +28,7 @@ internal static class OctaveSmoothing
         double sum = 0.0;
         for (long k = 0; k < inp.Length; k++)  
         {
-            double radianFreq = ((double)k * (double)width) / x;
+            double radianFreq = ((double)k * (double)sampleRate) / x;
 
             // Lower edge is at least index 1, so index 0 never enters the sum.
             int iLimit = (int)System.Math.Max(System.Math.Round((radianFreq / border) * ratio), 1);
