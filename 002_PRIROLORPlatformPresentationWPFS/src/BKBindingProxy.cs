@@ -20,7 +20,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 		{
 			get
 			{
-				return (object)GetValue(DataProperty);
+				return GetValue(DataProperty);
 			}
 			set
 			{

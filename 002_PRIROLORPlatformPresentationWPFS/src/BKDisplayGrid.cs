@@ -239,10 +239,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                                     Orientation = Orientation.Horizontal,
                                     FadeOut = FadeOutSplitters
                                 };
-                                Grid.SetRow((UIElement)split, row);
-                                Grid.SetColumn((UIElement)split, column);
-                                Grid.SetColumnSpan((UIElement)split, startCol - column);
-                                Children.Add((UIElement)split);
+                                Grid.SetRow(split, row);
+                                Grid.SetColumn(split, column);
+                                Grid.SetColumnSpan(split, startCol - column);
+                                Children.Add(split);
                             }
                             // Replacement for the part on the right, added only when endCol is at
                             // least two columns before the last spanned column. Continuing the
@@ -255,10 +255,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                                     Orientation = Orientation.Horizontal,
                                     FadeOut = FadeOutSplitters
                                 };
-                                Grid.SetRow((UIElement)split, row);
-                                Grid.SetColumn((UIElement)split, endCol + 1);
-                                Grid.SetColumnSpan((UIElement)split, columnSpan - (endCol - column) - 1);
-                                Children.Add((UIElement)split);
+                                Grid.SetRow(split, row);
+                                Grid.SetColumn(split, endCol + 1);
+                                Grid.SetColumnSpan(split, columnSpan - (endCol - column) - 1);
+                                Children.Add(split);
                             }
                             // Only the first matching column is handled. Definitions that are not
                             // BKColumnDefinition add no width to the sum.
@@ -298,10 +298,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                                     Orientation = Orientation.Vertical,
                                     FadeOut = FadeOutSplitters
                                 };
-                                Grid.SetColumn((UIElement)split, column);
-                                Grid.SetRow((UIElement)split, row);
-                                Grid.SetRowSpan((UIElement)split, startRow - row);
-                                Children.Add((UIElement)split);
+                                Grid.SetColumn(split, column);
+                                Grid.SetRow(split, row);
+                                Grid.SetRowSpan(split, startRow - row);
+                                Children.Add(split);
                             }
                             if (endRow < row + rowSpan - 2)
                             {
@@ -310,10 +310,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                                     Orientation = Orientation.Vertical,
                                     FadeOut = FadeOutSplitters
                                 };
-                                Grid.SetColumn((UIElement)split, column);
-                                Grid.SetRow((UIElement)split, endRow + 1);
-                                Grid.SetRowSpan((UIElement)split, rowSpan - (endRow - row) - 1);
-                                Children.Add((UIElement)split);
+                                Grid.SetColumn(split, column);
+                                Grid.SetRow(split, endRow + 1);
+                                Grid.SetRowSpan(split, rowSpan - (endRow - row) - 1);
+                                Children.Add(split);
                             }
                             break;
                         }
@@ -334,7 +334,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 if (splitter.Orientation == Orientation.Vertical)
                 {
                     // determine columns for resizing
-                    int col = Grid.GetColumn((UIElement)splitter);
+                    int col = Grid.GetColumn(splitter);
                     // By default the drag resizes the tracks directly beside the splitter's own
                     // track. A splitter at the first or last column keeps these indices but gets
                     // no changing columns, so no resizing happens.
@@ -459,7 +459,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 else
                 {
                     // determine rows for resizing
-                    int row = Grid.GetRow((UIElement)splitter);
+                    int row = Grid.GetRow(splitter);
                     // Horizontal splitter: the same selection of tracks and snapshot as for
                     // columns, using rows and heights.
                     idxRowAbove = row - 1;

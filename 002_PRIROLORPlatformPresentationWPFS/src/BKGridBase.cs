@@ -49,7 +49,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 typeof(UIElement) /*CatID:GEN#1#*/, // /*CatID:GEN#1#*/ (having generation code with parameter)
                 typeof(BKGridBase) /*CatID:GEN#2#*/,
                 new PropertyMetadata(
-                (PropertyChangedCallback)null) // /*CatID:GEN#4#*/
+                null) // /*CatID:GEN#4#*/
                         );
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 typeof(FrameworkElement) /*CatID:GEN#1#*/, // /*CatID:GEN#1#*/ (having generation code with parameter)
                 typeof(BKGridBase) /*CatID:GEN#2#*/,
                 new FrameworkPropertyMetadata(
-                (FrameworkElement)null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnMaximizedChildPropertyChanged));
+                null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnMaximizedChildPropertyChanged));
 
         /// <summary>
         /// PersistedWidth and PersistedHeight default to 250 and bind two-way by default, so saved
@@ -154,7 +154,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 typeof(System.Windows.Controls.ContextMenu) /*CatID:GEN#1#*/, // /*CatID:GEN#1#*/ (having generation code with parameter)
                 typeof(BKGridBase) /*CatID:GEN#2#*/,
                 new PropertyMetadata(
-                (PropertyChangedCallback)null) // /*CatID:GEN#4#*/
+                null) // /*CatID:GEN#4#*/
                         );
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 typeof(Int32) /*CatID:GEN#1#*/, // /*CatID:GEN#1#*/ (having generation code with parameter)
                 typeof(BKGridBase) /*CatID:GEN#2#*/,
                 new FrameworkPropertyMetadata(
-                (int)0, FrameworkPropertyMetadataOptions.AffectsRender, OnInitialRowPropertyChanged) // /*CatID:GEN#4#*/
+                0, FrameworkPropertyMetadataOptions.AffectsRender, OnInitialRowPropertyChanged) // /*CatID:GEN#4#*/
                         );
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 typeof(Int32) /*CatID:GEN#1#*/, // /*CatID:GEN#1#*/ (having generation code with parameter)
                 typeof(BKGridBase) /*CatID:GEN#2#*/,
                 new FrameworkPropertyMetadata(
-                (int)1, FrameworkPropertyMetadataOptions.AffectsRender, OnInitialRowSpanPropertyChanged) // /*CatID:GEN#4#*/
+                1, FrameworkPropertyMetadataOptions.AffectsRender, OnInitialRowSpanPropertyChanged) // /*CatID:GEN#4#*/
                         );
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 typeof(Int32) /*CatID:GEN#1#*/, // /*CatID:GEN#1#*/ (having generation code with parameter)
                 typeof(BKGridBase) /*CatID:GEN#2#*/,
                 new FrameworkPropertyMetadata(
-                (int)0, FrameworkPropertyMetadataOptions.AffectsRender, OnInitialColumnPropertyChanged) // /*CatID:GEN#4#*/
+                0, FrameworkPropertyMetadataOptions.AffectsRender, OnInitialColumnPropertyChanged) // /*CatID:GEN#4#*/
                         );
 
         /// <summary>
@@ -250,7 +250,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 typeof(Int32) /*CatID:GEN#1#*/, // /*CatID:GEN#1#*/ (having generation code with parameter)
                 typeof(BKGridBase) /*CatID:GEN#2#*/,
                 new FrameworkPropertyMetadata(
-                (int)1, FrameworkPropertyMetadataOptions.AffectsRender, OnInitialColumnSpanPropertyChanged) // /*CatID:GEN#4#*/
+                1, FrameworkPropertyMetadataOptions.AffectsRender, OnInitialColumnSpanPropertyChanged) // /*CatID:GEN#4#*/
                         );
 
         #endregion DependencyProperty Declarations

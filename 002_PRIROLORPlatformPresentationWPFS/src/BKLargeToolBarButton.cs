@@ -73,7 +73,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty SizeProperty =
             DependencyProperty.Register("Size", typeof(BKToolBarButtonSize), typeof(BKLargeToolBarButton),
-                new PropertyMetadata((BKToolBarButtonSize)BKToolBarButtonSize.Large));
+                new PropertyMetadata(BKToolBarButtonSize.Large));
 
         public BKToolBarButtonSize Size
         {
@@ -86,7 +86,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty IconProperty =
             DependencyProperty.Register("Icon", typeof(ImageSource), typeof(BKLargeToolBarButton),
-                new PropertyMetadata((ImageSource)null,
+                new PropertyMetadata(null,
                     new PropertyChangedCallback(OnIconPropertyChanged)));
 
         public ImageSource Icon
@@ -114,7 +114,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty HasIconProperty =
             DependencyProperty.Register("HasIcon", typeof(bool), typeof(BKLargeToolBarButton),
-                new PropertyMetadata((bool)false));
+                new PropertyMetadata(false));
 
         /// <summary>
         /// Normally derived from Icon; setting it directly is overwritten on the next Icon change.
@@ -130,7 +130,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty TintIconProperty =
             DependencyProperty.Register("TintIcon", typeof(bool), typeof(BKLargeToolBarButton),
-                new PropertyMetadata((bool)false));
+                new PropertyMetadata(false));
 
         public bool TintIcon
         {
@@ -156,7 +156,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty IsCriticalProperty =
             DependencyProperty.Register("IsCritical", typeof(bool), typeof(BKLargeToolBarButton),
-                new PropertyMetadata((bool)false));
+                new PropertyMetadata(false));
 
         public bool IsCritical
         {

@@ -27,7 +27,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty SizeProperty =
             DependencyProperty.Register("Size", typeof(BKToolBarButtonSize), typeof(BKLargeToolBarRadioButton),
-                new PropertyMetadata((BKToolBarButtonSize)BKToolBarButtonSize.Large));
+                new PropertyMetadata(BKToolBarButtonSize.Large));
 
         public BKToolBarButtonSize Size
         {
@@ -40,7 +40,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty IconProperty =
             DependencyProperty.Register("Icon", typeof(ImageSource), typeof(BKLargeToolBarRadioButton),
-                new PropertyMetadata((ImageSource)null,
+                new PropertyMetadata(null,
                     new PropertyChangedCallback(OnIconPropertyChanged)));
 
         public ImageSource Icon
@@ -68,7 +68,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty HasIconProperty =
             DependencyProperty.Register("HasIcon", typeof(bool), typeof(BKLargeToolBarRadioButton),
-                new PropertyMetadata((bool)false));
+                new PropertyMetadata(false));
 
         /// <summary>
         /// Derived from Icon; any value set here is replaced whenever Icon changes.
@@ -84,7 +84,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty TintIconProperty =
             DependencyProperty.Register("TintIcon", typeof(bool), typeof(BKLargeToolBarRadioButton),
-                new PropertyMetadata((bool)false));
+                new PropertyMetadata(false));
 
         public bool TintIcon
         {

@@ -25,7 +25,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty SizeProperty =
             DependencyProperty.Register("Size", typeof(BKToolBarButtonSize), typeof(BKLargeToolBarSliderButton),
-                new PropertyMetadata((BKToolBarButtonSize)BKToolBarButtonSize.Large));
+                new PropertyMetadata(BKToolBarButtonSize.Large));
 
         public BKToolBarButtonSize Size
         {
@@ -38,7 +38,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty OffStateIconProperty =
             DependencyProperty.Register("OffStateIcon", typeof(ImageSource), typeof(BKLargeToolBarSliderButton),
-                new PropertyMetadata((PropertyChangedCallback)null));
+                new PropertyMetadata(null));
 
         /// <summary>
         /// Both state icons default to null, so the template has to cope with a missing image.
@@ -54,7 +54,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty OnStateIconProperty =
             DependencyProperty.Register("OnStateIcon", typeof(ImageSource), typeof(BKLargeToolBarSliderButton),
-                new PropertyMetadata((PropertyChangedCallback)null));
+                new PropertyMetadata(null));
 
         public ImageSource OnStateIcon
         {
@@ -67,7 +67,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty OffStateLabelProperty =
             DependencyProperty.Register("OffStateLabel", typeof(string), typeof(BKLargeToolBarSliderButton),
-                new PropertyMetadata((object)""));
+                new PropertyMetadata(""));
 
         /// <summary>
         /// Both labels default to an empty string rather than null.
@@ -83,7 +83,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty OnStateLabelProperty =
             DependencyProperty.Register("OnStateLabel", typeof(string), typeof(BKLargeToolBarSliderButton),
-                new PropertyMetadata((object)""));
+                new PropertyMetadata(""));
 
         public string OnStateLabel
         {
@@ -96,7 +96,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         ///
         public static readonly DependencyProperty SliderButtonModeProperty =
             DependencyProperty.Register("SliderButtonMode", typeof(SliderButtonMode), typeof(BKLargeToolBarSliderButton),
-                new PropertyMetadata((object)SliderButtonMode.Label));
+                new PropertyMetadata(SliderButtonMode.Label));
 
         /// <summary>
         /// Chooses what the slider shows (Label by default); its effect depends entirely on the

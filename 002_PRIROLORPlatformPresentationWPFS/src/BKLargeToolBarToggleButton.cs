@@ -22,7 +22,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 
         public static readonly DependencyProperty SizeProperty =
             DependencyProperty.Register("Size", typeof(BKToolBarButtonSize), typeof(BKLargeToolBarToggleButton),
-                new PropertyMetadata((BKToolBarButtonSize)BKToolBarButtonSize.Large));
+                new PropertyMetadata(BKToolBarButtonSize.Large));
 
         public BKToolBarButtonSize Size
         {
@@ -32,7 +32,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 
         public static readonly DependencyProperty TintIconProperty =
             DependencyProperty.Register("TintIcon", typeof(bool), typeof(BKLargeToolBarToggleButton),
-                new PropertyMetadata((bool)false));
+                new PropertyMetadata(false));
 
         public bool TintIcon
         {
@@ -66,7 +66,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         /// </summary>
         public static readonly DependencyProperty InvertCheckStateOrderProperty =
             DependencyProperty.Register("InvertCheckStateOrder", typeof(bool), typeof(BKLargeToolBarToggleButton),
-                new UIPropertyMetadata((bool)false));
+                new UIPropertyMetadata(false));
 
         public bool InvertCheckStateOrder
         {
@@ -111,7 +111,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 {
                     // From unchecked, three-state buttons go to indeterminate; two-state buttons
                     // go straight back to checked.
-                    IsChecked = IsThreeState ? (bool?)null : (bool?)true;
+                    IsChecked = IsThreeState ? null : true;
                 }
                 else
                 {

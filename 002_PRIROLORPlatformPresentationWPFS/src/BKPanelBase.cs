@@ -346,7 +346,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 
         public object Associate
         {
-            get { return (object)GetValue(AssociateProperty); }
+            get { return GetValue(AssociateProperty); }
             set { SetValue(AssociateProperty, value); }
         }
 

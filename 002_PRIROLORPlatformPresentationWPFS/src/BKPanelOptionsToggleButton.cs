@@ -26,7 +26,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 
         public static readonly DependencyProperty IconProperty =
             DependencyProperty.Register("Icon", typeof(ImageSource), typeof(BKPanelOptionsToggleButton),
-                new PropertyMetadata((PropertyChangedCallback)null));
+                new PropertyMetadata(null));
 
         public ImageSource Icon
         {
@@ -39,7 +39,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         /// </summary>
         public static readonly DependencyProperty ToggledStateIconProperty =
             DependencyProperty.Register("ToggledStateIcon", typeof(ImageSource), typeof(BKPanelOptionsToggleButton),
-                new PropertyMetadata((PropertyChangedCallback)null));
+                new PropertyMetadata(null));
 
         public ImageSource ToggledStateIcon
         {

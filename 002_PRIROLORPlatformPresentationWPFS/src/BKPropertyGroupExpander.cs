@@ -93,8 +93,8 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             base.OnApplyTemplate();
             this.part_IconButton = (this.GetTemplateChild("PART_IconButton") as RadioButton);
             this.part_FavoritesButton = (this.GetTemplateChild("PART_FavoriteButton") as Button);
-            this.part_ContentPresenter = ((this.GetTemplateChild("PART_Content") as ContentPresenter) as ContentPresenter);
-            this.part_PopupContentPresenter = ((this.GetTemplateChild("PART_PopupContent") as ContentPresenter) as ContentPresenter);
+            this.part_ContentPresenter = this.GetTemplateChild("PART_Content") as ContentPresenter;
+            this.part_PopupContentPresenter = this.GetTemplateChild("PART_PopupContent") as ContentPresenter;
             this.part_Popup = (this.GetTemplateChild("PART_Popup") as Popup);
             // Template parts are optional; every use of them checks for null, so a template
             // without them only loses the related behaviour.

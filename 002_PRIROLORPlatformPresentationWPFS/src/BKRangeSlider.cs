@@ -20,16 +20,16 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
     /// 25 and 50 give 25.
     /// </summary>
     private double selectionRange = 25.0;
-    public static readonly DependencyProperty MinimumSelectionRangeProperty = DependencyProperty.Register("MinimumSelectionRange", typeof (double), typeof (BKRangeSlider), (PropertyMetadata) new PropertyMetadata((object) 0.0, new PropertyChangedCallback(OnMinimumSelectionRangePropertyChanged)));
+    public static readonly DependencyProperty MinimumSelectionRangeProperty = DependencyProperty.Register("MinimumSelectionRange", typeof (double), typeof (BKRangeSlider), new PropertyMetadata(0.0, new PropertyChangedCallback(OnMinimumSelectionRangePropertyChanged)));
 
     static BKRangeSlider()
     {
       // Each bound and handle gets a change callback here so the range rules run no matter which
       // property is set first.
-      RangeBase.MinimumProperty.OverrideMetadata(typeof (BKRangeSlider), (PropertyMetadata) new FrameworkPropertyMetadata((object) 0.0, new PropertyChangedCallback(BKRangeSlider.OnMinimumPropertyChanged)));
-      RangeBase.MaximumProperty.OverrideMetadata(typeof (BKRangeSlider), (PropertyMetadata) new FrameworkPropertyMetadata((object) 100.0, new PropertyChangedCallback(BKRangeSlider.OnMaximumPropertyChanged)));
-      System.Windows.Controls.Slider.SelectionStartProperty.OverrideMetadata(typeof (BKRangeSlider), (PropertyMetadata) new FrameworkPropertyMetadata((object) 25.0, new PropertyChangedCallback(BKRangeSlider.OnSelectionStartPropertyChanged)));
-      System.Windows.Controls.Slider.SelectionEndProperty.OverrideMetadata(typeof (BKRangeSlider), (PropertyMetadata) new FrameworkPropertyMetadata((object) 50.0, new PropertyChangedCallback(BKRangeSlider.OnSelectionEndPropertyChanged)));
+      RangeBase.MinimumProperty.OverrideMetadata(typeof (BKRangeSlider), new FrameworkPropertyMetadata(0.0, new PropertyChangedCallback(BKRangeSlider.OnMinimumPropertyChanged)));
+      RangeBase.MaximumProperty.OverrideMetadata(typeof (BKRangeSlider), new FrameworkPropertyMetadata(100.0, new PropertyChangedCallback(BKRangeSlider.OnMaximumPropertyChanged)));
+      System.Windows.Controls.Slider.SelectionStartProperty.OverrideMetadata(typeof (BKRangeSlider), new FrameworkPropertyMetadata(25.0, new PropertyChangedCallback(BKRangeSlider.OnSelectionStartPropertyChanged)));
+      System.Windows.Controls.Slider.SelectionEndProperty.OverrideMetadata(typeof (BKRangeSlider), new FrameworkPropertyMetadata(50.0, new PropertyChangedCallback(BKRangeSlider.OnSelectionEndPropertyChanged)));
     }
 
     public override void OnApplyTemplate() => base.OnApplyTemplate();
@@ -37,7 +37,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
     public double MinimumSelectionRange
     {
       get => (double) this.GetValue(BKRangeSlider.MinimumSelectionRangeProperty);
-      set => this.SetValue(BKRangeSlider.MinimumSelectionRangeProperty, (object) value);
+      set => this.SetValue(BKRangeSlider.MinimumSelectionRangeProperty, value);
     }
 
     private static void OnMinimumSelectionRangePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

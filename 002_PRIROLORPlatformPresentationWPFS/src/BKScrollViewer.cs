@@ -9,14 +9,14 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
   /// </summary>
   public class BKScrollViewer : ScrollViewer
   {
-    public static readonly DependencyProperty IsInvertedProperty = DependencyProperty.Register("IsInverted", typeof (bool), typeof (BKScrollViewer), (PropertyMetadata) new PropertyMetadata((object) false));
+    public static readonly DependencyProperty IsInvertedProperty = DependencyProperty.Register("IsInverted", typeof (bool), typeof (BKScrollViewer), new PropertyMetadata(false));
 
-    static BKScrollViewer() => FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof (BKScrollViewer), (PropertyMetadata) new FrameworkPropertyMetadata((object) typeof (BKScrollViewer)));
+    static BKScrollViewer() => FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof (BKScrollViewer), new FrameworkPropertyMetadata(typeof (BKScrollViewer)));
 
     public bool IsInverted
     {
       get => (bool) this.GetValue(BKScrollViewer.IsInvertedProperty);
-      set => this.SetValue(BKScrollViewer.IsInvertedProperty, (object) value);
+      set => this.SetValue(BKScrollViewer.IsInvertedProperty, value);
     }
   }
 }

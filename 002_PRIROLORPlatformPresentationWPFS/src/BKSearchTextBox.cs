@@ -14,11 +14,11 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
   {
     private DispatcherTimer searchEventDelayTimer;
     private Button part_ClearButton;
-    public static readonly DependencyProperty HasTextProperty = DependencyProperty.Register("HasText", typeof (bool), typeof (BKSearchTextBox), (PropertyMetadata) new PropertyMetadata((object) false));
-    public static readonly DependencyProperty WatersignProperty = DependencyProperty.Register("Watersign", typeof (string), typeof (BKSearchTextBox), (PropertyMetadata) new PropertyMetadata((object) "Search"));
-    public static readonly DependencyProperty ClearToolTipProperty = DependencyProperty.Register("ClearToolTip", typeof (string), typeof (BKSearchTextBox), (PropertyMetadata) new PropertyMetadata((PropertyChangedCallback) null));
-    public static readonly DependencyProperty SearchModeProperty = DependencyProperty.Register("SearchMode", typeof (SearchMode), typeof (BKSearchTextBox), (PropertyMetadata) new PropertyMetadata((object) PRIROLOR.Platform.Presentation.WPFStyles.SearchMode.Instant));
-    public static readonly DependencyProperty SearchEventTimeDelayProperty = DependencyProperty.Register("SearchEventTimeDelay", typeof (Duration), typeof (BKSearchTextBox), (PropertyMetadata) new FrameworkPropertyMetadata((object) new Duration(TimeSpan.FromMilliseconds(500.0)), new PropertyChangedCallback(OnSearchEventTimeDelayChanged)));
+    public static readonly DependencyProperty HasTextProperty = DependencyProperty.Register("HasText", typeof (bool), typeof (BKSearchTextBox), new PropertyMetadata(false));
+    public static readonly DependencyProperty WatersignProperty = DependencyProperty.Register("Watersign", typeof (string), typeof (BKSearchTextBox), new PropertyMetadata("Search"));
+    public static readonly DependencyProperty ClearToolTipProperty = DependencyProperty.Register("ClearToolTip", typeof (string), typeof (BKSearchTextBox), new PropertyMetadata(null));
+    public static readonly DependencyProperty SearchModeProperty = DependencyProperty.Register("SearchMode", typeof (SearchMode), typeof (BKSearchTextBox), new PropertyMetadata(PRIROLOR.Platform.Presentation.WPFStyles.SearchMode.Instant));
+    public static readonly DependencyProperty SearchEventTimeDelayProperty = DependencyProperty.Register("SearchEventTimeDelay", typeof (Duration), typeof (BKSearchTextBox), new FrameworkPropertyMetadata(new Duration(TimeSpan.FromMilliseconds(500.0)), new PropertyChangedCallback(OnSearchEventTimeDelayChanged)));
     public static readonly RoutedEvent SearchEvent = EventManager.RegisterRoutedEvent("Search", RoutingStrategy.Bubble, typeof (RoutedEventHandler), typeof (BKSearchTextBox));
 
     public BKSearchTextBox()
@@ -31,7 +31,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
       WeakEventManager<DispatcherTimer, EventArgs>.AddHandler(this.searchEventDelayTimer, "Tick", new EventHandler<EventArgs>(OnSeachEventDelayTimerTick));
     }
 
-    static BKSearchTextBox() => FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof (BKSearchTextBox), (PropertyMetadata) new FrameworkPropertyMetadata((object) typeof (BKSearchTextBox)));
+    static BKSearchTextBox() => FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof (BKSearchTextBox), new FrameworkPropertyMetadata(typeof (BKSearchTextBox)));
 
     public override void OnApplyTemplate()
     {
@@ -49,25 +49,25 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
     public bool HasText
     {
       get => (bool) this.GetValue(BKSearchTextBox.HasTextProperty);
-      set => this.SetValue(BKSearchTextBox.HasTextProperty, (object) value);
+      set => this.SetValue(BKSearchTextBox.HasTextProperty, value);
     }
 
     public string Watersign
     {
       get => (string) this.GetValue(BKSearchTextBox.WatersignProperty);
-      set => this.SetValue(BKSearchTextBox.WatersignProperty, (object) value);
+      set => this.SetValue(BKSearchTextBox.WatersignProperty, value);
     }
 
     public string ClearToolTip
     {
       get => (string) this.GetValue(BKSearchTextBox.ClearToolTipProperty);
-      set => this.SetValue(BKSearchTextBox.ClearToolTipProperty, (object) value);
+      set => this.SetValue(BKSearchTextBox.ClearToolTipProperty, value);
     }
 
     public SearchMode SearchMode
     {
       get => (SearchMode) this.GetValue(BKSearchTextBox.SearchModeProperty);
-      set => this.SetValue(BKSearchTextBox.SearchModeProperty, (object) value);
+      set => this.SetValue(BKSearchTextBox.SearchModeProperty, value);
     }
 
     private static void OnSearchEventTimeDelayChanged(
@@ -84,13 +84,13 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
     public Duration SearchEventTimeDelay
     {
       get => (Duration) this.GetValue(BKSearchTextBox.SearchEventTimeDelayProperty);
-      set => this.SetValue(BKSearchTextBox.SearchEventTimeDelayProperty, (object) value);
+      set => this.SetValue(BKSearchTextBox.SearchEventTimeDelayProperty, value);
     }
 
     public event RoutedEventHandler Search
     {
-      add => this.AddHandler(BKSearchTextBox.SearchEvent, (Delegate) value);
-      remove => this.RemoveHandler(BKSearchTextBox.SearchEvent, (Delegate) value);
+      add => this.AddHandler(BKSearchTextBox.SearchEvent, value);
+      remove => this.RemoveHandler(BKSearchTextBox.SearchEvent, value);
     }
 
     protected override void OnTextChanged(TextChangedEventArgs e)
@@ -146,7 +146,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
     private void RaiseSearchEvent()
     {
       RoutedEventArgs roteArgs = new RoutedEventArgs(BKSearchTextBox.SearchEvent);
-      this.RaiseEvent((RoutedEventArgs) roteArgs);
+      this.RaiseEvent(roteArgs);
     }
   }
 }

@@ -11,9 +11,9 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
   {
     internal static SplashScreenDialog dlg;
 
-    public static void Show(ImageSource image) => BKSplashScreen.Show(image, false, "", "", "", false, (Window) null);
+    public static void Show(ImageSource image) => BKSplashScreen.Show(image, false, "", "", "", false, null);
 
-    public static void Show(ImageSource image, bool showProgressBar) => BKSplashScreen.Show(image, showProgressBar, "", "", "", false, (Window) null);
+    public static void Show(ImageSource image, bool showProgressBar) => BKSplashScreen.Show(image, showProgressBar, "", "", "", false, null);
 
     public static void Show(
       ImageSource image,
@@ -22,7 +22,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
       string subtitle,
       string initialProgressInfo)
     {
-      BKSplashScreen.Show(image, showProgressBar, title, subtitle, initialProgressInfo, true, (Window) null);
+      BKSplashScreen.Show(image, showProgressBar, title, subtitle, initialProgressInfo, true, null);
     }
 
     public static void Show(
@@ -82,7 +82,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
       if (BKSplashScreen.dlg == null)
         return;
       BKSplashScreen.dlg.Close();
-      BKSplashScreen.dlg = (SplashScreenDialog) null;
+      BKSplashScreen.dlg = null;
     }
 
     /// <summary>

@@ -13,21 +13,21 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         /// Leading and trailing content can be any object, shown by the template around the tab
         /// strip.
         /// </summary>
-        public static readonly DependencyProperty LeadingCustomContentProperty = DependencyProperty.Register("LeadingCustomContent", typeof(object), typeof(BKSubTaskTabControl), (PropertyMetadata)new PropertyMetadata((PropertyChangedCallback)null));
-        public static readonly DependencyProperty TrailingCustomContentProperty = DependencyProperty.Register("TrailingCustomContent", typeof(object), typeof(BKSubTaskTabControl), (PropertyMetadata)new PropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty LeadingCustomContentProperty = DependencyProperty.Register("LeadingCustomContent", typeof(object), typeof(BKSubTaskTabControl), new PropertyMetadata(null));
+        public static readonly DependencyProperty TrailingCustomContentProperty = DependencyProperty.Register("TrailingCustomContent", typeof(object), typeof(BKSubTaskTabControl), new PropertyMetadata(null));
         /// <summary>
         /// Tabs default to equal sizing, vertical orientation, not collapsed and normal appearance.
         /// </summary>
-        public static readonly DependencyProperty TabSizeProperty = DependencyProperty.Register("TabSize", typeof(BKTabSize), typeof(BKSubTaskTabControl), (PropertyMetadata)new PropertyMetadata((object)BKTabSize.Equal));
-        public static readonly DependencyProperty CollapseTabsProperty = DependencyProperty.Register("CollapseTabs", typeof(bool), typeof(BKSubTaskTabControl), (PropertyMetadata)new PropertyMetadata((object)false));
-        public static readonly DependencyProperty TabOrientationProperty = DependencyProperty.Register("TabOrientation", typeof(Orientation), typeof(BKSubTaskTabControl), (PropertyMetadata)new PropertyMetadata((object)Orientation.Vertical));
-        public static readonly DependencyProperty InvertedAppearanceProperty = DependencyProperty.Register("InvertedAppearance", typeof(bool), typeof(BKSubTaskTabControl), (PropertyMetadata)new PropertyMetadata((object)false));
+        public static readonly DependencyProperty TabSizeProperty = DependencyProperty.Register("TabSize", typeof(BKTabSize), typeof(BKSubTaskTabControl), new PropertyMetadata(BKTabSize.Equal));
+        public static readonly DependencyProperty CollapseTabsProperty = DependencyProperty.Register("CollapseTabs", typeof(bool), typeof(BKSubTaskTabControl), new PropertyMetadata(false));
+        public static readonly DependencyProperty TabOrientationProperty = DependencyProperty.Register("TabOrientation", typeof(Orientation), typeof(BKSubTaskTabControl), new PropertyMetadata(Orientation.Vertical));
+        public static readonly DependencyProperty InvertedAppearanceProperty = DependencyProperty.Register("InvertedAppearance", typeof(bool), typeof(BKSubTaskTabControl), new PropertyMetadata(false));
 
         /// <summary>
         /// Own default style key so the library theme supplies the template instead of the
         /// TabControl one.
         /// </summary>
-        static BKSubTaskTabControl() => FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(BKSubTaskTabControl), (PropertyMetadata)new FrameworkPropertyMetadata((object)typeof(BKSubTaskTabControl)));
+        static BKSubTaskTabControl() => FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(BKSubTaskTabControl), new FrameworkPropertyMetadata(typeof(BKSubTaskTabControl)));
 
         public object LeadingCustomContent
         {
@@ -44,25 +44,25 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         public BKTabSize TabSize
         {
             get => (BKTabSize)this.GetValue(BKSubTaskTabControl.TabSizeProperty);
-            set => this.SetValue(BKSubTaskTabControl.TabSizeProperty, (object)value);
+            set => this.SetValue(BKSubTaskTabControl.TabSizeProperty, value);
         }
 
         public bool CollapseTabs
         {
             get => (bool)this.GetValue(BKSubTaskTabControl.CollapseTabsProperty);
-            set => this.SetValue(BKSubTaskTabControl.CollapseTabsProperty, (object)value);
+            set => this.SetValue(BKSubTaskTabControl.CollapseTabsProperty, value);
         }
 
         public Orientation TabOrientation
         {
             get => (Orientation)this.GetValue(BKSubTaskTabControl.TabOrientationProperty);
-            set => this.SetValue(BKSubTaskTabControl.TabOrientationProperty, (object)value);
+            set => this.SetValue(BKSubTaskTabControl.TabOrientationProperty, value);
         }
 
         public bool InvertedAppearance
         {
             get => (bool)this.GetValue(BKSubTaskTabControl.InvertedAppearanceProperty);
-            set => this.SetValue(BKSubTaskTabControl.InvertedAppearanceProperty, (object)value);
+            set => this.SetValue(BKSubTaskTabControl.InvertedAppearanceProperty, value);
         }
     }
 }

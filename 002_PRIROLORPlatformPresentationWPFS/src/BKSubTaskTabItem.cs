@@ -12,14 +12,14 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
     /// <summary>
     /// No icon by default; the template decides how an empty icon is shown.
     /// </summary>
-    public static readonly DependencyProperty IconProperty = DependencyProperty.Register("Icon", typeof (ImageSource), typeof (BKSubTaskTabItem), (PropertyMetadata) new PropertyMetadata((PropertyChangedCallback) null));
+    public static readonly DependencyProperty IconProperty = DependencyProperty.Register("Icon", typeof (ImageSource), typeof (BKSubTaskTabItem), new PropertyMetadata(null));
 
-    static BKSubTaskTabItem() => FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof (BKSubTaskTabItem), (PropertyMetadata) new FrameworkPropertyMetadata((object) typeof (BKSubTaskTabItem)));
+    static BKSubTaskTabItem() => FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof (BKSubTaskTabItem), new FrameworkPropertyMetadata(typeof (BKSubTaskTabItem)));
 
     public ImageSource Icon
     {
       get => (ImageSource) this.GetValue(BKSubTaskTabItem.IconProperty);
-      set => this.SetValue(BKSubTaskTabItem.IconProperty, (object) value);
+      set => this.SetValue(BKSubTaskTabItem.IconProperty, value);
     }
   }
 }

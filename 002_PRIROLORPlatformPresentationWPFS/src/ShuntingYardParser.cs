@@ -211,7 +211,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 
                         List<string>  r2 = evaluationStack.Pop();
 
-                        evaluationStack.Push(Evaluate(r2, (Operators)token, r1) as List<string>);
+                        evaluationStack.Push(Evaluate(r2, (Operators)token, r1));
                     }
                 }
             }
