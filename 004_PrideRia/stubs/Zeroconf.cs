@@ -1,5 +1,5 @@
 // STAND-IN (Zeroconf): the part of the Zeroconf mDNS discovery library that DeviceDiscovery
-// (MessageServices.cs) calls; the library is not served for .NET Framework 4.8. ResolveAsync
+// (DeviceDiscovery.cs) calls; the library is not served for .NET Framework 4.8. ResolveAsync
 // sends a DNS PTR query for each service type to port 5353 of the address set as ZeroconfQueryAddress
 // in the program's configuration (this machine; mDNS's own group 224.0.0.251 otherwise), listens for the
 // scan time, and returns one host per answering address, with its instance name and the
