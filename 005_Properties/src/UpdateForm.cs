@@ -203,8 +203,7 @@ public sealed class UpdateForm : Form
 		base.FormClosing += UpdateForm_FormClosing;
 		Shown += delegate
 		{
-			ProxySettings proxySettings = ProxySettings.GetInstance();
-			proxy = proxySettings.CreateWebProxy();
+			proxy = ProxySettings.GetInstance().CreateWebProxy();
 			StartUpdate();
 		};
 		ResumeLayout(false);
@@ -345,12 +344,12 @@ internal sealed class UpdateInfo
 
 	private string DownloadUpdateXml(FileEncryptor encryptor, WebProxy proxy)
 	{
-		int num = 0;
+		int attempts = 0;
 		string result = string.Empty;
 		string requestUriString = StringLookup.GetString(155608775);
 		try
 		{
-			while (string.IsNullOrEmpty(result) && (num = num + 1) <= 3)
+			while (string.IsNullOrEmpty(result) && (attempts = attempts + 1) <= 3)
 			{
 				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(requestUriString);
 				if (proxy != null)
@@ -375,7 +374,7 @@ internal sealed class UpdateInfo
 				}
 				Thread.Sleep(500);
 			}
-			if (num > 3)
+			if (attempts > 3)
 			{
 				Trace.TraceInformation(StringLookup.GetString(155608959));
 			}
@@ -387,29 +386,29 @@ internal sealed class UpdateInfo
 		return result;
 	}
 
-	private void ParseUpdateXml(string s, string s1)
+	private void ParseUpdateXml(string xml, string nodePrefix)
 	{
 		XmlDocument document = new XmlDocument();
 		document.XmlResolver = null;
-		document.LoadXml(s);
+		document.LoadXml(xml);
 		XmlNode documentElement = document.DocumentElement;
-		SetVersionString(ReadNodeText(documentElement, s1, StringLookup.GetString(155608883)));
+		SetVersionString(ReadNodeText(documentElement, nodePrefix, StringLookup.GetString(155608883)));
 		if (!string.IsNullOrEmpty(GetVersionString()))
 		{
 			string[] array = GetVersionString().Split(new char[1] { '.' });
 			SetMinorVersion(int.Parse(array[1]));
 			SetBuildNumber(int.Parse(array[2]));
 		}
-		SetDownloadUrl(ReadNodeText(documentElement, s1, StringLookup.GetString(155608868)));
-		SetReleaseNotes(ReadNodeText(documentElement, s1, StringLookup.GetString(155609047)));
-		SetExpectedHash(ReadNodeText(documentElement, s1, StringLookup.GetString(155609030)));
-		SetTargetPath(ReadNodeText(documentElement, s1, StringLookup.GetString(155609037)));
+		SetDownloadUrl(ReadNodeText(documentElement, nodePrefix, StringLookup.GetString(155608868)));
+		SetReleaseNotes(ReadNodeText(documentElement, nodePrefix, StringLookup.GetString(155609047)));
+		SetExpectedHash(ReadNodeText(documentElement, nodePrefix, StringLookup.GetString(155609030)));
+		SetTargetPath(ReadNodeText(documentElement, nodePrefix, StringLookup.GetString(155609037)));
 	}
 
-	private string ReadNodeText(XmlNode xx, string s, string s1)
+	private string ReadNodeText(XmlNode root, string nodePrefix, string nodeName)
 	{
 		string result = string.Empty;
-		XmlNode node = xx.SelectSingleNode(s + s1);
+		XmlNode node = root.SelectSingleNode(nodePrefix + nodeName);
 		if (node != null)
 		{
 			result = node.InnerText;
