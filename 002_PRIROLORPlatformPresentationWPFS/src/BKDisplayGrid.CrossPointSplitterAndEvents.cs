@@ -742,18 +742,17 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 			// Determine whether the PanelClosed message was from an immediate child of our main grid and
 			// if so, remember the panel to delete and the cells it occupied.
 			BKPanelBase pb = e.Source as BKPanelBase;
-			BKPanelBase pt = pb as BKPanelBase;
 			// The panel and its cells are stored for a later step; this handler does not remove
 			// anything itself.
-			if (pb != null && pt.Parent == this)
+			if (pb != null && pb.Parent == this)
 			{
-				panelToDelete = pt;
+				panelToDelete = pb;
 
 				// Retrieve the current panel's column, row, column span, and row span
-				columnToFillAfterClose = GetInitialColumn(pt);
-				rowToFillAfterClose = GetInitialRow(pt);
-				columnSpanToFillAfterClose = GetInitialColumnSpan(pt);
-				rowSpanToFillAfterClose = GetInitialRowSpan(pt);
+				columnToFillAfterClose = GetInitialColumn(pb);
+				rowToFillAfterClose = GetInitialRow(pb);
+				columnSpanToFillAfterClose = GetInitialColumnSpan(pb);
+				rowSpanToFillAfterClose = GetInitialRowSpan(pb);
 
 				// Set IsInUserSelectionState to true
 				IsInUserSelectionState = true;

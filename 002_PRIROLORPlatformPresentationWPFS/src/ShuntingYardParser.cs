@@ -303,18 +303,15 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         /// </summary>
         private List<string> Evaluate(List<string> result1, Operators opr, List<string> result2)
         {
-            List<string> result = result1;
             List<string> resultB = new List<string>();
 
             switch (opr)
             {
                 case Operators.And:
-                    var part2 = result2;
-                    resultB.AddRange(result.Intersect(part2));
+                    resultB.AddRange(result1.Intersect(result2));
                     break;
                 case Operators.Or:
-                    var part3 = result2;
-                    resultB.AddRange(result.Union(part3));
+                    resultB.AddRange(result1.Union(result2));
                     break;
             }
 
