@@ -39,19 +39,17 @@ namespace BELROFEN.Insight.Core.Services
             return newsUpdateItems;
         }
 
-        private void FetchLatestSoftwareUpdates(List<SoftwareUpdateItemModel> newsFeedItems, string newsFeedUrl)
+        private void FetchLatestSoftwareUpdates(List<SoftwareUpdateItemModel> softwareUpdateItems, string updatesFeedUrl)
         {
-            var feedSource = newsFeedUrl;
-
             // Stream the file from the server
             var settings = new XmlReaderSettings
             {
                 Async = true
             };
 
-            using (var reader = XmlReader.Create(feedSource, settings))
+            using (var reader = XmlReader.Create(updatesFeedUrl, settings))
             {
-                var newsFeedItem = new SoftwareUpdateItemModel();
+                var softwareUpdateItem = new SoftwareUpdateItemModel();
                 while (reader.Read())
                 {
                     var nodeType = reader.NodeType;
@@ -62,52 +60,50 @@ namespace BELROFEN.Insight.Core.Services
                         {
                             case "Software":
                             {
-                                newsFeedItem.ApplicationName = reader.GetAttribute("Name");
+                                softwareUpdateItem.ApplicationName = reader.GetAttribute("Name");
                                 break;
                             }
                             case "Version":
                             {
                                 reader.MoveToContent();
-                                newsFeedItem.ApplicationVersion = reader.ReadElementContentAsString();
+                                softwareUpdateItem.ApplicationVersion = reader.ReadElementContentAsString();
                                 break;
                             }
                             case "InfoURL":
                             {
                                 reader.MoveToContent();
-                                newsFeedItem.InformationUrl = reader.ReadElementContentAsString();
+                                softwareUpdateItem.InformationUrl = reader.ReadElementContentAsString();
                                 break;
                             }
                             case "DownloadUrl":
                             {
                                 reader.MoveToContent();
-                                newsFeedItem.DownloadUrl = reader.ReadElementContentAsString();
+                                softwareUpdateItem.DownloadUrl = reader.ReadElementContentAsString();
                                 break;
                             }
                             case "DialogTitle":
                             {
                                 reader.MoveToContent();
-                                newsFeedItem.DialogTitle = reader.ReadElementContentAsString();
+                                softwareUpdateItem.DialogTitle = reader.ReadElementContentAsString();
                                 break;
                             }
                         }
                     }
                 }
 
-                newsFeedItems.Add(newsFeedItem);
+                softwareUpdateItems.Add(softwareUpdateItem);
             }
         }
 
-        public void FetchLatestNews(List<NewsItemModel> updateFeedItems, string updatesFeedUrl)
+        public void FetchLatestNews(List<NewsItemModel> newsItems, string newsFeedUrl)
         {
-            var feedSource = updatesFeedUrl;
-
             // Stream the file from the server
             var settings = new XmlReaderSettings
             {
                 Async = true
             };
 
-            using (var reader = XmlReader.Create(feedSource, settings))
+            using (var reader = XmlReader.Create(newsFeedUrl, settings))
             {
                 var newsUpdateItem = new NewsItemModel();
                 while (reader.Read())
@@ -252,7 +248,7 @@ namespace BELROFEN.Insight.Core.Services
                     }
                 }
 
-                updateFeedItems.Add(newsUpdateItem);
+                newsItems.Add(newsUpdateItem);
             }
         }
 
@@ -266,38 +262,38 @@ namespace BELROFEN.Insight.Core.Services
 
         #region Private Methods
 
-        private string GetSoftwareUpdateUrl(ApplicationName applicationName, string newsFeedUrl)
+        private string GetSoftwareUpdateUrl(ApplicationName applicationName, string updatesFeedUrl)
         {
             switch (applicationName)
             {
                 case ApplicationName.BKConnect:
-                    newsFeedUrl = SOFTWARE_UPDATE_URL_BKCONNECT;
+                    updatesFeedUrl = SOFTWARE_UPDATE_URL_BKCONNECT;
                     break;
                 case ApplicationName.PulseLabShop:
-                    newsFeedUrl = SOFTWARE_UPDATE_URL_LABSHOP;
-                    break;
-                case ApplicationName.None:
-                    throw new NotImplementedException();
-            }
-
-            return newsFeedUrl;
-        }
-
-        private string GetNewsUrl(ApplicationName application, string updatesFeedUrl)
-        {
-            switch (application)
-            {
-                case ApplicationName.BKConnect:
-                    updatesFeedUrl = NEWS_URL_BKCONNECT;
-                    break;
-                case ApplicationName.PulseLabShop:
-                    updatesFeedUrl = NEWS_URL_LABSHOP;
+                    updatesFeedUrl = SOFTWARE_UPDATE_URL_LABSHOP;
                     break;
                 case ApplicationName.None:
                     throw new NotImplementedException();
             }
 
             return updatesFeedUrl;
+        }
+
+        private string GetNewsUrl(ApplicationName application, string newsFeedUrl)
+        {
+            switch (application)
+            {
+                case ApplicationName.BKConnect:
+                    newsFeedUrl = NEWS_URL_BKCONNECT;
+                    break;
+                case ApplicationName.PulseLabShop:
+                    newsFeedUrl = NEWS_URL_LABSHOP;
+                    break;
+                case ApplicationName.None:
+                    throw new NotImplementedException();
+            }
+
+            return newsFeedUrl;
         }
 
         #endregion
