@@ -33,7 +33,7 @@ internal sealed class AudioFileConverter
     {
       IxvoRix.AudioFile audioFile = new IxvoRix.AudioFile();
       audioFile.Load(decodedPath);
-      double[] data = audioFile.get_Data((short) 0);
+      double[] data = audioFile.get_Data(0);
       int sampleCount = audioFile.SampleCount;
       int sampleRate = audioFile.SampleRate;
       audioFile.Dispose();
@@ -43,7 +43,7 @@ internal sealed class AudioFileConverter
       int resampledCount = (int) System.Math.Round(sampleCount * ratio);
       double[] resampled = new double[resampledCount];
       await new SincResampler(ratio).ResampleAsync(data, resampled, sampleCount, resampledCount);
-      IxvoRix.Sequence sequence = new IxvoRix.Sequence(SequenceFormat, (short) 1, length, targetRate);
+      IxvoRix.Sequence sequence = new IxvoRix.Sequence(SequenceFormat, 1, length, targetRate);
       // Scales the stored calibration by the 20 µPa reference pressure, then by a full-scale
       // factor that depends on the bit depth.
       calibration /= 2E-05f;
@@ -51,7 +51,7 @@ internal sealed class AudioFileConverter
       // The loop reads resampled[index] up to length, but never beyond resampledCount; any further
       // samples are left unset.
       for (int index = 0; index < length && index < resampledCount; ++index)
-        sequence.SetValue((short) 0, index, resampled[index] * calibration);
+        sequence.SetValue(0, index, resampled[index] * calibration);
       tempPath = PrideRia.Services.PathUtil.NewTempName();
       sequence.Save(tempPath);
       sequence.Dispose();
@@ -147,7 +147,7 @@ internal sealed class AudioFileConverter
         totalBytes += await mp3.ReadAsync(buffer, 0, 4096);
       int sampleCount = (int) (totalBytes / 4L);
       int frequency = mp3.Frequency;
-      IxvoRix.Sequence sequence = new IxvoRix.Sequence(SequenceFormat, (short) 1, sampleCount, frequency);
+      IxvoRix.Sequence sequence = new IxvoRix.Sequence(SequenceFormat, 1, sampleCount, frequency);
       mp3.Close();
       // The stream is reopened to decode again from the start.
       mp3 = new MP3Sharp.MP3Stream(path);
@@ -156,7 +156,7 @@ internal sealed class AudioFileConverter
       {
         int read = await mp3.ReadAsync(buffer, 0, 4096);
         for (int index = 0; index < read / 4; ++index)
-          sequence.SetValue((short) 0, sampleIndex++, System.BitConverter.ToInt16(buffer, index * 4));
+          sequence.SetValue(0, sampleIndex++, System.BitConverter.ToInt16(buffer, index * 4));
       }
       mp3.Close();
       outputPath = PrideRia.Services.PathUtil.NewTempName();

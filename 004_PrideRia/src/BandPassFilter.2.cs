@@ -56,7 +56,7 @@ internal sealed class BandPassFilter: PrideRia.Domain.Filter.IFilter {
 
         // The first section has unit gain. The other two are scaled by Omega/K so the cascade gain
         // stays balanced at the centre.
-        gain = new double[3]; gain[0] = (double)1.0; gain[1] = Omega / K[1]; gain[2] = Omega / K[2];
+        gain = new double[3]; gain[0] = 1.0; gain[1] = Omega / K[1]; gain[2] = Omega / K[2];
 
         Qhp = cosa * Omega / (2.0 * K[1]);
 

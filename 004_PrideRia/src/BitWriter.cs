@@ -25,7 +25,7 @@ sealed class BitWriter
 	void WriteByteInt(byte val)
 	{
 		outStream.WriteByte(val);
-		bufferByteCRC=(ushort)Checksum.Update(bufferByteCRC, val);
+		bufferByteCRC=Checksum.Update(bufferByteCRC, val);
 		byteCount++;
 	}
 	internal void Flush(out ushort crc, out int count)

@@ -38,7 +38,7 @@ internal sealed class SpeechGroupParameter : Parameter
             _group = c;
             // Channel count is the largest over all files in the group, so a group with mixed
             // channel counts still covers every channel.
-            _channels = (short)_group.MaxChannels(ParamType.PAR_RC);
+            _channels = _group.MaxChannels(ParamType.PAR_RC);
         }
     }
 

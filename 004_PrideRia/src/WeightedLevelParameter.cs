@@ -83,13 +83,13 @@ internal sealed class WeightedLevelParameter : Parameter
                 switch (Weighting)
                 {
                     case 'A':
-                        weightingFilter = new AWeightedFilter((int)_af.SampleRate);
+                        weightingFilter = new AWeightedFilter(_af.SampleRate);
                         break;
                     case 'C':
-                        weightingFilter = new CWeightedFilter((int)_af.SampleRate);
+                        weightingFilter = new CWeightedFilter(_af.SampleRate);
                         break;
                     case 'Z':
-                        weightingFilter = new ZWeightedFilter((int)_af.SampleRate);
+                        weightingFilter = new ZWeightedFilter(_af.SampleRate);
                         break;
                     default:
                         break;
@@ -129,10 +129,10 @@ internal sealed class WeightedLevelParameter : Parameter
         int i;
 
         // Fast filter
-        IFilter fastFilter = new FastFilter((int)_af.SampleRate);
+        IFilter fastFilter = new FastFilter(_af.SampleRate);
         if (TimeConstant == 'S')
         {
-            fastFilter = new SlowFilter((int)_af.SampleRate);
+            fastFilter = new SlowFilter(_af.SampleRate);
         }
         
         double t;

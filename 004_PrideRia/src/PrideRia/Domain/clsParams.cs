@@ -124,7 +124,7 @@ namespace PrideRia.Domain
                 for (channel = 0; channel < 2; channel++)
                 {
                     for (fIndex = 0; 
-                         (FilterId)fIndex < FilterId.FILTER_RESERVED;
+                         fIndex < FilterId.FILTER_RESERVED;
                          fIndex ++)
                     {
                         _values[(short)param, channel, (int)fIndex] = 0;

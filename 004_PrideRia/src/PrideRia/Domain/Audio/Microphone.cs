@@ -38,7 +38,7 @@ namespace PrideRia.Domain.Audio
                 float[] fft = shape.Spectrum(count, sampleRate);
                 for( int i = 0; i < count; i++)
                 {
-                    seq.SetValue((short)0, i, fft[i]);
+                    seq.SetValue(0, i, fft[i]);
                 }
                 string path = PathUtil.GetMicrophoneFolder() + Name + ".mf32";
                 seq.Save(path);

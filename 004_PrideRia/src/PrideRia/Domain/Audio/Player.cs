@@ -108,7 +108,7 @@ namespace PrideRia.Domain.Audio
         /// </summary>
         public static short MaxLength(RateType sampleRate)
         {
-            return (short)24;
+            return 24;
         }       
 
         public RateType SampleRate

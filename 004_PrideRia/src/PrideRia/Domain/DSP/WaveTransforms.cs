@@ -148,7 +148,7 @@ namespace PrideRia.Domain.DSP
 				{
 					using(Transformer tr = new Transformer()) 
 					{
-						for(Int16 ch = (short) 0; ch < af.Channels; ch++)
+						for(Int16 ch = 0; ch < af.Channels; ch++)
 						{
 							double * p2 = af2.get_DataPtr(ch);
 							// A mono reference is reused for every channel; with exactly two
@@ -216,7 +216,7 @@ namespace PrideRia.Domain.DSP
 				{
 					using(Transformer tr = new Transformer()) 
 					{
-						for(Int16 ch = (short) 0; ch < af.Channels; ch++)
+						for(Int16 ch = 0; ch < af.Channels; ch++)
 						{
 							double * p2 = af2.get_DataPtr(ch);
 							double[] reference = afCC.get_Data(afCC.Channels == 2 ? ch : (short)0);

@@ -21,7 +21,7 @@ namespace PrideRia.Domain.Filter
 		{
 			_sampleRate = sampleRate;
 			
-			_stages = (short) 6;
+			_stages = 6;
 			_alpha = new double[_stages];
 			_ia0 = new double[_stages];
 			_ia1 = new double[_stages];

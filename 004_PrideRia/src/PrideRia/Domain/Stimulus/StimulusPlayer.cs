@@ -120,7 +120,7 @@ namespace PrideRia.Domain.Stimulus
                 return null;
             }
 
-            Sequence fader = new Sequence(IxvoRix.FormatType.SHORT, 1, faderFrames, (int) sampleRate);
+            Sequence fader = new Sequence(IxvoRix.FormatType.SHORT, 1, faderFrames, sampleRate);
 
             for (int i = 0; i < faderFrames; i++)
             {

@@ -1204,7 +1204,7 @@ namespace PrideRia.Services.UI
                         {
                             // -1 means the trace has no label, so it never matches a row index in
                             // the drawing loop.
-                            traceRow[i] = (short)(-1);
+                            traceRow[i] = -1;
                         }
                     }
 

@@ -72,7 +72,7 @@ namespace PrideRia.Domain.Audio.Aether
                 do
                 {
                     eh2 = eh;
-                    EventHandler val = (EventHandler)Delegate.Combine((Delegate)eh2, (Delegate)value);
+                    EventHandler val = (EventHandler)Delegate.Combine(eh2, value);
                     eh = Interlocked.CompareExchange(ref _calibrationEndEvent, val, eh2);
                 } while ((object)eh != eh2);
             }
@@ -83,7 +83,7 @@ namespace PrideRia.Domain.Audio.Aether
                 do
                 {
                     eh2 = eh;
-                    EventHandler val = (EventHandler)Delegate.Remove((Delegate)eh2, (Delegate)value);
+                    EventHandler val = (EventHandler)Delegate.Remove(eh2, value);
                     eh = Interlocked.CompareExchange(ref _calibrationEndEvent, val, eh2);
                 } while ((object)eh != eh2);
             }
@@ -98,7 +98,7 @@ namespace PrideRia.Domain.Audio.Aether
                 do
                 {
                     eh2 = eh;
-                    EventHandler<ConnectionEventArgs> val = (EventHandler<ConnectionEventArgs>)Delegate.Combine((Delegate)eh2, (Delegate)value);
+                    EventHandler<ConnectionEventArgs> val = (EventHandler<ConnectionEventArgs>)Delegate.Combine(eh2, value);
                     eh = Interlocked.CompareExchange(ref _connectionEvent, val, eh2);
                 } while ((object)eh != eh2);
             }
@@ -109,7 +109,7 @@ namespace PrideRia.Domain.Audio.Aether
                 do
                 {
                     eh2 = eh;
-                    EventHandler<ConnectionEventArgs> val = (EventHandler<ConnectionEventArgs>)Delegate.Remove((Delegate)eh2, (Delegate)value);
+                    EventHandler<ConnectionEventArgs> val = (EventHandler<ConnectionEventArgs>)Delegate.Remove(eh2, value);
                     eh = Interlocked.CompareExchange(ref _connectionEvent, val, eh2);
                 } while ((object)eh != eh2);
             }
