@@ -35,7 +35,7 @@ namespace IxvoRix
             int zeroBin;
             double scale;
             double gain;
-            int logN = Module1.cmh((uint)sampleCount);
+            int logN = Module1.FloorLog2((uint)sampleCount);
             Module1.fht_real_complex_fft(pSignal, (uint)logN);
             float count = sampleCount;
             float rate = sampleRate;
@@ -174,7 +174,7 @@ namespace IxvoRix
                 if (reference.SampleRate != measured.SampleRate)
                     return E_RATE_NOT_EQUAL;
                 int count = Math.Max(2, (int)Math.Round(length * measured.SampleRate));
-                int logN = Module1.cmh((uint)count - 1) + 1;
+                int logN = Module1.FloorLog2((uint)count - 1) + 1;
                 int shift = subtract ? Iso3382.CalcIRStartISO(0, measured) - Iso3382.CalcIRStartISO(0, reference) : 0;
                 double[] r = reference.get_Data(0);
                 double[] m = measured.get_Data(0);
@@ -271,7 +271,7 @@ namespace IxvoRix
         private static unsafe double[] WindowedSpectrum(AudioFile af, short channel, out int start, out double binWidth)
         {
             start = Iso3382.CalcIRStartISO(channel, af);
-            int logN = Module1.cmh((uint)Math.Max(2, af.SampleCount) - 1) + 1;
+            int logN = Module1.FloorLog2((uint)Math.Max(2, af.SampleCount) - 1) + 1;
             int n = 1 << logN;
             double[] x = new double[n];
             Array.Copy(af.get_Data(channel), x, af.SampleCount);
