@@ -388,7 +388,7 @@ internal partial class Module1
         narrowString = *(sbyte**)(((byte*)data) + 4);
         if (narrowString != null)
         {
-            cor(narrowString);
+            deleteArray(narrowString);
             *(sbyte**)(((byte*)data) + 4) = null;
         }
     }

@@ -30,7 +30,7 @@ namespace IxvoRix
 
 /// <summary>
 /// The wave edits: resampling and the in-place edits of a wave's channel buffers (double samples,
-/// allocated with cop, freed with cor).
+/// allocated with newArray, freed with deleteArray).
 /// </summary>
 internal unsafe partial class Module1
 {
@@ -51,8 +51,8 @@ internal unsafe partial class Module1
         resampler->Status = -1;
         resampler->Abort = false;
         resampler->Lock = null;
-        double* weights = resampler->Weights = (double*)cop((uint)(length * sizeof(double)));
-        double* deltas = resampler->WeightDeltas = (double*)cop((uint)(length * sizeof(double)));
+        double* weights = resampler->Weights = (double*)newArray((uint)(length * sizeof(double)));
+        double* deltas = resampler->WeightDeltas = (double*)newArray((uint)(length * sizeof(double)));
 
         // sin(pi x cutoff) / (pi x) at x = i / 256 input samples, cutoff at x = 0.
         weights[0] = cutoff;
@@ -78,8 +78,8 @@ internal unsafe partial class Module1
 
     internal static void ResamplerDestruct(Resampler* resampler)
     {
-        cor(resampler->Weights);
-        cor(resampler->WeightDeltas);
+        deleteArray(resampler->Weights);
+        deleteArray(resampler->WeightDeltas);
         resampler->Weights = null;
         resampler->WeightDeltas = null;
     }
@@ -150,7 +150,7 @@ internal unsafe partial class Module1
         job.Resampler = (IntPtr)resampler;
         job.Outputs = new IntPtr[wave->NumChannels];
         for (int c = 0; c < job.Outputs.Length; c++)
-            job.Outputs[c] = (IntPtr)cop((uint)(job.OutCount * sizeof(double)));
+            job.Outputs[c] = (IntPtr)newArray((uint)(job.OutCount * sizeof(double)));
         lock (ResampleJobs)
         {
             id = ++lastResampleId;
@@ -204,7 +204,7 @@ internal unsafe partial class Module1
         if (resampler->Abort)
         {
             foreach (IntPtr output in job.Outputs)
-                cor((void*)output);
+                deleteArray((void*)output);
             result = 1;
         }
         else
@@ -230,7 +230,7 @@ internal unsafe partial class Module1
     {
         double** slot = (double**)((byte*)wave + ChannelBuffersOffset) + channel;
         if (*slot != null)
-            cor(*slot);
+            deleteArray(*slot);
         *slot = data;
     }
 
@@ -305,7 +305,7 @@ internal unsafe partial class Module1
         CheckRange(wave, startSample, sampleCount);
         for (int c = 0; c < wave->NumChannels; c++)
         {
-            double* data = (double*)cop((uint)(Math.Max(sampleCount, 1) * sizeof(double)));
+            double* data = (double*)newArray((uint)(Math.Max(sampleCount, 1) * sizeof(double)));
             Buffer.MemoryCopy(ChannelData(wave, c) + startSample, data, (long)sampleCount * sizeof(double), (long)sampleCount * sizeof(double));
             SetChannelData(wave, c, data);
         }
@@ -322,7 +322,7 @@ internal unsafe partial class Module1
         for (int c = 0; c < wave->NumChannels; c++)
         {
             double* old = ChannelData(wave, c);
-            double* data = (double*)cop((uint)(Math.Max(count, 1) * sizeof(double)));
+            double* data = (double*)newArray((uint)(Math.Max(count, 1) * sizeof(double)));
             Buffer.MemoryCopy(old, data, (long)count * sizeof(double), (long)startSample * sizeof(double));
             Buffer.MemoryCopy(old + startSample + sampleCount, data + startSample, (long)tail * sizeof(double), (long)tail * sizeof(double));
             SetChannelData(wave, c, data);
@@ -379,10 +379,10 @@ internal unsafe partial class Module1
     internal static short AlignOverlay(WaveFileDef* reference, WaveFileDef* wave, bool filter, float frequency)
     {
         int count = wave->FrameCount;
-        uint ldn = (uint)cmh((uint)(2 * Math.Max(reference->FrameCount, count)));
+        uint ldn = (uint)FloorLog2((uint)(2 * Math.Max(reference->FrameCount, count)));
         int n = 1 << (int)++ldn;
-        double* r = (double*)cop((uint)(n * sizeof(double)));
-        double* w = (double*)cop((uint)(n * sizeof(double)));
+        double* r = (double*)newArray((uint)(n * sizeof(double)));
+        double* w = (double*)newArray((uint)(n * sizeof(double)));
         for (int i = 0; i < n; i++)
         {
             r[i] = i < reference->FrameCount ? ChannelData(reference, 0)[i] : 0d;
@@ -407,8 +407,8 @@ internal unsafe partial class Module1
             if (r[i] > r[peak])
                 peak = i;
         int lag = peak < n / 2 ? peak : peak - n;
-        cor(r);
-        cor(w);
+        deleteArray(r);
+        deleteArray(w);
         for (int c = 0; c < wave->NumChannels; c++)
             RotateSamples(ChannelData(wave, c), count, ((-lag) % count + count) % count);
         return 0;
@@ -425,11 +425,11 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void OverlapSave(double* ir, int irCount, double* input, int inCount, double* output, int outCount, Action<float> progress, Func<bool> abort)
     {
-        uint ldn = (uint)cmh((uint)Math.Max(irCount, 1)) + 2;
+        uint ldn = (uint)FloorLog2((uint)Math.Max(irCount, 1)) + 2;
         int n = 1 << (int)ldn;
         int hop = n - irCount + 1;
-        double* h = (double*)cop((uint)(n * sizeof(double)));
-        double* block = (double*)cop((uint)(n * sizeof(double)));
+        double* h = (double*)newArray((uint)(n * sizeof(double)));
+        double* block = (double*)newArray((uint)(n * sizeof(double)));
         try
         {
             for (int i = 0; i < n; i++)
@@ -461,8 +461,8 @@ internal unsafe partial class Module1
         }
         finally
         {
-            cor(h);
-            cor(block);
+            deleteArray(h);
+            deleteArray(block);
         }
     }
 
@@ -511,7 +511,7 @@ internal unsafe partial class Module1
             double* data = null;
             if (c < channels)
             {
-                data = (double*)cop((uint)(Math.Max(count, 1) * sizeof(double)));
+                data = (double*)newArray((uint)(Math.Max(count, 1) * sizeof(double)));
                 for (int i = 0; i < count; i++)
                     data[i] = 0d;
             }
@@ -559,7 +559,7 @@ internal unsafe partial class Module1
         for (int c = 0; c < wave->NumChannels; c++)
         {
             double* old = ChannelData(wave, c);
-            double* data = (double*)cop((uint)(Math.Max(count, 1) * sizeof(double)));
+            double* data = (double*)newArray((uint)(Math.Max(count, 1) * sizeof(double)));
             Buffer.MemoryCopy(old, data, (long)count * sizeof(double), (long)startSample * sizeof(double));
             Buffer.MemoryCopy(ChannelData(insert, c % insert->NumChannels), data + startSample, (long)length * sizeof(double), (long)length * sizeof(double));
             Buffer.MemoryCopy(old + startSample, data + startSample + length, (long)(count - startSample - length) * sizeof(double), (long)(count - startSample - length) * sizeof(double));
@@ -642,12 +642,12 @@ internal unsafe partial class Module1
     /// </summary>
     private static short TransformWave(WaveFileDef* wave, string newName, int minLength, int count, Action<IntPtr, uint> transform)
     {
-        uint ldn = (uint)cmh((uint)Math.Max(minLength, 1));
+        uint ldn = (uint)FloorLog2((uint)Math.Max(minLength, 1));
         if ((1 << (int)ldn) < minLength)
             ldn++;
         int n = 1 << (int)ldn;
         WaveFileDef* result = CopyWave(wave, newName, wave->NumChannels, count);
-        double* f = (double*)cop((uint)(n * sizeof(double)));
+        double* f = (double*)newArray((uint)(n * sizeof(double)));
         for (int c = 0; c < wave->NumChannels; c++)
         {
             double* data = ChannelData(wave, c);
@@ -656,11 +656,11 @@ internal unsafe partial class Module1
             transform((IntPtr)f, ldn);
             Buffer.MemoryCopy(f, ChannelData(result, c), (long)count * sizeof(double), (long)Math.Min(count, n) * sizeof(double));
         }
-        cor(f);
+        deleteArray(f);
         return SaveResult(result, true);
     }
 
-    private static int PowerOfTwo(int count) => 1 << (cmh((uint)Math.Max(count - 1, 1)) + (count > 1 ? 1 : 0));
+    private static int PowerOfTwo(int count) => 1 << (FloorLog2((uint)Math.Max(count - 1, 1)) + (count > 1 ? 1 : 0));
 
     /// <summary>
     /// Band-pass as a new wave: the bins outside loFreq..hiFreq are cleared in a zero-padded
@@ -706,7 +706,7 @@ internal unsafe partial class Module1
             wave->NumChannels = 1;
             wave->SampleRate = sampleRate;
             wave->FrameCount = sampleCount;
-            double* data = (double*)cop((uint)(Math.Max(sampleCount, 1) * sizeof(double)));
+            double* data = (double*)newArray((uint)(Math.Max(sampleCount, 1) * sizeof(double)));
             Buffer.MemoryCopy(noise.dData, data, (long)sampleCount * sizeof(double), (long)sampleCount * sizeof(double));
             SetChannelData(wave, 0, data);
             rc = SaveResult(wave, true);

@@ -174,7 +174,7 @@ internal unsafe partial class Module1
     /// <summary>Releases the work buffer; the caller deletes the transformer itself.</summary>
     internal static void cae(Transformer* a)
     {
-        if (a->Buffer != null) cor(a->Buffer);
+        if (a->Buffer != null) deleteArray(a->Buffer);
         a->Buffer = null;
         a->Size = 0;
     }

@@ -193,10 +193,10 @@ internal partial class Module1
     internal static unsafe void ccr(BlueFilter* a)
     {
         // Frees the four stage arrays.
-        cor(a->Alpha);
-        cor(a->Ia0);
-        cor(a->Ia1);
-        cor(a->Prev);
+        deleteArray(a->Alpha);
+        deleteArray(a->Ia0);
+        deleteArray(a->Ia1);
+        deleteArray(a->Prev);
     }
 
     internal static unsafe void ccv(FemaleFilter* a)
@@ -510,11 +510,11 @@ internal partial class Module1
 
     /// <summary>
     /// Scales the int at offset 256 by 1.1 and divides by the double at offset 264, then passes the
-    /// result through cme. A zero divisor gives infinity before cme is applied.
+    /// result through RoundToInt. A zero divisor gives infinity before RoundToInt is applied.
     /// </summary>
     internal static unsafe uint cdq(IxvoRix.OctaveFilter* a)
     {
-        return (uint)cme((uint)*(int*)((byte*)a + 256) * 1.1 / *(double*)((byte*)a + 264));
+        return (uint)RoundToInt((uint)*(int*)((byte*)a + 256) * 1.1 / *(double*)((byte*)a + 264));
     }
 
     internal static unsafe uint cdx(PinkFilter* a)
@@ -559,7 +559,7 @@ internal partial class Module1
         {
             num3 = 4294967295UL;
         }
-        new_array = (double*)cop((uint)num3);
+        new_array = (double*)newArray((uint)num3);
         *(double**)((byte*)a + 32) = new_array;
         for (num = 0, count = *(int*)((byte*)a + 16); num < count; num++)
         {

@@ -159,8 +159,8 @@ internal unsafe partial class Module1
         int rate = *(int*)(r + 88);
         int period = rate * PeriodMs / 1000;
         double scale = seq.GetScale();
-        double* frames = (double*)cop((uint)(period * channels * 8));
-        float* volumes = (float*)cop((uint)(period * channels * 4));
+        double* frames = (double*)newArray((uint)(period * channels * 8));
+        float* volumes = (float*)newArray((uint)(period * channels * 4));
         while (*(r + 96) == 0)
         {
             while (*(long*)(r + 144) < CoreLoopback.Now + rate * LeadMs / 1000)
@@ -178,8 +178,8 @@ internal unsafe partial class Module1
             }
             Thread.Sleep(PeriodMs / 2);
         }
-        cor(frames);
-        cor(volumes);
+        deleteArray(frames);
+        deleteArray(volumes);
         return 0;
     }
 
@@ -301,7 +301,7 @@ internal unsafe partial class Module1
         int rate = *(int*)(c + 128);
         int period = rate * PeriodMs / 1000;
         var format = (FormatType)(*(int*)(c + 40));
-        double* frames = (double*)cop((uint)(period * channels * 8));
+        double* frames = (double*)newArray((uint)(period * channels * 8));
         while (*(c + 68) == 0)
         {
             while (*(long*)(c + 32) + period <= CoreLoopback.Now)
@@ -328,7 +328,7 @@ internal unsafe partial class Module1
             }
             Thread.Sleep(PeriodMs / 2);
         }
-        cor(frames);
+        deleteArray(frames);
         return 0;
     }
 

@@ -7,25 +7,8 @@ using IxvoRix;
 /// </summary>
 internal unsafe partial class Module1
 {
-    // Memory: new[]/delete[] under their short names.
-    internal static void* cop(uint size) => newArray(size);
-    internal static void cor(void* p) => deleteArray(p);
-
-    // Base-2 logarithm of a power-of-two length, as the FFT functions take it.
-    internal static int cmh(uint n) => FloorLog2(n);
-    internal static int cmg(uint n) => FloorLog2(n);
-    internal static int cme(double value) => RoundToInt(value);
-
-    // Random numbers (Mersenne twister).
-    internal static Mersenne* cmk(Mersenne* a, uint seed) => Mersenne_Construct(a, seed);
-    internal static double cmo(Mersenne* a) => Mersenne_random(a);
-
     // Core Audio objects.
     internal static void ceq(CoreVolume* a) { throw new NotImplementedException(); }
-
-    // Stimulus.
-    // The stimuli whose energy ProcHelper reads in the 1 kHz third octave: the pink ones.
-    internal static bool cig(AudioFile.StimulusType stimulus, AudioFile.SourceFilterType filter) => IsPinkStimulus(stimulus, filter);
 
     // Settings and paths.
     internal static float GetSetting(int key) => CoreSettings.Values[key];

@@ -393,7 +393,7 @@ internal partial class Module1
     internal static unsafe short ApplySpectrumShape(Sequence seq, float* shape)
     {
         var frameCount = seq.FrameCount;
-        fht_real_complex_fft(seq.dData, (uint)cmh((uint)frameCount));
+        fht_real_complex_fft(seq.dData, (uint)FloorLog2((uint)frameCount));
         double lowFrequency = cbs(FilterId.MinOctave);
         double highFrequency = cbt(FilterId.Octave16k);
         var bin = 1;
@@ -415,7 +415,7 @@ internal partial class Module1
             } while (bin < lowLimit / seq.SampleRate);
         }
 
-        var highBin = cme(length * highFrequency / seq.SampleRate);
+        var highBin = RoundToInt(length * highFrequency / seq.SampleRate);
         var half = frameCount / 2;
         if (highBin < half)
         {
@@ -443,24 +443,24 @@ internal partial class Module1
             int firstBin;
             // Band edges are clamped to half so that bands above Nyquist never write past the
             // mirrored half.
-            if (half < cme(bandLow / seq.SampleRate))
+            if (half < RoundToInt(bandLow / seq.SampleRate))
             {
                 firstBin = half;
             }
             else
             {
-                firstBin = cme(bandLow / seq.SampleRate);
+                firstBin = RoundToInt(bandLow / seq.SampleRate);
             }
 
             var bandHigh = length * highFrequency;
             int lastBin;
-            if (half < cme(bandHigh / seq.SampleRate))
+            if (half < RoundToInt(bandHigh / seq.SampleRate))
             {
                 lastBin = half;
             }
             else
             {
-                lastBin = cme(bandHigh / seq.SampleRate);
+                lastBin = RoundToInt(bandHigh / seq.SampleRate);
             }
 
             var current = firstBin;
@@ -479,7 +479,7 @@ internal partial class Module1
             filterId++;
         } while (filterId <= FilterId.Octave16k);
 
-        fht_complex_real_fft(seq.dData, (uint)cmh((uint)frameCount));
+        fht_complex_real_fft(seq.dData, (uint)FloorLog2((uint)frameCount));
         // The inverse transform leaves the data scaled by the length, so each sample is divided by
         // frameCount to restore the original level.
         var scale = 1.0 / length;
@@ -567,7 +567,7 @@ internal partial class Module1
         var timeConstant = Fs * RmsTime;
         var decay = timeConstant / (timeConstant + 1.0);
         var window = timeConstant > 1.0 ? timeConstant : 1.0;
-        var windowLength = cme(Math.Abs(window));
+        var windowLength = RoundToInt(Math.Abs(window));
         int warmupLength;
         if (windowLength <= SampleCount)
         {
@@ -619,7 +619,7 @@ internal partial class Module1
         {
             case 1:
             {
-                var riseLength = (uint)cme(Tr / 0.482);
+                var riseLength = (uint)RoundToInt(Tr / 0.482);
                 uint index = 0;
                 while (index < riseLength && index < Count)
                 {
@@ -637,7 +637,7 @@ internal partial class Module1
             }
             case 4:
             {
-                var riseLength = (uint)cme(Tr / 0.53);
+                var riseLength = (uint)RoundToInt(Tr / 0.53);
                 uint index = 0;
                 while (index < riseLength && index < Count)
                 {
@@ -655,7 +655,7 @@ internal partial class Module1
             }
             case 7:
             {
-                var riseLength = (uint)cme(Tr / 0.418);
+                var riseLength = (uint)RoundToInt(Tr / 0.418);
                 uint index = 0;
                 while (index < riseLength && index < Count)
                 {
@@ -673,7 +673,7 @@ internal partial class Module1
             }
             case 10:
             {
-                var riseLength = (uint)cme(Tr / 0.418);
+                var riseLength = (uint)RoundToInt(Tr / 0.418);
                 uint index = 0;
                 while (index < riseLength && index < Count)
                 {
@@ -691,7 +691,7 @@ internal partial class Module1
             }
             default:
             {
-                var riseLength = (uint)cme(Tr / 0.8);
+                var riseLength = (uint)RoundToInt(Tr / 0.8);
                 WindowType = 0;
                 uint index = 0;
                 while (index < riseLength && index < Count)
@@ -957,16 +957,16 @@ internal partial class Module1
         int start;
         // The window start is IRStart plus WndPos seconds, held at no less than 0; e.g. Fs 48000,
         // WndPos -0.001 and IRStart 200 give 152.
-        if (0 > cme(windowPosition) + IRStart)
+        if (0 > RoundToInt(windowPosition) + IRStart)
         {
             start = 0;
         }
         else
         {
-            start = cme(windowPosition) + IRStart;
+            start = RoundToInt(windowPosition) + IRStart;
         }
 
-        var riseStart = start - cme((double)rate * (double)RiseTime);
+        var riseStart = start - RoundToInt((double)rate * (double)RiseTime);
         int clampedRiseStart;
         if (0 <= riseStart)
         {
@@ -1011,12 +1011,12 @@ internal partial class Module1
         }
 
         BlackmanHarrisRiseWindow(Data + windowStart, (uint)riseLength);
-        var fallLength = cme((double)rate * (double)FallTime);
+        var fallLength = RoundToInt((double)rate * (double)FallTime);
         var flatLength = (double)rate * (double)FlatTime;
         int flatEnd;
-        if (cme(flatLength) + start < N - 1)
+        if (RoundToInt(flatLength) + start < N - 1)
         {
-            flatEnd = start + cme(flatLength);
+            flatEnd = start + RoundToInt(flatLength);
         }
         else
         {

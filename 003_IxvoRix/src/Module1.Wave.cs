@@ -146,7 +146,7 @@ internal unsafe partial class Module1
         void** buffers = (void**)(fields + ChannelBuffersOffset);
         for (int ch = 0; ch < channels; ch++)
         {
-            buffers[ch] = cop((uint)(Math.Max(sampleCount, 1) * sizeof(double)));
+            buffers[ch] = newArray((uint)(Math.Max(sampleCount, 1) * sizeof(double)));
         }
         ushort tag = *(ushort*)(fields + WaveFormatOffset);
         if (tag == WAVE_FORMAT_EXTENSIBLE)
@@ -192,7 +192,7 @@ internal unsafe partial class Module1
         return 0;
     }
 
-    internal static void ReleaseBuffer(void* buffer) => cor(buffer);
+    internal static void ReleaseBuffer(void* buffer) => deleteArray(buffer);
 
     /// <summary>
     /// The sample format a WAVEFORMATEX or WAVEFORMATEXTENSIBLE describes.

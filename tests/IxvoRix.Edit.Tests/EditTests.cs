@@ -20,7 +20,7 @@ namespace IxvoRix.Edit.Tests
             wave->SampleRate = rate;
             for (int c = 0; c < channels.Length; c++)
             {
-                var data = (double*)Module1.cop((uint)(channels[c].Length * sizeof(double)));
+                var data = (double*)Module1.newArray((uint)(channels[c].Length * sizeof(double)));
                 Marshal.Copy(channels[c], 0, (IntPtr)data, channels[c].Length);
                 Module1.SetChannelData(wave, c, data);
             }

@@ -113,17 +113,17 @@ namespace IxvoRix.Generate.Tests
         public void MersenneSequenceIsReproducibleFromItsSeed()
         {
             Mersenne a, b;
-            Module1.cmk(&a, 5489);
-            Module1.cmk(&b, 5489);
-            double first = Module1.cmo(&a);
-            Assert.Equal(first, Module1.cmo(&b));
+            Module1.Mersenne_Construct(&a, 5489);
+            Module1.Mersenne_Construct(&b, 5489);
+            double first = Module1.Mersenne_random(&a);
+            Assert.Equal(first, Module1.Mersenne_random(&b));
             Assert.Equal(3499211612u / 4294967296.0, first);
             for (int i = 1; i < 9999; i++)
-                Assert.Equal(Module1.cmo(&a), Module1.cmo(&b));
+                Assert.Equal(Module1.Mersenne_random(&a), Module1.Mersenne_random(&b));
             // The 10000th output of MT19937 for its default seed.
-            Assert.Equal(4123659995u / 4294967296.0, Module1.cmo(&a));
-            Module1.cmk(&b, 5490);
-            Assert.NotEqual(first, Module1.cmo(&b));
+            Assert.Equal(4123659995u / 4294967296.0, Module1.Mersenne_random(&a));
+            Module1.Mersenne_Construct(&b, 5490);
+            Assert.NotEqual(first, Module1.Mersenne_random(&b));
         }
 
         [Fact]

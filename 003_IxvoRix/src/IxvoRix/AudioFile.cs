@@ -87,7 +87,7 @@ namespace IxvoRix
                 // so a second pass cannot free the same buffer twice.
                 if (t2 != null)
                 {
-                   Module1.cor(t2);
+                   Module1.deleteArray(t2);
                     System.Runtime.InteropServices.Marshal.WriteIntPtr((System.IntPtr)(((byte*)_wave) + offset),  IntPtr.Zero);
                 }
                 }
@@ -1101,12 +1101,12 @@ namespace IxvoRix
             int old = SampleCount;
             for (short ch = 0; ch < System.Math.Min((ushort)Channels, (ushort)2); ch++)
             {
-                double* data = (double*)Module1.cop((uint)(count * sizeof(double)));
+                double* data = (double*)Module1.newArray((uint)(count * sizeof(double)));
                 double* previous = get_DataPtr(ch);
                 for (int i = 0; i < count; i++)
                     data[i] = (previous != null && i < old) ? previous[i] : 0.0;
                 if (previous != null)
-                    Module1.cor(previous);
+                    Module1.deleteArray(previous);
                 set_DataPtr(ch, data);
             }
             SampleCount = count;

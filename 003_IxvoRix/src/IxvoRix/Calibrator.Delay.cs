@@ -32,12 +32,12 @@ namespace IxvoRix
             if (ret == 0)
                 ret = this._recorder.GetRecording(ref recording);
             int position = this._recorder.GetDelay(this._player, n);
-            double* x = (double*)Module1.cop((uint)n * 8U);
+            double* x = (double*)Module1.newArray((uint)n * 8U);
             ProcHelper.Load(this._calSignal, 0, x, n);
             StopCalSignal();
             if (ret == 0)
             {
-                double* y = (double*)Module1.cop((uint)n * 8U);
+                double* y = (double*)Module1.newArray((uint)n * 8U);
                 ProcHelper.Load(recording, 0, y, n);
                 Sequence unity = new Sequence(FormatType.FORMAT_F32, 1, n, sampleRate);
                 for (int i = 0; i < n; i++)
@@ -55,9 +55,9 @@ namespace IxvoRix
                 delay = ((peak - position) % n + n) % n;
                 ((IDisposable)unity).Dispose();
                 ((IDisposable)recording).Dispose();
-                Module1.cor(y);
+                Module1.deleteArray(y);
             }
-            Module1.cor(x);
+            Module1.deleteArray(x);
             return ret;
         }
     }

@@ -386,7 +386,7 @@ namespace IxvoRix
             for (short c = 0; c < _irr.Channels; ++c)
             {
                 long size = (long)_ir.SampleCount * sizeof(double);
-                double* data = (double*)Module1.cop((uint)size);
+                double* data = (double*)Module1.newArray((uint)size);
                 Buffer.MemoryCopy(_ir.get_DataPtr(c), data, size, size);
                 _irr.set_DataPtr(c, data);
             }
@@ -425,7 +425,7 @@ namespace IxvoRix
             Module1.ResamplerConstruct(&resampler, ratio, 64, 50d, 0.99 * Math.Min(1d, ratio));
             for (short c = 0; c < af.Channels; ++c)
             {
-                double* data = (double*)Module1.cop((uint)(outCount * sizeof(double)));
+                double* data = (double*)Module1.newArray((uint)(outCount * sizeof(double)));
                 Module1.ccf(&resampler, af.get_DataPtr(c), data, af.SampleCount, outCount);
                 Module1.SetChannelData(wave, c, data);
                 _progress = 100f * (c + 1) / af.Channels;
@@ -445,7 +445,7 @@ namespace IxvoRix
             int count = _irr.SampleCount;
             for (short c = 0; c < _irr.Channels && !_abort; ++c)
             {
-                double* data = (double*)Module1.cop((uint)(count * sizeof(double)));
+                double* data = (double*)Module1.newArray((uint)(count * sizeof(double)));
                 Module1.OverlapSave(_flt.get_DataPtr((short)(c % _flt.Channels)), _flt.SampleCount, _irr.get_DataPtr(c), count,
                     data, count, p => _progress = 100f * (c + p) / _irr.Channels, () => _abort);
                 Module1.SetChannelData((WaveFileDef*)_irr.AudioHandle.ToPointer(), c, data);

@@ -14,7 +14,7 @@ namespace IxvoRix
             uint length = (1U << logN) - 1;
             byte[] bits = Mls.RegisterBits(logN);
             uint[] taps = Mls.Taps[logN - 1];
-            double* permed = (double*)Module1.cop((length + 1) * 8U);
+            double* permed = (double*)Module1.newArray((length + 1) * 8U);
             fixed (uint* t = taps)
             {
                 Permutation2R((uint)taps.Length, t, buffer, permed);
@@ -33,7 +33,7 @@ namespace IxvoRix
                 }
                 buffer[length - 1 - u] = permed[window] / ((length + 1) * scale);
             }
-            Module1.cor(permed);
+            Module1.deleteArray(permed);
         }
 
         private static long Wrap(long i, uint length) => ((i % length) + length) % length;

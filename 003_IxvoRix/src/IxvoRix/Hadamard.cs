@@ -53,7 +53,7 @@ namespace IxvoRix
             j = n;
             m = ((j <= 1073741823U) ? (unchecked(j * m)) : uint.MaxValue);
 
-            X_Arr = (uint*)Module1.cop(m);
+            X_Arr = (uint*)Module1.newArray(m);
 
             for (i = 0; i < (int)Taps[0]; i++)
             {
@@ -65,7 +65,7 @@ namespace IxvoRix
             j = TapCount;
             m = ((j <= 1073741823U) ? (unchecked(j * 4U)) : uint.MaxValue);
 
-            W_Arr = (uint*)Module1.cop(m);
+            W_Arr = (uint*)Module1.newArray(m);
 
             for (i = 0; i < TapCount; i++)
             {
@@ -110,8 +110,8 @@ namespace IxvoRix
                 }
             }
 
-            Module1.cor(X_Arr);
-            Module1.cor(W_Arr);
+            Module1.deleteArray(X_Arr);
+            Module1.deleteArray(W_Arr);
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace IxvoRix
             j = n;
             m = ((j <= 1073741823U) ? (unchecked(j * m)) : uint.MaxValue);
 
-            X_Arr = (uint*)Module1.cop(m);
+            X_Arr = (uint*)Module1.newArray(m);
 
             for (i = 0; i < (int)Taps[0]; i++)
             {
@@ -145,7 +145,7 @@ namespace IxvoRix
             j = TapCount;
             m = ((j <= 1073741823U) ? (unchecked(j * 4U)) : uint.MaxValue);
 
-            W_Arr = (uint*)Module1.cop(m);
+            W_Arr = (uint*)Module1.newArray(m);
 
             for (i = 0; i < TapCount; i++)
             {
@@ -189,8 +189,8 @@ namespace IxvoRix
             // there.
             Permed[0] = 0.0;
 
-            Module1.cor(X_Arr);
-            Module1.cor(W_Arr);
+            Module1.deleteArray(X_Arr);
+            Module1.deleteArray(W_Arr);
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace IxvoRix
             uint i, j, m;
             Sequence mls = new Sequence(FormatType.FORMAT_X16, 1, 31);
 
-            double* buffer = (double*)Module1.cop(248);
+            double* buffer = (double*)Module1.newArray(248);
 
             for (m = 0; m < 31; m++)
             {
@@ -218,7 +218,7 @@ namespace IxvoRix
                 MLS_Correlation(5, buffer, 32767.0);
             }
 
-            Module1.cor(buffer);
+            Module1.deleteArray(buffer);
             mls?.Dispose();
         }
     }

@@ -74,8 +74,8 @@ namespace IxvoRix
             }
             if (!(po.Async && deconvolve))
                 FixDelay(result, po.Delay);
-            double* x = (double*)Module1.cop((uint)M * 8U);
-            double* y = (double*)Module1.cop((uint)M * 8U);
+            double* x = (double*)Module1.newArray((uint)M * 8U);
+            double* y = (double*)Module1.newArray((uint)M * 8U);
             if (deconvolve && !mls)
             {
                 Load(reference, 0, x, M);
@@ -103,8 +103,8 @@ namespace IxvoRix
                 for (int i = 0; i < M; i++)
                     result.SetValue(ch, i, y[i]);
             }
-            Module1.cor(x);
-            Module1.cor(y);
+            Module1.deleteArray(x);
+            Module1.deleteArray(y);
             ((IDisposable)filter).Dispose();
             if (reference != null && reference != loopback)
                 ((IDisposable)reference).Dispose();
@@ -130,7 +130,7 @@ namespace IxvoRix
             double** data = stackalloc double*[2];
             data[1] = null;
             // The sequence is interleaved; the file wants one block per channel.
-            double* planar = (double*)Module1.cop((uint)(count * channels) * 8U);
+            double* planar = (double*)Module1.newArray((uint)(count * channels) * 8U);
             for (short ch = 0; ch < channels; ch++)
             {
                 for (int i = 0; i < count; i++)
@@ -141,7 +141,7 @@ namespace IxvoRix
             status = SaveRecording(proto, name, data, rate, count, channels);
             if (status == 0)
                 proto.FileName = name;
-            Module1.cor(planar);
+            Module1.deleteArray(planar);
             ((IDisposable)result).Dispose();
             return status;
         }

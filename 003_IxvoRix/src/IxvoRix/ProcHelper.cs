@@ -30,9 +30,9 @@ namespace IxvoRix
         {
             FilterId result;
             // The third-octave 1 kHz filter is used only when deconvolution runs and the stimulus
-            // is either a user stimulus or one cig accepts with no source filter; all other cases
+            // is either a user stimulus or one IsPinkStimulus accepts with no source filter; all other cases
             // get an all-pass filter.
-            if ((Module1.cig(stimulus, AudioFile.SourceFilterType.FILT_NONE) || stimulus == AudioFile.StimulusType.STIM_INT_USER || stimulus == AudioFile.StimulusType.STIM_EXT_USER) && !bSkipDeconvolution)
+            if ((Module1.IsPinkStimulus(stimulus, AudioFile.SourceFilterType.FILT_NONE) || stimulus == AudioFile.StimulusType.STIM_INT_USER || stimulus == AudioFile.StimulusType.STIM_EXT_USER) && !bSkipDeconvolution)
             {
                 result = FilterId.Terts1k;
             }

@@ -176,7 +176,7 @@ namespace IxvoRix
 
             if (_refVol != null)
             {
-                Module1.cor(_refVol);
+                Module1.deleteArray(_refVol);
             }
 
             j = unchecked((uint)pSeq.Channels);
@@ -185,7 +185,7 @@ namespace IxvoRix
             // uint.MaxValue instead.
             m = ((j <= 536870911U) ? (unchecked(j * m)) : uint.MaxValue);
 
-            _refVol = (double*)Module1.cop(m);
+            _refVol = (double*)Module1.newArray(m);
 
             for (ch = 0; ch < pSeq.Channels; ch++)
             {
@@ -303,7 +303,7 @@ namespace IxvoRix
             double* ptr = _refVol;
             if (ptr != null)
             {
-                Module1.cor(_refVol);
+                Module1.deleteArray(_refVol);
             }
             GC.KeepAlive(this);
         }

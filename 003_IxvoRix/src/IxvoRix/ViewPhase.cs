@@ -54,7 +54,7 @@ namespace IxvoRix
             {
                 // ProcCount is half of 2^logN, the count of bins from a transform of that order,
                 // and at least 1.
-                logN = Module1.cmg((uint)*(int*)((byte*)_wave + 276));
+                logN = Module1.FloorLog2((uint)*(int*)((byte*)_wave + 276));
                 ProcCount = Math.Max(1, 1 << (logN - 1));
 
                 if (ProcSampleCount == 0)
@@ -214,8 +214,8 @@ namespace IxvoRix
         {
             int n = 1 << logN;
             short result = 0;
-            double* full = (double*)Module1.cop((uint)(n * sizeof(double)));
-            double* minimum = (double*)Module1.cop((uint)(n * sizeof(double)));
+            double* full = (double*)Module1.newArray((uint)(n * sizeof(double)));
+            double* minimum = (double*)Module1.newArray((uint)(n * sizeof(double)));
             for (short channel = 0; channel < _channels; channel++)
             {
                 LoadSamples(channel, full, n);
@@ -236,8 +236,8 @@ namespace IxvoRix
                     data[i] = phase * 180.0 / Math.PI;
                 }
             }
-            Module1.cor(full);
-            Module1.cor(minimum);
+            Module1.deleteArray(full);
+            Module1.deleteArray(minimum);
             return result;
         }
 

@@ -204,14 +204,14 @@ namespace IxvoRix
             int samples = *(int*)((byte*)_wave + 276);
             if (samples == 0)
                 return 0;
-            int logN = Module1.cmg((uint)samples);
+            int logN = Module1.FloorLog2((uint)samples);
             ProcCount = Math.Max(1, 1 << (logN - 1));
             ProcSampleCount = Math.Min(ProcSampleCount == 0 ? samples : ProcSampleCount, samples - ProcSampleStart);
             short result = AllocateBuffers(ProcCount);
             if (result != 0)
                 return result;
             int n = 1 << logN;
-            double* buffer = (double*)Module1.cop((uint)(n * sizeof(double)));
+            double* buffer = (double*)Module1.newArray((uint)(n * sizeof(double)));
             for (short channel = 0; channel < _channels; channel++)
             {
                 int count = LoadSamples(channel, buffer, n);
@@ -220,7 +220,7 @@ namespace IxvoRix
                 for (int i = 0; i < ProcCount; i++)
                     _data[channel][i] = buffer[i];
             }
-            Module1.cor(buffer);
+            Module1.deleteArray(buffer);
             if (Smoothing > 0)
                 Smooth();
             if (HasLogYAxis)
@@ -239,7 +239,7 @@ namespace IxvoRix
         protected unsafe void Smooth()
         {
             double border = Math.Pow(10.0, 0.3 / (2.0 * Smoothing));
-            double* sums = (double*)Module1.cop((uint)((ProcCount + 1) * sizeof(double)));
+            double* sums = (double*)Module1.newArray((uint)((ProcCount + 1) * sizeof(double)));
             for (short channel = 0; channel < _channels; channel++)
             {
                 double* data = _data[channel];
@@ -253,7 +253,7 @@ namespace IxvoRix
                     data[i] = (sums[last + 1] - sums[first]) / (last - first + 1);
                 }
             }
-            Module1.cor(sums);
+            Module1.deleteArray(sums);
         }
 
         public override void DrawTrace(System.Drawing.Graphics g, short channel) { DrawValues(g, channel, j => Index2Sample(j)); }

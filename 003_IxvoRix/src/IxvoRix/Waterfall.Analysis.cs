@@ -19,8 +19,8 @@ namespace IxvoRix
 				FreeMemory(_slices);
 			if (_refSlice != null)
 				FreeMemory(_refSlice);
-			_slices = (double*)cop((uint)(Math.Max(1, _sliceCount * _sliceLength) * sizeof(double)));
-			_refSlice = (double*)cop((uint)(Math.Max(1, _sliceLength) * sizeof(double)));
+			_slices = (double*)newArray((uint)(Math.Max(1, _sliceCount * _sliceLength) * sizeof(double)));
+			_refSlice = (double*)newArray((uint)(Math.Max(1, _sliceLength) * sizeof(double)));
 			for (int i = 0; i < _sliceLength; i++)
 				_refSlice[i] = 1.0;
 		}
@@ -32,8 +32,8 @@ namespace IxvoRix
 		unsafe double* LoadSlice(int start, int n) {
 			if (_tr->Size != n) {
 				if (_tr->Buffer != null)
-					cor(_tr->Buffer);
-				_tr->Buffer = (double*)cop((uint)(n * sizeof(double)));
+					deleteArray(_tr->Buffer);
+				_tr->Buffer = (double*)newArray((uint)(n * sizeof(double)));
 				_tr->Size = n;
 			}
 			double* buffer = _tr->Buffer;

@@ -68,14 +68,14 @@ namespace IxvoRix {
 			double v = pSeq.GetScale();
 			unsafe
 			{
-				double* mls = (double*)Module1.cop((uint)pSeq.FrameCount * 8U);
+				double* mls = (double*)Module1.newArray((uint)pSeq.FrameCount * 8U);
 				FillMLS(order, mls, pSeq.FrameCount);
 				for (int i = 0; i < pSeq.FrameCount; i++) {
 					for (short n = 0; n < pSeq.Channels; n++) {
 						pSeq.SetValue(n, i, ((n & p) != 0 ? -mls[i] : mls[i]) * v);
 					}
 				}
-				Module1.cor(mls);
+				Module1.deleteArray(mls);
 			}
 			return 0;
 		}
@@ -84,13 +84,13 @@ namespace IxvoRix {
 		/// The order logN MLS, filtered pink (or band-limited pink when large) and scaled to a peak
 		/// of 1. The filter runs over the period twice and keeps the second pass, so the result
 		/// repeats without a step. The buffer holds 2^(logN+1) values, enough for any FrameCount
-		/// with this logN; the caller frees it with cor.
+		/// with this logN; the caller frees it with deleteArray.
 		/// </summary>
 		private static unsafe double* GetPinkMLS(int logN, int sampleRate, bool large)
 		{
 			int length = 2 << logN;
 			int period = (1 << logN) - 1;
-			double* mls = (double*)Module1.cop((uint)length * 8U);
+			double* mls = (double*)Module1.newArray((uint)length * 8U);
 			FillMLS(logN, mls, length);
 			PinkFilter pink;
 			BLPinkFilter blpink;
@@ -119,7 +119,7 @@ namespace IxvoRix {
 		public static unsafe short GenerateSweep(AudioFile.StimulusType stimulus, Sequence pSeq)
 		{
 			uint n = (uint)pSeq.FrameCount;
-			double* sweep = (double*)Module1.cop(n * 8U);
+			double* sweep = (double*)Module1.newArray(n * 8U);
 			if (stimulus == AudioFile.StimulusType.STIM_INT_LSWEEP || stimulus == AudioFile.StimulusType.STIM_EXT_LSWEEP) {
 				ConstructLSweep(sweep, n, pSeq.SampleRate);
 			} else {
@@ -134,7 +134,7 @@ namespace IxvoRix {
 					pSeq.SetValue(ch, i, ((ch & p) != 0 ? -sweep[i] : sweep[i]) * v);
 				}
 			}
-			Module1.cor(sweep);
+			Module1.deleteArray(sweep);
 			return 0;
 		}
 
@@ -173,13 +173,13 @@ namespace IxvoRix {
 			int n = 1 << (int)ldn;
 			if (tr->Size < n) {
 				if (tr->Buffer != null) {
-					Module1.cor(tr->Buffer);
+					Module1.deleteArray(tr->Buffer);
 				}
-				tr->Buffer = (double*)Module1.cop((uint)n * 8U);
+				tr->Buffer = (double*)Module1.newArray((uint)n * 8U);
 				tr->Size = n;
 			}
 			double* rec = tr->Buffer;
-			double* stim = (double*)Module1.cop((uint)n * 8U);
+			double* stim = (double*)Module1.newArray((uint)n * 8U);
 			for (int i = 0; i < n; i++) {
 				rec[i] = i < length ? pData[i] : 0.0;
 				stim[i] = i < seq.FrameCount ? seq.GetValue(0, i) : 0.0;
@@ -195,7 +195,7 @@ namespace IxvoRix {
 				rec[n - k] = a1 * b2 - b1 * a2;
 			}
 			Module1.fht_complex_real_fft(rec, ldn);
-			Module1.cor(stim);
+			Module1.deleteArray(stim);
 
 			int delay = 0;
 			double peak = -1.0;

@@ -39,7 +39,7 @@ namespace IxvoRix {
 					pichigh = 0;
 				}
 				p = (short)pichigh;
-				// The native buffer must hold at least FrameCount values and is released by cor
+				// The native buffer must hold at least FrameCount values and is released by deleteArray
 				// below, so no reference to it may outlive this method.
 				double* pMLS = GetPinkMLS(logn, (int)pSeq.SampleRate, bl);
 				i = 0;
@@ -66,7 +66,7 @@ namespace IxvoRix {
 						ptr += 8/8;
 					} while (i < (int)pSeq.FrameCount);
 				}
-				Module1.cor(pMLS);
+				Module1.deleteArray(pMLS);
 			}
 			return 0;
 		}
@@ -146,7 +146,7 @@ namespace IxvoRix {
 					}
 					while (n < (int)pSeq.Channels);
 				}
-				Module1.cor(pMLS);
+				Module1.deleteArray(pMLS);
 			}
 			return 0;
 		}
@@ -595,7 +595,7 @@ namespace IxvoRix {
 				}
 				b = (short)pichigh;
 				// 2504 bytes for the native generator state; if allocation fails the pointer is
-				// null and is still passed on to cmo.
+				// null and is still passed on to Mersenne_random.
 				pMerse = (Mersenne*)Module1.@new(2504U);
 				bool success = false;
 				try
@@ -608,7 +608,7 @@ namespace IxvoRix {
 					else
 					{
 						now = Module1._time64(null);
-						mersenne = Module1.cmk(pMerse, (UInt32)now);
+						mersenne = Module1.Mersenne_Construct(pMerse, (UInt32)now);
 						success = true;
 					}
 				}
@@ -624,7 +624,7 @@ namespace IxvoRix {
 				{
 					do
 					{
-						rnd = Module1.cmo(mersenne) * 2 - 1;
+						rnd = Module1.Mersenne_random(mersenne) * 2 - 1;
 						n = 0;
 						if (0 < (int)pSeq.Channels)
 						{

@@ -54,7 +54,7 @@ namespace IxvoRix
                 return;
             int logN = Module1.CeilLog2((uint)ProcCount);
             int n = 1 << logN;
-            double* buffer = (double*)Module1.cop((uint)(n * sizeof(double)));
+            double* buffer = (double*)Module1.newArray((uint)(n * sizeof(double)));
             for (short channel = 0; channel < _channels; channel++)
             {
                 double* data = _data[channel];
@@ -64,7 +64,7 @@ namespace IxvoRix
                 for (int i = 0; i < ProcCount; i++)
                     data[i] = data[i] * data[i] + buffer[i] * buffer[i];
             }
-            Module1.cor(buffer);
+            Module1.deleteArray(buffer);
         }
 
         /// <summary>
@@ -73,8 +73,8 @@ namespace IxvoRix
         /// </summary>
         protected unsafe void LinRmsFilter()
         {
-            int window = Math.Max(1, Module1.cme(RmsTime * *(int*)((byte*)_wave + 284)));
-            double* sums = (double*)Module1.cop((uint)((ProcCount + 1) * sizeof(double)));
+            int window = Math.Max(1, Module1.RoundToInt(RmsTime * *(int*)((byte*)_wave + 284)));
+            double* sums = (double*)Module1.newArray((uint)((ProcCount + 1) * sizeof(double)));
             for (short channel = 0; channel < _channels; channel++)
             {
                 double* data = _data[channel];
@@ -88,7 +88,7 @@ namespace IxvoRix
                     data[i] = (sums[end] - sums[first]) / window;
                 }
             }
-            Module1.cor(sums);
+            Module1.deleteArray(sums);
         }
 
         /// <summary>Exponentially averaged mean square with a time constant of RmsTime seconds.</summary>

@@ -879,7 +879,7 @@ namespace IxvoRix
             for (short channel = 0; channel < _channels; channel++)
             {
                 double* source = (double*)((void**)((byte*)_wave + 260))[channel];
-                double* data = (double*)Module1.cop((uint)(Math.Max(count, 1) * sizeof(double)));
+                double* data = (double*)Module1.newArray((uint)(Math.Max(count, 1) * sizeof(double)));
                 for (int i = 0; i < count; i++)
                 {
                     int sample = _start + i;
@@ -927,7 +927,7 @@ namespace IxvoRix
             {
                 if (_data[channel] != null)
                 {
-                    Module1.cor(_data[channel]);
+                    Module1.deleteArray(_data[channel]);
                     _data[channel] = null;
                 }
             }
