@@ -865,7 +865,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 					}
 					else  // Star units
 					{
-						ShoffInPercentageColumn(cd);
+						ResizeStarColumnsFromPercentages(cd);
 					}
 
 					// This is necessary because it may have been set below for another column
@@ -939,7 +939,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 				// Star units
 				else
 				{
-					ShoffInPercentageColumn(cd);
+					ResizeStarColumnsFromPercentages(cd);
 				}
 
 				// This is necessary because it may have been set below for another column
@@ -1046,7 +1046,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 			}
 		}
 
-		private void ShoffInPercentageColumn(BKColumnDefinition column)
+		private void ResizeStarColumnsFromPercentages(BKColumnDefinition column)
 		{
 			double spaceForStarColumns = 0.0d;
 			double spaceForFixedColumns = 0.0d;
@@ -1215,7 +1215,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 					}
 					else
 					{
-						ShoffInPercentageRow(cd);
+						ResizeStarRowsFromPercentages(cd);
 					}
 
 					// This is necessary because it may have been set below for another row
@@ -1292,7 +1292,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 				// Star units
 				else
 				{
-					ShoffInPercentageRow(cd);
+					ResizeStarRowsFromPercentages(cd);
 				}
 
 				// This is necessary because it may have been set below for another row

@@ -295,8 +295,8 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                             // there is another panel column past the splitter.
                             if (Math.Abs((double)((columnsWidthForOneSmaller / 2) - sumOnLeft)) < 32)
                             {
-                                double pomWidth = ((BKColumnDefinition)ColumnDefinitions[i + 2]).PersistedWidth;
-                                if (Math.Abs((double)((columnsWidthForOneSmaller / 2) - sumOnLeft)) > Math.Abs((double)((columnsWidthForOneSmaller / 2) - (sumOnLeft + pomWidth))))
+                                double nextColumnWidth = ((BKColumnDefinition)ColumnDefinitions[i + 2]).PersistedWidth;
+                                if (Math.Abs((double)((columnsWidthForOneSmaller / 2) - sumOnLeft)) > Math.Abs((double)((columnsWidthForOneSmaller / 2) - (sumOnLeft + nextColumnWidth))))
                                 {
                                     indexForNewSplitter = i + 3;
                                 }
@@ -575,8 +575,8 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                             // overshoot.
                             if (Math.Abs((double)((rowsHeightForOneSmaller / 2) - sumOnLeft)) < 32)
                             {
-                                double pomWidth = ((BKRowDefinition)RowDefinitions[i + 2]).PersistedHeight;
-                                if (Math.Abs((double)((rowsHeightForOneSmaller / 2) - sumOnLeft)) > Math.Abs((double)((rowsHeightForOneSmaller / 2) - (sumOnLeft + pomWidth))))
+                                double nextRowHeight = ((BKRowDefinition)RowDefinitions[i + 2]).PersistedHeight;
+                                if (Math.Abs((double)((rowsHeightForOneSmaller / 2) - sumOnLeft)) > Math.Abs((double)((rowsHeightForOneSmaller / 2) - (sumOnLeft + nextRowHeight))))
                                 {
                                     indexForNewSplitter = i + 3;
                                 }

@@ -97,7 +97,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         /// with the 20 percent row collapsed and 600 px available give a total of 80, so the rows
         /// get 600*50/80 = 375 px and 600*30/80 = 225 px.
         /// </summary>
-        private void ShoffInPercentageRow(BKRowDefinition row)
+        private void ResizeStarRowsFromPercentages(BKRowDefinition row)
         {
             // calculate available height
             double availableHeight = 0;
