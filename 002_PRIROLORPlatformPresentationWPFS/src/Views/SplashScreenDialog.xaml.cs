@@ -48,13 +48,13 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles.Views
         public static readonly DependencyProperty VersionProperty = DependencyProperty.Register("Version", typeof(string), typeof(SplashScreenDialog), new PropertyMetadata(""));
         private static void OnImagePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            SplashScreenDialog winDck = (SplashScreenDialog)d;
+            SplashScreenDialog dialog = (SplashScreenDialog)d;
             ImageSource image = (ImageSource)e.NewValue;
 
-            if (winDck != null && image != null)
+            if (dialog != null && image != null)
             {
 
-                winDck.PART_Background.Source = image;
+                dialog.PART_Background.Source = image;
             }
         }
         internal SolidColorBrush CopyrightTextForeground
@@ -83,10 +83,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles.Views
 
         private static void OnProgressPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            SplashScreenDialog winDck = (SplashScreenDialog)d;
+            SplashScreenDialog dialog = (SplashScreenDialog)d;
             double dBarValue = (double)e.NewValue;
 
-            if (winDck != null)
+            if (dialog != null)
             {
             }
         }
@@ -211,38 +211,38 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles.Views
 
         private static void OnThemeColorPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            SplashScreenDialog winDck = (SplashScreenDialog)d;
+            SplashScreenDialog dialog = (SplashScreenDialog)d;
             Color colorbg = (Color)e.NewValue;
 
-            if (winDck != null)
+            if (dialog != null)
             {
                 // Weighted brightness on a 0–255 scale. White gives 255 (dark text). Pure yellow
                 // (255,255,0) gives 76.2 + 149.7 = 225.9 (dark text). Mid grey (128,128,128) gives
                 // 128 (light text).
                 if (colorbg.R * 0.299 + colorbg.G * 0.587 + colorbg.B * 0.114 > 186)
                 {
-                    winDck.TitleForeground = new SolidColorBrush(BKColors.NightBlue);
-                    winDck.SubtitleForeground = new SolidColorBrush(BKColors.NightBlueCombi);
-                    winDck.ProgressInfoForeground = new SolidColorBrush(BKColors.NightBlueCombi);
-                    winDck.CopyrightTextForeground = new SolidColorBrush(BKColors.NightBlueCombi);
+                    dialog.TitleForeground = new SolidColorBrush(BKColors.NightBlue);
+                    dialog.SubtitleForeground = new SolidColorBrush(BKColors.NightBlueCombi);
+                    dialog.ProgressInfoForeground = new SolidColorBrush(BKColors.NightBlueCombi);
+                    dialog.CopyrightTextForeground = new SolidColorBrush(BKColors.NightBlueCombi);
 
-                    winDck.ProgressBackground = new SolidColorBrush(BKColors.NightBlue);
-                    winDck.ProgressForeground = new SolidColorBrush(BKColors.PrimaryGreen);
+                    dialog.ProgressBackground = new SolidColorBrush(BKColors.NightBlue);
+                    dialog.ProgressForeground = new SolidColorBrush(BKColors.PrimaryGreen);
                 }
                 else
                 {
-                    winDck.TitleForeground = new SolidColorBrush(BKColors.White);
+                    dialog.TitleForeground = new SolidColorBrush(BKColors.White);
                     // Alpha 192 of 255 is about 75% opaque white, so secondary text sits slightly
                     // behind the fully white title.
-                    winDck.SubtitleForeground = new SolidColorBrush(Color.FromArgb(192, 255, 255, 255));
-                    winDck.ProgressInfoForeground = new SolidColorBrush(Color.FromArgb(192, 255, 255, 255));
-                    winDck.CopyrightTextForeground = new SolidColorBrush(Color.FromArgb(192, 255, 255, 255));
+                    dialog.SubtitleForeground = new SolidColorBrush(Color.FromArgb(192, 255, 255, 255));
+                    dialog.ProgressInfoForeground = new SolidColorBrush(Color.FromArgb(192, 255, 255, 255));
+                    dialog.CopyrightTextForeground = new SolidColorBrush(Color.FromArgb(192, 255, 255, 255));
 
                     // The progress track is the theme colour with each channel halved by integer
                     // division. For example, (200,101,51) becomes (100,50,25). The result is at
                     // most 127, so the byte cast cannot overflow.
-                    winDck.ProgressBackground = new SolidColorBrush(Color.FromRgb((Byte)(colorbg.R / 2), (Byte)(colorbg.G / 2), (Byte)(colorbg.B / 2)));
-                    winDck.ProgressForeground = new SolidColorBrush(BKColors.PrimaryGreen);
+                    dialog.ProgressBackground = new SolidColorBrush(Color.FromRgb((Byte)(colorbg.R / 2), (Byte)(colorbg.G / 2), (Byte)(colorbg.B / 2)));
+                    dialog.ProgressForeground = new SolidColorBrush(BKColors.PrimaryGreen);
                 }
 
             }
