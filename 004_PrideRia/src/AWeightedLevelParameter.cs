@@ -43,31 +43,31 @@ internal sealed class AWeightedLevelParameter : Parameter
 		// Progress total assumes 30 bands per channel; a different band count makes the reported
 		// percentage drift.
 		ProgressReporter counter = new ProgressReporter(prog, (int)this._channels * 30);
-		for (short num = 0; num < this._channels; num += 1)
+		for (short channel = 0; channel < this._channels; channel += 1)
 		{
-			double num2 = 0.0;
+			double energySum = 0.0;
 			FilterId maxBand = FilterSupport.GetMaxBand(this._af.SampleRate, BandWidthType.ThirdOctave);
 			for (FilterId filterId = FilterId.ThirdOctavRef; filterId <= maxBand; filterId += 1)
 			{
 				token.ThrowIfCancellationRequested();
 				// Energy sum of A-weighted band levels, e.g. two bands at 60 dB give
 				// 10*log10(2*10^6) ≈ 63.0 dB.
-				num2 += Math.Pow(10.0, (parameter.GetValue(num, filterId) + Weights.AWeighting(filterId)) / 10.0);
+				energySum += Math.Pow(10.0, (parameter.GetValue(channel, filterId) + Weights.AWeighting(filterId)) / 10.0);
 				counter.ReportStep();
 			}
 			float value;
 			// A sum of zero gives negative infinity after Log10; the validity flag below then
 			// marks the value invalid.
-			if (num2 > -3.4028234663852886E+38)
+			if (energySum > -3.4028234663852886E+38)
 			{
-				value = (float)(10.0 * Math.Log10(num2));
+				value = (float)(10.0 * Math.Log10(energySum));
 			}
 			else
 			{
 				value = float.NaN;
 			}
 			// Stored under TDAR because the parameter is frequency independent.
-			this.SetValue(num, FilterId.TDAR, value, !float.IsNaN(value) && !float.IsInfinity(value));
+			this.SetValue(channel, FilterId.TDAR, value, !float.IsNaN(value) && !float.IsInfinity(value));
 		}
 	}
 }

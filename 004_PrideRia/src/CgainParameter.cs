@@ -13,7 +13,7 @@ internal sealed class CgainParameter
 	/// One frequency-independent value is computed once and stored on channel 0 under ID_IXcb,
 	/// whatever bands were asked for.
 	/// </summary>
-	protected override void DoCalculate(List<FilterId> Filterschachteln, CancellationToken ct, IProgress<int> progress)
+	protected override void DoCalculate(List<FilterId> filters, CancellationToken ct, IProgress<int> progress)
 	{
 		ct.ThrowIfCancellationRequested();
 		float outValue = float.NaN;

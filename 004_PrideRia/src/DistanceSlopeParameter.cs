@@ -80,13 +80,13 @@ internal sealed class DistanceSlopeParameter : Parameter
     {
         // Progress counts one step per file per channel.
         ProgressReporter reporter = new ProgressReporter(progress, _channels * group.FileCount);
-        for (short num = 0; num < _channels; num = (short)(num + 1))
+        for (short channel = 0; channel < _channels; channel = (short)(channel + 1))
         {
-            List<PointF> levels = GetLevelsByDistance(num, cancellationToken, reporter);
+            List<PointF> levels = GetLevelsByDistance(channel, cancellationToken, reporter);
             double slope = CalculateSlope(levels);
             // The value is stored as valid only when it is finite; a NaN or infinite slope is
             // still written but flagged as invalid.
-            SetValue(num, FilterId.FIL_NONE, slope, !double.IsNaN(slope) && !double.IsInfinity(slope));
+            SetValue(channel, FilterId.FIL_NONE, slope, !double.IsNaN(slope) && !double.IsInfinity(slope));
         }
     }
 
@@ -99,10 +99,10 @@ internal sealed class DistanceSlopeParameter : Parameter
             // Each file is attached only while its distance and level are read, then detached
             // again before moving on.
             item.Attach();
-            float num = item.Value(ParamType.PAR_SRDIST, channel, FilterId.FIL_NONE);
+            float distance = item.Value(ParamType.PAR_SRDIST, channel, FilterId.FIL_NONE);
             item.CalcParameters(ParamType.PAR_LPAS, FilterId.FIL_OCT_1K);
-            float num2 = item.Value(ParamType.PAR_LPAS, channel, FilterId.FIL_OCT_1K);
-            list.Add(new PointF(num, num2));
+            float level = item.Value(ParamType.PAR_LPAS, channel, FilterId.FIL_OCT_1K);
+            list.Add(new PointF(distance, level));
             item.Detach();
             reporter.ReportStep();
         }

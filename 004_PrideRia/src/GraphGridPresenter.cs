@@ -1069,8 +1069,8 @@ internal sealed class GraphGridPresenter
                 {
                     using (Font printFont = new System.Drawing.Font(ResourceStrings.GetString(-782348532), 10, FontStyle.Bold))
                     {
-                        string text6 = grid.Columns[i].HeaderCell.Value.ToString();
-                        fontHeight = Math.Max(fontHeight, PrintSupport.MeasureStringHeight(g, printFont, text6));
+                        string header = grid.Columns[i].HeaderCell.Value.ToString();
+                        fontHeight = Math.Max(fontHeight, PrintSupport.MeasureStringHeight(g, printFont, header));
                     }
                 }
 
@@ -1085,16 +1085,16 @@ internal sealed class GraphGridPresenter
                     // bottom margin are not drawn.
                     yCoord = BoundsRect.Y + 4 * layoutSize.Height + fontHeight + W * layoutSize.Height;
 
-                    string text7 = string.Empty;
+                    string rowHeader = string.Empty;
 
                     if (grid.Rows[W].HeaderCell.Value != null)
-                        text7 = grid.Rows[W].HeaderCell.Value.ToString();
+                        rowHeader = grid.Rows[W].HeaderCell.Value.ToString();
 
-                    if (!string.IsNullOrEmpty(text7))
+                    if (!string.IsNullOrEmpty(rowHeader))
                     {
-                        float strWidth = PrintSupport.MeasureStringWidth(g, headerFont, text7);
+                        float strWidth = PrintSupport.MeasureStringWidth(g, headerFont, rowHeader);
                         if (yCoord + layoutSize.Height < BoundsRect.Y + BoundsRect.Height)
-                            g.DrawString(text7, headerFont, System.Drawing.Brushes.Black, x - strWidth, yCoord);
+                            g.DrawString(rowHeader, headerFont, System.Drawing.Brushes.Black, x - strWidth, yCoord);
                     }
 
                     headerFont.Dispose();
@@ -1124,14 +1124,14 @@ internal sealed class GraphGridPresenter
                         {
                             yCoord = BoundsRect.Y + 4 * layoutSize.Height + fontHeight + r * layoutSize.Height;
 
-                            string text8 = string.Empty;
+                            string cellText = string.Empty;
                             if (grid.Rows[r].Cells[i].Value != null)
-                                text8 = grid.Rows[r].Cells[i].Value.ToString();
+                                cellText = grid.Rows[r].Cells[i].Value.ToString();
 
-                            if (!string.IsNullOrEmpty(text8))
+                            if (!string.IsNullOrEmpty(cellText))
                             {
-                                float strWidth = PrintSupport.MeasureStringWidth(g, tableFont, text8);
-                                g.DrawString(text8, tableFont, System.Drawing.Brushes.Black, x - strWidth, yCoord);
+                                float strWidth = PrintSupport.MeasureStringWidth(g, tableFont, cellText);
+                                g.DrawString(cellText, tableFont, System.Drawing.Brushes.Black, x - strWidth, yCoord);
                             }
                         }
                         yCoord += 4 * layoutSize.Height;

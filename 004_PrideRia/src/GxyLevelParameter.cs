@@ -45,44 +45,44 @@ internal sealed class GxyLevelParameter
 		LongName = "Total Sound Strength G50 " + (gxyLow * 1000f).ToString() + "-" + (gxyHigh * 1000f).ToString() + " ms";
 	}
 
-	protected override void DoCalculate(List<FilterId> Filterschachteln, CancellationToken ct, IProgress<int> progress)
+	protected override void DoCalculate(List<FilterId> filters, CancellationToken ct, IProgress<int> progress)
 	{
 		Parameter parameter = ParameterFactory.Instance().Create(ParamType.PAR_IRLENGTH, _af);
-		ProgressReporter progressReporter = new ProgressReporter(progress, _channels * Filterschachteln.Count);
-		short num = 0;
-		while (num < _channels)
+		ProgressReporter progressReporter = new ProgressReporter(progress, _channels * filters.Count);
+		short channel = 0;
+		while (channel < _channels)
 		{
-			foreach (FilterId item in Filterschachteln)
+			foreach (FilterId item in filters)
 			{
 				ct.ThrowIfCancellationRequested();
-				float num2 = float.NaN;
-				float num3 = _af.get_TotalGain(num);
+				float gxy = float.NaN;
+				float gain = _af.get_TotalGain(channel);
 				// Only filter ids 2 through 9 get a value; every other band stays NaN and is
 				// stored as invalid.
 				if (_af.IsSystemCalibrated && (int)item >= 2 && (int)item <= 9)
 				{
 					// Channel 0 uses its own system calibration gain; every other channel adds the
 					// gains of both channel 0 and channel 1.
-					num3 = ((num != 0) ? (num3 + _af.get_GainSysCal(0, item) + _af.get_GainSysCal(1, item)) : (num3 + _af.get_GainSysCal(0, item)));
-					num2 = Iso3382.CalcGxy(_af, num, item, gxyLow, gxyHigh, (int)parameter.GetValue(num, item));
+					gain = ((channel != 0) ? (gain + _af.get_GainSysCal(0, item) + _af.get_GainSysCal(1, item)) : (gain + _af.get_GainSysCal(0, item)));
+					gxy = Iso3382.CalcGxy(_af, channel, item, gxyLow, gxyHigh, (int)parameter.GetValue(channel, item));
 					// Values of -1000 or lower mark a failed calculation and become NaN.
-					if (num2 > -1000f)
+					if (gxy > -1000f)
 					{
 						// Removes the total gain and normalises to 22050 Hz; at 44100 Hz this
 						// subtracts about 3.01 dB more.
-						num2 = (float)((double)num2 - (double)num3 - 10.0 * Math.Log10(_af.SampleRate / 22050f));
+						gxy = (float)((double)gxy - (double)gain - 10.0 * Math.Log10(_af.SampleRate / 22050f));
 					}
 					else
 					{
-						num2 = float.NaN;
+						gxy = float.NaN;
 					}
 				}
 				// The valid flag is false for NaN or infinity, so gaps never reach averages as
 				// numbers.
-				SetValue(num, item, num2, !float.IsNaN(num2) && !float.IsInfinity(num2));
+				SetValue(channel, item, gxy, !float.IsNaN(gxy) && !float.IsInfinity(gxy));
 				progressReporter.ReportStep();
 			}
-			num = (short)(num + 1);
+			channel = (short)(channel + 1);
 		}
 	}
 

@@ -7,23 +7,23 @@ using PrideRia.Domain.Parameters;
 internal sealed class PnrParameter
 	: Parameter
 {
-	protected override void DoCalculate(List<FilterId> Filterschachteln, CancellationToken ct, IProgress<int> progress)
+	protected override void DoCalculate(List<FilterId> filters, CancellationToken ct, IProgress<int> progress)
 	{
 		ReverbTimeCache reverbTimeCache = ReverbTimeCache.GetForFile(_af);
-		ProgressReporter progressReporter = new ProgressReporter(progress, _channels * Filterschachteln.Count);
-		short num = 0;
-		while (num < _channels)
+		ProgressReporter progressReporter = new ProgressReporter(progress, _channels * filters.Count);
+		short channel = 0;
+		while (channel < _channels)
 		{
-			foreach (FilterId item in Filterschachteln)
+			foreach (FilterId item in filters)
 			{
 				ct.ThrowIfCancellationRequested();
-				float floatValue = reverbTimeCache.GetPnr(num, item);
+				float floatValue = reverbTimeCache.GetPnr(channel, item);
 				// Values of -1000 or lower from the cache mean no result and are stored as NaN.
 				floatValue = ((floatValue > -1000f) ? floatValue : float.NaN);
-				SetValue(num, item, floatValue, !float.IsNaN(floatValue) && !float.IsInfinity(floatValue));
+				SetValue(channel, item, floatValue, !float.IsNaN(floatValue) && !float.IsInfinity(floatValue));
 				progressReporter.ReportStep();
 			}
-			num = (short)(num + 1);
+			channel = (short)(channel + 1);
 		}
 	}
 

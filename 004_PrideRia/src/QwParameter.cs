@@ -36,16 +36,16 @@ internal sealed class QwParameter : Parameter
 	protected override void DoCalculate(List<FilterId> flist, CancellationToken token, IProgress<int> prog)
 	{
 		token.ThrowIfCancellationRequested();
-		float[] array = new float[49];
-		Adrienne.CalcQw(this._af, array);
+		float[] values = new float[49];
+		Adrienne.CalcQw(this._af, values);
 		// Starts at index 1, so FilterId 0 is never set here, unlike RiParameter.
-		int num = 1;
-		while (num < 43)
+		int band = 1;
+		while (band < 43)
 		{
 			// Negative output is treated as missing and stored as an invalid NaN.
-			float value = (array[num] >= 0f) ? array[num] : float.NaN;
-			this.SetValue(0, (FilterId)num, value, !float.IsNaN(value) && !float.IsInfinity(value));
-			num++;
+			float value = (values[band] >= 0f) ? values[band] : float.NaN;
+			this.SetValue(0, (FilterId)band, value, !float.IsNaN(value) && !float.IsInfinity(value));
+			band++;
 		}
 		if (prog != null)
 		{

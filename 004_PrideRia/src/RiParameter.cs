@@ -57,16 +57,16 @@ internal sealed class RiParameter : Parameter
 	{
 		token.ThrowIfCancellationRequested();
 		// Buffer holds 49 entries, but only indices 0 to 42 are read back as FilterId values.
-		float[] array = new float[49];
-		Adrienne.CalcRI(this._af, array, this.useRi2016);
-		int num = 0;
-		while (num < 43)
+		float[] values = new float[49];
+		Adrienne.CalcRI(this._af, values, this.useRi2016);
+		int band = 0;
+		while (band < 43)
 		{
 			// Negative results from the native routine mean no value and become NaN, which is
 			// stored as invalid.
-			float value = (array[num] >= 0f) ? array[num] : float.NaN;
-			this.SetValue(0, (FilterId)num, value, !float.IsNaN(value) && !float.IsInfinity(value));
-			num++;
+			float value = (values[band] >= 0f) ? values[band] : float.NaN;
+			this.SetValue(0, (FilterId)band, value, !float.IsNaN(value) && !float.IsInfinity(value));
+			band++;
 		}
 		if (prog != null)
 		{

@@ -800,9 +800,9 @@ namespace PrideRia.Domain
         public bool ValidFilter(FilterId FilterIndex)
         {
             bool result = false;
-            short num = (short)((FilterIndex >= FilterId.FILTER_SYSTEM_BASE) ? 3 : 1);
-            float num2 = (float)((double)FilterSupport.Fc(FilterIndex) * Math.Pow(10.0, 0.3 / (double)(2 * num)));
-            if ((double)num2 <= (double)m_AudioFile.SampleRate / 2.0)
+            short fraction = (short)((FilterIndex >= FilterId.FILTER_SYSTEM_BASE) ? 3 : 1);
+            float upperEdge = (float)((double)FilterSupport.Fc(FilterIndex) * Math.Pow(10.0, 0.3 / (double)(2 * fraction)));
+            if ((double)upperEdge <= (double)m_AudioFile.SampleRate / 2.0)
             {
                 result = true;
             }
@@ -855,31 +855,31 @@ namespace PrideRia.Domain
         public short SplitFile()
         {
             clsWave wave = null;
-            short num = 0;
+            short error = 0;
             try
             {
-                short num2;
-                for (num2 = 0; num2 < 2 && num == 0; num2++)
+                short channel;
+                for (channel = 0; channel < 2 && error == 0; channel++)
                 {
                     string fileName = m_AudioFile.FileName;
-                    string text = Path.GetDirectoryName(fileName);
+                    string folder = Path.GetDirectoryName(fileName);
                     string extension = Path.GetExtension(fileName);
                     string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(fileName);
-                    string separator = ResourceStrings.GetString(-782251614) + (num2 + 1).ToString();
-                    string newFile = text + ResourceStrings.GetString(-782348853) + fileNameWithoutExtension + separator + extension;
-                    string text2 = PathUtil.NewTempName();
-                    num = NativeMethods.ExtractChannel(m_AudioFile.AudioHandle, num2, text2);
-                    if (num != 0)
+                    string separator = ResourceStrings.GetString(-782251614) + (channel + 1).ToString();
+                    string newFile = folder + ResourceStrings.GetString(-782348853) + fileNameWithoutExtension + separator + extension;
+                    string tempFile = PathUtil.NewTempName();
+                    error = NativeMethods.ExtractChannel(m_AudioFile.AudioHandle, channel, tempFile);
+                    if (error != 0)
                     {
                         continue;
                     }
                     wave = Waves.Instance().NewWave();
-                    wave.LoadFile(text2, newFile);
+                    wave.LoadFile(tempFile, newFile);
                     // For a drop measurement, channel 1 becomes the impulse set and channel 2 the
                     // response to a drop stimulus.
                     if (MeasType == AudioFile.MeasurementType.MEAS_DROP)
                     {
-                        if (num2 == 0)
+                        if (channel == 0)
                         {
                             wave.MeasType = AudioFile.MeasurementType.MEAS_SET_IMPULSE;
                         }
@@ -896,12 +896,12 @@ namespace PrideRia.Domain
                     wave.Show();
                     wave = null;
                 }
-                return num;
+                return error;
             }
             catch (Exception e)
             {
                 ExceptionHandler.HandleException(e);
-                return num;
+                return error;
             }
         }
 
@@ -910,26 +910,26 @@ namespace PrideRia.Domain
         /// <returns>0 if successful.</returns>
         public short JoinFile(string fileName)
         {
-            short num = 0;
+            short error = 0;
             try
             {
-                string text = PathUtil.NewTempName();
-                num = NativeMethods.MergeChannel(m_AudioFile.AudioHandle, fileName, text);
-                if (num == 0)
+                string tempFile = PathUtil.NewTempName();
+                error = NativeMethods.MergeChannel(m_AudioFile.AudioHandle, fileName, tempFile);
+                if (error == 0)
                 {
                     clsWave wave = Waves.Instance().NewWave();
-                    wave.LoadFile(text);
+                    wave.LoadFile(tempFile);
                     wave.Changed = true;
                     wave.NewRecording = true;
                     wave.Show();
                     wave = null;
                 }
-                return num;
+                return error;
             }
             catch (Exception e)
             {
                 ExceptionHandler.HandleException(e);
-                return num;
+                return error;
             }
         }
 
@@ -939,10 +939,10 @@ namespace PrideRia.Domain
         /// </summary>
         public short Swap()
         {
-            short num = 0;
+            short error = 0;
             try
             {
-                num = NativeMethods.SwapChannels(m_AudioFile.AudioHandle);
+                error = NativeMethods.SwapChannels(m_AudioFile.AudioHandle);
                 ResetFlags();
                 Changed = true;
             }
@@ -950,7 +950,7 @@ namespace PrideRia.Domain
             {
                 ExceptionHandler.HandleException(e);
             }
-            return num;
+            return error;
         }
 
         public void DebugProcess(ref string NewName)
@@ -1033,15 +1033,15 @@ namespace PrideRia.Domain
         public bool SaveAs(string fileName, short addInfo)
         {
             bool result = false;
-            short num = m_AudioFile.Save(fileName, addInfo);
-            if (num == 0)
+            short error = m_AudioFile.Save(fileName, addInfo);
+            if (error == 0)
             {
                 result = true;
                 bNewRecording = false;
             }
             else
             {
-                ErrorHandler.HandleError((Error)num);
+                ErrorHandler.HandleError((Error)error);
             }
             return result;
         }
@@ -1161,26 +1161,26 @@ namespace PrideRia.Domain
                 UndoState undoState;
                 if (NewRecording)
                 {
-                    string text = PathUtil.NewTempName();
-                    short num = m_AudioFile.SaveAs(text, Settings.Instance().DefaultWavFormat);
-                    if (num != 0)
+                    string tempFile = PathUtil.NewTempName();
+                    short error = m_AudioFile.SaveAs(tempFile, Settings.Instance().DefaultWavFormat);
+                    if (error != 0)
                     {
-                        ErrorHandler.HandleError((Error)num);
+                        ErrorHandler.HandleError((Error)error);
                         return;
                     }
-                    undoState = (UndoState)m_Stack.Undo(text);
-                    LoadFile(text);
+                    undoState = (UndoState)m_Stack.Undo(tempFile);
+                    LoadFile(tempFile);
                     Changed = true;
-                    System.IO.File.Delete(text);
+                    System.IO.File.Delete(tempFile);
                 }
                 else
                 {
                     undoState = (UndoState)m_Stack.Undo(m_AudioFile.FileName);
                     Changed = undoState.changed;
-                    short num = m_AudioFile.Load();
-                    if (num != 0)
+                    short error = m_AudioFile.Load();
+                    if (error != 0)
                     {
-                        ErrorHandler.HandleError((Error)num);
+                        ErrorHandler.HandleError((Error)error);
                         return;
                     }
                 }
@@ -1206,11 +1206,11 @@ namespace PrideRia.Domain
         {
             try
             {
-                string text = PathUtil.NewTempName();
-                short num = m_AudioFile.SaveAs(text, Settings.Instance().DefaultWavFormat);
-                if (num != 0)
+                string tempFile = PathUtil.NewTempName();
+                short error = m_AudioFile.SaveAs(tempFile, Settings.Instance().DefaultWavFormat);
+                if (error != 0)
                 {
-                    ErrorHandler.HandleError((Error)num);
+                    ErrorHandler.HandleError((Error)error);
                     return;
                 }
                 UndoState undoState = default(UndoState);
@@ -1218,7 +1218,7 @@ namespace PrideRia.Domain
                 undoState.selection = m_Selection;
                 undoState.selectionStart = m_SelectionStart;
                 undoState.selectionLength = m_SelectionLength;
-                m_Stack.Save(text, description, undoState);
+                m_Stack.Save(tempFile, description, undoState);
             }
             catch (Exception e)
             {

@@ -226,10 +226,10 @@ namespace PrideRia.Services.UI
 
 		public override int Value2Pos(double value)
 		{
-			var num = (short)Math.Round(value);
+			var band = (short)Math.Round(value);
 			// Example: band 3 on the same axis maps to 0 + 3.5 * 100 / 10 = 35, the centre of its
 			// slot.
-			return (int)Math.Round(MinPos + (num - MinValue + 0.5) * (MaxPos - MinPos) / (MaxValue - MinValue + 1));
+			return (int)Math.Round(MinPos + (band - MinValue + 0.5) * (MaxPos - MinPos) / (MaxValue - MinValue + 1));
 		}
 	}
 	/// <summary>
@@ -276,9 +276,9 @@ namespace PrideRia.Services.UI
 
 		public override int Value2Pos(double value)
 		{
-			var num = (short)Math.Round(value);
-			if (num == (short)_weighting) num = (short)(MaxValue + 1);
-			return (int)Math.Round(MinPos + (num - MinValue + 0.5) * (MaxPos - MinPos) / (MaxValue - MinValue + 2));
+			var band = (short)Math.Round(value);
+			if (band == (short)_weighting) band = (short)(MaxValue + 1);
+			return (int)Math.Round(MinPos + (band - MinValue + 0.5) * (MaxPos - MinPos) / (MaxValue - MinValue + 2));
 		}
 	}
 
@@ -323,8 +323,8 @@ namespace PrideRia.Services.UI
 
 		public override int Value2Pos(double value)
 		{
-			var num = (short)Math.Round(value);
-			return (int)Math.Round(MinPos + (num - MinValue + 0.5) * (MaxPos - MinPos) / (MaxValue - MinValue + 1));
+			var band = (short)Math.Round(value);
+			return (int)Math.Round(MinPos + (band - MinValue + 0.5) * (MaxPos - MinPos) / (MaxValue - MinValue + 1));
 		}
 	}
 	/// <summary>
@@ -371,9 +371,9 @@ namespace PrideRia.Services.UI
 
 		public override int Value2Pos(double value)
 		{
-			var num = (short)Math.Round(value);
-			if (num == (short)_weighting) num = (short)(MaxValue + 1);
-			return (int)Math.Round(MinPos + (num - MinValue + 0.5) * (MaxPos - MinPos) / (MaxValue - MinValue + 2));
+			var band = (short)Math.Round(value);
+			if (band == (short)_weighting) band = (short)(MaxValue + 1);
+			return (int)Math.Round(MinPos + (band - MinValue + 0.5) * (MaxPos - MinPos) / (MaxValue - MinValue + 2));
 		}
 	}
 }
