@@ -39,7 +39,7 @@ namespace BELROFEN.Insight.ApplicationUpdater.UI
 
         private void Name_MainView_Closed(object sender, EventArgs e)
         {
-            Messenger.Default.Send<object>(null, PublicTokens.NBKWindow_Closed);
+            Messenger.Default.Send<object>(null, PublicTokens.BKWindow_Closed);
         }
 
         private void Name_MainView_Closing(object sender, CancelEventArgs e)

@@ -36,11 +36,7 @@ namespace BELROFEN.Insight.Common {
         
         public static readonly string BKWindow_Closing = "BKWindow_Closing";
         
-        /// <summary>
-        /// The value matches the field name without its leading "N", and it is the value that
-        /// callers compare.
-        /// </summary>
-        public static readonly string NBKWindow_Closed = "BKWindow_Closed";
+        public static readonly string BKWindow_Closed = "BKWindow_Closed";
         
         public static readonly string Name_NotifyDialogView = "name_NotifyDialogView";
         
@@ -52,7 +48,7 @@ namespace BELROFEN.Insight.Common {
         /// The value names the news window, so senders and receivers must both use this field to
         /// meet on the same token.
         /// </summary>
-        public static readonly string ResizeWindow_0x01 = "ResizeNewsWindow";
+        public static readonly string ResizeNewsWindow = "ResizeNewsWindow";
     }
     
     

@@ -238,10 +238,10 @@ namespace BELROFEN.Insight.ViewModel
 
             CancelButtonVisibility = newsItem.ShowCloseButton;
 
-            _logger.Log($"Sending notification [{PublicTokens.ResizeWindow_0x01}]");
+            _logger.Log($"Sending notification [{PublicTokens.ResizeNewsWindow}]");
             // Resize is announced before the page source and minimum sizes are set, so receivers
             // get the item itself rather than these properties.
-            MessengerInstance.Send(newsItem, PublicTokens.ResizeWindow_0x01);
+            MessengerInstance.Send(newsItem, PublicTokens.ResizeNewsWindow);
 
             WebViewSource = new Uri(newsItem.InformationUrl);
             MainWindowTitle = newsItem.DialogTitle;
