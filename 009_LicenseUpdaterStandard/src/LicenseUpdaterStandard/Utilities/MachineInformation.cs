@@ -77,9 +77,7 @@ namespace LicenseUpdaterStandard.Utilities
             // Reference: https://blogs.technet.microsoft.com/netgeeks/2010/08/16/there-is-internet-access-dude-why-lie/
             try
             {
-                WebClient testClient = new WebClient { Proxy = null };
-
-                using (WebClient client = testClient)
+                using (WebClient client = new WebClient { Proxy = null })
                 using (client.OpenRead(Properties.Settings.Default.InternetCheckAddress))
                 {
                     return true;
