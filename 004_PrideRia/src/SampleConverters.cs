@@ -20,7 +20,7 @@ internal static class SampleConverters
             case 8: return new Unsigned8Bit();
             case 16: return new Int16();
             case 24: return new Int24();
-            case 32: return new Int322();
+            case 32: return new Int32();
         }
         // Any other width, including zero or negative, ends here.
         throw new NotSupportedException();
@@ -101,7 +101,7 @@ internal static class SampleConverters
         }
     }
 
-    private sealed class Int322 : BufferTransformBase
+    private sealed class Int32 : BufferTransformBase
     {
         internal override int Transform(IEnumerable<int> a, byte[] b)
         {
