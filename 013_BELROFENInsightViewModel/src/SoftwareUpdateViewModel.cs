@@ -124,7 +124,7 @@ namespace BELROFEN.Insight.ViewModel
             // loaded, not in the constructor.
             Messenger.Default.Register<object>(this, PublicTokens.SoftwareUpdaterWindowLoaded, e =>
             {
-                ApplicationLoadedCommandActionV2();
+                ApplicationLoadedCommandAction();
             });
 
             // The window's close button stores the version and the reminder as the close command does.
@@ -191,7 +191,7 @@ namespace BELROFEN.Insight.ViewModel
         /// Only the first feed entry counts as the latest release. Its version and URLs feed every
         /// check below.
         /// </summary>
-        public void ApplicationLoadedCommandActionV2()
+        public void ApplicationLoadedCommandAction()
         {
             _softwareUpdates = _newsFeedService.GetLatestSoftwareUpdates(ApplicationName.PulseLabShop);
 
@@ -331,12 +331,12 @@ namespace BELROFEN.Insight.ViewModel
         /// </summary>
         private bool IsNextReminderExceeded()
         {
-            var nextSuggestionDate = RegistryEditor.ReadTimeBeforeNextReminder(ApplicationName.ApplicationUpdater);
-            var deltaSuggestionDate = DateTime.Now;
+            var nextReminderDate = RegistryEditor.ReadTimeBeforeNextReminder(ApplicationName.ApplicationUpdater);
+            var now = DateTime.Now;
 
             // DateTime.Compare returns -1, 0 or 1, so the final return false only covers values
             // outside those three.
-            switch (DateTime.Compare(nextSuggestionDate.Value, deltaSuggestionDate))
+            switch (DateTime.Compare(nextReminderDate.Value, now))
             {
                 case -1:
                     //Time is less
