@@ -245,8 +245,8 @@ namespace BELROFEN.Insight.ViewModel
 
             WebViewSource = new Uri(newsItem.InformationUrl);
             MainWindowTitle = newsItem.DialogTitle;
-            MinHeight = Convert.ToDouble(newsItem.WindowHeight);
-            MinWidth = Convert.ToDouble(newsItem.WindowWidth);
+            MinHeight = newsItem.WindowHeight;
+            MinWidth = newsItem.WindowWidth;
         }
         
         
@@ -299,10 +299,8 @@ namespace BELROFEN.Insight.ViewModel
         {
             var newsItem = _newsItems.FirstOrDefault();
 
-            // Convert.ToDateTime parses with the current culture, so the same feed text can give
-            // different dates on differently configured machines.
-            DateTime startDate = Convert.ToDateTime(newsItem.StartDate);
-            DateTime endDate = Convert.ToDateTime(newsItem.EndDate);
+            DateTime startDate = newsItem.StartDate;
+            DateTime endDate = newsItem.EndDate;
             
             DateTime currentDate = DateTime.Now;
 
