@@ -10,7 +10,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DeleteTriggerFilter(IxvoRix.TriggerFilter* filter, uint flags)
     {
-        cef((IxvoRix.TriggerFilter*)filter);
+        TriggerFilterDestruct((IxvoRix.TriggerFilter*)filter);
         if ((flags & 1U) != 0U)
             delete((IxvoRix.TriggerFilter*)filter);
         return (void*)filter;

@@ -89,7 +89,7 @@ internal unsafe partial class Module1
     /// 2 x halfWidth - 1 taps (taps outside the input count as zero). The status runs from 0 to 100
     /// and is -1 at the end, also after an abort.
     /// </summary>
-    internal static void ccf(Resampler* resampler, double* input, double* output, int inCount, int outCount)
+    internal static void ResamplerExec(Resampler* resampler, double* input, double* output, int inCount, int outCount)
     {
         int halfWidth = resampler->HalfWidth;
         int oversampling = resampler->TableOversampling;
@@ -168,7 +168,7 @@ internal unsafe partial class Module1
         for (int c = 0; c < job.Outputs.Length && !resampler->Abort; c++)
         {
             job.Channel = c;
-            ccf(resampler, ChannelData(wave, c), (double*)job.Outputs[c], job.InCount, job.OutCount);
+            ResamplerExec(resampler, ChannelData(wave, c), (double*)job.Outputs[c], job.InCount, job.OutCount);
         }
         job.Done = true;
     }
@@ -533,7 +533,7 @@ internal unsafe partial class Module1
     /// </summary>
     private static short SaveResult(WaveFileDef* result, bool asFloat = false)
     {
-        short rc = asFloat ? SaveWaveAs(result, (sbyte*)result, (short)AudioFile.FormatType.FORMAT_F32) : clc(result, (sbyte*)result);
+        short rc = asFloat ? SaveWaveAs(result, (sbyte*)result, (short)AudioFile.FormatType.FORMAT_F32) : SaveWave(result, (sbyte*)result);
         FreeWave(result);
         return rc;
     }
@@ -630,7 +630,7 @@ internal unsafe partial class Module1
         {
             Add(wave, mix);
             FreeWave(mix);
-            rc = clc(wave, (sbyte*)wave);
+            rc = SaveWave(wave, (sbyte*)wave);
         }
         FreeWave(wave);
         return rc;

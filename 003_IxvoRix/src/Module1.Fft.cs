@@ -145,7 +145,7 @@ internal unsafe partial class Module1
     /// Hilbert transform of 2^ldn real values in place (cos becomes sin); ViewPhase negates it to
     /// get the minimum phase from the log magnitude. Returns 0.
     /// </summary>
-    internal static short cbx(double* f, uint ldn)
+    internal static short HilbertTransform(double* f, uint ldn)
     {
         int n = 1 << (int)ldn;
         fht_real_complex_fft(f, ldn);
@@ -164,7 +164,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Constructs a transformer with no work buffer yet.</summary>
-    internal static Transformer* cad(Transformer* a)
+    internal static Transformer* TransformerConstruct(Transformer* a)
     {
         a->Buffer = null;
         a->Size = 0;
@@ -172,7 +172,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Releases the work buffer; the caller deletes the transformer itself.</summary>
-    internal static void cae(Transformer* a)
+    internal static void TransformerDestruct(Transformer* a)
     {
         if (a->Buffer != null) deleteArray(a->Buffer);
         a->Buffer = null;

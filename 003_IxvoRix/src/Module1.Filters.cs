@@ -5,7 +5,7 @@ using IxvoRix;
 namespace IxvoRix
 {
     /// <summary>
-    /// Octave or third-octave band-pass (IEC 1260) at the byte offsets cdb..cdh read: section k has
+    /// Octave or third-octave band-pass (IEC 1260) at the byte offsets its Module1 functions read: section k has
     /// denominator 1, a1, a2 at Denominator[3k..3k+2], numerator b0, b1, b2 at Numerator[3k..3k+2]
     /// and state at State[2k], State[2k+1].
     /// </summary>
@@ -57,23 +57,23 @@ internal unsafe partial class Module1
     static double MidFrequency(FilterId band) => 1000.0 * Math.Pow(Math.Pow(10.0, 0.3), BandNumber(band) / BandFraction(band));
 
     /// <summary>Centre frequency of a band, or 0 where the sample rate cannot hold the band.</summary>
-    internal static double cbp(FilterId band, uint sampleRate)
+    internal static double BandCentreFrequency(FilterId band, uint sampleRate)
     {
         double fc = MidFrequency(band);
         return fc / sampleRate < 0.49 * Math.Pow(Math.Pow(10.0, 0.3), -0.5 / BandFraction(band)) ? fc : 0.0;
     }
 
     /// <summary>Lower band edge: the mid frequency divided by 10^(0.15 / b).</summary>
-    internal static double cbs(FilterId band) => MidFrequency(band) / Math.Pow(10.0, 0.15 / BandFraction(band));
+    internal static double BandLowFrequency(FilterId band) => MidFrequency(band) / Math.Pow(10.0, 0.15 / BandFraction(band));
 
     /// <summary>Upper band edge: the mid frequency times 10^(0.15 / b).</summary>
-    internal static double cbt(FilterId band) => MidFrequency(band) * Math.Pow(10.0, 0.15 / BandFraction(band));
+    internal static double BandHighFrequency(FilterId band) => MidFrequency(band) * Math.Pow(10.0, 0.15 / BandFraction(band));
 
     /// <summary>
     /// Designs the band-pass of an octave or third-octave band: the sixth-order design (three
     /// sections) while the band lies below 0.3 of the sample rate, the eighth-order design (four
-    /// sections) up to 0.49, else no filter (cdb gives 0). Setting 26 (Order8) forces the eighth
-    /// order. The delay, in samples, is what cdg returns.
+    /// sections) up to 0.49, else no filter (IEC1260FilterExec gives 0). Setting 26 (Order8) forces the eighth
+    /// order. The delay, in samples, is what GetIEC1260FilterLatency returns.
     /// </summary>
     internal static IEC1260Filter* IEC1260FilterConstruct(IEC1260Filter* a, FilterId band, uint sampleRate)
     {
@@ -84,7 +84,7 @@ internal unsafe partial class Module1
         a->BandNumber = BandNumber(band);
         a->Fc = MidFrequency(band);
         for (int i = 0; i < 12; i++) a->Denominator[i] = a->Numerator[i] = 0.0;
-        cdh(a);
+        IEC1260FilterReset(a);
         double b = a->BandFraction, scaledFc = a->Fc / sampleRate;
         if (GetSetting(26) != 0f)
         {

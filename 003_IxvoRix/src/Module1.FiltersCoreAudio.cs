@@ -259,7 +259,7 @@ internal partial class Module1
     /// cascade; otherwise a fourth section is added. Both paths share state slots 26..31, so
     /// switching between them mid-stream carries that state over.
     /// </summary>
-    internal static unsafe double cdb(IxvoRix.IEC1260Filter* a, double Input)
+    internal static unsafe double IEC1260FilterExec(IxvoRix.IEC1260Filter* a, double Input)
     {
         double result;
         if (*((byte*)a + 288) != 0)
@@ -411,12 +411,12 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe uint cdg(IxvoRix.IEC1260Filter* a)
+    internal static unsafe uint GetIEC1260FilterLatency(IxvoRix.IEC1260Filter* a)
     {
         return (uint)*(int*)((byte*)a + 292);
     }
 
-    internal static unsafe void cdh(IxvoRix.IEC1260Filter* a)
+    internal static unsafe void IEC1260FilterReset(IxvoRix.IEC1260Filter* a)
     {
         double* p = (double*)a;
         p[26] = 0.0;
@@ -523,14 +523,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Stores the sample rate first because the second cbp call reads it back from offset 8. The
+    /// Stores the sample rate first because the second BandCentreFrequency call reads it back from offset 8. The
     /// 500 Hz and 2 kHz octave filter ids are kept at offsets 0 and 4 before ceb runs.
     /// </summary>
     internal static unsafe IxvoRix.RastiFilter* cdy(IxvoRix.RastiFilter* a, uint SampleRate)
     {
         *(int*)((byte*)a + 8) = (int)SampleRate;
-        *(int*)a = (int)cbp(IxvoRix.FilterId.Octave500, SampleRate);
-        *(int*)((byte*)a + 4) = (int)cbp(IxvoRix.FilterId.Octave2k, (uint)*(int*)((byte*)a + 8));
+        *(int*)a = (int)BandCentreFrequency(IxvoRix.FilterId.Octave500, SampleRate);
+        *(int*)((byte*)a + 4) = (int)BandCentreFrequency(IxvoRix.FilterId.Octave2k, (uint)*(int*)((byte*)a + 8));
         ceb(a);
         return a;
     }
@@ -539,7 +539,7 @@ internal partial class Module1
     /// Holds preTrigger frames interleaved across channels, so the pre-trigger length in samples is
     /// preTrigger times channels. The triggered flag at offset 0 starts cleared.
     /// </summary>
-    internal static unsafe IxvoRix.TriggerFilter* cee(IxvoRix.TriggerFilter* a, double triggerLevel, int preTrigger, int bufferSize, int channels)
+    internal static unsafe IxvoRix.TriggerFilter* TriggerFilterConstruct(IxvoRix.TriggerFilter* a, double triggerLevel, int preTrigger, int bufferSize, int channels)
     {
         *(double*)((byte*)a + 8) = triggerLevel;
         int num;
@@ -572,20 +572,20 @@ internal partial class Module1
     /// Frees only the sample array; the filter struct itself is deleted separately by the caller
     /// with size 40.
     /// </summary>
-    internal static unsafe void cef(IxvoRix.TriggerFilter* a)
+    internal static unsafe void TriggerFilterDestruct(IxvoRix.TriggerFilter* a)
     {
         delete(*(void**)((byte*)a + 32));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ceg(IxvoRix.TriggerFilter* a)
+    internal static unsafe bool TriggerFilterIsTriggered(IxvoRix.TriggerFilter* a)
     {
         return *(byte*)a != 0;
     }
 
-    internal static unsafe int ceh(IxvoRix.TriggerFilter* a, double* buffer)
+    internal static unsafe int TriggerFilterExec(IxvoRix.TriggerFilter* a, double* buffer)
     {
-        return ceh(a, buffer, *(int*)((byte*)a + 24));
+        return TriggerFilterExec(a, buffer, *(int*)((byte*)a + 24));
     }
 
     /// <summary>
@@ -740,7 +740,7 @@ internal partial class Module1
         }
         else
         {
-            result = ceg((IxvoRix.TriggerFilter*)num);
+            result = TriggerFilterIsTriggered((IxvoRix.TriggerFilter*)num);
         }
         return result;
     }
@@ -803,7 +803,7 @@ internal partial class Module1
         if (wait_request != null)
         {
             IxvoRix.TriggerFilter* trigger = (IxvoRix.TriggerFilter*)wait_request;
-            cef(trigger);
+            TriggerFilterDestruct(trigger);
             delete((void*)trigger, 40U);
             *(void**)((byte*)a + 176) = null;
         }
@@ -841,7 +841,7 @@ internal partial class Module1
         if (wait_request != null)
         {
             IxvoRix.TriggerFilter* trigger = (IxvoRix.TriggerFilter*)wait_request;
-            cef(trigger);
+            TriggerFilterDestruct(trigger);
             delete((void*)trigger, 40U);
             *(void**)((byte*)a + 176) = null;
         }

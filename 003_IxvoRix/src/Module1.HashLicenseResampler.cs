@@ -363,7 +363,7 @@ internal partial class Module1
 
 	internal static unsafe short ResampleAndWait(Resampler* resampler, double* @in, double* @out, int inCount, int outCount)
 	{
-		ccf(resampler, @in, @out, inCount, outCount);
+		ResamplerExec(resampler, @in, @out, inCount, outCount);
 		if (GetResamplerStatus(resampler, false) != -1)
 		{
 			do

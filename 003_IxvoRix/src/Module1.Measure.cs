@@ -280,7 +280,7 @@ internal unsafe partial class Module1
         *(int*)(c + 224) = avgCount;
         *(int*)(c + 264) = 0;
         var trigger = (TriggerFilter*)@new(40);
-        *(void**)(c + 176) = cee(trigger, triggerLevel, rate * preTrigger / 1000, channels * rate * PeriodMs / 1000, channels);
+        *(void**)(c + 176) = TriggerFilterConstruct(trigger, triggerLevel, rate * preTrigger / 1000, channels * rate * PeriodMs / 1000, channels);
         *(IntPtr*)(c + 48) = complete;
         *(IntPtr*)(c + 56) = position;
         cgk((adr*)(c + 248)).Reset();
@@ -341,7 +341,7 @@ internal unsafe partial class Module1
         var trigger = (TriggerFilter*)(*(void**)(c + 176));
         if (trigger != null)
         {
-            int ready = ceh(trigger, frames, count * channels) / channels;
+            int ready = TriggerFilterExec(trigger, frames, count * channels) / channels;
             data = *(double**)((byte*)trigger + 32);
             first += count - ready;
             count = ready;
@@ -411,7 +411,7 @@ internal unsafe partial class Module1
     /// on the samples, led by the kept ones at the trigger, stand in the filter's buffer (offset 32)
     /// and their number is returned.
     /// </summary>
-    internal static int ceh(TriggerFilter* a, double* buffer, int count)
+    internal static int TriggerFilterExec(TriggerFilter* a, double* buffer, int count)
     {
         byte* t = (byte*)a;
         double level = *(double*)(t + 8);

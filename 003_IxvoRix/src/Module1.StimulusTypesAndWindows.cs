@@ -394,8 +394,8 @@ internal partial class Module1
     {
         var frameCount = seq.FrameCount;
         fht_real_complex_fft(seq.dData, (uint)FloorLog2((uint)frameCount));
-        double lowFrequency = cbs(FilterId.MinOctave);
-        double highFrequency = cbt(FilterId.Octave16k);
+        double lowFrequency = BandLowFrequency(FilterId.MinOctave);
+        double highFrequency = BandHighFrequency(FilterId.Octave16k);
         var bin = 1;
         double length = frameCount;
         // A frequency maps to bin frequency * frameCount / SampleRate; e.g. 48000 frames at 48 kHz
@@ -437,8 +437,8 @@ internal partial class Module1
         {
             // Band gain converts dB to amplitude; e.g. +6 dB gives about 2.0 and -20 dB gives 0.1.
             var gain = Math.Pow(10.0, shape[(int)filterId] / 20.0);
-            lowFrequency = cbs(filterId);
-            highFrequency = cbt(filterId);
+            lowFrequency = BandLowFrequency(filterId);
+            highFrequency = BandHighFrequency(filterId);
             var bandLow = length * lowFrequency;
             int firstBin;
             // Band edges are clamped to half so that bands above Nyquist never write past the
@@ -1066,6 +1066,6 @@ internal partial class Module1
     {
         var xmlDocument = new XmlDocument();
         xmlDocument.LoadXml(Encoding.UTF8.GetString(buffer));
-        return ckf(xmlDocument, wave);
+        return ReadSettingsXml(xmlDocument, wave);
     }
 }

@@ -350,7 +350,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Saves in the header's own sample format, or in the default format when it has none.
     /// </summary>
-    internal static short clc(WaveFileDef* wave, sbyte* name)
+    internal static short SaveWave(WaveFileDef* wave, sbyte* name)
     {
         AudioFile.FormatType type = WaveFormatExtensible2Format((WAVEFORMATEXTENSIBLE*)((byte*)wave + WaveFormatOffset));
         if (type == AudioFile.FormatType.FORMAT_UNKNOWN)
@@ -405,7 +405,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Reads the header fields from a "wdef" document; fields it does not hold are left as they are.
     /// </summary>
-    internal static short ckf(XmlDocument doc, WaveFileDef* wave)
+    internal static short ReadSettingsXml(XmlDocument doc, WaveFileDef* wave)
     {
         byte* fields = (byte*)wave;
         XmlNode root = doc.DocumentElement;
@@ -432,6 +432,4 @@ internal unsafe partial class Module1
         }
         return 0;
     }
-
-    internal static short ReadSettingsXml(XmlDocument doc, WaveFileDef* wave) => ckf(doc, wave);
 }

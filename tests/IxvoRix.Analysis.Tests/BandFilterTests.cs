@@ -17,7 +17,7 @@ namespace IxvoRix.Analysis.Tests
             for (int i = 0; i < count; i++)
             {
                 double x = Math.Sin(2 * Math.PI * frequency * i / rate);
-                double y = Module1.cdb(&filter, x);
+                double y = Module1.IEC1260FilterExec(&filter, x);
                 if (i < count / 2) continue;
                 input += x * x;
                 output += y * y;

@@ -71,7 +71,7 @@ namespace IxvoRix.Analysis.Tests
             double* f = stackalloc double[n];
             for (int i = 0; i < n; i++) f[i] = Math.Cos(2 * Math.PI * k * i / n);
 
-            Assert.Equal(0, Module1.cbx(f, ldn));
+            Assert.Equal(0, Module1.HilbertTransform(f, ldn));
             for (int i = 0; i < n; i++) Assert.Equal(Math.Sin(2 * Math.PI * k * i / n), f[i], 9);
         }
     }

@@ -227,8 +227,8 @@ namespace IxvoRix
             double factor = Spreading(start0, start1);
             for (FilterId band = FilterId.Octave16; band < FilterId.MaxTerts; band++)
             {
-                double ratio = Module1.cbp(band, (uint)af.SampleRate) > 0.0
-                    ? Ratio(incident, other, (int)Math.Ceiling(Module1.cbs(band) / binWidth), (int)Math.Ceiling(Module1.cbt(band) / binWidth), perBin)
+                double ratio = Module1.BandCentreFrequency(band, (uint)af.SampleRate) > 0.0
+                    ? Ratio(incident, other, (int)Math.Ceiling(Module1.BandLowFrequency(band) / binWidth), (int)Math.Ceiling(Module1.BandHighFrequency(band) / binWidth), perBin)
                     : -1.0;
                 values[(int)band] = ratio >= 0.0 && factor > 0.0 ? (float)(ratio * factor) : -1f;
             }

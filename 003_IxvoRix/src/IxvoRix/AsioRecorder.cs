@@ -118,7 +118,7 @@ public virtual event CompleteHandler RecordingCompleteEvent;
                     if (_triggerFilter == null)
                         ret = false;
                     else
-                        ret = Module1.ceg(_triggerFilter);
+                        ret = Module1.TriggerFilterIsTriggered(_triggerFilter);
                     GC.KeepAlive(this);
                     return ret;
                 }
@@ -457,7 +457,7 @@ public virtual event CompleteHandler RecordingCompleteEvent;
             try
             {
                 if (triggerFilter != null)
-                    _triggerFilter = (Module1.cee(triggerFilter, TriggerLevel, preSamples, _driver.InputChannels * _driver.BufferSize, _driver.InputChannels));
+                    _triggerFilter = (Module1.TriggerFilterConstruct(triggerFilter, TriggerLevel, preSamples, _driver.InputChannels * _driver.BufferSize, _driver.InputChannels));
                 else
                     _triggerFilter = (null);
             }
@@ -509,7 +509,7 @@ public virtual event CompleteHandler RecordingCompleteEvent;
             if (triggerFilter1 != null)
             {
                 var triggerFilter = triggerFilter1;
-                Module1.cef(triggerFilter);
+                Module1.TriggerFilterDestruct(triggerFilter);
                 Module1.delete((void*)triggerFilter);
                 _triggerFilter = (null);
             }
@@ -530,7 +530,7 @@ public virtual event CompleteHandler RecordingCompleteEvent;
                 if (triggerFilter1 != null)
                 {
                     var triggerFilter = triggerFilter1;
-                    Module1.cef(triggerFilter);
+                    Module1.TriggerFilterDestruct(triggerFilter);
                     Module1.delete((void *)triggerFilter);
                     _triggerFilter = (null);
                 }

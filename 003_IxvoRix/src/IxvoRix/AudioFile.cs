@@ -224,7 +224,7 @@ namespace IxvoRix
             WaveFileDef* wave = _wave;
             // As with Save(name, format), the header start doubles as the path string, so FileName
             // must be set before this call.
-            short retVal = Module1.clc(wave, (sbyte*)wave);
+            short retVal = Module1.SaveWave(wave, (sbyte*)wave);
             GC.KeepAlive(this);
             return retVal;
         }
@@ -235,7 +235,7 @@ namespace IxvoRix
         public unsafe short Save()
         {
             WaveFileDef* wave = _wave;
-            short retVal = Module1.clc(wave, (sbyte*)wave);
+            short retVal = Module1.SaveWave(wave, (sbyte*)wave);
             GC.KeepAlive(this);
             return retVal;
         }

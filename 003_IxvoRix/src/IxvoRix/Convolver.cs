@@ -426,7 +426,7 @@ namespace IxvoRix
             for (short c = 0; c < af.Channels; ++c)
             {
                 double* data = (double*)Module1.newArray((uint)(outCount * sizeof(double)));
-                Module1.ccf(&resampler, af.get_DataPtr(c), data, af.SampleCount, outCount);
+                Module1.ResamplerExec(&resampler, af.get_DataPtr(c), data, af.SampleCount, outCount);
                 Module1.SetChannelData(wave, c, data);
                 _progress = 100f * (c + 1) / af.Channels;
             }

@@ -352,11 +352,11 @@ namespace IxvoRix
                 return;
             IEC1260Filter filter;
             Module1.IEC1260FilterConstruct(&filter, band, sampleRate);
-            int warmUp = 20 * (int)Module1.cdg(&filter);
+            int warmUp = 20 * (int)Module1.GetIEC1260FilterLatency(&filter);
             for (int n = 0; n < warmUp; n++)
-                Module1.cdb(&filter, data[((n - warmUp) % data.Length + data.Length) % data.Length]);
+                Module1.IEC1260FilterExec(&filter, data[((n - warmUp) % data.Length + data.Length) % data.Length]);
             for (int n = 0; n < data.Length; n++)
-                data[n] = Module1.cdb(&filter, data[n]);
+                data[n] = Module1.IEC1260FilterExec(&filter, data[n]);
         }
 
         private static bool IsCovered(FilterId band) => band <= FilterId.AllPass || band == FilterId.ZWeighted;

@@ -253,7 +253,7 @@ namespace IxvoRix
 					for (FilterId band = first; band <= last && !_scaleAbort; band++)
 					{
 						_scaleProgress = 100f * (channel * (last - first + 1) + (band - first)) / (af.Channels * (last - first + 1));
-						double fc = Module1.cbp(band, (uint)scaledRate);
+						double fc = Module1.BandCentreFrequency(band, (uint)scaledRate);
 						if (fc <= 0.0)
 							continue;
 						// Amplitude growth per model second: half the difference of the energy losses.

@@ -171,7 +171,7 @@ namespace IxvoRix
                         Module1.IEC1260FilterConstruct(&band, filter, (uint)clip.SampleRate);
                     for (uint i = 0; i < count; i++)
                     {
-                        data[i] = filter < FilterId.AllPass ? Module1.cdb(&band, source[ch][start + i]) : source[ch][start + i];
+                        data[i] = filter < FilterId.AllPass ? Module1.IEC1260FilterExec(&band, source[ch][start + i]) : source[ch][start + i];
                         peak = Math.Max(peak, Math.Abs(data[i]));
                     }
                 }

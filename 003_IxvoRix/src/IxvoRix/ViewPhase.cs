@@ -271,9 +271,9 @@ namespace IxvoRix
                 } while (i < t);
             }
 
-            var v = Module1.cbx(pData, (uint)Math.Max(0, logN - 1));
+            var v = Module1.HilbertTransform(pData, (uint)Math.Max(0, logN - 1));
 
-            // The result is negated only when cbx returns zero; otherwise its code is returned
+            // The result is negated only when HilbertTransform returns zero; otherwise its code is returned
             // with data unchanged.
             if (v == 0)
             {

@@ -104,9 +104,9 @@ namespace IxvoRix
 			SetPixel(_lineInfo.hDC, X, Y, (uint)_colorTable[RoundToInt(Math.Max(0.0, Math.Min(1.0, level)) * 1279)]);
 		}
 
-		static double GetBandLowFrequency(FilterId band) => cbs(band);
+		static double GetBandLowFrequency(FilterId band) => BandLowFrequency(band);
 
-		static double GetBandHighFrequency(FilterId band) => cbt(band);
+		static double GetBandHighFrequency(FilterId band) => BandHighFrequency(band);
 
 		/// <summary>
 		/// Draws the box and the slices on the device context: the 3D waterfall, slice 0 at the

@@ -65,7 +65,7 @@ namespace IxvoRix
 			bool constructed = false;
 			try {
 				if (allocated != null) {
-					transformer = cad(allocated);
+					transformer = TransformerConstruct(allocated);
 					constructed = true;
 				}
 				else {
@@ -108,7 +108,7 @@ namespace IxvoRix
 			}
 			transformer = _tr;
 			if (transformer != null) {
-				cae(transformer);
+				TransformerDestruct(transformer);
 				delete(transformer);
 				_tr = null;
 			}

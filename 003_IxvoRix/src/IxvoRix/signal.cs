@@ -694,7 +694,7 @@ namespace IxvoRix {
             bool success = false;
             try {
                 if (pTr != null) {
-                    created = Module1.cad(pTr);
+                    created = Module1.TransformerConstruct(pTr);
                 } else {
                     created = null;
                 }
@@ -728,7 +728,7 @@ namespace IxvoRix {
             if (maxPnr <= 0) ret = 350;
             Transformer* tr = _tr;
             if (tr != null) {
-                Module1.cae(tr);
+                Module1.TransformerDestruct(tr);
                 Module1.delete(tr);
             }
             return ret;
@@ -744,7 +744,7 @@ namespace IxvoRix {
             bool success = false;
             try {
                 if (pTr != null) {
-                    created = Module1.cad(pTr);
+                    created = Module1.TransformerConstruct(pTr);
                 } else {
                     created = null;
                 }
@@ -770,7 +770,7 @@ namespace IxvoRix {
             }
             Transformer* tr = _tr;
             if (tr != null) {
-                Module1.cae(tr);
+                Module1.TransformerDestruct(tr);
                 Module1.delete(tr);
             }
             return ret;

@@ -60,7 +60,7 @@ namespace IxvoRix
                 double* data = _data[channel];
                 for (int i = 0; i < n; i++)
                     buffer[i] = i < ProcCount ? data[i] : 0.0;
-                Module1.cbx(buffer, (uint)logN);
+                Module1.HilbertTransform(buffer, (uint)logN);
                 for (int i = 0; i < ProcCount; i++)
                     data[i] = data[i] * data[i] + buffer[i] * buffer[i];
             }

@@ -947,15 +947,15 @@ namespace IxvoRix
             for (short channel = 0; channel < _channels; channel++)
             {
                 double* data = _data[channel];
-                Module1.cdh(&filter);
+                Module1.IEC1260FilterReset(&filter);
                 for (int i = 0; i < _count; i++)
                 {
-                    data[i] = Module1.cdb(&filter, data[i]);
+                    data[i] = Module1.IEC1260FilterExec(&filter, data[i]);
                 }
-                Module1.cdh(&filter);
+                Module1.IEC1260FilterReset(&filter);
                 for (int i = _count - 1; i >= 0; i--)
                 {
-                    data[i] = Module1.cdb(&filter, data[i]);
+                    data[i] = Module1.IEC1260FilterExec(&filter, data[i]);
                 }
             }
             GC.KeepAlive(this);
