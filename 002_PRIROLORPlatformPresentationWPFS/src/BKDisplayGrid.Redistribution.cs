@@ -546,7 +546,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                     Boolean canWeRecreateSplitter = false;
                     int indexForNewSplitter = 0;
                     double rowsHeightForOneSmaller = 0;
-                    double sumOnLeft = 0;
+                    double sumAbove = 0;
                     double rowsHeightForOneBigger = 0;
 
                     for (int i = row; i < row + rowSpan; i++)//Calculate the entire height
@@ -568,15 +568,15 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                         BKRowDefinition rowDefinition = (BKRowDefinition)RowDefinitions[i];
                         if (!rowDefinition.IsSplitter)
                         {
-                            sumOnLeft = sumOnLeft + rowDefinition.PersistedHeight;
+                            sumAbove = sumAbove + rowDefinition.PersistedHeight;
 
                             // Any splitter within 32 pixels of the middle height is reused.
                             // Otherwise the row that crosses the middle is split at the point of
                             // overshoot.
-                            if (Math.Abs((double)((rowsHeightForOneSmaller / 2) - sumOnLeft)) < 32)
+                            if (Math.Abs((double)((rowsHeightForOneSmaller / 2) - sumAbove)) < 32)
                             {
                                 double nextRowHeight = ((BKRowDefinition)RowDefinitions[i + 2]).PersistedHeight;
-                                if (Math.Abs((double)((rowsHeightForOneSmaller / 2) - sumOnLeft)) > Math.Abs((double)((rowsHeightForOneSmaller / 2) - (sumOnLeft + nextRowHeight))))
+                                if (Math.Abs((double)((rowsHeightForOneSmaller / 2) - sumAbove)) > Math.Abs((double)((rowsHeightForOneSmaller / 2) - (sumAbove + nextRowHeight))))
                                 {
                                     indexForNewSplitter = i + 3;
                                 }
@@ -587,10 +587,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                                 canWeRecreateSplitter = true;
                                 break;
                             }
-                            else if (sumOnLeft > ((double)rowsHeightForOneSmaller / 2) + 32)
+                            else if (sumAbove > ((double)rowsHeightForOneSmaller / 2) + 32)
                             {
                                 indexForNewSplitter = i;
-                                rowsHeightForOneBigger = Math.Round(Math.Abs((double)((rowsHeightForOneSmaller / 2) - sumOnLeft)));
+                                rowsHeightForOneBigger = Math.Round(Math.Abs((double)((rowsHeightForOneSmaller / 2) - sumAbove)));
                                 break;
                             }
                         }
