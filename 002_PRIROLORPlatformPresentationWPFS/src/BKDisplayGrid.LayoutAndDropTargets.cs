@@ -879,17 +879,14 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 
         private BKDockApproachOnDrop DropTargetRelativeToChild(Point position, FrameworkElement child)
         {
-            // childWidth holds the child's ActualHeight and childHeight its ActualWidth, so below
-            // every test on X runs against the real width and every test on Y against the real
-            // height.
-            Double childWidth = child.ActualHeight;
-            Double childHeight = child.ActualWidth;
+            Double childHeight = child.ActualHeight;
+            Double childWidth = child.ActualWidth;
 
             // Inside a 16 pixel band along any edge the drop may become a "Between" target. Where
             // the matching CanInsert check refuses, control falls through to the thirds test
             // further down, so the drop still lands as Top, Left, Right, Bottom or Center.
-            if ((position.X <= 16 || (childHeight - position.X) <= 16)
-                 || (position.Y <= 16 || (childWidth - position.Y) <= 16))
+            if ((position.X <= 16 || (childWidth - position.X) <= 16)
+                 || (position.Y <= 16 || (childHeight - position.Y) <= 16))
             {
                 Int32 referenceColumn = BKGridBase.GetColumn(child);
                 Int32 referenceRow = BKGridBase.GetRow(child);
@@ -904,7 +901,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                             return BKDockApproachOnDrop.BetweenTop;
                         }
                     }
-                    else if (position.Y > position.X && position.Y < (childWidth - position.X))
+                    else if (position.Y > position.X && position.Y < (childHeight - position.X))
                     {
                         if (CanInsertColumnToTheLeft(referenceColumn))
                         {
@@ -919,7 +916,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                         }
                     }
                 }
-                else if (position.X > 16 && position.X < (childHeight - 16))
+                else if (position.X > 16 && position.X < (childWidth - 16))
                 {
                     if (position.Y <= 16)
                     {
@@ -928,7 +925,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                             return BKDockApproachOnDrop.BetweenTop;
                         }
                     }
-                    else if (position.Y >= (childWidth - 16))
+                    else if (position.Y >= (childHeight - 16))
                     {
                         if (CanInsertRowBelow(referenceRow))
                         {
@@ -938,15 +935,15 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 }
                 else
                 {
-                    if (position.Y <= (childHeight - position.X))
+                    if (position.Y <= (childWidth - position.X))
                     {
                         if (CanInsertRowAbove(referenceRow))
                         {
                             return BKDockApproachOnDrop.BetweenTop;
                         }
                     }
-                    else if (position.Y > (position.X - childHeight) && position.Y < (childWidth -
-                        (childHeight - position.X)))
+                    else if (position.Y > (position.X - childWidth) && position.Y < (childHeight -
+                        (childWidth - position.X)))
                     {
                         if (CanInsertColumnToTheRight(referenceColumn))
                         {
@@ -963,13 +960,13 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 }
             }
             // Else if the position is in the left third
-            if (position.X <= childHeight * 1 / 3)
+            if (position.X <= childWidth * 1 / 3)
             {
                 // The diagonal runs from the top left corner towards the middle, scaled to the
                 // child's aspect ratio. For a child 300 wide and 150 high, at X = 60 this gives m
                 // = 60 * 150 / 300 = 30, so Y <= 30 means Top, Y below 120 means Left, and
                 // anything lower means Bottom.
-                double m = position.X * childWidth / childHeight;
+                double m = position.X * childHeight / childWidth;
 
                 // Upper left triangle => top
                 if (position.Y <= m)
@@ -978,7 +975,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 }
 
                 // Lower left triangle => bottom
-                else if (position.Y > m && position.Y < (childWidth - m))
+                else if (position.Y > m && position.Y < (childHeight - m))
                 {
                     return BKDockApproachOnDrop.Left;
                 }
@@ -987,13 +984,13 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             }
 
             // Else if the position is in the center third
-            else if (position.X > childHeight * 1 / 3 && position.X < (childHeight * 2 / 3))
+            else if (position.X > childWidth * 1 / 3 && position.X < (childWidth * 2 / 3))
             {
-                if (position.Y <= childWidth * 1 / 3)
+                if (position.Y <= childHeight * 1 / 3)
                 {
                     return BKDockApproachOnDrop.Top;
                 }
-                else if (position.Y > childWidth * 1 / 3 && position.Y < (childWidth *
+                else if (position.Y > childHeight * 1 / 3 && position.Y < (childHeight *
                     2 / 3))
                 {
                     return BKDockApproachOnDrop.Center;
@@ -1006,14 +1003,14 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             {
                 // This mirrors the left third, measuring from the right edge. For a 300 by 150
                 // child at X = 240, m = 60 * 150 / 300 = 30.
-                double m = (childHeight - position.X) * childWidth / childHeight;
+                double m = (childWidth - position.X) * childHeight / childWidth;
                 if (position.Y <= m)
                 {
                     return BKDockApproachOnDrop.Top;
                 }
 
                 // Lower right triangle => bottom
-                else if (position.Y > m && position.Y < (childWidth - m))
+                else if (position.Y > m && position.Y < (childHeight - m))
                 {
                     return BKDockApproachOnDrop.Right;
                 }
