@@ -58,7 +58,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ContextPlayItem = new ToolStripMenuItem();
 		this.ContextSeparator = new ToolStripSeparator();
 		this.ContextFadeInItem = new ToolStripMenuItem();
-		this.ContextFadeOutItem = new ToolStripMenuItem();
+		this.AboutItem = new ToolStripMenuItem();
 		this.ContextNormalizeItem = new ToolStripMenuItem();
 		this.SelectionContextMenu = new ContextMenuStrip(this.components);
 		this.SelectionPlayItem = new ToolStripMenuItem();
@@ -76,7 +76,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.TrackContextMenu = new ContextMenuStrip(this.components);
 		this.TrackMuteItem = new ToolStripMenuItem();
 		this.TrackSoloItem = new ToolStripMenuItem();
-		this.TrackRenameItem = new ToolStripMenuItem();
+		this.CheckForUpdatesItem = new ToolStripMenuItem();
 		this.TrackRemoveItem = new ToolStripMenuItem();
 		this.TrackSeparator = new ToolStripSeparator();
 		this.TrackMoveUpItem = new ToolStripMenuItem();
@@ -128,19 +128,19 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.StopButton = new ToolStripButton();
 		this.ToolButtonStop = new ToolStripButton();
 		this.PlayButton = new ToolStripButton();
-		this.ToolButtonRecord = new ToolStripButton();
+		this.PressureViewButton = new ToolStripButton();
 		this.ToolButtonLoop = new ToolStripButton();
-		this.ToolButtonZoomIn = new ToolStripButton();
-		this.ToolButtonZoomOut = new ToolStripButton();
-		this.ToolButtonFit = new ToolStripButton();
-		this.ToolButtonRewind = new ToolStripButton();
+		this.DecayViewButton = new ToolStripButton();
+		this.EtcViewButton = new ToolStripButton();
+		this.PrintWaveButton = new ToolStripButton();
+		this.ForwardViewButton = new ToolStripButton();
 		this.SaveButton = new ToolStripButton();
-		this.ToolButtonCursor = new ToolStripButton();
-		this.ToolButtonUndo = new ToolStripButton();
+		this.OpenWaveButton = new ToolStripButton();
+		this.NewWaveButton = new ToolStripButton();
 		this.MainToolStrip = new ToolStrip();
 		this.ToolStripImageList = new ImageList(this.components);
-		this.ToolButtonRedo = new ToolStripButton();
-		this.ToolButtonSave = new ToolStripButton();
+		this.SpectrumViewButton = new ToolStripButton();
+		this.PhaseViewButton = new ToolStripButton();
 		this.ToolButtonOpen = new ToolStripButton();
 		this.ToolButtonCut = new ToolStripButton();
 		this.ToolButtonCopy = new ToolStripButton();
@@ -156,8 +156,8 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ToolButtonTrim = new ToolStripButton();
 		this.AutoScaleButton = new ToolStripButton();
 		this.ToolButtonExport = new ToolStripButton();
-		this.ProgressTimerButton = new ToolStripButton();
-		this.ToolButtonHelp = new ToolStripButton();
+		this.RtaButton = new ToolStripButton();
+		this.MeasurementWindowButton = new ToolStripButton();
 		this.EffectsMenu = new ToolStripMenuItem();
 		this.EffectsNormalizeItem = new ToolStripMenuItem();
 		this.EffectsFadeInItem = new ToolStripMenuItem();
@@ -173,25 +173,25 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.EffectsEchoItem = new ToolStripMenuItem();
 		this.EffectsFilterItem = new ToolStripMenuItem();
 		this.EffectsReverbItem = new ToolStripMenuItem();
-		this.EffectsChorusItem = new ToolStripMenuItem();
-		this.EffectsDistortItem = new ToolStripMenuItem();
-		this.EffectsPresetItem = new ToolStripMenuItem();
-		this.EffectsCustomItem = new ToolStripMenuItem();
+		this.TrimToSelectionItem = new ToolStripMenuItem();
+		this.SilenceItem = new ToolStripMenuItem();
+		this.AlignChannelsItem = new ToolStripMenuItem();
+		this.ReverseItem = new ToolStripMenuItem();
 		this.EffectsSeparator = new ToolStripSeparator();
 		this.AnalyzeMenu = new ToolStripMenuItem();
-		this.RecordArmItem = new ToolStripMenuItem();
-		this.RecordInputItem = new ToolStripMenuItem();
-		this.RecordMonitorItem = new ToolStripMenuItem();
-		this.AnalyzeSpectrumItem = new ToolStripMenuItem();
-		this.AnalyzeStatisticsItem = new ToolStripMenuItem();
-		this.AnalyzeLoudnessItem = new ToolStripMenuItem();
-		this.AnalyzePeakItem = new ToolStripMenuItem();
-		this.AnalyzePhaseItem = new ToolStripMenuItem();
-		this.AnalyzeFrequencyItem = new ToolStripMenuItem();
-		this.AnalyzeSilenceItem = new ToolStripMenuItem();
-		this.AnalyzeMarkersItem = new ToolStripMenuItem();
+		this.RotateToImpulseItem = new ToolStripMenuItem();
+		this.RotateToSelectionItem = new ToolStripMenuItem();
+		this.RotateByInputItem = new ToolStripMenuItem();
+		this.EditFilterItem = new ToolStripMenuItem();
+		this.GenerateSignalItem = new ToolStripMenuItem();
+		this.AmplifyItem = new ToolStripMenuItem();
+		this.EtcViewItem = new ToolStripMenuItem();
+		this.ForwardViewItem = new ToolStripMenuItem();
+		this.PressureViewItem = new ToolStripMenuItem();
+		this.PhaseViewItem = new ToolStripMenuItem();
+		this.DecayViewItem = new ToolStripMenuItem();
 		this.AnalyzeSeparator = new ToolStripSeparator();
-		this.OptionsMenu = new ToolStripMenuItem();
+		this.SpectrumViewItem = new ToolStripMenuItem();
 		this.OptionsSettingsItem = new ToolStripMenuItem();
 		this.OptionsPreferencesItem = new ToolStripMenuItem();
 		this.OptionsAudioDeviceItem = new ToolStripMenuItem();
@@ -206,11 +206,11 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.HelpUpdateItem = new ToolStripMenuItem();
 		this.HelpFeedbackItem = new ToolStripMenuItem();
 		this.HelpSeparator2 = new ToolStripSeparator();
-		this.HelpLicenseItem = new ToolStripMenuItem();
+		this.StatisticsItem = new ToolStripMenuItem();
 		this.HelpLogItem = new ToolStripMenuItem();
 		this.HelpSeparator3 = new ToolStripSeparator();
-		this.ShowMarkersItem = new ToolStripMenuItem();
-		this.RecordMenuItem = new ToolStripMenuItem();
+		this.CopyViewToClipboardItem = new ToolStripMenuItem();
+		this.ExportViewDataItem = new ToolStripMenuItem();
 		this.ShowSeparator = new ToolStripSeparator();
 		this.WindowMenu = new ToolStripMenuItem();
 		this.WindowCascadeItem = new ToolStripMenuItem();
@@ -219,41 +219,41 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.WindowNewItem = new ToolStripMenuItem();
 		this.RecordSeparator = new ToolStripSeparator();
 		this.StopMenu = new ToolStripMenuItem();
-		this.WindowResetItem = new ToolStripMenuItem();
+		this.ClearSelectionItem = new ToolStripMenuItem();
 		this.WindowSeparator = new ToolStripSeparator();
 		this.PlayMenu = new ToolStripMenuItem();
-		this.TransportPlayItem = new ToolStripMenuItem();
-		this.TransportStopItem = new ToolStripMenuItem();
-		this.TransportPauseItem = new ToolStripMenuItem();
-		this.TransportRecordItem = new ToolStripMenuItem();
+		this.SwapChannelsItem = new ToolStripMenuItem();
+		this.JoinFileItem = new ToolStripMenuItem();
+		this.MeasurementWindowItem = new ToolStripMenuItem();
+		this.SplitFileItem = new ToolStripMenuItem();
 		this.TransportSeparator = new ToolStripSeparator();
 		this.TransportLoopItem = new ToolStripMenuItem();
-		this.TransportRewindItem = new ToolStripMenuItem();
-		this.TransportForwardItem = new ToolStripMenuItem();
+		this.NewWaveItem = new ToolStripMenuItem();
+		this.OpenWaveItem = new ToolStripMenuItem();
 		this.TransportSeparator2 = new ToolStripSeparator();
 		this.MarkersMenu = new ToolStripMenuItem();
 		this.MarkersAddItem = new ToolStripMenuItem();
 		this.MarkersSeparator = new ToolStripSeparator();
-		this.MarkersNextItem = new ToolStripMenuItem();
-		this.MarkersPreviousItem = new ToolStripMenuItem();
-		this.MarkersClearItem = new ToolStripMenuItem();
+		this.PrintWaveItem = new ToolStripMenuItem();
+		this.MeasurementParamsItem = new ToolStripMenuItem();
+		this.ResampleItem = new ToolStripMenuItem();
 		this.MarkersSeparator2 = new ToolStripSeparator();
 		this.MarkersSeparator3 = new ToolStripSeparator();
 		this.TrackMenu = new ToolStripMenuItem();
-		this.TrackAddItem = new ToolStripMenuItem();
+		this.ExitProgramItem = new ToolStripMenuItem();
 		this.MainMenuStrip = new MenuStrip();
 		this.FileInfoItem = new ToolStripMenuItem();
-		this.FileRevertItem = new ToolStripMenuItem();
+		this.UndoEditItem = new ToolStripMenuItem();
 		this.FileSeparator = new ToolStripSeparator();
-		this.FileRecentItem = new ToolStripMenuItem();
-		this.FileTemplateItem = new ToolStripMenuItem();
-		this.FileBatchItem = new ToolStripMenuItem();
-		this.ShowNotesItem = new ToolStripMenuItem();
-		this.FileSeparator2 = new ToolStripMenuItem();
+		this.CutSelectionItem = new ToolStripMenuItem();
+		this.CopySelectionItem = new ToolStripMenuItem();
+		this.PasteFromClipboardItem = new ToolStripMenuItem();
+		this.MixPasteItem = new ToolStripMenuItem();
+		this.DeleteSelectionItem = new ToolStripMenuItem();
 		this.FileSeparator3 = new ToolStripSeparator();
-		this.SelectMenu = new ToolStripMenuItem();
-		this.SelectNoneItem = new ToolStripMenuItem();
-		this.RecordCountInItem = new ToolStripMenuItem();
+		this.ExactSelectionItem = new ToolStripMenuItem();
+		this.SelectWholeWaveItem = new ToolStripMenuItem();
+		this.NormalizeSelectionItem = new ToolStripMenuItem();
 		this.SelectInvertItem = new ToolStripMenuItem();
 		this.SelectRegionItem = new ToolStripMenuItem();
 		this.SelectMarkersItem = new ToolStripMenuItem();
@@ -264,19 +264,19 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.SnapToMarkersItem = new ToolStripMenuItem();
 		this.SnapOffItem = new ToolStripMenuItem();
 		this.SnapTimeItem = new ToolStripMenuItem();
-		this.SnapBeatItem = new ToolStripMenuItem();
+		this.ScaleItem = new ToolStripMenuItem();
 		this.SnapZeroCrossItem = new ToolStripMenuItem();
 		this.LayoutMenu = new ToolStripMenuItem();
 		this.LayoutSplitItem = new ToolStripMenuItem();
 		this.LayoutStackItem = new ToolStripMenuItem();
-		this.ZoomPercentResetItem = new ToolStripMenuItem();
-		this.LayoutFullItem = new ToolStripMenuItem();
+		this.ConvolveItem = new ToolStripMenuItem();
+		this.PostAverageItem = new ToolStripMenuItem();
 		this.LayoutRestoreItem = new ToolStripMenuItem();
 		this.LayoutSaveItem = new ToolStripMenuItem();
 		this.ShowMiniMapItem = new ToolStripMenuItem();
 		this.LayoutLoadItem = new ToolStripMenuItem();
 		this.ExportFormatMenu = new ToolStripMenuItem();
-		this.ExportWavItem = new ToolStripMenuItem();
+		this.ParameterSettingsItem = new ToolStripMenuItem();
 		this.ExportMp3Item = new ToolStripMenuItem();
 		this.ExportFlacItem = new ToolStripMenuItem();
 		this.ExportOggItem = new ToolStripMenuItem();
@@ -284,29 +284,29 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ExportSelectionItem = new ToolStripMenuItem();
 		this.ExportAllItem = new ToolStripMenuItem();
 		this.TimeFormatMenu = new ToolStripMenuItem();
-		this.TimeSamplesItem = new ToolStripMenuItem();
-		this.TimeSecondsItem = new ToolStripMenuItem();
-		this.TimeMinutesItem = new ToolStripMenuItem();
+		this.TestImpulseItem = new ToolStripMenuItem();
+		this.TestSequenceItem = new ToolStripMenuItem();
+		this.TestSweepItem = new ToolStripMenuItem();
 		this.ToggleSeparator = new ToolStripSeparator();
-		this.TimeSmpteItem = new ToolStripMenuItem();
-		this.ZoomFitWidthItem = new ToolStripMenuItem();
-		this.ToggleToolbarItem = new ToolStripMenuItem();
-		this.ZoomFitHeightItem = new ToolStripMenuItem();
-		this.ToggleRulerItem = new ToolStripMenuItem();
+		this.FftItem = new ToolStripMenuItem();
+		this.InverseFftItem = new ToolStripMenuItem();
+		this.ComputeSpectrumItem = new ToolStripMenuItem();
+		this.AutoCorrelationItem = new ToolStripMenuItem();
+		this.CrossCorrelateItem = new ToolStripMenuItem();
 		this.RecordPunchItem = new ToolStripMenuItem();
-		this.ToggleGridItem = new ToolStripMenuItem();
-		this.ToggleLoopMenuItem = new ToolStripMenuItem();
+		this.InvertItem = new ToolStripMenuItem();
+		this.BandPassItem = new ToolStripMenuItem();
 		this.ToggleSeparator2 = new ToolStripSeparator();
 		this.ToggleMetronomeItem = new ToolStripMenuItem();
 		this.ToggleStatusBarItem = new ToolStripMenuItem();
 		this.ToggleSeparator3 = new ToolStripSeparator();
-		this.ProgressHideItem = new ToolStripMenuItem();
-		this.ProgressDetailsItem = new ToolStripMenuItem();
+		this.SoftClipItem = new ToolStripMenuItem();
+		this.CompressItem = new ToolStripMenuItem();
 		this.ProgressSeparator = new ToolStripSeparator();
-		this.ShowLevelMeterItem = new ToolStripMenuItem();
+		this.DriverTestItem = new ToolStripMenuItem();
 		this.ShowTimelineItem = new ToolStripMenuItem();
 		this.ZoomActualItem = new ToolStripMenuItem();
-		this.ZoomSelectionItem = new ToolStripMenuItem();
+		this.ScriptConsoleItem = new ToolStripMenuItem();
 		this.ZoomDefaultItem = new ToolStripMenuItem();
 		this.ZoomAllItem = new ToolStripMenuItem();
 		this.ZoomOutFullItem = new ToolStripMenuItem();
@@ -502,10 +502,10 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ContextFadeInItem.Name = ResourceStrings.GetString(-782280589);
 		this.ContextFadeInItem.Size = new System.Drawing.Size(152, 22);
 		this.ContextFadeInItem.Text = ResourceStrings.GetString(-782280822);
-		this.ContextFadeOutItem.Name = ResourceStrings.GetString(-782312038);
-		this.ContextFadeOutItem.Size = new System.Drawing.Size(182, 22);
-		this.ContextFadeOutItem.Text = ResourceStrings.GetString(-782312024);
-		this.ContextFadeOutItem.Click += delegate (object a, EventArgs b)
+		this.AboutItem.Name = ResourceStrings.GetString(-782312038);
+		this.AboutItem.Size = new System.Drawing.Size(182, 22);
+		this.AboutItem.Text = ResourceStrings.GetString(-782312024);
+		this.AboutItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -652,10 +652,10 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.TrackRenameItem.Name = ResourceStrings.GetString(-782311703);
-		this.TrackRenameItem.Size = new System.Drawing.Size(182, 22);
-		this.TrackRenameItem.Text = ResourceStrings.GetString(-782311923);
-		this.TrackRenameItem.Click += this.CheckForUpdates;
+		this.CheckForUpdatesItem.Name = ResourceStrings.GetString(-782311703);
+		this.CheckForUpdatesItem.Size = new System.Drawing.Size(182, 22);
+		this.CheckForUpdatesItem.Text = ResourceStrings.GetString(-782311923);
+		this.CheckForUpdatesItem.Click += this.CheckForUpdates;
 		this.TrackRemoveItem.Name = ResourceStrings.GetString(-782311457);
 		this.TrackRemoveItem.Size = new System.Drawing.Size(182, 22);
 		this.TrackRemoveItem.Text = ResourceStrings.GetString(-782311447);
@@ -1001,15 +1001,15 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.PlayButton.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.PlayButton.ToolTipText = ResourceStrings.GetString(-782359878);
 		this.PlayButton.Click += delegate { this.StartPlayback(); };
-		this.ToolButtonRecord.AutoSize = false;
-		this.ToolButtonRecord.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282335));
-		this.ToolButtonRecord.ImageScaling = ToolStripItemImageScaling.None;
-		this.ToolButtonRecord.Name = ResourceStrings.GetString(-782282311);
-		this.ToolButtonRecord.Size = new System.Drawing.Size(0x1f, 0x1f);
-		this.ToolButtonRecord.Tag = ResourceStrings.GetString(-782279319);
-		this.ToolButtonRecord.TextImageRelation = TextImageRelation.ImageAboveText;
-		this.ToolButtonRecord.ToolTipText = ResourceStrings.GetString(-782322505);
-		this.ToolButtonRecord.Click += this.ShowPressureView;
+		this.PressureViewButton.AutoSize = false;
+		this.PressureViewButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282335));
+		this.PressureViewButton.ImageScaling = ToolStripItemImageScaling.None;
+		this.PressureViewButton.Name = ResourceStrings.GetString(-782282311);
+		this.PressureViewButton.Size = new System.Drawing.Size(0x1f, 0x1f);
+		this.PressureViewButton.Tag = ResourceStrings.GetString(-782279319);
+		this.PressureViewButton.TextImageRelation = TextImageRelation.ImageAboveText;
+		this.PressureViewButton.ToolTipText = ResourceStrings.GetString(-782322505);
+		this.PressureViewButton.Click += this.ShowPressureView;
 		this.ToolButtonLoop.AutoSize = false;
 		this.ToolButtonLoop.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782315160));
 		this.ToolButtonLoop.ImageScaling = ToolStripItemImageScaling.None;
@@ -1019,42 +1019,42 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ToolButtonLoop.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.ToolButtonLoop.ToolTipText = ResourceStrings.GetString(-782282281);
 		this.ToolButtonLoop.Click += this.CloseWaveAndOpenNew;
-		this.ToolButtonZoomIn.AutoSize = false;
-		this.ToolButtonZoomIn.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282268));
-		this.ToolButtonZoomIn.ImageScaling = ToolStripItemImageScaling.None;
-		this.ToolButtonZoomIn.Name = ResourceStrings.GetString(-782282242);
-		this.ToolButtonZoomIn.Size = new System.Drawing.Size(0x1f, 0x1f);
-		this.ToolButtonZoomIn.Tag = ResourceStrings.GetString(-782279533);
-		this.ToolButtonZoomIn.TextImageRelation = TextImageRelation.ImageAboveText;
-		this.ToolButtonZoomIn.ToolTipText = ResourceStrings.GetString(-782282482);
-		this.ToolButtonZoomIn.Click += this.ShowDecayView;
-		this.ToolButtonZoomOut.AutoSize = false;
-		this.ToolButtonZoomOut.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282468));
-		this.ToolButtonZoomOut.ImageScaling = ToolStripItemImageScaling.None;
-		this.ToolButtonZoomOut.Name = ResourceStrings.GetString(-782282456);
-		this.ToolButtonZoomOut.Size = new System.Drawing.Size(0x1f, 0x1f);
-		this.ToolButtonZoomOut.Tag = ResourceStrings.GetString(-782279301);
-		this.ToolButtonZoomOut.TextImageRelation = TextImageRelation.ImageAboveText;
-		this.ToolButtonZoomOut.ToolTipText = ResourceStrings.GetString(-782282438);
-		this.ToolButtonZoomOut.Click += this.ShowEtcView;
-		this.ToolButtonFit.AutoSize = false;
-		this.ToolButtonFit.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782316215));
-		this.ToolButtonFit.ImageScaling = ToolStripItemImageScaling.None;
-		this.ToolButtonFit.Name = ResourceStrings.GetString(-782346848);
-		this.ToolButtonFit.Size = new System.Drawing.Size(0x1f, 0x1f);
-		this.ToolButtonFit.Tag = ResourceStrings.GetString(-782346409);
-		this.ToolButtonFit.TextImageRelation = TextImageRelation.ImageAboveText;
-		this.ToolButtonFit.ToolTipText = ResourceStrings.GetString(-782282414);
-		this.ToolButtonFit.Click += this.PrintWave;
-		this.ToolButtonRewind.AutoSize = false;
-		this.ToolButtonRewind.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282400));
-		this.ToolButtonRewind.ImageScaling = ToolStripItemImageScaling.None;
-		this.ToolButtonRewind.Name = ResourceStrings.GetString(-782282376);
-		this.ToolButtonRewind.Size = new System.Drawing.Size(0x1f, 0x1f);
-		this.ToolButtonRewind.Tag = ResourceStrings.GetString(-782279551);
-		this.ToolButtonRewind.TextImageRelation = TextImageRelation.ImageAboveText;
-		this.ToolButtonRewind.ToolTipText = ResourceStrings.GetString(-782282602);
-		this.ToolButtonRewind.Click += this.ShowForwardView;
+		this.DecayViewButton.AutoSize = false;
+		this.DecayViewButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282268));
+		this.DecayViewButton.ImageScaling = ToolStripItemImageScaling.None;
+		this.DecayViewButton.Name = ResourceStrings.GetString(-782282242);
+		this.DecayViewButton.Size = new System.Drawing.Size(0x1f, 0x1f);
+		this.DecayViewButton.Tag = ResourceStrings.GetString(-782279533);
+		this.DecayViewButton.TextImageRelation = TextImageRelation.ImageAboveText;
+		this.DecayViewButton.ToolTipText = ResourceStrings.GetString(-782282482);
+		this.DecayViewButton.Click += this.ShowDecayView;
+		this.EtcViewButton.AutoSize = false;
+		this.EtcViewButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282468));
+		this.EtcViewButton.ImageScaling = ToolStripItemImageScaling.None;
+		this.EtcViewButton.Name = ResourceStrings.GetString(-782282456);
+		this.EtcViewButton.Size = new System.Drawing.Size(0x1f, 0x1f);
+		this.EtcViewButton.Tag = ResourceStrings.GetString(-782279301);
+		this.EtcViewButton.TextImageRelation = TextImageRelation.ImageAboveText;
+		this.EtcViewButton.ToolTipText = ResourceStrings.GetString(-782282438);
+		this.EtcViewButton.Click += this.ShowEtcView;
+		this.PrintWaveButton.AutoSize = false;
+		this.PrintWaveButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782316215));
+		this.PrintWaveButton.ImageScaling = ToolStripItemImageScaling.None;
+		this.PrintWaveButton.Name = ResourceStrings.GetString(-782346848);
+		this.PrintWaveButton.Size = new System.Drawing.Size(0x1f, 0x1f);
+		this.PrintWaveButton.Tag = ResourceStrings.GetString(-782346409);
+		this.PrintWaveButton.TextImageRelation = TextImageRelation.ImageAboveText;
+		this.PrintWaveButton.ToolTipText = ResourceStrings.GetString(-782282414);
+		this.PrintWaveButton.Click += this.PrintWave;
+		this.ForwardViewButton.AutoSize = false;
+		this.ForwardViewButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282400));
+		this.ForwardViewButton.ImageScaling = ToolStripItemImageScaling.None;
+		this.ForwardViewButton.Name = ResourceStrings.GetString(-782282376);
+		this.ForwardViewButton.Size = new System.Drawing.Size(0x1f, 0x1f);
+		this.ForwardViewButton.Tag = ResourceStrings.GetString(-782279551);
+		this.ForwardViewButton.TextImageRelation = TextImageRelation.ImageAboveText;
+		this.ForwardViewButton.ToolTipText = ResourceStrings.GetString(-782282602);
+		this.ForwardViewButton.Click += this.ShowForwardView;
 		this.SaveButton.AutoSize = false;
 		this.SaveButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782346711));
 		this.SaveButton.ImageScaling = ToolStripItemImageScaling.None;
@@ -1064,27 +1064,27 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.SaveButton.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.SaveButton.ToolTipText = ResourceStrings.GetString(-782310483);
 		this.SaveButton.Click += this.CloseWave;
-		this.ToolButtonCursor.AutoSize = false;
-		this.ToolButtonCursor.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782346526));
-		this.ToolButtonCursor.ImageScaling = ToolStripItemImageScaling.None;
-		this.ToolButtonCursor.Name = ResourceStrings.GetString(-782346497);
-		this.ToolButtonCursor.Size = new System.Drawing.Size(0x1f, 0x1f);
-		this.ToolButtonCursor.Tag = ResourceStrings.GetString(-782282570);
-		this.ToolButtonCursor.TextImageRelation = TextImageRelation.ImageAboveText;
-		this.ToolButtonCursor.ToolTipText = ResourceStrings.GetString(-782344591);
-		this.ToolButtonCursor.Click += this.HandleToolAction;
-		this.ToolButtonUndo.AutoSize = false;
-		this.ToolButtonUndo.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282563));
-		this.ToolButtonUndo.ImageScaling = ToolStripItemImageScaling.None;
-		this.ToolButtonUndo.Name = ResourceStrings.GetString(-782282551);
-		this.ToolButtonUndo.Size = new System.Drawing.Size(0x1f, 0x1f);
-		this.ToolButtonUndo.Tag = ResourceStrings.GetString(-782282533);
-		this.ToolButtonUndo.TextImageRelation = TextImageRelation.ImageAboveText;
-		this.ToolButtonUndo.ToolTipText = ResourceStrings.GetString(-782282527);
-		this.ToolButtonUndo.Click += this.CreateNewWave;
+		this.OpenWaveButton.AutoSize = false;
+		this.OpenWaveButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782346526));
+		this.OpenWaveButton.ImageScaling = ToolStripItemImageScaling.None;
+		this.OpenWaveButton.Name = ResourceStrings.GetString(-782346497);
+		this.OpenWaveButton.Size = new System.Drawing.Size(0x1f, 0x1f);
+		this.OpenWaveButton.Tag = ResourceStrings.GetString(-782282570);
+		this.OpenWaveButton.TextImageRelation = TextImageRelation.ImageAboveText;
+		this.OpenWaveButton.ToolTipText = ResourceStrings.GetString(-782344591);
+		this.OpenWaveButton.Click += this.HandleToolAction;
+		this.NewWaveButton.AutoSize = false;
+		this.NewWaveButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282563));
+		this.NewWaveButton.ImageScaling = ToolStripItemImageScaling.None;
+		this.NewWaveButton.Name = ResourceStrings.GetString(-782282551);
+		this.NewWaveButton.Size = new System.Drawing.Size(0x1f, 0x1f);
+		this.NewWaveButton.Tag = ResourceStrings.GetString(-782282533);
+		this.NewWaveButton.TextImageRelation = TextImageRelation.ImageAboveText;
+		this.NewWaveButton.ToolTipText = ResourceStrings.GetString(-782282527);
+		this.NewWaveButton.Click += this.CreateNewWave;
 		this.MainToolStrip.CanOverflow = false;
 		this.MainToolStrip.ImageList = this.ToolStripImageList;
-		this.MainToolStrip.Items.AddRange(new ToolStripItem[] { this.ToolButtonUndo, this.ToolButtonCursor, this.SaveButton, this.ToolButtonFit, this.ToolButtonLoop, this.ToolButtonStop, this.ToolButtonRecord, this.ToolButtonZoomOut, this.ToolButtonRewind, this.ToolButtonZoomIn, this.ToolButtonRedo, this.ToolButtonSave, this.ToolButtonOpen, this.ToolButtonCut, this.ToolButtonCopy, this.ToolButtonPaste, this.ToolButtonDelete, this.ToolButtonSelectAll, this.ToolButtonNormalize, this.FilterButton, this.ToolButtonFadeOut, this.ToolButtonReverse, this.ToolButtonMute, this.ToolButtonSolo, this.ToolButtonTrim, this.AutoScaleButton, this.ToolButtonExport, this.ProgressTimerButton, this.ToolButtonHelp, this.PlayButton, this.StopButton });
+		this.MainToolStrip.Items.AddRange(new ToolStripItem[] { this.NewWaveButton, this.OpenWaveButton, this.SaveButton, this.PrintWaveButton, this.ToolButtonLoop, this.ToolButtonStop, this.PressureViewButton, this.EtcViewButton, this.ForwardViewButton, this.DecayViewButton, this.SpectrumViewButton, this.PhaseViewButton, this.ToolButtonOpen, this.ToolButtonCut, this.ToolButtonCopy, this.ToolButtonPaste, this.ToolButtonDelete, this.ToolButtonSelectAll, this.ToolButtonNormalize, this.FilterButton, this.ToolButtonFadeOut, this.ToolButtonReverse, this.ToolButtonMute, this.ToolButtonSolo, this.ToolButtonTrim, this.AutoScaleButton, this.ToolButtonExport, this.RtaButton, this.MeasurementWindowButton, this.PlayButton, this.StopButton });
 		this.MainToolStrip.Location = new System.Drawing.Point(0, 0x18);
 		this.MainToolStrip.Name = ResourceStrings.GetString(-782282498);
 		this.MainToolStrip.Size = new System.Drawing.Size(0x365, 0x22);
@@ -1100,24 +1100,24 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ToolStripImageList.Images.SetKeyName(6, ResourceStrings.GetString(-782279004));
 		this.ToolStripImageList.Images.SetKeyName(7, ResourceStrings.GetString(-782314932));
 		this.ToolStripImageList.Images.SetKeyName(8, ResourceStrings.GetString(-782314905));
-		this.ToolButtonRedo.AutoSize = false;
-		this.ToolButtonRedo.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282717));
-		this.ToolButtonRedo.ImageScaling = ToolStripItemImageScaling.None;
-		this.ToolButtonRedo.Name = ResourceStrings.GetString(-782282695);
-		this.ToolButtonRedo.Size = new System.Drawing.Size(0x1f, 0x1f);
-		this.ToolButtonRedo.Tag = ResourceStrings.GetString(-782282667);
-		this.ToolButtonRedo.TextImageRelation = TextImageRelation.ImageAboveText;
-		this.ToolButtonRedo.ToolTipText = ResourceStrings.GetString(-782282661);
-		this.ToolButtonRedo.Click += this.ShowSpectrumView;
-		this.ToolButtonSave.AutoSize = false;
-		this.ToolButtonSave.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282640));
-		this.ToolButtonSave.ImageScaling = ToolStripItemImageScaling.None;
-		this.ToolButtonSave.Name = ResourceStrings.GetString(-782274678);
-		this.ToolButtonSave.Size = new System.Drawing.Size(0x1f, 0x1f);
-		this.ToolButtonSave.Tag = ResourceStrings.GetString(-782274662);
-		this.ToolButtonSave.TextImageRelation = TextImageRelation.ImageAboveText;
-		this.ToolButtonSave.ToolTipText = ResourceStrings.GetString(-782274656);
-		this.ToolButtonSave.Click += this.ShowPhaseView;
+		this.SpectrumViewButton.AutoSize = false;
+		this.SpectrumViewButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282717));
+		this.SpectrumViewButton.ImageScaling = ToolStripItemImageScaling.None;
+		this.SpectrumViewButton.Name = ResourceStrings.GetString(-782282695);
+		this.SpectrumViewButton.Size = new System.Drawing.Size(0x1f, 0x1f);
+		this.SpectrumViewButton.Tag = ResourceStrings.GetString(-782282667);
+		this.SpectrumViewButton.TextImageRelation = TextImageRelation.ImageAboveText;
+		this.SpectrumViewButton.ToolTipText = ResourceStrings.GetString(-782282661);
+		this.SpectrumViewButton.Click += this.ShowSpectrumView;
+		this.PhaseViewButton.AutoSize = false;
+		this.PhaseViewButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282640));
+		this.PhaseViewButton.ImageScaling = ToolStripItemImageScaling.None;
+		this.PhaseViewButton.Name = ResourceStrings.GetString(-782274678);
+		this.PhaseViewButton.Size = new System.Drawing.Size(0x1f, 0x1f);
+		this.PhaseViewButton.Tag = ResourceStrings.GetString(-782274662);
+		this.PhaseViewButton.TextImageRelation = TextImageRelation.ImageAboveText;
+		this.PhaseViewButton.ToolTipText = ResourceStrings.GetString(-782274656);
+		this.PhaseViewButton.Click += this.ShowPhaseView;
 		this.ToolButtonOpen.AutoSize = false;
 		this.ToolButtonOpen.AutoToolTip = false;
 		this.ToolButtonOpen.DisplayStyle = ToolStripItemDisplayStyle.None;
@@ -1259,25 +1259,25 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ToolButtonExport.Size = new System.Drawing.Size(10, 0x1f);
 		this.ToolButtonExport.Tag = ResourceStrings.GetString(-782278988);
 		this.ToolButtonExport.Text = ResourceStrings.GetString(-782312924);
-		this.ProgressTimerButton.AutoSize = false;
-		this.ProgressTimerButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-		this.ProgressTimerButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782316302));
-		this.ProgressTimerButton.ImageScaling = ToolStripItemImageScaling.None;
-		this.ProgressTimerButton.Name = ResourceStrings.GetString(-782316530);
-		this.ProgressTimerButton.Size = new System.Drawing.Size(0x1f, 0x1f);
-		this.ProgressTimerButton.Tag = ResourceStrings.GetString(-782316528);
-		this.ProgressTimerButton.TextImageRelation = TextImageRelation.ImageAboveText;
-		this.ProgressTimerButton.ToolTipText = ResourceStrings.GetString(-782316528);
-		this.ProgressTimerButton.Click += this.ShowRtaWindow;
-		this.ToolButtonHelp.AutoSize = false;
-		this.ToolButtonHelp.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782275309));
-		this.ToolButtonHelp.ImageScaling = ToolStripItemImageScaling.None;
-		this.ToolButtonHelp.Name = ResourceStrings.GetString(-782275286);
-		this.ToolButtonHelp.Size = new System.Drawing.Size(0x1f, 0x1f);
-		this.ToolButtonHelp.Tag = ResourceStrings.GetString(-782275269);
-		this.ToolButtonHelp.TextImageRelation = TextImageRelation.ImageAboveText;
-		this.ToolButtonHelp.ToolTipText = ResourceStrings.GetString(-782336615);
-		this.ToolButtonHelp.Click += this.ShowMainWindow;
+		this.RtaButton.AutoSize = false;
+		this.RtaButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
+		this.RtaButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782316302));
+		this.RtaButton.ImageScaling = ToolStripItemImageScaling.None;
+		this.RtaButton.Name = ResourceStrings.GetString(-782316530);
+		this.RtaButton.Size = new System.Drawing.Size(0x1f, 0x1f);
+		this.RtaButton.Tag = ResourceStrings.GetString(-782316528);
+		this.RtaButton.TextImageRelation = TextImageRelation.ImageAboveText;
+		this.RtaButton.ToolTipText = ResourceStrings.GetString(-782316528);
+		this.RtaButton.Click += this.ShowRtaWindow;
+		this.MeasurementWindowButton.AutoSize = false;
+		this.MeasurementWindowButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782275309));
+		this.MeasurementWindowButton.ImageScaling = ToolStripItemImageScaling.None;
+		this.MeasurementWindowButton.Name = ResourceStrings.GetString(-782275286);
+		this.MeasurementWindowButton.Size = new System.Drawing.Size(0x1f, 0x1f);
+		this.MeasurementWindowButton.Tag = ResourceStrings.GetString(-782275269);
+		this.MeasurementWindowButton.TextImageRelation = TextImageRelation.ImageAboveText;
+		this.MeasurementWindowButton.ToolTipText = ResourceStrings.GetString(-782336615);
+		this.MeasurementWindowButton.Click += this.ShowMainWindow;
 		this.EffectsMenu.Name = ResourceStrings.GetString(-782275252);
 		this.EffectsMenu.Size = new System.Drawing.Size(0xb7, 0x16);
 		this.EffectsMenu.Tag = ResourceStrings.GetString(-782348194);
@@ -1351,16 +1351,16 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.EffectsReverbItem.Tag = ResourceStrings.GetString(-782304045);
 		this.EffectsReverbItem.Text = ResourceStrings.GetString(-782275717);
 		this.EffectsReverbItem.Click += this.ApplyWindow;
-		this.EffectsChorusItem.Enabled = false;
-		this.EffectsChorusItem.Name = ResourceStrings.GetString(-782275952);
-		this.EffectsChorusItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.EffectsChorusItem.Text = ResourceStrings.GetString(-782275935);
-		this.EffectsChorusItem.Click += this.TrimToSelection;
-		this.EffectsDistortItem.Enabled = false;
-		this.EffectsDistortItem.Name = ResourceStrings.GetString(-782275915);
-		this.EffectsDistortItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.EffectsDistortItem.Text = ResourceStrings.GetString(-782342699);
-		this.EffectsDistortItem.Click += delegate (object a, EventArgs b)
+		this.TrimToSelectionItem.Enabled = false;
+		this.TrimToSelectionItem.Name = ResourceStrings.GetString(-782275952);
+		this.TrimToSelectionItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.TrimToSelectionItem.Text = ResourceStrings.GetString(-782275935);
+		this.TrimToSelectionItem.Click += this.TrimToSelection;
+		this.SilenceItem.Enabled = false;
+		this.SilenceItem.Name = ResourceStrings.GetString(-782275915);
+		this.SilenceItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.SilenceItem.Text = ResourceStrings.GetString(-782342699);
+		this.SilenceItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -1397,11 +1397,11 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.EffectsPresetItem.Enabled = false;
-		this.EffectsPresetItem.Name = ResourceStrings.GetString(-782275903);
-		this.EffectsPresetItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.EffectsPresetItem.Text = ResourceStrings.GetString(-782286386);
-		this.EffectsPresetItem.Click += delegate (object a, EventArgs b)
+		this.AlignChannelsItem.Enabled = false;
+		this.AlignChannelsItem.Name = ResourceStrings.GetString(-782275903);
+		this.AlignChannelsItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.AlignChannelsItem.Text = ResourceStrings.GetString(-782286386);
+		this.AlignChannelsItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -1431,11 +1431,11 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.EffectsCustomItem.Enabled = false;
-		this.EffectsCustomItem.Name = ResourceStrings.GetString(-782275865);
-		this.EffectsCustomItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.EffectsCustomItem.Text = ResourceStrings.GetString(-782275853);
-		this.EffectsCustomItem.Click += delegate (object a, EventArgs b)
+		this.ReverseItem.Enabled = false;
+		this.ReverseItem.Name = ResourceStrings.GetString(-782275865);
+		this.ReverseItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.ReverseItem.Text = ResourceStrings.GetString(-782275853);
+		this.ReverseItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -1474,33 +1474,33 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		};
 		this.EffectsSeparator.Name = ResourceStrings.GetString(-782276094);
 		this.EffectsSeparator.Size = new System.Drawing.Size(0xcc, 6);
-		this.AnalyzeMenu.DropDownItems.AddRange(new ToolStripItem[] { this.RecordArmItem, this.RecordInputItem, this.RecordMonitorItem });
+		this.AnalyzeMenu.DropDownItems.AddRange(new ToolStripItem[] { this.RotateToImpulseItem, this.RotateToSelectionItem, this.RotateByInputItem });
 		this.AnalyzeMenu.Name = ResourceStrings.GetString(-782276077);
 		this.AnalyzeMenu.Size = new System.Drawing.Size(0xcf, 0x16);
 		this.AnalyzeMenu.Text = ResourceStrings.GetString(-782315735);
-		this.RecordArmItem.Enabled = false;
-		this.RecordArmItem.Name = ResourceStrings.GetString(-782276050);
-		this.RecordArmItem.Size = new System.Drawing.Size(0xb8, 0x16);
-		this.RecordArmItem.Text = ResourceStrings.GetString(-782276026);
-		this.RecordArmItem.Click += this.RotateToImpulse;
-		this.RecordInputItem.Enabled = false;
-		this.RecordInputItem.Name = ResourceStrings.GetString(-782276001);
-		this.RecordInputItem.Size = new System.Drawing.Size(0xb8, 0x16);
-		this.RecordInputItem.Text = ResourceStrings.GetString(-782275980);
-		this.RecordInputItem.Click += this.RotateToSelection;
-		this.RecordMonitorItem.Name = ResourceStrings.GetString(-782276209);
-		this.RecordMonitorItem.Size = new System.Drawing.Size(0xb8, 0x16);
-		this.RecordMonitorItem.Text = ResourceStrings.GetString(-782276190);
-		this.RecordMonitorItem.Click += this.RotateByInput;
-		this.AnalyzeSpectrumItem.Enabled = false;
-		this.AnalyzeSpectrumItem.Name = ResourceStrings.GetString(-782276155);
-		this.AnalyzeSpectrumItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.AnalyzeSpectrumItem.Text = ResourceStrings.GetString(-782276144);
-		this.AnalyzeSpectrumItem.Click += this.ShowFadeDialog;
-		this.AnalyzeStatisticsItem.Name = ResourceStrings.GetString(-782276127);
-		this.AnalyzeStatisticsItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.AnalyzeStatisticsItem.Text = ResourceStrings.GetString(-782276102);
-		this.AnalyzeStatisticsItem.Click += delegate (object a, EventArgs b)
+		this.RotateToImpulseItem.Enabled = false;
+		this.RotateToImpulseItem.Name = ResourceStrings.GetString(-782276050);
+		this.RotateToImpulseItem.Size = new System.Drawing.Size(0xb8, 0x16);
+		this.RotateToImpulseItem.Text = ResourceStrings.GetString(-782276026);
+		this.RotateToImpulseItem.Click += this.RotateToImpulse;
+		this.RotateToSelectionItem.Enabled = false;
+		this.RotateToSelectionItem.Name = ResourceStrings.GetString(-782276001);
+		this.RotateToSelectionItem.Size = new System.Drawing.Size(0xb8, 0x16);
+		this.RotateToSelectionItem.Text = ResourceStrings.GetString(-782275980);
+		this.RotateToSelectionItem.Click += this.RotateToSelection;
+		this.RotateByInputItem.Name = ResourceStrings.GetString(-782276209);
+		this.RotateByInputItem.Size = new System.Drawing.Size(0xb8, 0x16);
+		this.RotateByInputItem.Text = ResourceStrings.GetString(-782276190);
+		this.RotateByInputItem.Click += this.RotateByInput;
+		this.EditFilterItem.Enabled = false;
+		this.EditFilterItem.Name = ResourceStrings.GetString(-782276155);
+		this.EditFilterItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.EditFilterItem.Text = ResourceStrings.GetString(-782276144);
+		this.EditFilterItem.Click += this.ShowFadeDialog;
+		this.GenerateSignalItem.Name = ResourceStrings.GetString(-782276127);
+		this.GenerateSignalItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.GenerateSignalItem.Text = ResourceStrings.GetString(-782276102);
+		this.GenerateSignalItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -1531,39 +1531,39 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.AnalyzeLoudnessItem.Enabled = false;
-		this.AnalyzeLoudnessItem.Name = ResourceStrings.GetString(-782276343);
-		this.AnalyzeLoudnessItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.AnalyzeLoudnessItem.Text = ResourceStrings.GetString(-782276315);
-		this.AnalyzeLoudnessItem.Click += this.ShowEditDialog;
-		this.AnalyzePeakItem.Name = ResourceStrings.GetString(-782276301);
-		this.AnalyzePeakItem.Size = new System.Drawing.Size(0x111, 0x16);
-		this.AnalyzePeakItem.Text = ResourceStrings.GetString(-782276285);
-		this.AnalyzePeakItem.Click += this.ShowEtcView;
-		this.AnalyzePhaseItem.Name = ResourceStrings.GetString(-782276264);
-		this.AnalyzePhaseItem.Size = new System.Drawing.Size(0x111, 0x16);
-		this.AnalyzePhaseItem.Text = ResourceStrings.GetString(-782276236);
-		this.AnalyzePhaseItem.Click += this.ShowForwardView;
-		this.AnalyzeFrequencyItem.Checked = true;
-		this.AnalyzeFrequencyItem.CheckState = CheckState.Checked;
-		this.AnalyzeFrequencyItem.Name = ResourceStrings.GetString(-782276469);
-		this.AnalyzeFrequencyItem.Size = new System.Drawing.Size(0x111, 0x16);
-		this.AnalyzeFrequencyItem.Text = ResourceStrings.GetString(-782318013);
-		this.AnalyzeFrequencyItem.Click += this.ShowPressureView;
-		this.AnalyzeSilenceItem.Name = ResourceStrings.GetString(-782276441);
-		this.AnalyzeSilenceItem.Size = new System.Drawing.Size(0x111, 0x16);
-		this.AnalyzeSilenceItem.Text = ResourceStrings.GetString(-782276427);
-		this.AnalyzeSilenceItem.Click += this.ShowPhaseView;
-		this.AnalyzeMarkersItem.Name = ResourceStrings.GetString(-782276401);
-		this.AnalyzeMarkersItem.Size = new System.Drawing.Size(0x111, 0x16);
-		this.AnalyzeMarkersItem.Text = ResourceStrings.GetString(-782276387);
-		this.AnalyzeMarkersItem.Click += this.ShowDecayView;
+		this.AmplifyItem.Enabled = false;
+		this.AmplifyItem.Name = ResourceStrings.GetString(-782276343);
+		this.AmplifyItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.AmplifyItem.Text = ResourceStrings.GetString(-782276315);
+		this.AmplifyItem.Click += this.ShowEditDialog;
+		this.EtcViewItem.Name = ResourceStrings.GetString(-782276301);
+		this.EtcViewItem.Size = new System.Drawing.Size(0x111, 0x16);
+		this.EtcViewItem.Text = ResourceStrings.GetString(-782276285);
+		this.EtcViewItem.Click += this.ShowEtcView;
+		this.ForwardViewItem.Name = ResourceStrings.GetString(-782276264);
+		this.ForwardViewItem.Size = new System.Drawing.Size(0x111, 0x16);
+		this.ForwardViewItem.Text = ResourceStrings.GetString(-782276236);
+		this.ForwardViewItem.Click += this.ShowForwardView;
+		this.PressureViewItem.Checked = true;
+		this.PressureViewItem.CheckState = CheckState.Checked;
+		this.PressureViewItem.Name = ResourceStrings.GetString(-782276469);
+		this.PressureViewItem.Size = new System.Drawing.Size(0x111, 0x16);
+		this.PressureViewItem.Text = ResourceStrings.GetString(-782318013);
+		this.PressureViewItem.Click += this.ShowPressureView;
+		this.PhaseViewItem.Name = ResourceStrings.GetString(-782276441);
+		this.PhaseViewItem.Size = new System.Drawing.Size(0x111, 0x16);
+		this.PhaseViewItem.Text = ResourceStrings.GetString(-782276427);
+		this.PhaseViewItem.Click += this.ShowPhaseView;
+		this.DecayViewItem.Name = ResourceStrings.GetString(-782276401);
+		this.DecayViewItem.Size = new System.Drawing.Size(0x111, 0x16);
+		this.DecayViewItem.Text = ResourceStrings.GetString(-782276387);
+		this.DecayViewItem.Click += this.ShowDecayView;
 		this.AnalyzeSeparator.Name = ResourceStrings.GetString(-782276376);
 		this.AnalyzeSeparator.Size = new System.Drawing.Size(270, 6);
-		this.OptionsMenu.Name = ResourceStrings.GetString(-782276359);
-		this.OptionsMenu.Size = new System.Drawing.Size(0x111, 0x16);
-		this.OptionsMenu.Text = ResourceStrings.GetString(-782276589);
-		this.OptionsMenu.Click += this.ShowSpectrumView;
+		this.SpectrumViewItem.Name = ResourceStrings.GetString(-782276359);
+		this.SpectrumViewItem.Size = new System.Drawing.Size(0x111, 0x16);
+		this.SpectrumViewItem.Text = ResourceStrings.GetString(-782276589);
+		this.SpectrumViewItem.Click += this.ShowSpectrumView;
 		this.OptionsSettingsItem.Name = ResourceStrings.GetString(-782317610);
 		this.OptionsSettingsItem.ShortcutKeys = Keys.Control | Keys.Shift | Keys.U;
 		this.OptionsSettingsItem.Size = new System.Drawing.Size(0x111, 0x16);
@@ -1581,9 +1581,9 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.OptionsSeparator.Name = ResourceStrings.GetString(-782276554);
 		this.OptionsSeparator.Size = new System.Drawing.Size(0xcc, 6);
 		this.OptionsLanguageItem.DropDownItems.AddRange(new ToolStripItem[] {
-			this.OptionsAudioDeviceItem, this.OptionsPreferencesItem, this.OptionsSettingsItem, this.AnalyzeSeparator, this.AnalyzeFrequencyItem, this.AnalyzePeakItem, this.AnalyzePhaseItem, this.AnalyzeMarkersItem, this.OptionsMenu, this.AnalyzeSilenceItem,
-			this.OptionsSeparator2, this.HelpMenu, this.HelpAboutItem, this.HelpSeparator, this.HelpContentsItem, this.HelpShortcutsItem, this.HelpUpdateItem, this.HelpFeedbackItem, this.HelpSeparator2, this.HelpLicenseItem,
-			this.HelpLogItem, this.HelpSeparator3, this.ShowMarkersItem, this.RecordMenuItem, this.ShowSeparator, this.WindowMenu
+			this.OptionsAudioDeviceItem, this.OptionsPreferencesItem, this.OptionsSettingsItem, this.AnalyzeSeparator, this.PressureViewItem, this.EtcViewItem, this.ForwardViewItem, this.DecayViewItem, this.SpectrumViewItem, this.PhaseViewItem,
+			this.OptionsSeparator2, this.HelpMenu, this.HelpAboutItem, this.HelpSeparator, this.HelpContentsItem, this.HelpShortcutsItem, this.HelpUpdateItem, this.HelpFeedbackItem, this.HelpSeparator2, this.StatisticsItem,
+			this.HelpLogItem, this.HelpSeparator3, this.CopyViewToClipboardItem, this.ExportViewDataItem, this.ShowSeparator, this.WindowMenu
 		});
 		this.OptionsLanguageItem.Enabled = false;
 		this.OptionsLanguageItem.Name = ResourceStrings.GetString(-782317371);
@@ -1625,11 +1625,11 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.HelpFeedbackItem.Click += this.ToggleAutoScale;
 		this.HelpSeparator2.Name = ResourceStrings.GetString(-782317744);
 		this.HelpSeparator2.Size = new System.Drawing.Size(270, 6);
-		this.HelpLicenseItem.Name = ResourceStrings.GetString(-782276786);
-		this.HelpLicenseItem.ShortcutKeys = Keys.Control | Keys.I;
-		this.HelpLicenseItem.Size = new System.Drawing.Size(0x111, 0x16);
-		this.HelpLicenseItem.Text = ResourceStrings.GetString(-782276769);
-		this.HelpLicenseItem.Click += delegate (object a, EventArgs b)
+		this.StatisticsItem.Name = ResourceStrings.GetString(-782276786);
+		this.StatisticsItem.ShortcutKeys = Keys.Control | Keys.I;
+		this.StatisticsItem.Size = new System.Drawing.Size(0x111, 0x16);
+		this.StatisticsItem.Text = ResourceStrings.GetString(-782276769);
+		this.StatisticsItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -1647,10 +1647,10 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.HelpLogItem.Click += this.UpdateViewport;
 		this.HelpSeparator3.Name = ResourceStrings.GetString(-782317899);
 		this.HelpSeparator3.Size = new System.Drawing.Size(270, 6);
-		this.ShowMarkersItem.Name = ResourceStrings.GetString(-782276739);
-		this.ShowMarkersItem.Size = new System.Drawing.Size(0x111, 0x16);
-		this.ShowMarkersItem.Text = ResourceStrings.GetString(-782276969);
-		this.ShowMarkersItem.Click += delegate (object a, EventArgs b)
+		this.CopyViewToClipboardItem.Name = ResourceStrings.GetString(-782276739);
+		this.CopyViewToClipboardItem.Size = new System.Drawing.Size(0x111, 0x16);
+		this.CopyViewToClipboardItem.Text = ResourceStrings.GetString(-782276969);
+		this.CopyViewToClipboardItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -1672,10 +1672,10 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.RecordMenuItem.Name = ResourceStrings.GetString(-782276951);
-		this.RecordMenuItem.Size = new System.Drawing.Size(0x111, 0x16);
-		this.RecordMenuItem.Text = ResourceStrings.GetString(-782276924);
-		this.RecordMenuItem.Click += delegate (object a, EventArgs b)
+		this.ExportViewDataItem.Name = ResourceStrings.GetString(-782276951);
+		this.ExportViewDataItem.Size = new System.Drawing.Size(0x111, 0x16);
+		this.ExportViewDataItem.Text = ResourceStrings.GetString(-782276924);
+		this.ExportViewDataItem.Click += delegate (object a, EventArgs b)
 		{
 			if (!IsUpdateAvailable(200))
 			{
@@ -1789,11 +1789,11 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.StopMenu.Size = new System.Drawing.Size(0xcf, 0x16);
 		this.StopMenu.Text = ResourceStrings.GetString(-782339024);
 		this.StopMenu.Click += this.OnStopPlayback;
-		this.WindowResetItem.Enabled = false;
-		this.WindowResetItem.Name = ResourceStrings.GetString(-782277211);
-		this.WindowResetItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.WindowResetItem.Text = ResourceStrings.GetString(-782277197);
-		this.WindowResetItem.Click += this.ClearSelection;
+		this.ClearSelectionItem.Enabled = false;
+		this.ClearSelectionItem.Name = ResourceStrings.GetString(-782277211);
+		this.ClearSelectionItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.ClearSelectionItem.Text = ResourceStrings.GetString(-782277197);
+		this.ClearSelectionItem.Click += this.ClearSelection;
 		this.WindowSeparator.Name = ResourceStrings.GetString(-782277169);
 		this.WindowSeparator.Size = new System.Drawing.Size(0xcc, 6);
 		this.PlayMenu.Enabled = false;
@@ -1802,46 +1802,46 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.PlayMenu.Size = new System.Drawing.Size(0xcf, 0x16);
 		this.PlayMenu.Text = ResourceStrings.GetString(-782359878);
 		this.PlayMenu.Click += delegate { this.StartPlayback(); };
-		this.TransportPlayItem.Enabled = false;
-		this.TransportPlayItem.Name = ResourceStrings.GetString(-782277139);
-		this.TransportPlayItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.TransportPlayItem.Text = ResourceStrings.GetString(-782277126);
-		this.TransportPlayItem.Click += this.SwapChannels;
-		this.TransportStopItem.Enabled = false;
-		this.TransportStopItem.Name = ResourceStrings.GetString(-782277354);
-		this.TransportStopItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.TransportStopItem.Text = ResourceStrings.GetString(-782277337);
-		this.TransportStopItem.Click += this.JoinFile;
-		this.TransportPauseItem.Name = ResourceStrings.GetString(-782277325);
-		this.TransportPauseItem.ShortcutKeys = Keys.Control | Keys.M;
-		this.TransportPauseItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.TransportPauseItem.Text = ResourceStrings.GetString(-782277297);
-		this.TransportPauseItem.Click += this.ShowMainWindow;
-		this.TransportRecordItem.Enabled = false;
-		this.TransportRecordItem.Name = ResourceStrings.GetString(-782277283);
-		this.TransportRecordItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.TransportRecordItem.Text = ResourceStrings.GetString(-782277269);
-		this.TransportRecordItem.Click += this.SplitFile;
+		this.SwapChannelsItem.Enabled = false;
+		this.SwapChannelsItem.Name = ResourceStrings.GetString(-782277139);
+		this.SwapChannelsItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.SwapChannelsItem.Text = ResourceStrings.GetString(-782277126);
+		this.SwapChannelsItem.Click += this.SwapChannels;
+		this.JoinFileItem.Enabled = false;
+		this.JoinFileItem.Name = ResourceStrings.GetString(-782277354);
+		this.JoinFileItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.JoinFileItem.Text = ResourceStrings.GetString(-782277337);
+		this.JoinFileItem.Click += this.JoinFile;
+		this.MeasurementWindowItem.Name = ResourceStrings.GetString(-782277325);
+		this.MeasurementWindowItem.ShortcutKeys = Keys.Control | Keys.M;
+		this.MeasurementWindowItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.MeasurementWindowItem.Text = ResourceStrings.GetString(-782277297);
+		this.MeasurementWindowItem.Click += this.ShowMainWindow;
+		this.SplitFileItem.Enabled = false;
+		this.SplitFileItem.Name = ResourceStrings.GetString(-782277283);
+		this.SplitFileItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.SplitFileItem.Text = ResourceStrings.GetString(-782277269);
+		this.SplitFileItem.Click += this.SplitFile;
 		this.TransportSeparator.Name = ResourceStrings.GetString(-782317020);
 		this.TransportSeparator.Size = new System.Drawing.Size(0xcc, 6);
 		this.TransportLoopItem.DropDownItems.AddRange(new ToolStripItem[] {
-			this.TransportRewindItem, this.TransportForwardItem, this.TransportSeparator2, this.MarkersMenu, this.MarkersAddItem, this.TransportSeparator, this.TransportPauseItem, this.PlayMenu, this.StopMenu, this.WindowSeparator,
-			this.TransportStopItem, this.TransportRecordItem, this.TransportPlayItem, this.MarkersSeparator, this.MarkersNextItem, this.MarkersPreviousItem, this.MarkersClearItem, this.MarkersSeparator2, this.MarkersSeparator3, this.TrackMenu,
-			this.TrackAddItem
+			this.NewWaveItem, this.OpenWaveItem, this.TransportSeparator2, this.MarkersMenu, this.MarkersAddItem, this.TransportSeparator, this.MeasurementWindowItem, this.PlayMenu, this.StopMenu, this.WindowSeparator,
+			this.JoinFileItem, this.SplitFileItem, this.SwapChannelsItem, this.MarkersSeparator, this.PrintWaveItem, this.MeasurementParamsItem, this.ResampleItem, this.MarkersSeparator2, this.MarkersSeparator3, this.TrackMenu,
+			this.ExitProgramItem
 		});
 		this.TransportLoopItem.Name = ResourceStrings.GetString(-782325370);
 		this.TransportLoopItem.Size = new System.Drawing.Size(0x25, 20);
 		this.TransportLoopItem.Text = ResourceStrings.GetString(-782319041);
-		this.TransportRewindItem.Name = ResourceStrings.GetString(-782277500);
-		this.TransportRewindItem.ShortcutKeys = Keys.Control | Keys.N;
-		this.TransportRewindItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.TransportRewindItem.Text = ResourceStrings.GetString(-782318235);
-		this.TransportRewindItem.Click += this.CreateNewWave;
-		this.TransportForwardItem.Name = ResourceStrings.GetString(-782277484);
-		this.TransportForwardItem.ShortcutKeys = Keys.Control | Keys.O;
-		this.TransportForwardItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.TransportForwardItem.Text = ResourceStrings.GetString(-782318265);
-		this.TransportForwardItem.Click += this.HandleToolAction;
+		this.NewWaveItem.Name = ResourceStrings.GetString(-782277500);
+		this.NewWaveItem.ShortcutKeys = Keys.Control | Keys.N;
+		this.NewWaveItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.NewWaveItem.Text = ResourceStrings.GetString(-782318235);
+		this.NewWaveItem.Click += this.CreateNewWave;
+		this.OpenWaveItem.Name = ResourceStrings.GetString(-782277484);
+		this.OpenWaveItem.ShortcutKeys = Keys.Control | Keys.O;
+		this.OpenWaveItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.OpenWaveItem.Text = ResourceStrings.GetString(-782318265);
+		this.OpenWaveItem.Click += this.HandleToolAction;
 		this.TransportSeparator2.Name = ResourceStrings.GetString(-782316593);
 		this.TransportSeparator2.Size = new System.Drawing.Size(0xcc, 6);
 		this.MarkersMenu.Enabled = false;
@@ -1857,22 +1857,22 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.MarkersAddItem.Click += this.CloseCurrentWave;
 		this.MarkersSeparator.Name = ResourceStrings.GetString(-782318081);
 		this.MarkersSeparator.Size = new System.Drawing.Size(0xcc, 6);
-		this.MarkersNextItem.Enabled = false;
-		this.MarkersNextItem.Name = ResourceStrings.GetString(-782325022);
-		this.MarkersNextItem.ShortcutKeys = Keys.Control | Keys.P;
-		this.MarkersNextItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.MarkersNextItem.Text = ResourceStrings.GetString(-782325008);
-		this.MarkersNextItem.Click += this.PrintWave;
-		this.MarkersPreviousItem.Enabled = false;
-		this.MarkersPreviousItem.Name = ResourceStrings.GetString(-782277426);
-		this.MarkersPreviousItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.MarkersPreviousItem.Text = ResourceStrings.GetString(-782277409);
-		this.MarkersPreviousItem.Click += this.ShowParamsForm;
-		this.MarkersClearItem.Enabled = false;
-		this.MarkersClearItem.Name = ResourceStrings.GetString(-782277400);
-		this.MarkersClearItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.MarkersClearItem.Text = ResourceStrings.GetString(-782277625);
-		this.MarkersClearItem.Click += delegate (object a, EventArgs b)
+		this.PrintWaveItem.Enabled = false;
+		this.PrintWaveItem.Name = ResourceStrings.GetString(-782325022);
+		this.PrintWaveItem.ShortcutKeys = Keys.Control | Keys.P;
+		this.PrintWaveItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.PrintWaveItem.Text = ResourceStrings.GetString(-782325008);
+		this.PrintWaveItem.Click += this.PrintWave;
+		this.MeasurementParamsItem.Enabled = false;
+		this.MeasurementParamsItem.Name = ResourceStrings.GetString(-782277426);
+		this.MeasurementParamsItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.MeasurementParamsItem.Text = ResourceStrings.GetString(-782277409);
+		this.MeasurementParamsItem.Click += this.ShowParamsForm;
+		this.ResampleItem.Enabled = false;
+		this.ResampleItem.Name = ResourceStrings.GetString(-782277400);
+		this.ResampleItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.ResampleItem.Text = ResourceStrings.GetString(-782277625);
+		this.ResampleItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -1915,11 +1915,11 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.TrackMenu.Size = new System.Drawing.Size(0xcf, 0x16);
 		this.TrackMenu.Text = ResourceStrings.GetString(-782344053);
 		this.TrackMenu.Click += this.CloseWaveAndOpenNew;
-		this.TrackAddItem.Name = ResourceStrings.GetString(-782277594);
-		this.TrackAddItem.ShortcutKeys = Keys.Alt | Keys.F4;
-		this.TrackAddItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.TrackAddItem.Text = ResourceStrings.GetString(-782277577);
-		this.TrackAddItem.Click += delegate (object a, EventArgs b)
+		this.ExitProgramItem.Name = ResourceStrings.GetString(-782277594);
+		this.ExitProgramItem.ShortcutKeys = Keys.Alt | Keys.F4;
+		this.ExitProgramItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.ExitProgramItem.Text = ResourceStrings.GetString(-782277577);
+		this.ExitProgramItem.Click += delegate (object a, EventArgs b)
 		{
 			AppLifecycle.Shutdown();
 		};
@@ -1932,9 +1932,9 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.MainMenuStrip.Size = new System.Drawing.Size(0x365, 0x18);
 		this.MainMenuStrip.TabIndex = 0x12;
 		this.FileInfoItem.DropDownItems.AddRange(new ToolStripItem[] {
-			this.FileRevertItem, this.FileSeparator, this.FileRecentItem, this.FileTemplateItem, this.FileBatchItem, this.ShowNotesItem, this.FileSeparator2, this.FileSeparator3, this.SelectMenu, this.SelectNoneItem,
-			this.WindowResetItem, this.OptionsSeparator, this.AnalyzeMenu, this.EffectsPresetItem, this.EffectsSeparator, this.AnalyzeLoudnessItem, this.AnalyzeSpectrumItem, this.AnalyzeStatisticsItem, this.RecordCountInItem, this.EffectsCustomItem,
-			this.EffectsDistortItem, this.EffectsChorusItem, this.EffectsFadeOutItem
+			this.UndoEditItem, this.FileSeparator, this.CutSelectionItem, this.CopySelectionItem, this.PasteFromClipboardItem, this.MixPasteItem, this.DeleteSelectionItem, this.FileSeparator3, this.ExactSelectionItem, this.SelectWholeWaveItem,
+			this.ClearSelectionItem, this.OptionsSeparator, this.AnalyzeMenu, this.AlignChannelsItem, this.EffectsSeparator, this.AmplifyItem, this.EditFilterItem, this.GenerateSignalItem, this.NormalizeSelectionItem, this.ReverseItem,
+			this.SilenceItem, this.TrimToSelectionItem, this.EffectsFadeOutItem
 		});
 		this.FileInfoItem.Name = ResourceStrings.GetString(-782319159);
 		this.FileInfoItem.Size = new System.Drawing.Size(0x27, 20);
@@ -1950,20 +1950,20 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(ex);
 			}
 		};
-		this.FileRevertItem.Enabled = false;
-		this.FileRevertItem.Name = ResourceStrings.GetString(-782277555);
-		this.FileRevertItem.ShortcutKeys = Keys.Control | Keys.Z;
-		this.FileRevertItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.FileRevertItem.Text = ResourceStrings.GetString(-782277542);
-		this.FileRevertItem.Click += this.UndoEdit;
+		this.UndoEditItem.Enabled = false;
+		this.UndoEditItem.Name = ResourceStrings.GetString(-782277555);
+		this.UndoEditItem.ShortcutKeys = Keys.Control | Keys.Z;
+		this.UndoEditItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.UndoEditItem.Text = ResourceStrings.GetString(-782277542);
+		this.UndoEditItem.Click += this.UndoEdit;
 		this.FileSeparator.Name = ResourceStrings.GetString(-782277522);
 		this.FileSeparator.Size = new System.Drawing.Size(0xcc, 6);
-		this.FileRecentItem.Enabled = false;
-		this.FileRecentItem.Name = ResourceStrings.GetString(-782277505);
-		this.FileRecentItem.ShortcutKeys = Keys.Control | Keys.X;
-		this.FileRecentItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.FileRecentItem.Text = ResourceStrings.GetString(-782277745);
-		this.FileRecentItem.Click += delegate (object a, EventArgs b)
+		this.CutSelectionItem.Enabled = false;
+		this.CutSelectionItem.Name = ResourceStrings.GetString(-782277505);
+		this.CutSelectionItem.ShortcutKeys = Keys.Control | Keys.X;
+		this.CutSelectionItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.CutSelectionItem.Text = ResourceStrings.GetString(-782277745);
+		this.CutSelectionItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -2006,36 +2006,36 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.FileTemplateItem.Enabled = false;
-		this.FileTemplateItem.Name = ResourceStrings.GetString(-782277742);
-		this.FileTemplateItem.ShortcutKeys = Keys.Control | Keys.C;
-		this.FileTemplateItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.FileTemplateItem.Text = ResourceStrings.GetString(-782325335);
-		this.FileTemplateItem.Click += this.CopySelection;
-		this.FileBatchItem.Enabled = false;
-		this.FileBatchItem.Name = ResourceStrings.GetString(-782277725);
-		this.FileBatchItem.ShortcutKeys = Keys.Control | Keys.V;
-		this.FileBatchItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.FileBatchItem.Text = ResourceStrings.GetString(-782277711);
-		this.FileBatchItem.Click += this.PasteFromClipboard;
-		this.ShowNotesItem.Enabled = false;
-		this.ShowNotesItem.Name = ResourceStrings.GetString(-782277694);
-		this.ShowNotesItem.ShortcutKeys = Keys.Control | Keys.Shift | Keys.V;
-		this.ShowNotesItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.ShowNotesItem.Text = ResourceStrings.GetString(-782277665);
-		this.ShowNotesItem.Click += this.MixPasteFromClipboard;
-		this.FileSeparator2.Enabled = false;
-		this.FileSeparator2.Name = ResourceStrings.GetString(-782277653);
-		this.FileSeparator2.ShortcutKeys = Keys.Delete;
-		this.FileSeparator2.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.FileSeparator2.Text = ResourceStrings.GetString(-782350185);
-		this.FileSeparator2.Click += this.DeleteSelection;
+		this.CopySelectionItem.Enabled = false;
+		this.CopySelectionItem.Name = ResourceStrings.GetString(-782277742);
+		this.CopySelectionItem.ShortcutKeys = Keys.Control | Keys.C;
+		this.CopySelectionItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.CopySelectionItem.Text = ResourceStrings.GetString(-782325335);
+		this.CopySelectionItem.Click += this.CopySelection;
+		this.PasteFromClipboardItem.Enabled = false;
+		this.PasteFromClipboardItem.Name = ResourceStrings.GetString(-782277725);
+		this.PasteFromClipboardItem.ShortcutKeys = Keys.Control | Keys.V;
+		this.PasteFromClipboardItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.PasteFromClipboardItem.Text = ResourceStrings.GetString(-782277711);
+		this.PasteFromClipboardItem.Click += this.PasteFromClipboard;
+		this.MixPasteItem.Enabled = false;
+		this.MixPasteItem.Name = ResourceStrings.GetString(-782277694);
+		this.MixPasteItem.ShortcutKeys = Keys.Control | Keys.Shift | Keys.V;
+		this.MixPasteItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.MixPasteItem.Text = ResourceStrings.GetString(-782277665);
+		this.MixPasteItem.Click += this.MixPasteFromClipboard;
+		this.DeleteSelectionItem.Enabled = false;
+		this.DeleteSelectionItem.Name = ResourceStrings.GetString(-782277653);
+		this.DeleteSelectionItem.ShortcutKeys = Keys.Delete;
+		this.DeleteSelectionItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.DeleteSelectionItem.Text = ResourceStrings.GetString(-782350185);
+		this.DeleteSelectionItem.Click += this.DeleteSelection;
 		this.FileSeparator3.Name = ResourceStrings.GetString(-782277882);
 		this.FileSeparator3.Size = new System.Drawing.Size(0xcc, 6);
-		this.SelectMenu.Name = ResourceStrings.GetString(-782277865);
-		this.SelectMenu.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.SelectMenu.Text = ResourceStrings.GetString(-782277089);
-		this.SelectMenu.Click += delegate (object a, EventArgs b)
+		this.ExactSelectionItem.Name = ResourceStrings.GetString(-782277865);
+		this.ExactSelectionItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.ExactSelectionItem.Text = ResourceStrings.GetString(-782277089);
+		this.ExactSelectionItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -2048,15 +2048,15 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.SelectNoneItem.Name = ResourceStrings.GetString(-782277854);
-		this.SelectNoneItem.ShortcutKeys = Keys.Control | Keys.A;
-		this.SelectNoneItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.SelectNoneItem.Text = ResourceStrings.GetString(-782368636);
-		this.SelectNoneItem.Click += this.SelectAll;
-		this.RecordCountInItem.Name = ResourceStrings.GetString(-782277828);
-		this.RecordCountInItem.Size = new System.Drawing.Size(0xcf, 0x16);
-		this.RecordCountInItem.Text = ResourceStrings.GetString(-782286352);
-		this.RecordCountInItem.Click += this.NormalizeSelection;
+		this.SelectWholeWaveItem.Name = ResourceStrings.GetString(-782277854);
+		this.SelectWholeWaveItem.ShortcutKeys = Keys.Control | Keys.A;
+		this.SelectWholeWaveItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.SelectWholeWaveItem.Text = ResourceStrings.GetString(-782368636);
+		this.SelectWholeWaveItem.Click += this.SelectAll;
+		this.NormalizeSelectionItem.Name = ResourceStrings.GetString(-782277828);
+		this.NormalizeSelectionItem.Size = new System.Drawing.Size(0xcf, 0x16);
+		this.NormalizeSelectionItem.Text = ResourceStrings.GetString(-782286352);
+		this.NormalizeSelectionItem.Click += this.NormalizeSelection;
 		this.SelectInvertItem.DropDownItems.AddRange(new ToolStripItem[] { this.SelectRegionItem, this.SelectMarkersItem, this.SelectSeparator, this.SelectSeparator2, this.SnapMenu, this.SnapToGridItem });
 		this.SelectInvertItem.Name = ResourceStrings.GetString(-782277802);
 		this.SelectInvertItem.Size = new System.Drawing.Size(0x4e, 20);
@@ -2088,7 +2088,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.SnapToGridItem.Size = new System.Drawing.Size(0xd1, 0x16);
 		this.SnapToGridItem.Text = ResourceStrings.GetString(-782278109);
 		this.SnapToGridItem.Click += this.ShowWaveKeyDialog;
-		this.SnapToMarkersItem.DropDownItems.AddRange(new ToolStripItem[] { this.SnapOffItem, this.SnapTimeItem, this.SnapBeatItem, this.SnapZeroCrossItem, this.LayoutStackItem, this.ZoomPercentResetItem, this.LayoutFullItem, this.LayoutRestoreItem, this.LayoutSaveItem, this.ShowMiniMapItem });
+		this.SnapToMarkersItem.DropDownItems.AddRange(new ToolStripItem[] { this.SnapOffItem, this.SnapTimeItem, this.ScaleItem, this.SnapZeroCrossItem, this.LayoutStackItem, this.ConvolveItem, this.PostAverageItem, this.LayoutRestoreItem, this.LayoutSaveItem, this.ShowMiniMapItem });
 		this.SnapToMarkersItem.Name = ResourceStrings.GetString(-782278087);
 		this.SnapToMarkersItem.Size = new System.Drawing.Size(0x3b, 20);
 		this.SnapToMarkersItem.Text = ResourceStrings.GetString(-782278070);
@@ -2102,10 +2102,10 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.SnapTimeItem.Size = new System.Drawing.Size(0xcc, 0x16);
 		this.SnapTimeItem.Text = ResourceStrings.GetString(-782278234);
 		this.SnapTimeItem.Click += this.ShowLevelDialog;
-		this.SnapBeatItem.Name = ResourceStrings.GetString(-782278223);
-		this.SnapBeatItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.SnapBeatItem.Text = ResourceStrings.GetString(-782278193);
-		this.SnapBeatItem.Click += delegate (object a, EventArgs b)
+		this.ScaleItem.Name = ResourceStrings.GetString(-782278223);
+		this.ScaleItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.ScaleItem.Text = ResourceStrings.GetString(-782278193);
+		this.ScaleItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -2142,12 +2142,12 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.LayoutStackItem.Size = new System.Drawing.Size(0xcc, 0x16);
 		this.LayoutStackItem.Text = ResourceStrings.GetString(-782278319);
 		this.LayoutStackItem.Click += this.ShowOptionsDialog;
-		this.ZoomPercentResetItem.Enabled = false;
-		this.ZoomPercentResetItem.Name = ResourceStrings.GetString(-782278296);
-		this.ZoomPercentResetItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.ZoomPercentResetItem.Text = ResourceStrings.GetString(-782278523);
-		this.ZoomPercentResetItem.ToolTipText = ResourceStrings.GetString(-782278512);
-		this.ZoomPercentResetItem.Click += delegate (object a, EventArgs b)
+		this.ConvolveItem.Enabled = false;
+		this.ConvolveItem.Name = ResourceStrings.GetString(-782278296);
+		this.ConvolveItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.ConvolveItem.Text = ResourceStrings.GetString(-782278523);
+		this.ConvolveItem.ToolTipText = ResourceStrings.GetString(-782278512);
+		this.ConvolveItem.Click += delegate (object a, EventArgs b)
 		{
 			clsWave files1;
 			try
@@ -2184,10 +2184,10 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.LayoutFullItem.Name = ResourceStrings.GetString(-782278473);
-		this.LayoutFullItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.LayoutFullItem.Text = ResourceStrings.GetString(-782278449);
-		this.LayoutFullItem.Click += delegate (object a, EventArgs b)
+		this.PostAverageItem.Name = ResourceStrings.GetString(-782278473);
+		this.PostAverageItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.PostAverageItem.Text = ResourceStrings.GetString(-782278449);
+		this.PostAverageItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -2220,7 +2220,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ShowMiniMapItem.Size = new System.Drawing.Size(0xcc, 0x16);
 		this.ShowMiniMapItem.Text = ResourceStrings.GetString(-782278564);
 		this.ShowMiniMapItem.Click += this.ApplyEqualizer;
-		this.LayoutLoadItem.DropDownItems.AddRange(new ToolStripItem[] { this.ExportFormatMenu, this.ExportWavItem, this.ExportMp3Item, this.ExportFlacItem, this.ExportOggItem });
+		this.LayoutLoadItem.DropDownItems.AddRange(new ToolStripItem[] { this.ExportFormatMenu, this.ParameterSettingsItem, this.ExportMp3Item, this.ExportFlacItem, this.ExportOggItem });
 		this.LayoutLoadItem.Name = ResourceStrings.GetString(-782319457);
 		this.LayoutLoadItem.Size = new System.Drawing.Size(0x31, 20);
 		this.LayoutLoadItem.Text = ResourceStrings.GetString(-782319455);
@@ -2228,10 +2228,10 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ExportFormatMenu.Size = new System.Drawing.Size(0xbf, 0x16);
 		this.ExportFormatMenu.Text = ResourceStrings.GetString(-782270569);
 		this.ExportFormatMenu.Click += this.ShowPreferences;
-		this.ExportWavItem.Name = ResourceStrings.GetString(-782319369);
-		this.ExportWavItem.Size = new System.Drawing.Size(0xbf, 0x16);
-		this.ExportWavItem.Text = ResourceStrings.GetString(-782270555);
-		this.ExportWavItem.Click += delegate (object a, EventArgs b)
+		this.ParameterSettingsItem.Name = ResourceStrings.GetString(-782319369);
+		this.ParameterSettingsItem.Size = new System.Drawing.Size(0xbf, 0x16);
+		this.ParameterSettingsItem.Text = ResourceStrings.GetString(-782270555);
+		this.ParameterSettingsItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -2277,18 +2277,18 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ExportAllItem.Text = ResourceStrings.GetString(-782270817);
 		this.ExportAllItem.Visible = false;
 		this.TimeFormatMenu.DropDownItems.AddRange(new ToolStripItem[] {
-			this.TimeSamplesItem, this.TimeSecondsItem, this.TimeMinutesItem, this.ToggleSeparator, this.TimeSmpteItem, this.ZoomFitWidthItem, this.ToggleToolbarItem, this.ZoomFitHeightItem, this.ToggleRulerItem, this.RecordPunchItem,
-			this.ToggleGridItem, this.ToggleLoopMenuItem, this.ToggleSeparator2, this.ToggleMetronomeItem, this.ToggleStatusBarItem, this.ToggleSeparator3, this.ProgressHideItem, this.ProgressDetailsItem, this.ProgressSeparator, this.ShowLevelMeterItem,
+			this.TestImpulseItem, this.TestSequenceItem, this.TestSweepItem, this.ToggleSeparator, this.FftItem, this.InverseFftItem, this.ComputeSpectrumItem, this.AutoCorrelationItem, this.CrossCorrelateItem, this.RecordPunchItem,
+			this.InvertItem, this.BandPassItem, this.ToggleSeparator2, this.ToggleMetronomeItem, this.ToggleStatusBarItem, this.ToggleSeparator3, this.SoftClipItem, this.CompressItem, this.ProgressSeparator, this.DriverTestItem,
 			this.ShowTimelineItem
 		});
 		this.TimeFormatMenu.Name = ResourceStrings.GetString(-782270793);
 		this.TimeFormatMenu.Size = new System.Drawing.Size(0x36, 20);
 		this.TimeFormatMenu.Text = ResourceStrings.GetString(-782270791);
 		this.TimeFormatMenu.Visible = false;
-		this.TimeSamplesItem.Name = ResourceStrings.GetString(-782270774);
-		this.TimeSamplesItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.TimeSamplesItem.Text = ResourceStrings.GetString(-782270747);
-		this.TimeSamplesItem.Click += delegate (object a, EventArgs b)
+		this.TestImpulseItem.Name = ResourceStrings.GetString(-782270774);
+		this.TestImpulseItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.TestImpulseItem.Text = ResourceStrings.GetString(-782270747);
+		this.TestImpulseItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -2307,10 +2307,10 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.TimeSecondsItem.Name = ResourceStrings.GetString(-782270733);
-		this.TimeSecondsItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.TimeSecondsItem.Text = ResourceStrings.GetString(-782270967);
-		this.TimeSecondsItem.Click += delegate (object a, EventArgs b)
+		this.TestSequenceItem.Name = ResourceStrings.GetString(-782270733);
+		this.TestSequenceItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.TestSequenceItem.Text = ResourceStrings.GetString(-782270967);
+		this.TestSequenceItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -2329,10 +2329,10 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.TimeMinutesItem.Name = ResourceStrings.GetString(-782270942);
-		this.TimeMinutesItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.TimeMinutesItem.Text = ResourceStrings.GetString(-782270920);
-		this.TimeMinutesItem.Click += delegate (object a, EventArgs b)
+		this.TestSweepItem.Name = ResourceStrings.GetString(-782270942);
+		this.TestSweepItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.TestSweepItem.Text = ResourceStrings.GetString(-782270920);
+		this.TestSweepItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -2353,26 +2353,26 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		};
 		this.ToggleSeparator.Name = ResourceStrings.GetString(-782318867);
 		this.ToggleSeparator.Size = new System.Drawing.Size(0xc9, 6);
-		this.TimeSmpteItem.Name = ResourceStrings.GetString(-782270891);
-		this.TimeSmpteItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.TimeSmpteItem.Text = ResourceStrings.GetString(-782270878);
-		this.TimeSmpteItem.Click += this.ComputeFft;
-		this.ZoomFitWidthItem.Name = ResourceStrings.GetString(-782270872);
-		this.ZoomFitWidthItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.ZoomFitWidthItem.Text = ResourceStrings.GetString(-782271098);
-		this.ZoomFitWidthItem.Click += this.ComputeInverseFft;
-		this.ToggleToolbarItem.Name = ResourceStrings.GetString(-782271091);
-		this.ToggleToolbarItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.ToggleToolbarItem.Text = ResourceStrings.GetString(-782314637);
-		this.ToggleToolbarItem.Click += this.ComputeSpectrum;
-		this.ZoomFitHeightItem.Name = ResourceStrings.GetString(-782271065);
-		this.ZoomFitHeightItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.ZoomFitHeightItem.Text = ResourceStrings.GetString(-782271046);
-		this.ZoomFitHeightItem.Click += this.ComputeAutoCorrelation;
-		this.ToggleRulerItem.Name = ResourceStrings.GetString(-782271018);
-		this.ToggleRulerItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.ToggleRulerItem.Text = ResourceStrings.GetString(-782270998);
-		this.ToggleRulerItem.Click += delegate (object a, EventArgs b)
+		this.FftItem.Name = ResourceStrings.GetString(-782270891);
+		this.FftItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.FftItem.Text = ResourceStrings.GetString(-782270878);
+		this.FftItem.Click += this.ComputeFft;
+		this.InverseFftItem.Name = ResourceStrings.GetString(-782270872);
+		this.InverseFftItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.InverseFftItem.Text = ResourceStrings.GetString(-782271098);
+		this.InverseFftItem.Click += this.ComputeInverseFft;
+		this.ComputeSpectrumItem.Name = ResourceStrings.GetString(-782271091);
+		this.ComputeSpectrumItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.ComputeSpectrumItem.Text = ResourceStrings.GetString(-782314637);
+		this.ComputeSpectrumItem.Click += this.ComputeSpectrum;
+		this.AutoCorrelationItem.Name = ResourceStrings.GetString(-782271065);
+		this.AutoCorrelationItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.AutoCorrelationItem.Text = ResourceStrings.GetString(-782271046);
+		this.AutoCorrelationItem.Click += this.ComputeAutoCorrelation;
+		this.CrossCorrelateItem.Name = ResourceStrings.GetString(-782271018);
+		this.CrossCorrelateItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.CrossCorrelateItem.Text = ResourceStrings.GetString(-782270998);
+		this.CrossCorrelateItem.Click += delegate (object a, EventArgs b)
 		{
 			clsWave files1;
 			try
@@ -2449,14 +2449,14 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.ToggleGridItem.Name = ResourceStrings.GetString(-782271190);
-		this.ToggleGridItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.ToggleGridItem.Text = ResourceStrings.GetString(-782271162);
-		this.ToggleGridItem.Click += this.InvertWave;
-		this.ToggleLoopMenuItem.Name = ResourceStrings.GetString(-782271152);
-		this.ToggleLoopMenuItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.ToggleLoopMenuItem.Text = ResourceStrings.GetString(-782271124);
-		this.ToggleLoopMenuItem.Click += this.ApplyBandPassFilter;
+		this.InvertItem.Name = ResourceStrings.GetString(-782271190);
+		this.InvertItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.InvertItem.Text = ResourceStrings.GetString(-782271162);
+		this.InvertItem.Click += this.InvertWave;
+		this.BandPassItem.Name = ResourceStrings.GetString(-782271152);
+		this.BandPassItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.BandPassItem.Text = ResourceStrings.GetString(-782271124);
+		this.BandPassItem.Click += this.ApplyBandPassFilter;
 		this.ToggleSeparator2.Name = ResourceStrings.GetString(-782318935);
 		this.ToggleSeparator2.Size = new System.Drawing.Size(0xc9, 6);
 		this.ToggleMetronomeItem.Name = ResourceStrings.GetString(-782271354);
@@ -2496,10 +2496,10 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ToggleStatusBarItem.Click += this.ModulateFromFile;
 		this.ToggleSeparator3.Name = ResourceStrings.GetString(-782318994);
 		this.ToggleSeparator3.Size = new System.Drawing.Size(0xc9, 6);
-		this.ProgressHideItem.Name = ResourceStrings.GetString(-782271252);
-		this.ProgressHideItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.ProgressHideItem.Text = ResourceStrings.GetString(-782271482);
-		this.ProgressHideItem.Click += delegate (object a, EventArgs b)
+		this.SoftClipItem.Name = ResourceStrings.GetString(-782271252);
+		this.SoftClipItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.SoftClipItem.Text = ResourceStrings.GetString(-782271482);
+		this.SoftClipItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -2550,16 +2550,16 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.ProgressDetailsItem.Name = ResourceStrings.GetString(-782271467);
-		this.ProgressDetailsItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.ProgressDetailsItem.Text = ResourceStrings.GetString(-782271441);
-		this.ProgressDetailsItem.Click += this.CompressSelection;
+		this.CompressItem.Name = ResourceStrings.GetString(-782271467);
+		this.CompressItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.CompressItem.Text = ResourceStrings.GetString(-782271441);
+		this.CompressItem.Click += this.CompressSelection;
 		this.ProgressSeparator.Name = ResourceStrings.GetString(-782271427);
 		this.ProgressSeparator.Size = new System.Drawing.Size(0xc9, 6);
-		this.ShowLevelMeterItem.Name = ResourceStrings.GetString(-782271406);
-		this.ShowLevelMeterItem.Size = new System.Drawing.Size(0xcc, 0x16);
-		this.ShowLevelMeterItem.Text = ResourceStrings.GetString(-782360521);
-		this.ShowLevelMeterItem.Click += delegate (object a, EventArgs b)
+		this.DriverTestItem.Name = ResourceStrings.GetString(-782271406);
+		this.DriverTestItem.Size = new System.Drawing.Size(0xcc, 0x16);
+		this.DriverTestItem.Text = ResourceStrings.GetString(-782360521);
+		this.DriverTestItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -2597,14 +2597,14 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				ExceptionHandler.HandleException(exception);
 			}
 		};
-		this.ZoomActualItem.DropDownItems.AddRange(new ToolStripItem[] { this.ZoomSelectionItem });
+		this.ZoomActualItem.DropDownItems.AddRange(new ToolStripItem[] { this.ScriptConsoleItem });
 		this.ZoomActualItem.Name = ResourceStrings.GetString(-782319278);
 		this.ZoomActualItem.Size = new System.Drawing.Size(0x31, 20);
 		this.ZoomActualItem.Text = ResourceStrings.GetString(-782319259);
-		this.ZoomSelectionItem.Name = ResourceStrings.GetString(-782319241);
-		this.ZoomSelectionItem.Size = new System.Drawing.Size(0x7e, 0x16);
-		this.ZoomSelectionItem.Text = ResourceStrings.GetString(-782319487);
-		this.ZoomSelectionItem.Click += delegate (object a, EventArgs b)
+		this.ScriptConsoleItem.Name = ResourceStrings.GetString(-782319241);
+		this.ScriptConsoleItem.Size = new System.Drawing.Size(0x7e, 0x16);
+		this.ScriptConsoleItem.Text = ResourceStrings.GetString(-782319487);
+		this.ScriptConsoleItem.Click += delegate (object a, EventArgs b)
 		{
 			try
 			{
@@ -2707,8 +2707,8 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ProgressShowItem.Text = ResourceStrings.GetString(-782271626);
 		this.ProgressShowItem.Click += this.ShowRtaWindow;
 		this.ScrollLeftItem.DropDownItems.AddRange(new ToolStripItem[] {
-			this.ScrollRightItem, this.ScrollStartItem, this.ScrollEndItem, this.ScrollSeparator, this.ScrollCenterItem, this.ProgressCancelItem, this.TrackRemoveItem, this.TrackMoveUpItem, this.TrackSeparator, this.TrackRenameItem,
-			this.TrackSoloItem, this.ContextNormalizeItem, this.ContextSeparator, this.ContextFadeOutItem
+			this.ScrollRightItem, this.ScrollStartItem, this.ScrollEndItem, this.ScrollSeparator, this.ScrollCenterItem, this.ProgressCancelItem, this.TrackRemoveItem, this.TrackMoveUpItem, this.TrackSeparator, this.CheckForUpdatesItem,
+			this.TrackSoloItem, this.ContextNormalizeItem, this.ContextSeparator, this.AboutItem
 		});
 		this.ScrollLeftItem.Name = ResourceStrings.GetString(-782319589);
 		this.ScrollLeftItem.Size = new System.Drawing.Size(0x2c, 20);

@@ -22,27 +22,27 @@ internal sealed partial class WaveEditorForm : Form
     {
         try
         {
-            FileRevertItem.Enabled = currentWave.UndoCount > 0;
-            FileRevertItem.Text = ResourceStrings.GetString(-782278882) + (currentWave.UndoCount > 0 ? currentWave.UndoDescription : string.Empty);
+            UndoEditItem.Enabled = currentWave.UndoCount > 0;
+            UndoEditItem.Text = ResourceStrings.GetString(-782278882) + (currentWave.UndoCount > 0 ? currentWave.UndoDescription : string.Empty);
             var IsSelected = waveView.IsTimeDomain && currentWave.Selection;
             var IsSelectionLengthGreaterZero = IsSelected && Math.Abs(currentWave.SelectionLength) > 0;
             var IsValidAndTimeDomain = currentWave.Valid && waveView.IsTimeDomain;
-            WindowResetItem.Enabled = currentWave.Selection;
-            RecordArmItem.Enabled = IsSelected;
-            RecordInputItem.Enabled = IsSelected;
-            FileTemplateItem.Enabled = IsSelectionLengthGreaterZero;
-            FileRecentItem.Enabled = IsSelectionLengthGreaterZero;
-            FileSeparator2.Enabled = IsSelectionLengthGreaterZero;
-            EffectsChorusItem.Enabled = IsSelectionLengthGreaterZero;
-            AnalyzeLoudnessItem.Enabled = IsValidAndTimeDomain;
-            AnalyzeSpectrumItem.Enabled = IsValidAndTimeDomain;
-            SelectMenu.Enabled = IsValidAndTimeDomain;
-            SelectNoneItem.Enabled = currentWave.Valid;
-            RecordMonitorItem.Enabled = currentWave.Valid;
-            AnalyzeStatisticsItem.Enabled = waveView.IsTimeDomain;
-            RecordCountInItem.Enabled = IsValidAndTimeDomain;
-            EffectsCustomItem.Enabled = IsValidAndTimeDomain;
-            EffectsDistortItem.Enabled = IsValidAndTimeDomain;
+            ClearSelectionItem.Enabled = currentWave.Selection;
+            RotateToImpulseItem.Enabled = IsSelected;
+            RotateToSelectionItem.Enabled = IsSelected;
+            CopySelectionItem.Enabled = IsSelectionLengthGreaterZero;
+            CutSelectionItem.Enabled = IsSelectionLengthGreaterZero;
+            DeleteSelectionItem.Enabled = IsSelectionLengthGreaterZero;
+            TrimToSelectionItem.Enabled = IsSelectionLengthGreaterZero;
+            AmplifyItem.Enabled = IsValidAndTimeDomain;
+            EditFilterItem.Enabled = IsValidAndTimeDomain;
+            ExactSelectionItem.Enabled = IsValidAndTimeDomain;
+            SelectWholeWaveItem.Enabled = currentWave.Valid;
+            RotateByInputItem.Enabled = currentWave.Valid;
+            GenerateSignalItem.Enabled = waveView.IsTimeDomain;
+            NormalizeSelectionItem.Enabled = IsValidAndTimeDomain;
+            ReverseItem.Enabled = IsValidAndTimeDomain;
+            SilenceItem.Enabled = IsValidAndTimeDomain;
             EffectsFadeOutItem.Enabled = IsValidAndTimeDomain;
             foreach (ToolStripDropDownItem toolStripDropDownItem in EffectsFadeOutItem.DropDownItems)
             {
@@ -51,13 +51,13 @@ internal sealed partial class WaveEditorForm : Form
             bool flag4 = Clipboard.ContainsData(DataFormats.Riff) || Clipboard.ContainsData(DataFormats.WaveAudio);
             if (flag4)
             {
-                FileBatchItem.Enabled = waveView.IsTimeDomain;
-                ShowNotesItem.Enabled = waveView.IsTimeDomain;
+                PasteFromClipboardItem.Enabled = waveView.IsTimeDomain;
+                MixPasteItem.Enabled = waveView.IsTimeDomain;
             }
             else
             {
-                FileBatchItem.Enabled = false;
-                ShowNotesItem.Enabled = false;
+                PasteFromClipboardItem.Enabled = false;
+                MixPasteItem.Enabled = false;
             }
         }
         catch (Exception ex)
@@ -261,7 +261,7 @@ internal sealed partial class WaveEditorForm : Form
             ProgressCancelItem.Visible = false;
             TrackRemoveItem.Visible = false;
             TrackMoveUpItem.Visible = false;
-            TrackRenameItem.Enabled = IsUpdateAvailable(200);
+            CheckForUpdatesItem.Enabled = IsUpdateAvailable(200);
             var flag = ProtectionGuard.ValidateRegistration(false);
             if (flag)
             {
@@ -383,8 +383,8 @@ internal sealed partial class WaveEditorForm : Form
         }
         // These three items are enabled whatever the argument is; only the drop-down items above
         // follow it.
-        SnapBeatItem.Enabled = true;
-        LayoutFullItem.Enabled = true;
+        ScaleItem.Enabled = true;
+        PostAverageItem.Enabled = true;
         LayoutSaveItem.Enabled = true;
         bool flag2 = false;
         // With no current wave, the three wave-dependent items are disabled.
@@ -394,7 +394,7 @@ internal sealed partial class WaveEditorForm : Form
         }
         LayoutSaveItem.Enabled = flag2;
         ShowMiniMapItem.Enabled = flag2;
-        ZoomPercentResetItem.Enabled = flag2;
+        ConvolveItem.Enabled = flag2;
     }
 
     private void UpdateSettingsVisibility()
@@ -587,10 +587,10 @@ internal sealed partial class WaveEditorForm : Form
             Text = ResourceStrings.GetString(-782349683);
             PlayMenu.Enabled = false;
             StopMenu.Enabled = false;
-            MarkersPreviousItem.Enabled = false;
-            MarkersClearItem.Enabled = false;
+            MeasurementParamsItem.Enabled = false;
+            ResampleItem.Enabled = false;
             MarkersAddItem.Enabled = false;
-            MarkersNextItem.Enabled = false;
+            PrintWaveItem.Enabled = false;
             TrackMenu.Enabled = false;
             WavePanel.Enabled = false;
             HorizontalScrollBar.Enabled = false;
@@ -599,7 +599,7 @@ internal sealed partial class WaveEditorForm : Form
             OptionsSettingsItem.Enabled = false;
             OptionsLanguageItem.Enabled = false;
             HelpAboutItem.Enabled = false;
-            ShowMarkersItem.Enabled = false;
+            CopyViewToClipboardItem.Enabled = false;
             SelectMarkersItem.Enabled = false;
             SelectSeparator.Enabled = false;
             SelectRegionItem.Enabled = false;
@@ -624,11 +624,11 @@ internal sealed partial class WaveEditorForm : Form
                     toolStripItem.Enabled = false;
                 }
             }
-            ToolButtonUndo.Enabled = true;
-            ToolButtonCursor.Enabled = true;
+            NewWaveButton.Enabled = true;
+            OpenWaveButton.Enabled = true;
             ToolButtonDelete.Enabled = true;
             ToolButtonCopy.Enabled = true;
-            ToolButtonHelp.Enabled = true;
+            MeasurementWindowButton.Enabled = true;
         }
         catch (Exception ex)
         {
@@ -643,12 +643,12 @@ internal sealed partial class WaveEditorForm : Form
             Text = ResourceStrings.GetString(-782344763) + currentWave.AudioFile.FileName + (currentWave.Changed ? ResourceStrings.GetString(-782339206) : string.Empty);
             PlayMenu.Enabled = true;
             StopMenu.Enabled = true;
-            MarkersPreviousItem.Enabled = true;
+            MeasurementParamsItem.Enabled = true;
             // Marker clearing is disabled for float RIFF samples.
-            MarkersClearItem.Enabled = currentWave.SampleFormat != AudioFile.FormatType.RIFF_FLOAT;
+            ResampleItem.Enabled = currentWave.SampleFormat != AudioFile.FormatType.RIFF_FLOAT;
             MarkersMenu.Enabled = currentWave.Changed;
             MarkersAddItem.Enabled = true;
-            MarkersNextItem.Enabled = true;
+            PrintWaveItem.Enabled = true;
             TrackMenu.Enabled = true;
             WavePanel.Enabled = true;
             HorizontalScrollBar.Enabled = true;
@@ -657,7 +657,7 @@ internal sealed partial class WaveEditorForm : Form
             OptionsPreferencesItem.Enabled = true;
             OptionsSettingsItem.Enabled = true;
             HelpAboutItem.Enabled = true;
-            ShowMarkersItem.Enabled = true;
+            CopyViewToClipboardItem.Enabled = true;
             SelectInvertItem.Enabled = true;
             if (!clsStimulus.IsZircon(currentWave.Receiver))
             {

@@ -605,8 +605,8 @@ internal sealed partial class WaveEditorForm : Form
     {
         try
         {
-            MarkersNextItem.Enabled = false;
-            ToolButtonFit.Enabled = false;
+            PrintWaveItem.Enabled = false;
+            PrintWaveButton.Enabled = false;
             PrintDialog.UseEXDialog = true;
             PrintDialog.AllowCurrentPage = false;
             PrintDialog.AllowPrintToFile = true;
@@ -646,8 +646,8 @@ internal sealed partial class WaveEditorForm : Form
         }
         finally
         {
-            MarkersNextItem.Enabled = true;
-            ToolButtonFit.Enabled = true;
+            PrintWaveItem.Enabled = true;
+            PrintWaveButton.Enabled = true;
         }
     }
 

@@ -194,12 +194,12 @@ WaveEditorForm : Form
         RightPanel.Height           = ChannelPanel.Height;
         ChannelPanel.Visible        = true;
         RightPanel.Visible          = true;
-        TransportRecordItem.Enabled = true;
-        TransportPlayItem.Enabled   = true;
-        EffectsPresetItem.Enabled   = true;
+        SplitFileItem.Enabled       = true;
+        SwapChannelsItem.Enabled    = true;
+        AlignChannelsItem.Enabled   = true;
       }
       else
-        TransportStopItem.Enabled = true;
+        JoinFileItem.Enabled = true;
 
       hasAudioFile    = currentWave.Valid;
       HorizontalScrollBar.Minimum = 0;
@@ -208,7 +208,7 @@ WaveEditorForm : Form
       HorizontalScrollBar.Maximum = 32767 + HorizontalScrollBar.LargeChange - 1;
       UpdateScrollBar();
       RefreshView();
-      ToolButtonRecord.Checked = true;
+      PressureViewButton.Checked = true;
       StopButton.Checked       = true;
       AutoScaleButton.Checked  = waveView.AutoScale;
       UpdateZoomButtons();
@@ -224,59 +224,59 @@ WaveEditorForm : Form
   {
     try
     {
-      AnalyzeFrequencyItem.Checked = waveView.View == clsView.ViewType.VIEW_PRESSURE;
-      AnalyzePeakItem.Checked      = waveView.View == clsView.ViewType.VIEW_ETC;
-      AnalyzePhaseItem.Checked     = waveView.View == clsView.ViewType.VIEW_FORWARD;
-      AnalyzeMarkersItem.Checked   = waveView.View == clsView.ViewType.VIEW_DECAY;
-      OptionsMenu.Checked          = waveView.View == clsView.ViewType.VIEW_SPECTRUM;
-      AnalyzeSilenceItem.Checked   = waveView.View == clsView.ViewType.VIEW_PHASE;
+      PressureViewItem.Checked     = waveView.View == clsView.ViewType.VIEW_PRESSURE;
+      EtcViewItem.Checked          = waveView.View == clsView.ViewType.VIEW_ETC;
+      ForwardViewItem.Checked      = waveView.View == clsView.ViewType.VIEW_FORWARD;
+      DecayViewItem.Checked        = waveView.View == clsView.ViewType.VIEW_DECAY;
+      SpectrumViewItem.Checked     = waveView.View == clsView.ViewType.VIEW_SPECTRUM;
+      PhaseViewItem.Checked        = waveView.View == clsView.ViewType.VIEW_PHASE;
       // Any button still checked from the previous view gets its toolbar image back first; the
       // switch below then gives only the current view's button its icon image.
-      if (ToolButtonRecord.Checked)
-        ToolButtonRecord.Image = ToolStripImageList.Images[ResourceStrings.GetString(-782279319)];
-      if (ToolButtonZoomOut.Checked)
-        ToolButtonZoomOut.Image = ToolStripImageList.Images[ResourceStrings.GetString(-782279301)];
-      if (ToolButtonRewind.Checked)
-        ToolButtonRewind.Image = ToolStripImageList.Images[ResourceStrings.GetString(-782279551)];
-      if (ToolButtonZoomIn.Checked)
-        ToolButtonZoomIn.Image = ToolStripImageList.Images[ResourceStrings.GetString(-782279533)];
-      if (ToolButtonRedo.Checked)
-        ToolButtonRedo.Image = ToolStripImageList.Images[ResourceStrings.GetString(-782279513)];
-      if (ToolButtonSave.Checked)
-        ToolButtonSave.Image = ToolStripImageList.Images[ResourceStrings.GetString(-782279498)];
+      if (PressureViewButton.Checked)
+        PressureViewButton.Image = ToolStripImageList.Images[ResourceStrings.GetString(-782279319)];
+      if (EtcViewButton.Checked)
+        EtcViewButton.Image = ToolStripImageList.Images[ResourceStrings.GetString(-782279301)];
+      if (ForwardViewButton.Checked)
+        ForwardViewButton.Image = ToolStripImageList.Images[ResourceStrings.GetString(-782279551)];
+      if (DecayViewButton.Checked)
+        DecayViewButton.Image = ToolStripImageList.Images[ResourceStrings.GetString(-782279533)];
+      if (SpectrumViewButton.Checked)
+        SpectrumViewButton.Image = ToolStripImageList.Images[ResourceStrings.GetString(-782279513)];
+      if (PhaseViewButton.Checked)
+        PhaseViewButton.Image = ToolStripImageList.Images[ResourceStrings.GetString(-782279498)];
       switch (waveView.View)
       {
         case clsView.ViewType.VIEW_PRESSURE:
-          ToolButtonRecord.Image = IconImageList.Images[ResourceStrings.GetString(-782279319)];
+          PressureViewButton.Image = IconImageList.Images[ResourceStrings.GetString(-782279319)];
           break;
         case clsView.ViewType.VIEW_ETC:
-          ToolButtonZoomOut.Image = IconImageList.Images[ResourceStrings.GetString(-782279301)];
+          EtcViewButton.Image = IconImageList.Images[ResourceStrings.GetString(-782279301)];
           break;
         case clsView.ViewType.VIEW_FORWARD:
-          ToolButtonRewind.Image = IconImageList.Images[ResourceStrings.GetString(-782279551)];
+          ForwardViewButton.Image = IconImageList.Images[ResourceStrings.GetString(-782279551)];
           break;
         case clsView.ViewType.VIEW_DECAY:
-          ToolButtonZoomIn.Image = IconImageList.Images[ResourceStrings.GetString(-782279533)];
+          DecayViewButton.Image = IconImageList.Images[ResourceStrings.GetString(-782279533)];
           break;
         case clsView.ViewType.VIEW_SPECTRUM:
-          ToolButtonRedo.Image = IconImageList.Images[ResourceStrings.GetString(-782279513)];
+          SpectrumViewButton.Image = IconImageList.Images[ResourceStrings.GetString(-782279513)];
           break;
         case clsView.ViewType.VIEW_PHASE:
-          ToolButtonSave.Image = IconImageList.Images[ResourceStrings.GetString(-782279498)];
+          PhaseViewButton.Image = IconImageList.Images[ResourceStrings.GetString(-782279498)];
           break;
       }
 
       UpdateAutoScaleCheck();
       // Checked states are set after the image swap because the restore above reads the old
       // states.
-      ToolButtonRecord.Checked  = waveView.View == clsView.ViewType.VIEW_PRESSURE;
-      ToolButtonZoomOut.Checked = waveView.View == clsView.ViewType.VIEW_ETC;
-      ToolButtonRewind.Checked  = waveView.View == clsView.ViewType.VIEW_FORWARD;
-      ToolButtonZoomIn.Checked  = waveView.View == clsView.ViewType.VIEW_DECAY;
-      ToolButtonRedo.Checked    = waveView.View == clsView.ViewType.VIEW_SPECTRUM;
-      ToolButtonSave.Checked    = waveView.View == clsView.ViewType.VIEW_PHASE;
+      PressureViewButton.Checked = waveView.View == clsView.ViewType.VIEW_PRESSURE;
+      EtcViewButton.Checked     = waveView.View == clsView.ViewType.VIEW_ETC;
+      ForwardViewButton.Checked = waveView.View == clsView.ViewType.VIEW_FORWARD;
+      DecayViewButton.Checked   = waveView.View == clsView.ViewType.VIEW_DECAY;
+      SpectrumViewButton.Checked = waveView.View == clsView.ViewType.VIEW_SPECTRUM;
+      PhaseViewButton.Checked   = waveView.View == clsView.ViewType.VIEW_PHASE;
       HelpLogItem.Visible       = waveView.IsTimeDomain && clsStimulus.IsZircon(currentWave.Receiver);
-      HelpLicenseItem.Enabled   = waveView.IsTimeDomain;
+      StatisticsItem.Enabled    = waveView.IsTimeDomain;
       LengthStatusLabel.Text    = string.Empty;
       // Reprocessing happens before the status labels are set, so they describe the view after
       // processing.

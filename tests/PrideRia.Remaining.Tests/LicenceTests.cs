@@ -55,7 +55,7 @@ namespace PrideRia.Remaining.Tests
                     }
                 };
                 driver.Start();
-                ((ToolStripMenuItem)SettingsTests.Field(window, "ContextFadeOutItem")).PerformClick();
+                ((ToolStripMenuItem)SettingsTests.Field(window, "AboutItem")).PerformClick();
             }
             wave.Close();
 

@@ -61,9 +61,9 @@ namespace PrideRia.Remaining.Tests
                     }
                 };
                 closer.Start();
-                ((ToolStripMenuItem)SettingsTests.Field(window, "ShowMarkersItem")).PerformClick();
+                ((ToolStripMenuItem)SettingsTests.Field(window, "CopyViewToClipboardItem")).PerformClick();
                 Assert.Empty(shown);
-                ((ToolStripMenuItem)SettingsTests.Field(window, "RecordMenuItem")).PerformClick();
+                ((ToolStripMenuItem)SettingsTests.Field(window, "ExportViewDataItem")).PerformClick();
             }
             wave.Close();
             File.Delete(path);

@@ -24,7 +24,7 @@ namespace PrideRia.Remaining.Tests
             WaveEditorForm window = Application.OpenForms.OfType<WaveEditorForm>().Last();
             // Unlicensed, the program offers no update check (the item is disabled by the licence
             // gate); the test begins behind that gate, with the item's handler.
-            Assert.False(((ToolStripMenuItem)SettingsTests.Field(window, "TrackRenameItem")).Enabled);
+            Assert.False(((ToolStripMenuItem)SettingsTests.Field(window, "CheckForUpdatesItem")).Enabled);
             new PrideRia.App.Updates.UpdateHandler().ManualCheckForUpdates();
 
             ProxyDialog dialog = Application.OpenForms.OfType<ProxyDialog>().Single();
