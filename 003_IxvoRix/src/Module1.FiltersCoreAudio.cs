@@ -661,7 +661,7 @@ internal partial class Module1
     /// Fetches the device id lazily and caches it in the string handle at offset 8. It stays empty
     /// while the endpoint at offset 16 is zero, so a later call retries the lookup.
     /// </summary>
-    internal static unsafe string cff(IxvoRix.CoreCapture* a)
+    internal static unsafe string CoreRecorder_Id_get(IxvoRix.CoreCapture* a)
     {
         IxvoRix.CoreCapture* ptr = (IxvoRix.CoreCapture*)((byte*)a + 8);
         if (String.IsNullOrEmpty(cgs((adt*)ptr)))
@@ -676,9 +676,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Caches the friendly name in the handle at offset 0, using the same lazy retry rule as cff.
+    /// Caches the friendly name in the handle at offset 0, using the same lazy retry rule as CoreRecorder_Id_get.
     /// </summary>
-    internal static unsafe string cfg(IxvoRix.CoreCapture* a)
+    internal static unsafe string CoreRecorder_ToString(IxvoRix.CoreCapture* a)
     {
         if (String.IsNullOrEmpty(cgs((adt*)a)))
         {
@@ -691,12 +691,12 @@ internal partial class Module1
         return cgs((adt*)a);
     }
 
-    internal static unsafe string cfh(IxvoRix.CoreCapture* a)
+    internal static unsafe string CoreRecorder_Adapter_get(IxvoRix.CoreCapture* a)
     {
         return IxvoRix.CoreSupport.AudioAdapterNameFromEndpoint(*(int*)((byte*)a + 16));
     }
 
-    internal static unsafe IxvoRix.AudioFile.FormatType cfj(IxvoRix.CoreCapture* a, IxvoRix.AudioFile.FormatType defaultFormat)
+    internal static unsafe IxvoRix.AudioFile.FormatType CoreRecorder_GetDefaultFormat(IxvoRix.CoreCapture* a, IxvoRix.AudioFile.FormatType defaultFormat)
     {
         uint num = (uint)*(int*)((byte*)a + 16);
         if (num != 0)
@@ -715,13 +715,13 @@ internal partial class Module1
         *(int*)((byte*)a + 112) = size * 10000;
     }
 
-    internal static unsafe short cfl(IxvoRix.CoreCapture* a)
+    internal static unsafe short CoreRecorder_MaxChannels_get(IxvoRix.CoreCapture* a)
     {
         return *(short*)((byte*)a + 136);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool cfm(IxvoRix.CoreCapture* a)
+    internal static unsafe bool CoreRecorder_Capturing_get(IxvoRix.CoreCapture* a)
     {
         return *((byte*)a + 104) != 0;
     }
@@ -730,7 +730,7 @@ internal partial class Module1
     /// A missing trigger filter, when the pointer at offset 176 is zero, counts as not triggered.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool cfn(IxvoRix.CoreCapture* a)
+    internal static unsafe bool CoreRecorder_Triggered_get(IxvoRix.CoreCapture* a)
     {
         bool result;
         void* num = *(void**)((byte*)a + 176);
@@ -749,14 +749,14 @@ internal partial class Module1
     /// Stores the queue and event before setting the flag at offset 152, so a reader that sees the
     /// flag set also finds both handles filled.
     /// </summary>
-    internal static unsafe void cfo(IxvoRix.CoreCapture* a, ConcurrentQueue<IxvoRix.Sequence> queue, AutoResetEvent qevent)
+    internal static unsafe void CoreRecorder_StartQueueRecording(IxvoRix.CoreCapture* a, ConcurrentQueue<IxvoRix.Sequence> queue, AutoResetEvent qevent)
     {
         cgp((ads*)((byte*)a + 160), queue);
         cgl((adr*)((byte*)a + 168), qevent);
         *((byte*)a + 152) = 1;
     }
 
-    internal static unsafe void cfp(IxvoRix.CoreCapture* a)
+    internal static unsafe void CoreRecorder_StopQueueRecording(IxvoRix.CoreCapture* a)
     {
         *((byte*)a + 152) = 0;
     }
@@ -768,7 +768,7 @@ internal partial class Module1
     /// handed to the caller, the handle is cleared, and any trigger filter is released and its
     /// pointer zeroed.
     /// </summary>
-    internal static unsafe short cfr(IxvoRix.CoreCapture* a, ref IxvoRix.Sequence Result)
+    internal static unsafe short CoreRecorder_GetRecording(IxvoRix.CoreCapture* a, ref IxvoRix.Sequence Result)
     {
         int frameNumber;
         short channel;
@@ -811,10 +811,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Signals the stop event and waits up to 500 ms; a timeout returns 161. Unlike cfr, the
+    /// Signals the stop event and waits up to 500 ms; a timeout returns 161. Unlike CoreRecorder_GetRecording, the
     /// pending sequence is disposed rather than returned.
     /// </summary>
-    internal static unsafe short cfs(IxvoRix.CoreCapture* a)
+    internal static unsafe short CoreRecorder_StopRecording(IxvoRix.CoreCapture* a)
     {
         short num = 0;
         cgk((adr*)((byte*)a + 248)).Set();
@@ -849,13 +849,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Restores the priority class saved at offset 96 before the cgd cleanup, then clears the
+    /// Restores the priority class saved at offset 96 before the StopCaptureThread cleanup, then clears the
     /// running flag at offset 104.
     /// </summary>
-    internal static unsafe short cfu(IxvoRix.CoreCapture* a)
+    internal static unsafe short CoreRecorder_StopCapture(IxvoRix.CoreCapture* a)
     {
         Process.GetCurrentProcess().PriorityClass = (ProcessPriorityClass)(*(int*)((byte*)a + 96));
-        cgd(a);
+        StopCaptureThread(a);
         *((byte*)a + 104) = 0;
         return 0;
     }
@@ -870,9 +870,9 @@ internal partial class Module1
     /// Thread entry point: the status is also stored at offset 72 so it can be read after the
     /// thread ends.
     /// </summary>
-    internal static unsafe uint cfx(void* context)
+    internal static unsafe uint CaptureThreadProc(void* context)
     {
-        short num = cfy((IxvoRix.CoreCapture*)context);
+        short num = CaptureThread((IxvoRix.CoreCapture*)context);
         *(short*)((byte*)context + 72) = num;
         return (uint)num;
     }
@@ -1060,7 +1060,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* cgw(IxvoRix.CoreRender* a, uint A_0)
     {
-        cgz(a);
+        CoreRenderDestruct(a);
         if ((A_0 & 1) != 0)
         {
             delete((void*)a, 104U);
@@ -1069,11 +1069,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The capture object is 168 bytes; cfd runs before any delete.
+    /// The capture object is 168 bytes; CoreCaptureDestruct runs before any delete.
     /// </summary>
     internal static unsafe void* cgx(IxvoRix.CoreCapture* a, uint A_0)
     {
-        cfd(a);
+        CoreCaptureDestruct(a);
         if ((A_0 & 1) != 0)
         {
             delete((void*)a, 168U);
@@ -1082,12 +1082,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool cha(IxvoRix.CoreRender* a)
+    internal static unsafe bool IsPlaying(IxvoRix.CoreRender* a)
     {
         return *((byte*)a + 128) != 0;
     }
 
-    internal static unsafe string chb(IxvoRix.CoreRender* a)
+    internal static unsafe string CorePlayer_Id_get(IxvoRix.CoreRender* a)
     {
         if (String.IsNullOrEmpty(cgs((adt*)a)))
         {

@@ -120,7 +120,7 @@ internal unsafe partial class Module1
     {
         if (Endpoint(a) == null)
             return E_NO_DEVICE;
-        if (cha(a))
+        if (IsPlaying(a))
             ReleasePlayback(a);
         if (!CorePlayer_Test(a, pSeq.Channels, pSeq.SampleRate, (AudioFile.FormatType)pSeq.Format))
             return E_RENDER_FORMAT;
@@ -151,7 +151,7 @@ internal unsafe partial class Module1
     /// Render thread: keeps the device LeadMs ahead of its clock with the looped sequence, scaled
     /// by the software volume and the fader ramp. Returns 0 when asked to stop.
     /// </summary>
-    internal static short chq(CoreRender* a)
+    internal static short RenderThread(CoreRender* a)
     {
         byte* r = (byte*)a;
         Sequence seq = cgg((adq*)(r + 56));
@@ -184,7 +184,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Stops the render thread and leaves the device.</summary>
-    internal static void chv(CoreRender* a)
+    internal static void StopRenderThread(CoreRender* a)
     {
         if (*((byte*)a + 128) == 0)
             return;
@@ -195,9 +195,9 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Releases the render object's playback and handles.</summary>
-    internal static void cgz(CoreRender* a)
+    internal static void CoreRenderDestruct(CoreRender* a)
     {
-        if (cha(a))
+        if (IsPlaying(a))
             ReleasePlayback(a);
         cgu((adt*)a);
         cgu((adt*)((byte*)a + 8));
@@ -220,7 +220,7 @@ internal unsafe partial class Module1
 
     // ---- Capture ----
 
-    internal static bool cfi(CoreCapture* a, short channels, int rate, AudioFile.FormatType format)
+    internal static bool CoreRecorder_Test(CoreCapture* a, short channels, int rate, AudioFile.FormatType format)
     {
         CoreLoopbackEndpoint endpoint = Endpoint(a);
         return endpoint != null && channels > 0 && channels <= endpoint.Channels && CoreLoopback.Supports(rate) && format < AudioFile.FormatType.FORMAT_UNKNOWN;
@@ -230,13 +230,13 @@ internal unsafe partial class Module1
     /// Starts capturing channels channels at sampleRate. Returns 0, 184 without a device, or
     /// E_RENDER_FORMAT when the device refuses the format.
     /// </summary>
-    internal static short cft(CoreCapture* a, FormatType format, int sampleRate, short channels)
+    internal static short CoreRecorder_StartCapture(CoreCapture* a, FormatType format, int sampleRate, short channels)
     {
         if (Endpoint(a) == null)
             return E_NO_DEVICE;
-        if (cfm(a))
-            cfu(a);
-        if (!cfi(a, channels, sampleRate, (AudioFile.FormatType)format))
+        if (CoreRecorder_Capturing_get(a))
+            CoreRecorder_StopCapture(a);
+        if (!CoreRecorder_Test(a, channels, sampleRate, (AudioFile.FormatType)format))
             return E_RENDER_FORMAT;
         byte* c = (byte*)a;
         long start = CoreLoopback.Start(sampleRate);
@@ -249,7 +249,7 @@ internal unsafe partial class Module1
         *(c + 68) = 0;
         *(int*)(c + 96) = (int)Process.GetCurrentProcess().PriorityClass;
         *(c + 104) = 1;
-        StartThread(a, () => cfx(a), "CoreCapture");
+        StartThread(a, () => CaptureThreadProc(a), "CoreCapture");
         return 0;
     }
 
@@ -265,12 +265,12 @@ internal unsafe partial class Module1
             return E_NO_DEVICE;
         byte* c = (byte*)a;
         short ret = 0;
-        if (!cfm(a))
-            ret = cft(a, FormatType.FORMAT_F64, *(int*)(c + 128) != 0 ? *(int*)(c + 128) : 48000, cfl(a));
+        if (!CoreRecorder_Capturing_get(a))
+            ret = CoreRecorder_StartCapture(a, FormatType.FORMAT_F64, *(int*)(c + 128) != 0 ? *(int*)(c + 128) : 48000, CoreRecorder_MaxChannels_get(a));
         if (ret != 0)
             return ret;
         if (*(int*)(c + 320) != 0)
-            cfs(a);
+            CoreRecorder_StopRecording(a);
         short channels = *(short*)(c + 140);
         int rate = *(int*)(c + 128);
         if (avgCount < 1)
@@ -294,7 +294,7 @@ internal unsafe partial class Module1
     /// (RTA) and adds it to the running recording, through the trigger filter when there is one.
     /// Returns 0 when asked to stop.
     /// </summary>
-    internal static short cfy(CoreCapture* a)
+    internal static short CaptureThread(CoreCapture* a)
     {
         byte* c = (byte*)a;
         short channels = *(short*)(c + 140);
@@ -375,7 +375,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Stops the capture thread and leaves the device.</summary>
-    internal static void cgd(CoreCapture* a)
+    internal static void StopCaptureThread(CoreCapture* a)
     {
         if (*((byte*)a + 104) == 0)
             return;
@@ -385,13 +385,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Releases the capture object's capture, recording and handles.</summary>
-    internal static void cfd(CoreCapture* a)
+    internal static void CoreCaptureDestruct(CoreCapture* a)
     {
         byte* c = (byte*)a;
         if (*(int*)(c + 320) != 0)
-            cfs(a);
-        if (cfm(a))
-            cfu(a);
+            CoreRecorder_StopRecording(a);
+        if (CoreRecorder_Capturing_get(a))
+            CoreRecorder_StopCapture(a);
         cgu((adt*)c);
         cgu((adt*)(c + 8));
         cgq((ads*)(c + 160));

@@ -58,7 +58,7 @@ internal partial class Module1
     internal static unsafe void ReleasePlayback(CoreRender* render)
     {
         Process.GetCurrentProcess().PriorityClass = (ProcessPriorityClass)(*(int*)((byte*)render + 72));
-        chv(render);
+        StopRenderThread(render);
         var sequenceField = (adq*)((byte*)render + 56);
         var sequence = cgg(sequenceField);
         if (sequence != null)
@@ -77,7 +77,7 @@ internal partial class Module1
 
     internal static unsafe uint ProcessThreadProc(void* context)
     {
-        return (uint)chq((CoreRender*)context);
+        return (uint)RenderThread((CoreRender*)context);
     }
 
     /// <summary>

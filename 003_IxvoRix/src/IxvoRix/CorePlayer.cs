@@ -28,7 +28,7 @@ namespace IxvoRix
 			CoreRender* output = _output;
 			if (output != null)
 			{
-				Module1.cgz(output);
+				Module1.CoreRenderDestruct(output);
 				// 104 is the size passed to the native delete and must match how the object was
 				// allocated.
 				Module1.delete((void*)output, 104u);
@@ -50,7 +50,7 @@ namespace IxvoRix
 			{
 				unsafe
 				{
-					return Module1.chb(_output);
+					return Module1.CorePlayer_Id_get(_output);
 				}
             }
             set => throw new InvalidOperationException(value);
