@@ -145,8 +145,7 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
 
     private void RaiseSearchEvent()
     {
-      RoutedEventArgs roteArgs = new RoutedEventArgs(BKSearchTextBox.SearchEvent);
-      this.RaiseEvent(roteArgs);
+      this.RaiseEvent(new RoutedEventArgs(BKSearchTextBox.SearchEvent));
     }
   }
 }
