@@ -718,12 +718,12 @@ internal sealed partial class WaveEditorForm : Form
             // directly rather than through UpdateZoomButtons.
             waveView.SampleCount = waveView.ProcCount - waveView.MinSample;
             UpdateScrollBar();
-            HelpShortcutsItem.Enabled = false;
-            HelpUpdateItem.Enabled = false;
-            ToolButtonSolo.Enabled = false;
-            ToolButtonTrim.Enabled = false;
-            HelpContentsItem.Enabled = waveView.SampleCount > 1;
-            ToolButtonMute.Enabled = waveView.SampleCount > 1;
+            ZoomOutItem.Enabled = false;
+            ShowAllItem.Enabled = false;
+            ZoomOutButton.Enabled = false;
+            ShowAllButton.Enabled = false;
+            ZoomInItem.Enabled = waveView.SampleCount > 1;
+            ZoomInButton.Enabled = waveView.SampleCount > 1;
         }
         catch (Exception eExcept)
         {
@@ -807,16 +807,16 @@ internal sealed partial class WaveEditorForm : Form
 
     private void UpdateZoomButtons()
     {
-        ToolButtonMute.Enabled = waveView.SampleCount > 1;
+        ZoomInButton.Enabled = waveView.SampleCount > 1;
         // Further zoom out is possible only while the view shows less than the full range, and
         // zoom in only while it shows more than one sample.
-        ToolButtonSolo.Enabled = waveView.SampleCount < waveView.ProcCount - waveView.MinSample;
-        ToolButtonTrim.Enabled = waveView.SampleCount < waveView.ProcCount - waveView.MinSample;
+        ZoomOutButton.Enabled = waveView.SampleCount < waveView.ProcCount - waveView.MinSample;
+        ShowAllButton.Enabled = waveView.SampleCount < waveView.ProcCount - waveView.MinSample;
 
         // The menu items mirror the enabled state of the toolbar buttons one to one.
-        HelpContentsItem.Enabled = ToolButtonMute.Enabled;
-        HelpShortcutsItem.Enabled = ToolButtonSolo.Enabled;
-        HelpUpdateItem.Enabled = ToolButtonTrim.Enabled;
+        ZoomInItem.Enabled = ZoomInButton.Enabled;
+        ZoomOutItem.Enabled = ZoomOutButton.Enabled;
+        ShowAllItem.Enabled = ShowAllButton.Enabled;
     }
 
     private void OnScrollChanged(object sender, EventArgs e)

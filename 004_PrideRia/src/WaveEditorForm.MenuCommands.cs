@@ -806,7 +806,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
                 CopyItem.Visible = false;
                 PasteItem.Visible = false;
                 SelectAllItem.Visible = false;
-                ZoomInItem.Visible = false;
+                DbRangeItem.Visible = false;
                 break;
             case PrideRia.Domain.clsView.ViewType.VIEW_ETC:
                 ZoomMenu.Visible = true;
@@ -814,7 +814,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
                 CopyItem.Visible = true;
                 PasteItem.Visible = true;
                 SelectAllItem.Visible = false;
-                ZoomInItem.Visible = true;
+                DbRangeItem.Visible = true;
                 break;
             case PrideRia.Domain.clsView.ViewType.VIEW_FORWARD:
                 ZoomMenu.Visible = false;
@@ -822,7 +822,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
                 CopyItem.Visible = true;
                 PasteItem.Visible = false;
                 SelectAllItem.Visible = false;
-                ZoomInItem.Visible = true;
+                DbRangeItem.Visible = true;
                 break;
             case PrideRia.Domain.clsView.ViewType.VIEW_DECAY:
                 ZoomMenu.Visible = false;
@@ -830,7 +830,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
                 CopyItem.Visible = false;
                 PasteItem.Visible = true;
                 SelectAllItem.Visible = false;
-                ZoomInItem.Visible = true;
+                DbRangeItem.Visible = true;
                 break;
             case PrideRia.Domain.clsView.ViewType.VIEW_SPECTRUM:
                 ZoomMenu.Visible = true;
@@ -838,7 +838,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
                 CopyItem.Visible = true;
                 PasteItem.Visible = true;
                 SelectAllItem.Visible = true;
-                ZoomInItem.Visible = true;
+                DbRangeItem.Visible = true;
                 break;
         }
         ZoomMenu.Checked = (waveView.YScaleType == global::IxvoRix.YAxis.YAxisScaleType.Relative);
@@ -848,7 +848,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         SelectAllItem.Checked = (waveView.YScaleType == global::IxvoRix.YAxis.YAxisScaleType.inVlOlt);
         // The last item is enabled only when neither the Relative nor the PressurelRMS scale is
         // active.
-        ZoomInItem.Enabled = (!ZoomMenu.Checked && !DeleteItem.Checked);
+        DbRangeItem.Enabled = (!ZoomMenu.Checked && !DeleteItem.Checked);
     }
 
     internal void ResetScale(object sender, System.EventArgs e) {

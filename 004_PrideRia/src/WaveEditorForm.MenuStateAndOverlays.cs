@@ -210,11 +210,11 @@ internal sealed partial class WaveEditorForm : Form
                     selectionAnchor += 1;
                 }
             }
-            // SelectRegionItem is hidden once at least one saved entry exists; nothing here shows
+            // ResultsItem is hidden once at least one saved entry exists; nothing here shows
             // it again.
             if (selectionAnchor > 0)
             {
-                SelectRegionItem.Visible = false;
+                ResultsItem.Visible = false;
             }
             // Detach the store once the list has been read.
             dataStore.Detach();
@@ -385,15 +385,15 @@ internal sealed partial class WaveEditorForm : Form
         // follow it.
         ScaleItem.Enabled = true;
         PostAverageItem.Enabled = true;
-        LayoutSaveItem.Enabled = true;
+        SplitPulseTrainItem.Enabled = true;
         bool flag2 = false;
         // With no current wave, the three wave-dependent items are disabled.
         if (currentWave != null)
         {
             flag2 = currentWave.Valid;
         }
-        LayoutSaveItem.Enabled = flag2;
-        ShowMiniMapItem.Enabled = flag2;
+        SplitPulseTrainItem.Enabled = flag2;
+        EqualizerItem.Enabled = flag2;
         ConvolveItem.Enabled = flag2;
     }
 
@@ -401,14 +401,14 @@ internal sealed partial class WaveEditorForm : Form
     {
         try
         {
-            SelectSeparator.Visible = false;
+            PeakBandAnalysisItem.Visible = false;
             List<string> list = null;
             list = Settings.Instance().GetSettingsList(ResourceStrings.GetString(-782335907));
             // The separator is shown only when the stored list holds the one specific entry.
             bool flag3 = list.Count > 0 && list.Contains(ResourceStrings.GetString(-782279031));
             if (flag3)
             {
-                SelectSeparator.Visible = true;
+                PeakBandAnalysisItem.Visible = true;
             }
         }
         catch (Exception ex)
@@ -433,7 +433,7 @@ internal sealed partial class WaveEditorForm : Form
 
     private void UpdateAutoScaleCheck()
     {
-        HelpFeedbackItem.Checked = waveView.AutoScale;
+        AutoScaleItem.Checked = waveView.AutoScale;
         // The toolbar button takes its image from a different image list depending on its checked
         // state; the same key is used in both.
         if (waveView.AutoScale)
@@ -594,16 +594,16 @@ internal sealed partial class WaveEditorForm : Form
             TrackMenu.Enabled = false;
             WavePanel.Enabled = false;
             HorizontalScrollBar.Enabled = false;
-            OptionsAudioDeviceItem.Enabled = false;
-            OptionsPreferencesItem.Enabled = false;
-            OptionsSettingsItem.Enabled = false;
+            PreviousFilterItem.Enabled = false;
+            FilterBandItem.Enabled = false;
+            NextFilterItem.Enabled = false;
             OptionsLanguageItem.Enabled = false;
-            HelpAboutItem.Enabled = false;
+            DirectivityPlotItem.Enabled = false;
             CopyViewToClipboardItem.Enabled = false;
-            SelectMarkersItem.Enabled = false;
-            SelectSeparator.Enabled = false;
-            SelectRegionItem.Enabled = false;
-            SnapToGridItem.Enabled = false;
+            ParameterTableItem.Enabled = false;
+            PeakBandAnalysisItem.Enabled = false;
+            ResultsItem.Enabled = false;
+            ParamExportItem.Enabled = false;
             int num = 0;
             // Only the first selectionAnchor saved entries exist in the menu, so the loop stays
             // within that count. Each key must be present, or the indexer returns null.
@@ -626,8 +626,8 @@ internal sealed partial class WaveEditorForm : Form
             }
             NewWaveButton.Enabled = true;
             OpenWaveButton.Enabled = true;
-            ToolButtonDelete.Enabled = true;
-            ToolButtonCopy.Enabled = true;
+            ProjectButton.Enabled = true;
+            DirectivityPlotButton.Enabled = true;
             MeasurementWindowButton.Enabled = true;
         }
         catch (Exception ex)
@@ -653,18 +653,18 @@ internal sealed partial class WaveEditorForm : Form
             WavePanel.Enabled = true;
             HorizontalScrollBar.Enabled = true;
             OptionsLanguageItem.Enabled = true;
-            OptionsAudioDeviceItem.Enabled = true;
-            OptionsPreferencesItem.Enabled = true;
-            OptionsSettingsItem.Enabled = true;
-            HelpAboutItem.Enabled = true;
+            PreviousFilterItem.Enabled = true;
+            FilterBandItem.Enabled = true;
+            NextFilterItem.Enabled = true;
+            DirectivityPlotItem.Enabled = true;
             CopyViewToClipboardItem.Enabled = true;
             SelectInvertItem.Enabled = true;
             if (!clsStimulus.IsZircon(currentWave.Receiver))
             {
-                SelectMarkersItem.Enabled = true;
-                SelectSeparator.Enabled = true;
-                SelectRegionItem.Enabled = true;
-                SnapToGridItem.Enabled = true;
+                ParameterTableItem.Enabled = true;
+                PeakBandAnalysisItem.Enabled = true;
+                ResultsItem.Enabled = true;
+                ParamExportItem.Enabled = true;
             }
             SetMenuEnabled(true);
             int num = 0;
@@ -684,12 +684,12 @@ internal sealed partial class WaveEditorForm : Form
                     MainToolStrip.Items[(int)num2].Enabled = true;
                 }
             }
-            HelpContentsItem.Enabled = true;
-            ToolButtonMute.Enabled = true;
-            HelpShortcutsItem.Enabled = false;
-            HelpUpdateItem.Enabled = false;
-            ToolButtonSolo.Enabled = false;
-            ToolButtonTrim.Enabled = false;
+            ZoomInItem.Enabled = true;
+            ZoomInButton.Enabled = true;
+            ZoomOutItem.Enabled = false;
+            ShowAllItem.Enabled = false;
+            ZoomOutButton.Enabled = false;
+            ShowAllButton.Enabled = false;
             SaveButton.Enabled = currentWave.Changed;
             AutoScaleButton.Enabled = true;
             ExportAllItem.Enabled = true;

@@ -257,14 +257,14 @@ internal sealed partial class WaveEditorForm : Form
 
                 // This is the zoom factor per wheel step, 1.5 when the setting is absent.
                 scale = Settings.Instance().ReadSetting(ResourceStrings.GetString(-782311246), 1.5f);
-                // Zoom in is gated by ToolButtonMute.Enabled and zoom out by
-                // ToolButtonSolo.Enabled, so the wheel stops at the same limits as those toolbar
+                // Zoom in is gated by ZoomInButton.Enabled and zoom out by
+                // ZoomOutButton.Enabled, so the wheel stops at the same limits as those toolbar
                 // buttons.
-                if (b.Delta > 0 && ToolButtonMute.Enabled)
+                if (b.Delta > 0 && ZoomInButton.Enabled)
                 {
                     ZoomInAt(scale, x);
                 }
-                else if (b.Delta < 0 && ToolButtonSolo.Enabled)
+                else if (b.Delta < 0 && ZoomOutButton.Enabled)
                 {
                     ZoomOut(scale);
                 }
@@ -370,11 +370,11 @@ internal sealed partial class WaveEditorForm : Form
             {
                 isSaving = true;
                 float scale = Settings.Instance().ReadSetting(ResourceStrings.GetString(-782311246), 1.5f);
-                if (b.Delta > 0 && ToolButtonMute.Enabled)
+                if (b.Delta > 0 && ZoomInButton.Enabled)
                 {
                     ZoomIn(scale);
                 }
-                else if (b.Delta < 0 && ToolButtonSolo.Enabled)
+                else if (b.Delta < 0 && ZoomOutButton.Enabled)
                 {
                     ZoomOut(scale);
                 }
@@ -877,7 +877,7 @@ internal sealed partial class WaveEditorForm : Form
             waveView.StartSample = 0;
             waveView.SampleCount = waveView.ProcCount;
             ReprocessAndRefresh();
-            ResetAndRedraw(HelpUpdateItem, new EventArgs());
+            ResetAndRedraw(ShowAllItem, new EventArgs());
         }
         catch (Exception exception)
         {
@@ -939,7 +939,7 @@ internal sealed partial class WaveEditorForm : Form
                     waveView.SampleCount = waveView.ProcCount;
                     ClearSelection();
                     ReprocessAndRefresh();
-                    ResetAndRedraw(HelpUpdateItem, new EventArgs());
+                    ResetAndRedraw(ShowAllItem, new EventArgs());
                 }
                 else
                 {
@@ -1208,7 +1208,7 @@ internal sealed partial class WaveEditorForm : Form
                 waveView.SampleCount = waveView.ProcCount;
                 ClearSelection();
                 ReprocessAndRefresh();
-                ResetAndRedraw(HelpUpdateItem, new EventArgs());
+                ResetAndRedraw(ShowAllItem, new EventArgs());
                 ReprocessAndRefresh();
             }
             else
@@ -1343,9 +1343,9 @@ internal sealed partial class WaveEditorForm : Form
                 waveView.RemoveOverlay();
                 // These window items are only meaningful with an overlay, so they are disabled
                 // with it.
-                WindowTileItem.Enabled = false;
-                WindowArrangeItem.Enabled = false;
-                WindowNewItem.Enabled = false;
+                RemoveOverlayItem.Enabled = false;
+                AlignOverlayItem.Enabled = false;
+                OverlayInFrontItem.Enabled = false;
                 ReprocessAndRefresh();
             }
         }
@@ -1368,9 +1368,9 @@ internal sealed partial class WaveEditorForm : Form
             if (waveView.HasOverlay())
             {
                 waveView.RemoveOverlay();
-                WindowTileItem.Enabled = false;
-                WindowArrangeItem.Enabled = false;
-                WindowNewItem.Enabled = false;
+                RemoveOverlayItem.Enabled = false;
+                AlignOverlayItem.Enabled = false;
+                OverlayInFrontItem.Enabled = false;
                 ReprocessAndRefresh();
             }
 
@@ -1383,9 +1383,9 @@ internal sealed partial class WaveEditorForm : Form
                 // The overlay menu items are enabled only when AddOverlay succeeds.
                 if (waveView.AddOverlay(clsWave))
                 {
-                    WindowTileItem.Enabled = true;
-                    WindowArrangeItem.Enabled = true;
-                    WindowNewItem.Enabled = true;
+                    RemoveOverlayItem.Enabled = true;
+                    AlignOverlayItem.Enabled = true;
+                    OverlayInFrontItem.Enabled = true;
                     ReprocessAndRefresh();
                 }
             }

@@ -129,22 +129,22 @@ WaveEditorForm : Form
       // time-domain data.
       if (waveView.View == clsView.ViewType.VIEW_SPECTRUM || waveView.View == clsView.ViewType.VIEW_PHASE)
       {
-        OptionsPreferencesItem.Enabled  = false;
-        ToolButtonNormalize.Enabled     = false;
-        OptionsAudioDeviceItem.Enabled  = false;
+        FilterBandItem.Enabled          = false;
+        PreviousFilterButton.Enabled    = false;
+        PreviousFilterItem.Enabled      = false;
         FilterButton.Enabled            = false;
-        ToolButtonFadeOut.Enabled       = false;
-        OptionsSettingsItem.Enabled     = false;
+        NextFilterButton.Enabled        = false;
+        NextFilterItem.Enabled          = false;
         flag1                           = b;
       }
       else
       {
-        OptionsPreferencesItem.Enabled  = true;
-        ToolButtonNormalize.Enabled     = true;
-        OptionsAudioDeviceItem.Enabled  = true;
+        FilterBandItem.Enabled          = true;
+        PreviousFilterButton.Enabled    = true;
+        PreviousFilterItem.Enabled      = true;
         FilterButton.Enabled            = true;
-        ToolButtonFadeOut.Enabled       = true;
-        OptionsSettingsItem.Enabled     = true;
+        NextFilterButton.Enabled        = true;
+        NextFilterItem.Enabled          = true;
         flag1                           = !b;
       }
 
@@ -275,7 +275,7 @@ WaveEditorForm : Form
       DecayViewButton.Checked   = waveView.View == clsView.ViewType.VIEW_DECAY;
       SpectrumViewButton.Checked = waveView.View == clsView.ViewType.VIEW_SPECTRUM;
       PhaseViewButton.Checked   = waveView.View == clsView.ViewType.VIEW_PHASE;
-      HelpLogItem.Visible       = waveView.IsTimeDomain && clsStimulus.IsZircon(currentWave.Receiver);
+      TimeWindowItem.Visible    = waveView.IsTimeDomain && clsStimulus.IsZircon(currentWave.Receiver);
       StatisticsItem.Enabled    = waveView.IsTimeDomain;
       LengthStatusLabel.Text    = string.Empty;
       // Reprocessing happens before the status labels are set, so they describe the view after
@@ -375,7 +375,7 @@ WaveEditorForm : Form
     try
     {
       // The results window opens only while the region selection command is enabled.
-      if (!SelectRegionItem.Enabled)
+      if (!ResultsItem.Enabled)
         return;
       string a = Settings.Instance().ReadSetting(ResourceStrings.GetString(-782324976), ResourceStrings.GetString(-782279494));
       Form  b  = new ResultsForm(currentWave, a);
