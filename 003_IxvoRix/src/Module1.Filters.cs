@@ -25,7 +25,7 @@ namespace IxvoRix
         [FieldOffset(312)] internal bool Order6;
     }
 
-    /// <summary>Three-section octave band-pass at the offsets cdo..cdq read.</summary>
+    /// <summary>Three-section octave band-pass at the offsets OctaveFilterExec, OctaveFilterReset and GetOctaveFilterLatency read.</summary>
     [StructLayout(LayoutKind.Explicit, Size = 272)]
     internal unsafe struct OctaveFilter
     {
@@ -36,11 +36,11 @@ namespace IxvoRix
         [FieldOffset(264)] internal double Fc;
     }
 
-    /// <summary>Two first-order sections: coefficients at doubles 0..7, state at 8 and 9 (cel, cen).</summary>
+    /// <summary>Two first-order sections: coefficients at doubles 0..7, state at 8 and 9 (WidebandFilterExec, WidebandFilterReset).</summary>
     [StructLayout(LayoutKind.Explicit, Size = 80)]
     internal struct WidebandFilter { }
 
-    /// <summary>Coefficients b0, b1, b2, a1, a2 at offsets 8..40 (cco), state at 48..72 (ccp).</summary>
+    /// <summary>Coefficients b0, b1, b2, a1, a2 at offsets 8..40 (BiQuadDesign), state at 48..72 (BiQuadReset).</summary>
     [StructLayout(LayoutKind.Explicit, Size = 80)]
     internal struct BiQuad { internal enum BiQuadType { Lowpass, Highpass, Bandpass, BandpassPeak, Notch, AllPass, Peaking, Lowshelf, Highshelf } }
 }

@@ -11,7 +11,7 @@ internal partial class Module1
     /// filter at byte offsets 8..40; every coefficient is divided by num3, so the stored leading
     /// denominator term is implicitly 1. Filter state at offsets 48..72 is left untouched.
     /// </summary>
-    internal static unsafe void cco(BiQuad* a, BiQuad.BiQuadType type, double frequency, double sample_rate, double q, double db_gain, [MarshalAs(UnmanagedType.U1)] bool q_is_bandwidth)
+    internal static unsafe void BiQuadDesign(BiQuad* a, BiQuad.BiQuadType type, double frequency, double sample_rate, double q, double db_gain, [MarshalAs(UnmanagedType.U1)] bool q_is_bandwidth)
     {
         double num;
         double num3 = 0.0;
@@ -182,7 +182,7 @@ internal partial class Module1
     /// Clears the biquad delay state at offsets 48..72 and keeps the coefficients, so the filter
     /// can restart without being redesigned.
     /// </summary>
-    internal static unsafe void ccp(BiQuad* a)
+    internal static unsafe void BiQuadReset(BiQuad* a)
     {
         *(double*)((byte*)a + 56) = 0.0;
         *(double*)((byte*)a + 48) = 0.0;
@@ -190,7 +190,7 @@ internal partial class Module1
         *(double*)((byte*)a + 64) = 0.0;
     }
 
-    internal static unsafe void ccr(BlueFilter* a)
+    internal static unsafe void BlueFilterDestruct(BlueFilter* a)
     {
         // Frees the four stage arrays.
         deleteArray(a->Alpha);
@@ -208,7 +208,7 @@ internal partial class Module1
     /// first order path takes the raw input, and both sums feed a final first order section. The
     /// result is scaled by a fixed 29.6.
     /// </summary>
-    internal static unsafe double ccw(FemaleFilter* a, double Input)
+    internal static unsafe double FemaleFilterExec(FemaleFilter* a, double Input)
     {
         double* p = (double*)a;
         double input;
@@ -239,9 +239,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Also clears state slots 23, 25 and 27, which ccw never reads.
+    /// Also clears state slots 23, 25 and 27, which FemaleFilterExec never reads.
     /// </summary>
-    internal static unsafe void ccx(FemaleFilter* a)
+    internal static unsafe void FemaleFilterReset(FemaleFilter* a)
     {
         double* p = (double*)a;
         p[20] = 0.0;
@@ -437,7 +437,7 @@ internal partial class Module1
     /// Four cascaded first order sections in direct form II. Section i uses feedback p[i],
     /// feed-forward p[2i+4] and p[2i+5], and state p[12+i]. Output is scaled by 21.3.
     /// </summary>
-    internal static unsafe double cdk(MaleFilter* a, double Input)
+    internal static unsafe double MaleFilterExec(MaleFilter* a, double Input)
     {
         double* p = (double*)a;
         double result = Input;
@@ -451,7 +451,7 @@ internal partial class Module1
         return result * 21.3;
     }
 
-    internal static unsafe void cdl(MaleFilter* a)
+    internal static unsafe void MaleFilterReset(MaleFilter* a)
     {
         double* p = (double*)a;
         p[12] = 0.0;
@@ -468,7 +468,7 @@ internal partial class Module1
     /// Three second order sections in cascade. Coefficients for section k sit at p[3k+1], p[3k+2]
     /// and p[3k+12..14]; its state sits at p[24+2k], p[25+2k].
     /// </summary>
-    internal static unsafe double cdo(IxvoRix.OctaveFilter* a, double Input)
+    internal static unsafe double OctaveFilterExec(IxvoRix.OctaveFilter* a, double Input)
     {
         double* p = (double*)a;
         double num;
@@ -495,7 +495,7 @@ internal partial class Module1
         return num8;
     }
 
-    internal static unsafe void cdp(IxvoRix.OctaveFilter* a)
+    internal static unsafe void OctaveFilterReset(IxvoRix.OctaveFilter* a)
     {
         double* p = (double*)a;
         p[24] = 0.0;
@@ -512,26 +512,26 @@ internal partial class Module1
     /// Scales the int at offset 256 by 1.1 and divides by the double at offset 264, then passes the
     /// result through RoundToInt. A zero divisor gives infinity before RoundToInt is applied.
     /// </summary>
-    internal static unsafe uint cdq(IxvoRix.OctaveFilter* a)
+    internal static unsafe uint GetOctaveFilterLatency(IxvoRix.OctaveFilter* a)
     {
         return (uint)RoundToInt((uint)*(int*)((byte*)a + 256) * 1.1 / *(double*)((byte*)a + 264));
     }
 
-    internal static unsafe uint cdx(PinkFilter* a)
+    internal static unsafe uint GetPinkFilterLatency(PinkFilter* a)
     {
         return 100U;
     }
 
     /// <summary>
     /// Stores the sample rate first because the second BandCentreFrequency call reads it back from offset 8. The
-    /// 500 Hz and 2 kHz octave filter ids are kept at offsets 0 and 4 before ceb runs.
+    /// 500 Hz and 2 kHz octave filter ids are kept at offsets 0 and 4 before RastiFilterDesign runs.
     /// </summary>
-    internal static unsafe IxvoRix.RastiFilter* cdy(IxvoRix.RastiFilter* a, uint SampleRate)
+    internal static unsafe IxvoRix.RastiFilter* RastiFilterConstruct(IxvoRix.RastiFilter* a, uint SampleRate)
     {
         *(int*)((byte*)a + 8) = (int)SampleRate;
         *(int*)a = (int)BandCentreFrequency(IxvoRix.FilterId.Octave500, SampleRate);
         *(int*)((byte*)a + 4) = (int)BandCentreFrequency(IxvoRix.FilterId.Octave2k, (uint)*(int*)((byte*)a + 8));
-        ceb(a);
+        RastiFilterDesign(a);
         return a;
     }
 
@@ -589,10 +589,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Two first order sections in direct form II; the state lives at p[8] and p[9], which cen
+    /// Two first order sections in direct form II; the state lives at p[8] and p[9], which WidebandFilterReset
     /// clears.
     /// </summary>
-    internal static unsafe double cel(WidebandFilter* a, double Input)
+    internal static unsafe double WidebandFilterExec(WidebandFilter* a, double Input)
     {
         double* p = (double*)a;
         double result;
@@ -608,13 +608,13 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void cen(WidebandFilter* a)
+    internal static unsafe void WidebandFilterReset(WidebandFilter* a)
     {
         *(double*)((byte*)a + 72) = 0.0;
         *(double*)((byte*)a + 64) = 0.0;
     }
 
-    internal static unsafe uint ceo(WidebandFilter* a)
+    internal static unsafe uint GetWidebandFilterLatency(WidebandFilter* a)
     {
         return 0U;
     }

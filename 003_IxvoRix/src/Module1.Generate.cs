@@ -37,7 +37,7 @@ namespace IxvoRix
         internal fixed byte LowPass[4 * 80];
     }
 
-    /// <summary>Blue shaping: four arrays of Stages values, freed by ccr.</summary>
+    /// <summary>Blue shaping: four arrays of Stages values, freed by BlueFilterDestruct.</summary>
     internal unsafe struct BlueFilter
     {
         internal double* Alpha;
@@ -48,7 +48,7 @@ namespace IxvoRix
         internal double Gain;
     }
 
-    /// <summary>Male speech shaping (cdk): feedback at 0..3, feed-forward pairs at 4..11, state at 12..15.</summary>
+    /// <summary>Male speech shaping (MaleFilterExec): feedback at 0..3, feed-forward pairs at 4..11, state at 12..15.</summary>
     internal unsafe struct MaleFilter
     {
         internal fixed double Feedback[4];
@@ -56,7 +56,7 @@ namespace IxvoRix
         internal fixed double State[4];
     }
 
-    /// <summary>Female speech shaping (ccw): denominators H[4,2] at 0..7, numerators A[4,3] at 8..19, state W[4,2] at 20..27.</summary>
+    /// <summary>Female speech shaping (FemaleFilterExec): denominators H[4,2] at 0..7, numerators A[4,3] at 8..19, state W[4,2] at 20..27.</summary>
     internal unsafe struct FemaleFilter
     {
         internal fixed double H[8];
@@ -64,7 +64,7 @@ namespace IxvoRix
         internal fixed double W[8];
     }
 
-    /// <summary>RASTI bands (cdy, ceb): the 500 Hz and 2 kHz centre frequencies, the sample rate and the two octave band-passes.</summary>
+    /// <summary>RASTI bands (RastiFilterConstruct, RastiFilterDesign): the 500 Hz and 2 kHz centre frequencies, the sample rate and the two octave band-passes.</summary>
     internal struct RastiFilter
     {
         internal int Band500;
@@ -151,10 +151,10 @@ internal unsafe partial class Module1
             double q = 1.0 / (2.0 * Math.Sin((2 * k + 1) * Math.PI / 16.0));
             BiQuad* hp = (BiQuad*)a->HighPass + k;
             BiQuad* lp = (BiQuad*)a->LowPass + k;
-            cco(hp, BiQuad.BiQuadType.Highpass, 125.0 / r, sampleRate, q, 0.0, false);
-            cco(lp, BiQuad.BiQuadType.Lowpass, 8000.0 * r, sampleRate, q, 0.0, false);
-            ccp(hp);
-            ccp(lp);
+            BiQuadDesign(hp, BiQuad.BiQuadType.Highpass, 125.0 / r, sampleRate, q, 0.0, false);
+            BiQuadDesign(lp, BiQuad.BiQuadType.Lowpass, 8000.0 * r, sampleRate, q, 0.0, false);
+            BiQuadReset(hp);
+            BiQuadReset(lp);
         }
         return a;
     }
@@ -169,8 +169,8 @@ internal unsafe partial class Module1
         return output;
     }
 
-    /// <summary>Designs the two RASTI octave band-passes for the rate stored by cdy.</summary>
-    internal static void ceb(RastiFilter* a)
+    /// <summary>Designs the two RASTI octave band-passes for the rate stored by RastiFilterConstruct.</summary>
+    internal static void RastiFilterDesign(RastiFilter* a)
     {
         IEC1260FilterConstruct(&a->Octave500, FilterId.Octave500, (uint)a->SampleRate);
         IEC1260FilterConstruct(&a->Octave2k, FilterId.Octave2k, (uint)a->SampleRate);
