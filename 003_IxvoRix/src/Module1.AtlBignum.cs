@@ -10,10 +10,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DeleteTriggerFilter(IxvoRix.TriggerFilter* filter, uint flags)
     {
-        TriggerFilterDestruct((IxvoRix.TriggerFilter*)filter);
+        TriggerFilterDestruct(filter);
         if ((flags & 1U) != 0U)
-            delete((IxvoRix.TriggerFilter*)filter);
-        return (void*)filter;
+            delete(filter);
+        return filter;
     }
 
     internal static unsafe void* @new(uint size, void* _Where, en.__clr_placement_new_t placement)

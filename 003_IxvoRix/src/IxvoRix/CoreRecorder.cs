@@ -137,7 +137,7 @@ namespace IxvoRix
         {
             get
             {
-                var result = Module1.CoreRecorder_Id_get((global::IxvoRix.CoreCapture*)this._input);
+                var result = Module1.CoreRecorder_Id_get(this._input);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -152,7 +152,7 @@ namespace IxvoRix
         {
             get
             {
-                var result = Module1.CoreRecorder_Adapter_get((global::IxvoRix.CoreCapture*)this._input);
+                var result = Module1.CoreRecorder_Adapter_get(this._input);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -162,7 +162,7 @@ namespace IxvoRix
         {
             get
             {
-                var result = Module1.CoreRecorder_MaxChannels_get((global::IxvoRix.CoreCapture*)this._input);
+                var result = Module1.CoreRecorder_MaxChannels_get(this._input);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -173,7 +173,7 @@ namespace IxvoRix
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                var result = Module1.CoreRecorder_Capturing_get((global::IxvoRix.CoreCapture*)this._input);
+                var result = Module1.CoreRecorder_Capturing_get(this._input);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -184,7 +184,7 @@ namespace IxvoRix
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                var result = Module1.CoreRecorder_Triggered_get((global::IxvoRix.CoreCapture*)this._input);
+                var result = Module1.CoreRecorder_Triggered_get(this._input);
                 GC.KeepAlive(this);
                 return result;
             }
@@ -193,27 +193,27 @@ namespace IxvoRix
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual unsafe global::System.Boolean Test(global::System.Int16 channels, global::System.Int32 rate, AudioFile.FormatType format)
         {
-            var result = Module1.CoreRecorder_Test((global::IxvoRix.CoreCapture*)this._input, channels, rate, format);
+            var result = Module1.CoreRecorder_Test(this._input, channels, rate, format);
             GC.KeepAlive(this);
             return result;
         }
 
         public virtual unsafe AudioFile.FormatType GetDefaultFormat(AudioFile.FormatType defaultFormat)
         {
-            var result = Module1.CoreRecorder_GetDefaultFormat((global::IxvoRix.CoreCapture*)this._input, (global::IxvoRix.AudioFile.FormatType)defaultFormat);
+            var result = Module1.CoreRecorder_GetDefaultFormat(this._input, defaultFormat);
             GC.KeepAlive(this);
             return result;
         }
 
         public virtual unsafe void StartQueueRecording(ConcurrentQueue<Sequence> queue, AutoResetEvent qevent)
         {
-            Module1.CoreRecorder_StartQueueRecording((global::IxvoRix.CoreCapture*)this._input, queue, qevent);
+            Module1.CoreRecorder_StartQueueRecording(this._input, queue, qevent);
             GC.KeepAlive(this);
         }
 
         public virtual unsafe void StopQueueRecording()
         {
-            Module1.CoreRecorder_StopQueueRecording((global::IxvoRix.CoreCapture*)this._input);
+            Module1.CoreRecorder_StopQueueRecording(this._input);
             GC.KeepAlive(this);
         }
 
@@ -223,15 +223,15 @@ namespace IxvoRix
         /// </summary>
         public virtual unsafe global::System.Int16 GetSingleRecording(ref Sequence Recording, global::System.UInt32 nSamples)
         {
-            var result = this.StartRecording((global::System.Int32)nSamples, 1, -1f, (global::System.Int32)0);
-            if (result == 0) result = Module1.CoreRecorder_GetRecording((global::IxvoRix.CoreCapture*)this._input, ref Recording);
+            var result = this.StartRecording((global::System.Int32)nSamples, 1, -1f, 0);
+            if (result == 0) result = Module1.CoreRecorder_GetRecording(this._input, ref Recording);
             GC.KeepAlive(this);
             return result;
         }
 
         public virtual unsafe void StopRecording()
         {
-            Module1.CoreRecorder_StopRecording((global::IxvoRix.CoreCapture*)this._input);
+            Module1.CoreRecorder_StopRecording(this._input);
             // Pinning handles are released once the recording stops, as native callbacks are no
             // longer expected.
             if (this._gchComplete.IsAllocated) _gchComplete.Free();
@@ -251,7 +251,7 @@ namespace IxvoRix
 
         public virtual unsafe global::System.Int16 GetRecording(ref Sequence Recording)
         {
-            var result = Module1.CoreRecorder_GetRecording((global::IxvoRix.CoreCapture*)this._input, ref Recording);
+            var result = Module1.CoreRecorder_GetRecording(this._input, ref Recording);
             GC.KeepAlive(this);
             return result;
         }
@@ -260,14 +260,14 @@ namespace IxvoRix
         {
             // Always opens every channel the device reports through MaxChannels, so the caller
             // cannot choose a channel count.
-            var result = Module1.CoreRecorder_StartCapture((global::IxvoRix.CoreCapture*)this._input, (FormatType)format, (global::System.Int32)sampleRate, this.MaxChannels);
+            var result = Module1.CoreRecorder_StartCapture(this._input, (FormatType)format, sampleRate, this.MaxChannels);
             GC.KeepAlive(this);
             return result;
         }
 
         public virtual unsafe global::System.Int16 StopCapture()
         {
-            var result = Module1.CoreRecorder_StopCapture((global::IxvoRix.CoreCapture*)this._input);
+            var result = Module1.CoreRecorder_StopCapture(this._input);
             GC.KeepAlive(this);
             return result;
         }
@@ -282,7 +282,7 @@ namespace IxvoRix
 
         public override unsafe global::System.String ToString()
         {
-            var result = Module1.CoreRecorder_ToString((global::IxvoRix.CoreCapture*)this._input);
+            var result = Module1.CoreRecorder_ToString(this._input);
             GC.KeepAlive(this);
             return result;
         }
