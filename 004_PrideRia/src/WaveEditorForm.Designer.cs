@@ -1072,7 +1072,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.OpenWaveButton.Tag = ResourceStrings.GetString(-782282570);
 		this.OpenWaveButton.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.OpenWaveButton.ToolTipText = ResourceStrings.GetString(-782344591);
-		this.OpenWaveButton.Click += this.HandleToolAction;
+		this.OpenWaveButton.Click += this.OpenWaveFiles;
 		this.NewWaveButton.AutoSize = false;
 		this.NewWaveButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782282563));
 		this.NewWaveButton.ImageScaling = ToolStripItemImageScaling.None;
@@ -1136,7 +1136,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.WaterfallButton.Tag = ResourceStrings.GetString(-782274564);
 		this.WaterfallButton.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.WaterfallButton.ToolTipText = ResourceStrings.GetString(-782274814);
-		this.WaterfallButton.Click += this.OpenSegmentView;
+		this.WaterfallButton.Click += this.OpenWaterfall;
 		this.DirectivityPlotButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
 		this.DirectivityPlotButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782274781));
 		this.DirectivityPlotButton.ImageScaling = ToolStripItemImageScaling.None;
@@ -1146,7 +1146,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.DirectivityPlotButton.Tag = ResourceStrings.GetString(-782274743);
 		this.DirectivityPlotButton.Text = ResourceStrings.GetString(-782312647);
 		this.DirectivityPlotButton.ToolTipText = ResourceStrings.GetString(-782274725);
-		this.DirectivityPlotButton.Click += this.OpenAudioInfo;
+		this.DirectivityPlotButton.Click += this.OpenDirectivityPlot;
 		this.ResultsButton.AutoSize = false;
 		this.ResultsButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782312887));
 		this.ResultsButton.ImageScaling = ToolStripItemImageScaling.None;
@@ -1155,7 +1155,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ResultsButton.Tag = ResourceStrings.GetString(-782316130);
 		this.ResultsButton.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.ResultsButton.ToolTipText = ResourceStrings.GetString(-782274702);
-		this.ResultsButton.Click += this.ApplyLayout;
+		this.ResultsButton.Click += this.OpenResults;
 		this.ProjectButton.AutoSize = false;
 		this.ProjectButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782312897));
 		this.ProjectButton.ImageScaling = ToolStripItemImageScaling.None;
@@ -1164,7 +1164,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ProjectButton.Tag = ResourceStrings.GetString(-782316150);
 		this.ProjectButton.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.ProjectButton.ToolTipText = ResourceStrings.GetString(-782274921);
-		this.ProjectButton.Click += this.ShowParameters;
+		this.ProjectButton.Click += this.OpenProject;
 		this.ToolButtonSelectAll.AutoSize = false;
 		this.ToolButtonSelectAll.AutoToolTip = false;
 		this.ToolButtonSelectAll.DisplayStyle = ToolStripItemDisplayStyle.None;
@@ -1183,7 +1183,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.PreviousFilterButton.Tag = ResourceStrings.GetString(-782312489);
 		this.PreviousFilterButton.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.PreviousFilterButton.ToolTipText = ResourceStrings.GetString(-782317668);
-		this.PreviousFilterButton.Click += this.RefreshFirstLayout;
+		this.PreviousFilterButton.Click += this.StepToPreviousFilter;
 		this.FilterButton.AutoSize = false;
 		this.FilterButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782312486));
 		this.FilterButton.ImageScaling = ToolStripItemImageScaling.None;
@@ -1192,7 +1192,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.FilterButton.Tag = ResourceStrings.GetString(-782346371);
 		this.FilterButton.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.FilterButton.ToolTipText = ResourceStrings.GetString(-782342770);
-		this.FilterButton.Click += this.RefreshDisplay;
+		this.FilterButton.Click += this.ShowFilterBandDialog;
 		this.NextFilterButton.AutoSize = false;
 		this.NextFilterButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782312459));
 		this.NextFilterButton.ImageScaling = ToolStripItemImageScaling.None;
@@ -1201,7 +1201,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.NextFilterButton.Tag = ResourceStrings.GetString(-782312704);
 		this.NextFilterButton.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.NextFilterButton.ToolTipText = ResourceStrings.GetString(-782317597);
-		this.NextFilterButton.Click += this.RefreshSecondLayout;
+		this.NextFilterButton.Click += this.StepToNextFilter;
 		this.ToolButtonReverse.AutoSize = false;
 		this.ToolButtonReverse.AutoToolTip = false;
 		this.ToolButtonReverse.DisplayStyle = ToolStripItemDisplayStyle.None;
@@ -1238,7 +1238,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ShowAllButton.Tag = ResourceStrings.GetString(-782275172);
 		this.ShowAllButton.TextImageRelation = TextImageRelation.ImageAboveText;
 		this.ShowAllButton.ToolTipText = ResourceStrings.GetString(-782275153);
-		this.ShowAllButton.Click += this.ResetAndRedraw;
+		this.ShowAllButton.Click += this.ShowAllAndRefresh;
 		this.AutoScaleButton.AutoSize = false;
 		this.AutoScaleButton.CheckOnClick = true;
 		this.AutoScaleButton.Image = (System.Drawing.Image)manager1.GetObject(ResourceStrings.GetString(-782275137));
@@ -1496,7 +1496,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.EditFilterItem.Name = ResourceStrings.GetString(-782276155);
 		this.EditFilterItem.Size = new System.Drawing.Size(0xcf, 0x16);
 		this.EditFilterItem.Text = ResourceStrings.GetString(-782276144);
-		this.EditFilterItem.Click += this.ShowFadeDialog;
+		this.EditFilterItem.Click += this.ShowFilterEditDialog;
 		this.GenerateSignalItem.Name = ResourceStrings.GetString(-782276127);
 		this.GenerateSignalItem.Size = new System.Drawing.Size(0xcf, 0x16);
 		this.GenerateSignalItem.Text = ResourceStrings.GetString(-782276102);
@@ -1535,7 +1535,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.AmplifyItem.Name = ResourceStrings.GetString(-782276343);
 		this.AmplifyItem.Size = new System.Drawing.Size(0xcf, 0x16);
 		this.AmplifyItem.Text = ResourceStrings.GetString(-782276315);
-		this.AmplifyItem.Click += this.ShowEditDialog;
+		this.AmplifyItem.Click += this.ShowAmplifyDialog;
 		this.EtcViewItem.Name = ResourceStrings.GetString(-782276301);
 		this.EtcViewItem.Size = new System.Drawing.Size(0x111, 0x16);
 		this.EtcViewItem.Text = ResourceStrings.GetString(-782276285);
@@ -1568,16 +1568,16 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.NextFilterItem.ShortcutKeys = Keys.Control | Keys.Shift | Keys.U;
 		this.NextFilterItem.Size = new System.Drawing.Size(0x111, 0x16);
 		this.NextFilterItem.Text = ResourceStrings.GetString(-782317597);
-		this.NextFilterItem.Click += this.RefreshSecondLayout;
+		this.NextFilterItem.Click += this.StepToNextFilter;
 		this.FilterBandItem.Name = ResourceStrings.GetString(-782317653);
 		this.FilterBandItem.Size = new System.Drawing.Size(0x111, 0x16);
 		this.FilterBandItem.Text = ResourceStrings.GetString(-782276144);
-		this.FilterBandItem.Click += this.RefreshDisplay;
+		this.FilterBandItem.Click += this.ShowFilterBandDialog;
 		this.PreviousFilterItem.Name = ResourceStrings.GetString(-782317691);
 		this.PreviousFilterItem.ShortcutKeys = Keys.Control | Keys.Shift | Keys.D;
 		this.PreviousFilterItem.Size = new System.Drawing.Size(0x111, 0x16);
 		this.PreviousFilterItem.Text = ResourceStrings.GetString(-782317668);
-		this.PreviousFilterItem.Click += this.RefreshFirstLayout;
+		this.PreviousFilterItem.Click += this.StepToPreviousFilter;
 		this.OptionsSeparator.Name = ResourceStrings.GetString(-782276554);
 		this.OptionsSeparator.Size = new System.Drawing.Size(0xcc, 6);
 		this.OptionsLanguageItem.DropDownItems.AddRange(new ToolStripItem[] {
@@ -1595,13 +1595,13 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.WaterfallItem.ShortcutKeys = Keys.F3;
 		this.WaterfallItem.Size = new System.Drawing.Size(0x111, 0x16);
 		this.WaterfallItem.Text = ResourceStrings.GetString(-782276527);
-		this.WaterfallItem.Click += this.OpenSegmentView;
+		this.WaterfallItem.Click += this.OpenWaterfall;
 		this.DirectivityPlotItem.Name = ResourceStrings.GetString(-782276487);
 		this.DirectivityPlotItem.ShortcutKeys = Keys.F4;
 		this.DirectivityPlotItem.Size = new System.Drawing.Size(0x111, 0x16);
 		this.DirectivityPlotItem.Text = ResourceStrings.GetString(-782276707);
 		this.DirectivityPlotItem.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-		this.DirectivityPlotItem.Click += this.OpenAudioInfo;
+		this.DirectivityPlotItem.Click += this.OpenDirectivityPlot;
 		this.HelpSeparator.Name = ResourceStrings.GetString(-782317569);
 		this.HelpSeparator.Size = new System.Drawing.Size(270, 6);
 		this.ZoomInItem.Enabled = false;
@@ -1618,7 +1618,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ShowAllItem.Name = ResourceStrings.GetString(-782276615);
 		this.ShowAllItem.Size = new System.Drawing.Size(0x111, 0x16);
 		this.ShowAllItem.Text = ResourceStrings.GetString(-782276846);
-		this.ShowAllItem.Click += this.ResetAndRedraw;
+		this.ShowAllItem.Click += this.ShowAllAndRefresh;
 		this.AutoScaleItem.Name = ResourceStrings.GetString(-782276829);
 		this.AutoScaleItem.Size = new System.Drawing.Size(0x111, 0x16);
 		this.AutoScaleItem.Text = ResourceStrings.GetString(-782276816);
@@ -1644,7 +1644,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.TimeWindowItem.Name = ResourceStrings.GetString(-782276754);
 		this.TimeWindowItem.Size = new System.Drawing.Size(0x111, 0x16);
 		this.TimeWindowItem.Text = ResourceStrings.GetString(-782281055);
-		this.TimeWindowItem.Click += this.UpdateViewport;
+		this.TimeWindowItem.Click += this.EditTimeWindow;
 		this.HelpSeparator3.Name = ResourceStrings.GetString(-782317899);
 		this.HelpSeparator3.Size = new System.Drawing.Size(270, 6);
 		this.CopyViewToClipboardItem.Name = ResourceStrings.GetString(-782276739);
@@ -1841,7 +1841,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.OpenWaveItem.ShortcutKeys = Keys.Control | Keys.O;
 		this.OpenWaveItem.Size = new System.Drawing.Size(0xcf, 0x16);
 		this.OpenWaveItem.Text = ResourceStrings.GetString(-782318265);
-		this.OpenWaveItem.Click += this.HandleToolAction;
+		this.OpenWaveItem.Click += this.OpenWaveFiles;
 		this.TransportSeparator2.Name = ResourceStrings.GetString(-782316593);
 		this.TransportSeparator2.Size = new System.Drawing.Size(0xcc, 6);
 		this.MarkersMenu.Enabled = false;
@@ -1893,7 +1893,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 					waveView.SampleCount = waveView.ProcCount;
 					this.ClearSelection();
 					ReprocessAndRefresh();
-					this.ResetAndRedraw(this.ShowAllItem, new EventArgs());
+					this.ShowAllAndRefresh(this.ShowAllItem, new EventArgs());
 				}
 				isEditing = false;
 			}
@@ -1993,7 +1993,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 						waveView.SampleCount = waveView.ProcCount;
 						this.ClearSelection();
 						ReprocessAndRefresh();
-						this.ResetAndRedraw(this.ShowAllItem, new EventArgs());
+						this.ShowAllAndRefresh(this.ShowAllItem, new EventArgs());
 					}
 					else
 					{
@@ -2065,7 +2065,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ResultsItem.ShortcutKeys = Keys.Control | Keys.T;
 		this.ResultsItem.Size = new System.Drawing.Size(0xd1, 0x16);
 		this.ResultsItem.Text = ResourceStrings.GetString(-782278010);
-		this.ResultsItem.Click += this.ApplyLayout;
+		this.ResultsItem.Click += this.OpenResults;
 		this.ParameterTableItem.Enabled = false;
 		this.ParameterTableItem.Name = ResourceStrings.GetString(-782277999);
 		this.ParameterTableItem.Size = new System.Drawing.Size(0xd1, 0x16);
@@ -2075,19 +2075,19 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.PeakBandAnalysisItem.Size = new System.Drawing.Size(0xd1, 0x16);
 		this.PeakBandAnalysisItem.Text = ResourceStrings.GetString(-782277944);
 		this.PeakBandAnalysisItem.Visible = false;
-		this.PeakBandAnalysisItem.Click += this.ShowSampleDialog;
+		this.PeakBandAnalysisItem.Click += this.ShowPeakBandDialog;
 		this.SelectSeparator2.Name = ResourceStrings.GetString(-782278823);
 		this.SelectSeparator2.Size = new System.Drawing.Size(0xce, 6);
 		this.ProjectItem.Name = ResourceStrings.GetString(-782277918);
 		this.ProjectItem.ShortcutKeys = Keys.F2;
 		this.ProjectItem.Size = new System.Drawing.Size(0xd1, 0x16);
 		this.ProjectItem.Text = ResourceStrings.GetString(-782277901);
-		this.ProjectItem.Click += this.ShowParameters;
+		this.ProjectItem.Click += this.OpenProject;
 		this.ParamExportItem.Enabled = false;
 		this.ParamExportItem.Name = ResourceStrings.GetString(-782278126);
 		this.ParamExportItem.Size = new System.Drawing.Size(0xd1, 0x16);
 		this.ParamExportItem.Text = ResourceStrings.GetString(-782278109);
-		this.ParamExportItem.Click += this.ShowWaveKeyDialog;
+		this.ParamExportItem.Click += this.ShowParamExportDialog;
 		this.SnapToMarkersItem.DropDownItems.AddRange(new ToolStripItem[] { this.ReflectionAnalysisItem, this.TransmissionAnalysisItem, this.ScaleItem, this.SnapZeroCrossItem, this.ConvolverItem, this.ConvolveItem, this.PostAverageItem, this.ConcatenateItem, this.SplitPulseTrainItem, this.EqualizerItem });
 		this.SnapToMarkersItem.Name = ResourceStrings.GetString(-782278087);
 		this.SnapToMarkersItem.Size = new System.Drawing.Size(0x3b, 20);
@@ -2096,12 +2096,12 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ReflectionAnalysisItem.Name = ResourceStrings.GetString(-782278051);
 		this.ReflectionAnalysisItem.Size = new System.Drawing.Size(0xcc, 0x16);
 		this.ReflectionAnalysisItem.Text = ResourceStrings.GetString(-782278028);
-		this.ReflectionAnalysisItem.Click += this.ShowProcessingDialog;
+		this.ReflectionAnalysisItem.Click += this.ShowReflectionDialog;
 		this.TransmissionAnalysisItem.Enabled = false;
 		this.TransmissionAnalysisItem.Name = ResourceStrings.GetString(-782278271);
 		this.TransmissionAnalysisItem.Size = new System.Drawing.Size(0xcc, 0x16);
 		this.TransmissionAnalysisItem.Text = ResourceStrings.GetString(-782278234);
-		this.TransmissionAnalysisItem.Click += this.ShowLevelDialog;
+		this.TransmissionAnalysisItem.Click += this.ShowTransmissionDialog;
 		this.ScaleItem.Name = ResourceStrings.GetString(-782278223);
 		this.ScaleItem.Size = new System.Drawing.Size(0xcc, 0x16);
 		this.ScaleItem.Text = ResourceStrings.GetString(-782278193);
@@ -2136,12 +2136,12 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.AddFilteredNoiseItem.Name = ResourceStrings.GetString(-782278373);
 		this.AddFilteredNoiseItem.Size = new System.Drawing.Size(0x71, 0x16);
 		this.AddFilteredNoiseItem.Text = ResourceStrings.GetString(-782278348);
-		this.AddFilteredNoiseItem.Click += this.ShowEditDialog2;
+		this.AddFilteredNoiseItem.Click += this.ShowFilteredNoiseDialog;
 		this.ConvolverItem.Enabled = false;
 		this.ConvolverItem.Name = ResourceStrings.GetString(-782278332);
 		this.ConvolverItem.Size = new System.Drawing.Size(0xcc, 0x16);
 		this.ConvolverItem.Text = ResourceStrings.GetString(-782278319);
-		this.ConvolverItem.Click += this.ShowOptionsDialog;
+		this.ConvolverItem.Click += this.ShowConvolverDialog;
 		this.ConvolveItem.Enabled = false;
 		this.ConvolveItem.Name = ResourceStrings.GetString(-782278296);
 		this.ConvolveItem.Size = new System.Drawing.Size(0xcc, 0x16);
@@ -2209,17 +2209,17 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.ConcatenateItem.Name = ResourceStrings.GetString(-782278426);
 		this.ConcatenateItem.Size = new System.Drawing.Size(0xcc, 0x16);
 		this.ConcatenateItem.Text = ResourceStrings.GetString(-782278402);
-		this.ConcatenateItem.Click += this.ImportRecording;
+		this.ConcatenateItem.Click += this.ShowConcatenateDialog;
 		this.SplitPulseTrainItem.Enabled = false;
 		this.SplitPulseTrainItem.Name = ResourceStrings.GetString(-782278645);
 		this.SplitPulseTrainItem.Size = new System.Drawing.Size(0xcc, 0x16);
 		this.SplitPulseTrainItem.Text = ResourceStrings.GetString(-782278609);
-		this.SplitPulseTrainItem.Click += this.ShowMarkersDialog;
+		this.SplitPulseTrainItem.Click += this.ShowSplitPulseTrainDialog;
 		this.EqualizerItem.Enabled = false;
 		this.EqualizerItem.Name = ResourceStrings.GetString(-782278589);
 		this.EqualizerItem.Size = new System.Drawing.Size(0xcc, 0x16);
 		this.EqualizerItem.Text = ResourceStrings.GetString(-782278564);
-		this.EqualizerItem.Click += this.ApplyEqualizer;
+		this.EqualizerItem.Click += this.ShowEqualizerDialog;
 		this.LayoutLoadItem.DropDownItems.AddRange(new ToolStripItem[] { this.PreferencesItem, this.ParameterSettingsItem, this.DeviceSetupItem, this.WaveCalibrationItem, this.SystemCalibrationsItem });
 		this.LayoutLoadItem.Name = ResourceStrings.GetString(-782319457);
 		this.LayoutLoadItem.Size = new System.Drawing.Size(0x31, 20);
@@ -2253,7 +2253,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.DeviceSetupItem.Name = ResourceStrings.GetString(-782270530);
 		this.DeviceSetupItem.Size = new System.Drawing.Size(0xbf, 0x16);
 		this.DeviceSetupItem.Text = ResourceStrings.GetString(-782270505);
-		this.DeviceSetupItem.Click += this.ShowMeasurementWindow;
+		this.DeviceSetupItem.Click += this.ShowDeviceSetup;
 		this.WaveCalibrationItem.Name = ResourceStrings.GetString(-782270482);
 		this.WaveCalibrationItem.Size = new System.Drawing.Size(0xbf, 0x16);
 		this.WaveCalibrationItem.Text = ResourceStrings.GetString(-782270472);
@@ -2261,7 +2261,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 		this.SystemCalibrationsItem.Name = ResourceStrings.GetString(-782270696);
 		this.SystemCalibrationsItem.Size = new System.Drawing.Size(0xbf, 0x16);
 		this.SystemCalibrationsItem.Text = ResourceStrings.GetString(-782270668);
-		this.SystemCalibrationsItem.Click += this.ShowSettingsDialog;
+		this.SystemCalibrationsItem.Click += this.ShowSystemCalibrations;
 		this.ExportRangeItem.DropDownItems.AddRange(new ToolStripItem[] { this.ExportSelectionItem, this.ExportAllItem });
 		this.ExportRangeItem.Name = ResourceStrings.GetString(-782270645);
 		this.ExportRangeItem.Size = new System.Drawing.Size(0x27, 20);
@@ -3050,7 +3050,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 					}
 					else if (b.KeyCode == Keys.F4)
 					{
-						this.OpenAudioInfo(a, new EventArgs());
+						this.OpenDirectivityPlot(a, new EventArgs());
 					}
 					else if (b.KeyCode == Keys.Prior)
 					{
@@ -3127,7 +3127,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form
 				}
 				else if ((b.KeyChar == 's'))
 				{
-					this.OpenAudioInfo(a, b);
+					this.OpenDirectivityPlot(a, b);
 				}
 			}
 			catch (Exception exception)

@@ -7,7 +7,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
     /// exists and the view is time-domain; selection offsets are not applied to a frequency-domain
     /// view. Does nothing while the current wave is not valid.
     /// </summary>
-    internal void OpenSegmentView(object sender, System.EventArgs e) {
+    internal void OpenWaterfall(object sender, System.EventArgs e) {
         try {
             if (currentWave.Valid) {
                 int start;
@@ -34,7 +34,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
     /// Opens the directivity plot with the current audio file when the wave is valid, and with null
     /// otherwise, so the plot window also opens with no recording loaded.
     /// </summary>
-    private void OpenAudioInfo(object sender, System.EventArgs e) {
+    private void OpenDirectivityPlot(object sender, System.EventArgs e) {
         try {
             DirectivityPlotForm plot = null;
             if (currentWave.Valid) {
@@ -57,7 +57,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         }
     }
 
-    internal void RefreshDisplay(object sender, System.EventArgs e) {
+    internal void ShowFilterBandDialog(object sender, System.EventArgs e) {
         try {
             ShowFilterDialog();
         } catch (System.Exception ex) {
@@ -65,7 +65,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         }
     }
 
-    internal void UpdateViewport(object sender, System.EventArgs e) {
+    internal void EditTimeWindow(object sender, System.EventArgs e) {
         try {
             EditFilterSettings();
         } catch (System.Exception ex) {
@@ -73,7 +73,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         }
     }
 
-    internal void ResetAndRedraw(object sender, System.EventArgs e) {
+    internal void ShowAllAndRefresh(object sender, System.EventArgs e) {
         try {
             ShowAll();
             ReprocessAndRefresh();
@@ -90,7 +90,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         ZoomOut(2f);
     }
 
-    internal void ApplyLayout(object sender, System.EventArgs e) {
+    internal void OpenResults(object sender, System.EventArgs e) {
         try {
             ShowReportDialog();
         } catch (System.Exception ex) {
@@ -98,7 +98,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         }
     }
 
-    internal void ShowWaveKeyDialog(object sender, System.EventArgs e) {
+    internal void ShowParamExportDialog(object sender, System.EventArgs e) {
         try {
             ParamExportForm dialog = new ParamExportForm(currentWave.Key);
             dialog.ShowDialog(this);
@@ -133,7 +133,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
     /// Opens the parameters window and, if a valid wave is loaded, adds its file to the project.
     /// When the view has an overlay, the first overlay's name is added as a second entry.
     /// </summary>
-    internal void ShowParameters(object sender, System.EventArgs e) {
+    internal void OpenProject(object sender, System.EventArgs e) {
         try {
             PrideRia.App.Project.frmParameters parameters = new PrideRia.App.Project.frmParameters(Resources2.StringResource257());
             parameters.Show();
@@ -169,7 +169,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         }
     }
 
-    private void ShowSampleDialog(object sender, System.EventArgs e) {
+    private void ShowPeakBandDialog(object sender, System.EventArgs e) {
         try {
             if (currentWave.Valid) {
                 ParameterEditDialog dialog = new ParameterEditDialog(currentWave.AudioFile);
@@ -180,7 +180,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         }
     }
 
-    internal void ShowProcessingDialog(object sender, System.EventArgs e) {
+    internal void ShowReflectionDialog(object sender, System.EventArgs e) {
         try {
             using (ReflectDialog dialog = new ReflectDialog(currentWave)){
                 dialog.ShowDialog(this);
@@ -190,7 +190,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         }
     }
 
-    internal void ShowLevelDialog(object sender, System.EventArgs e) {
+    internal void ShowTransmissionDialog(object sender, System.EventArgs e) {
         try {
             using (TransmitDialog dialog = new TransmitDialog(currentWave)){
                 dialog.ShowDialog(this);
@@ -200,7 +200,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         }
     }
 
-    internal void ShowOptionsDialog(object sender, System.EventArgs e) {
+    internal void ShowConvolverDialog(object sender, System.EventArgs e) {
         try {
             using (ConvolverDialog dialog = new ConvolverDialog(currentWave)){
                 dialog.ShowDialog();
@@ -229,7 +229,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         }
     }
 
-    internal void ShowEditDialog2(object sender, System.EventArgs e) {
+    internal void ShowFilteredNoiseDialog(object sender, System.EventArgs e) {
         try {
             using (NoiseFilterDialog dialog = new NoiseFilterDialog(currentWave)){
                 dialog.ShowDialog(this);
@@ -243,7 +243,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
     /// Only an OK result loads the combined file under the name the dialog provides. The new wave
     /// is marked changed and new so that it is treated as unsaved.
     /// </summary>
-    private void ImportRecording(object sender, System.EventArgs e) {
+    private void ShowConcatenateDialog(object sender, System.EventArgs e) {
         try {
             ConcatenateForm dialog = new ConcatenateForm(currentWave.AudioFile);
             System.Windows.Forms.DialogResult result;
@@ -261,7 +261,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         }
     }
 
-    private void ShowMarkersDialog(object sender, System.EventArgs e) {
+    private void ShowSplitPulseTrainDialog(object sender, System.EventArgs e) {
         try {
             PrideRia.App.SplitPulseTrain.TrainSplitForm dialog = new PrideRia.App.SplitPulseTrain.TrainSplitForm(currentWave);
             dialog.ShowDialog(this);
@@ -274,7 +274,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
     /// On OK, the equalised result is looked up in the wave collection by the controller's key and
     /// shown. Any other dialog result leaves the collection as it is.
     /// </summary>
-    private void ApplyEqualizer(object sender, System.EventArgs e) {
+    private void ShowEqualizerDialog(object sender, System.EventArgs e) {
         try {
             var EqController = new PrideRia.App.SFD.EqController(currentWave.AudioFile);
             if (EqController.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
@@ -313,7 +313,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
     /// reports it is busy. OpenForms is searched for that window so that GetInstance is not used
     /// when none is open.
     /// </summary>
-    internal void ShowMeasurementWindow(object sender, System.EventArgs e) {
+    internal void ShowDeviceSetup(object sender, System.EventArgs e) {
         try {
             var manager = default(AudioDeviceManager);
             bool mainFormOpen = false;
@@ -339,7 +339,7 @@ internal sealed partial class WaveEditorForm : System.Windows.Forms.Form {
         }
     }
 
-    internal void ShowSettingsDialog(object sender, System.EventArgs e) {
+    internal void ShowSystemCalibrations(object sender, System.EventArgs e) {
         try {
             using (CalibrationForm2 dialog = new CalibrationForm2()) {
                 dialog.ShowDialog(this);

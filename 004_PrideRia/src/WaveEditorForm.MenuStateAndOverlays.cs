@@ -476,7 +476,7 @@ internal sealed partial class WaveEditorForm : Form
         SetView(clsView.ViewType.VIEW_PHASE);
     }
 
-    private void RefreshFirstLayout(object sender, EventArgs e)
+    private void StepToPreviousFilter(object sender, EventArgs e)
     {
         // The toolbar is disabled while the filter steps and the view redraws, so the toolbar
         // cannot be used until the redraw is done.
@@ -486,7 +486,7 @@ internal sealed partial class WaveEditorForm : Form
         MainToolStrip.Enabled = true;
     }
 
-    private void RefreshSecondLayout(object sender, EventArgs e)
+    private void StepToNextFilter(object sender, EventArgs e)
     {
         MainToolStrip.Enabled = false;
         NextFilter();

@@ -589,7 +589,7 @@ internal sealed partial class WaveEditorForm : Form
         }
     }
 
-    internal void HandleToolAction(object a, EventArgs b)
+    internal void OpenWaveFiles(object a, EventArgs b)
     {
         try
         {
@@ -799,7 +799,7 @@ internal sealed partial class WaveEditorForm : Form
         }
     }
 
-    internal void ShowEditDialog(object a, EventArgs b)
+    internal void ShowAmplifyDialog(object a, EventArgs b)
     {
         try
         {
@@ -877,7 +877,7 @@ internal sealed partial class WaveEditorForm : Form
             waveView.StartSample = 0;
             waveView.SampleCount = waveView.ProcCount;
             ReprocessAndRefresh();
-            ResetAndRedraw(ShowAllItem, new EventArgs());
+            ShowAllAndRefresh(ShowAllItem, new EventArgs());
         }
         catch (Exception exception)
         {
@@ -939,7 +939,7 @@ internal sealed partial class WaveEditorForm : Form
                     waveView.SampleCount = waveView.ProcCount;
                     ClearSelection();
                     ReprocessAndRefresh();
-                    ResetAndRedraw(ShowAllItem, new EventArgs());
+                    ShowAllAndRefresh(ShowAllItem, new EventArgs());
                 }
                 else
                 {
@@ -1208,7 +1208,7 @@ internal sealed partial class WaveEditorForm : Form
                 waveView.SampleCount = waveView.ProcCount;
                 ClearSelection();
                 ReprocessAndRefresh();
-                ResetAndRedraw(ShowAllItem, new EventArgs());
+                ShowAllAndRefresh(ShowAllItem, new EventArgs());
                 ReprocessAndRefresh();
             }
             else
@@ -1264,7 +1264,7 @@ internal sealed partial class WaveEditorForm : Form
         }
     }
 
-    private void ShowFadeDialog(object a, EventArgs b)
+    private void ShowFilterEditDialog(object a, EventArgs b)
     {
         try
         {
