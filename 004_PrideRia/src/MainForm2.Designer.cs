@@ -48,7 +48,7 @@ internal sealed partial class MainForm2 : Form
         this.OpenButton = new Button();
         this.FilterCombo = new ComboBox();
         this.ResetButton = new Button();
-        this.ClearButton = new Button();
+        this.CloseButton = new Button();
         this.CancelButton = new Button();
         this.MicNotesBox = new TextBox();
         this.MicPositionBox = new TextBox();
@@ -92,7 +92,7 @@ internal sealed partial class MainForm2 : Form
         this.ChannelGrid = new DataGridView();
         this.SelectColumn = new DataGridViewCheckBoxColumn();
         this.gridContextMenu = new ContextMenuStrip(this.components);
-        this.DeleteMenuItem = new ToolStripMenuItem();
+        this.SelectAllMicrophonesItem = new ToolStripMenuItem();
         this.EditMenuItem = new ToolStripMenuItem();
         this.NameColumn = new DataGridViewTextBoxColumn();
         this.ResponseColumn = new DataGridViewTextBoxColumn();
@@ -141,7 +141,7 @@ internal sealed partial class MainForm2 : Form
         this.AutoMeasureLabel2 = new Label();
         this.loopbackCombo = new ComboBox();
         this.PreAverageLabel = new Label();
-        this.StatusHintLabel = new ToolStripStatusLabel();
+        this.StopStatusLabel = new ToolStripStatusLabel();
         this.StimulusLabelTitle = new Label();
         this.volumeLabel = new Label();
         this.StatusStrip = new StatusStrip();
@@ -587,21 +587,21 @@ internal sealed partial class MainForm2 : Form
         this.ResetButton.UseVisualStyleBackColor = false;
         this.ResetButton.Click += delegate { this.MeasureImpulse(); };
 
-        this.ClearButton.BackColor = SystemColors.Control;
-        this.ClearButton.Cursor = Cursors.Default;
-        this.ClearButton.DialogResult = DialogResult.Cancel;
-        this.ClearButton.FlatStyle = FlatStyle.System;
-        this.ClearButton.Font = new Font(ResourceStrings.GetString(-782348532), 8f, FontStyle.Regular, GraphicsUnit.Point, 0);
-        this.ClearButton.ForeColor = SystemColors.ControlText;
-        this.ClearButton.Location = new Point(419, 127);
-        this.ClearButton.Name = ResourceStrings.GetString(-782365843);
-        this.ClearButton.RightToLeft = RightToLeft.No;
-        this.ClearButton.Size = new Size(69, 24);
-        this.ClearButton.TabIndex = 2;
-        this.ClearButton.Text = ResourceStrings.GetString(-782344053);
-        this.HelpToolTip.SetToolTip(this.ClearButton, ResourceStrings.GetString(-782365828));
-        this.ClearButton.UseVisualStyleBackColor = false;
-        this.ClearButton.Click += this.OnExitClick;
+        this.CloseButton.BackColor = SystemColors.Control;
+        this.CloseButton.Cursor = Cursors.Default;
+        this.CloseButton.DialogResult = DialogResult.Cancel;
+        this.CloseButton.FlatStyle = FlatStyle.System;
+        this.CloseButton.Font = new Font(ResourceStrings.GetString(-782348532), 8f, FontStyle.Regular, GraphicsUnit.Point, 0);
+        this.CloseButton.ForeColor = SystemColors.ControlText;
+        this.CloseButton.Location = new Point(419, 127);
+        this.CloseButton.Name = ResourceStrings.GetString(-782365843);
+        this.CloseButton.RightToLeft = RightToLeft.No;
+        this.CloseButton.Size = new Size(69, 24);
+        this.CloseButton.TabIndex = 2;
+        this.CloseButton.Text = ResourceStrings.GetString(-782344053);
+        this.HelpToolTip.SetToolTip(this.CloseButton, ResourceStrings.GetString(-782365828));
+        this.CloseButton.UseVisualStyleBackColor = false;
+        this.CloseButton.Click += this.OnExitClick;
 
         this.CancelButton.BackColor = SystemColors.Control;
         this.CancelButton.Cursor = Cursors.Default;
@@ -1372,14 +1372,14 @@ internal sealed partial class MainForm2 : Form
         this.SelectColumn.ToolTipText = ResourceStrings.GetString(-782368453);
         this.SelectColumn.Width = 43;
 
-        this.gridContextMenu.Items.AddRange(new ToolStripItem[] { this.DeleteMenuItem, this.EditMenuItem });
+        this.gridContextMenu.Items.AddRange(new ToolStripItem[] { this.SelectAllMicrophonesItem, this.EditMenuItem });
         this.gridContextMenu.Name = ResourceStrings.GetString(-782368428);
         this.gridContextMenu.Size = new Size(133, 48);
 
-        this.DeleteMenuItem.Name = ResourceStrings.GetString(-782368402);
-        this.DeleteMenuItem.Size = new Size(132, 22);
-        this.DeleteMenuItem.Text = ResourceStrings.GetString(-782368636);
-        this.DeleteMenuItem.Click += this.SelectAllMicrophones;
+        this.SelectAllMicrophonesItem.Name = ResourceStrings.GetString(-782368402);
+        this.SelectAllMicrophonesItem.Size = new Size(132, 22);
+        this.SelectAllMicrophonesItem.Text = ResourceStrings.GetString(-782368636);
+        this.SelectAllMicrophonesItem.Click += this.SelectAllMicrophones;
 
         this.EditMenuItem.Name = ResourceStrings.GetString(-782368619);
         this.EditMenuItem.Size = new Size(132, 22);
@@ -1986,14 +1986,14 @@ internal sealed partial class MainForm2 : Form
         this.PreAverageLabel.Text = ResourceStrings.GetString(-782361677);
         this.PreAverageLabel.TextAlign = ContentAlignment.MiddleRight;
 
-        this.StatusHintLabel.AutoSize = false;
-        this.StatusHintLabel.BorderSides = ToolStripStatusLabelBorderSides.All;
-        this.StatusHintLabel.BorderStyle = Border3DStyle.RaisedInner;
-        this.StatusHintLabel.Enabled = false;
-        this.StatusHintLabel.Margin = new Padding(0);
-        this.StatusHintLabel.Name = ResourceStrings.GetString(-782361650);
-        this.StatusHintLabel.Size = new Size(67, 22);
-        this.StatusHintLabel.Click += this.OnStopRequested;
+        this.StopStatusLabel.AutoSize = false;
+        this.StopStatusLabel.BorderSides = ToolStripStatusLabelBorderSides.All;
+        this.StopStatusLabel.BorderStyle = Border3DStyle.RaisedInner;
+        this.StopStatusLabel.Enabled = false;
+        this.StopStatusLabel.Margin = new Padding(0);
+        this.StopStatusLabel.Name = ResourceStrings.GetString(-782361650);
+        this.StopStatusLabel.Size = new Size(67, 22);
+        this.StopStatusLabel.Click += this.OnStopRequested;
 
         this.StimulusLabelTitle.BackColor = Color.Transparent;
         this.StimulusLabelTitle.Cursor = Cursors.Default;
@@ -2024,7 +2024,7 @@ internal sealed partial class MainForm2 : Form
         this.StatusStrip.Font = new Font(ResourceStrings.GetString(-782348532), 8f, FontStyle.Regular, GraphicsUnit.Point, 0);
         this.StatusStrip.Items.AddRange(new ToolStripItem[]
         {
-            this.StatusHintLabel,
+            this.StopStatusLabel,
             this.ProgressBar,
             this.StatusDetailLabel,
             this.StatusLabel
@@ -2215,7 +2215,7 @@ internal sealed partial class MainForm2 : Form
         this.Controls.Add(this.StatusStrip);
         this.Controls.Add(this.OpenButton);
         this.Controls.Add(this.ResetButton);
-        this.Controls.Add(this.ClearButton);
+        this.Controls.Add(this.CloseButton);
         this.Controls.Add(this.CancelButton);
         this.Controls.Add(this.ChannelGroup2);
         this.FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -45,7 +45,7 @@ internal sealed partial class MainForm2 : Form
     internal Button OpenButton;
     internal ComboBox FilterCombo;
     internal Button ResetButton;
-    internal Button ClearButton;
+    internal Button CloseButton;
     internal Button CancelButton;
     internal TabPage SetupTab;
     internal Label SetupLabelA;
@@ -69,7 +69,7 @@ internal sealed partial class MainForm2 : Form
     internal ToolStripProgressBar ProgressBar;
     internal GroupBox ChannelGroup;
     internal Label PreAverageLabel;
-    internal ToolStripStatusLabel StatusHintLabel;
+    internal ToolStripStatusLabel StopStatusLabel;
     internal Label StimulusLabelTitle;
     internal Label volumeLabel;
     internal StatusStrip StatusStrip;
@@ -145,7 +145,7 @@ internal sealed partial class MainForm2 : Form
     private TabPage GridTab;
     private DataGridView ChannelGrid;
     private ContextMenuStrip gridContextMenu;
-    private ToolStripMenuItem DeleteMenuItem;
+    private ToolStripMenuItem SelectAllMicrophonesItem;
     private ToolStripMenuItem EditMenuItem;
     private CheckBox ignoreCheck;
     private Button ClearRowButton;
@@ -1141,21 +1141,21 @@ internal sealed partial class MainForm2 : Form
         }
         // Default hint shown for the busy states. States that do not use it clear and disable it
         // below.
-        StatusHintLabel.Enabled = true;
-        StatusHintLabel.Text = Resources2.StringResource246();
+        StopStatusLabel.Enabled = true;
+        StopStatusLabel.Text = Resources2.StringResource246();
 
         switch (ms)
         {
             case MeasurementState.Ready:
                 StatusDetailLabel.Text = Resources2.StringResource336();
-                StatusHintLabel.Text = string.Empty;
-                StatusHintLabel.Enabled = false;
+                StopStatusLabel.Text = string.Empty;
+                StopStatusLabel.Enabled = false;
                 ProgressBar.Visible = false;
                 break;
             case MeasurementState.Import:
                 StatusDetailLabel.Text = Resources2.StringResource283();
-                StatusHintLabel.Text = string.Empty;
-                StatusHintLabel.Enabled = false;
+                StopStatusLabel.Text = string.Empty;
+                StopStatusLabel.Enabled = false;
                 break;
             case MeasurementState.Upload:
                 StatusDetailLabel.Text = Resources2.StringResource426();
@@ -1165,8 +1165,8 @@ internal sealed partial class MainForm2 : Form
 
             case MeasurementState.Playing:
                 StatusDetailLabel.Text = string.Empty;
-                StatusHintLabel.Text = string.Empty;
-                StatusHintLabel.Enabled = false;
+                StopStatusLabel.Text = string.Empty;
+                StopStatusLabel.Enabled = false;
                 break;
 
             case MeasurementState.Buildup:
@@ -1195,16 +1195,16 @@ internal sealed partial class MainForm2 : Form
 
             case MeasurementState.Processing:
                 StatusDetailLabel.Text = Resources2.StringResource331() + avg;
-                StatusHintLabel.Text = string.Empty;
-                StatusHintLabel.Enabled = false;
+                StopStatusLabel.Text = string.Empty;
+                StopStatusLabel.Enabled = false;
                 ProgressBar.Value = 0;
                 ProgressBar.Visible = false;
                 break;
 
             case MeasurementState.Paused:
                 StatusDetailLabel.Text = Resources2.StringResource328() + avg;
-                StatusHintLabel.Text = string.Empty;
-                StatusHintLabel.Enabled = false;
+                StopStatusLabel.Text = string.Empty;
+                StopStatusLabel.Enabled = false;
                 ProgressBar.Value = 0;
                 ProgressBar.Visible = true;
                 break;
