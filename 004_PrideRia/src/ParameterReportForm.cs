@@ -89,7 +89,7 @@ internal sealed class ParameterReportForm : Form
 	internal Label ColumnHeaderY;
 	internal Label RowCaptionZ;
 	internal ToolStrip MainToolStrip;
-	internal ToolStripButton OpenButton;
+	internal ToolStripButton SaveButton;
 	internal ToolStripButton CopyButton;
 	internal ToolStripButton PrintButton;
 	internal ToolStripButton SeparatorButton;
@@ -1488,7 +1488,7 @@ internal sealed class ParameterReportForm : Form
 		this.FilterValueLabelI = new Label();
 		this.FilterValueLabelJ = new Label();
 		this.MainToolStrip = new ToolStrip();
-		this.OpenButton = new ToolStripButton();
+		this.SaveButton = new ToolStripButton();
 		this.CopyButton = new ToolStripButton();
 		this.PrintButton = new ToolStripButton();
 		this.SeparatorButton = new ToolStripButton();
@@ -2530,7 +2530,7 @@ internal sealed class ParameterReportForm : Form
 
 		this.MainToolStrip.CanOverflow = false;
 		this.MainToolStrip.Items.AddRange(new ToolStripItem[] {
-			this.OpenButton,
+			this.SaveButton,
 			this.CopyButton,
 			this.PrintButton,
 			this.SeparatorButton,
@@ -2545,14 +2545,14 @@ internal sealed class ParameterReportForm : Form
 		this.MainToolStrip.Size = new Size(429, 34);
 		this.MainToolStrip.TabIndex = 113;
 
-		this.OpenButton.AutoSize = false;
-		this.OpenButton.Image = ((Image)(resources.GetObject(ResourceStrings.GetString(-782346711))));
-		this.OpenButton.ImageScaling = ToolStripItemImageScaling.None;
-		this.OpenButton.Name = ResourceStrings.GetString(-782346686);
-		this.OpenButton.Size = new Size(31, 31);
-		this.OpenButton.TextImageRelation = TextImageRelation.ImageAboveText;
-		this.OpenButton.ToolTipText = ResourceStrings.GetString(-782366653);
-		this.OpenButton.Click += new EventHandler(this.OnSaveClick);
+		this.SaveButton.AutoSize = false;
+		this.SaveButton.Image = ((Image)(resources.GetObject(ResourceStrings.GetString(-782346711))));
+		this.SaveButton.ImageScaling = ToolStripItemImageScaling.None;
+		this.SaveButton.Name = ResourceStrings.GetString(-782346686);
+		this.SaveButton.Size = new Size(31, 31);
+		this.SaveButton.TextImageRelation = TextImageRelation.ImageAboveText;
+		this.SaveButton.ToolTipText = ResourceStrings.GetString(-782366653);
+		this.SaveButton.Click += new EventHandler(this.OnSaveClick);
 
 		this.CopyButton.AutoSize = false;
 		this.CopyButton.Image = ((Image)(resources.GetObject(ResourceStrings.GetString(-782316048))));
