@@ -265,7 +265,7 @@ internal sealed class FilterSettingsForm : Form
         this.lbl_IsNormalized = new System.Windows.Forms.Label();
         this.lbl_InvertSpectrum = new System.Windows.Forms.Label();
         this.cb_InvertSpectrum = new System.Windows.Forms.CheckBox();
-        this.btn_Apply = new System.Windows.Forms.Button();
+        this.btn_Help = new System.Windows.Forms.Button();
         this.btn_Cancel = new System.Windows.Forms.Button();
         this.btn_OK = new System.Windows.Forms.Button();
         this.m_ErrorProvider = new System.Windows.Forms.ErrorProvider(this.components);
@@ -378,16 +378,16 @@ internal sealed class FilterSettingsForm : Form
             _dsc.InvertSpectrum = cb_InvertSpectrum.Checked;
         });
         // 
-        // btn_Apply
+        // btn_Help
         // 
-        this.btn_Apply.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-        this.btn_Apply.Location = new System.Drawing.Point(402, 570);
-        this.btn_Apply.Name = "btn_Apply";
-        this.btn_Apply.Size = new System.Drawing.Size(75, 23);
-        this.btn_Apply.TabIndex = 9;
-        this.btn_Apply.Text = "Help";
-        this.btn_Apply.UseVisualStyleBackColor = true;
-        this.btn_Apply.Click += new System.EventHandler(this.Help_Click);
+        this.btn_Help.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+        this.btn_Help.Location = new System.Drawing.Point(402, 570);
+        this.btn_Help.Name = "btn_Help";
+        this.btn_Help.Size = new System.Drawing.Size(75, 23);
+        this.btn_Help.TabIndex = 9;
+        this.btn_Help.Text = "Help";
+        this.btn_Help.UseVisualStyleBackColor = true;
+        this.btn_Help.Click += new System.EventHandler(this.Help_Click);
         // 
         // btn_Cancel
         // 
@@ -827,7 +827,7 @@ internal sealed class FilterSettingsForm : Form
         this.Controls.Add(this.m_cboMinimumBand);
         this.Controls.Add(this.m_lblMaximumBand);
         this.Controls.Add(this.m_cboMaximumBand);
-        this.Controls.Add(this.btn_Apply);
+        this.Controls.Add(this.btn_Help);
         this.Controls.Add(this.btn_Cancel);
         this.Controls.Add(this.btn_OK);
         this.Controls.Add(this.lbl_InvertSpectrum);
@@ -865,7 +865,7 @@ internal sealed class FilterSettingsForm : Form
     private System.Windows.Forms.Label lbl_IsNormalized;
     private System.Windows.Forms.Label lbl_InvertSpectrum;
     private System.Windows.Forms.CheckBox cb_InvertSpectrum;
-    private System.Windows.Forms.Button btn_Apply;
+    private System.Windows.Forms.Button btn_Help;
     private System.Windows.Forms.Button btn_Cancel;
     private System.Windows.Forms.Button btn_OK;
     private System.Windows.Forms.ErrorProvider m_ErrorProvider;
