@@ -66,7 +66,7 @@ internal sealed partial class MainForm2 : Form
         this.SourceNoUpDown = new NumericUpDown();
         this.SourceCombo = new ComboBox();
         this.AutoMeasureCheck = new CheckBox();
-        this.altButton = new Button();
+        this.resetRecorderButton = new Button();
         this.aetherCheck = new CheckBox();
         this.SaveAsButton = new Button();
         this.PositionBox = new TextBox();
@@ -845,15 +845,15 @@ internal sealed partial class MainForm2 : Form
         this.AutoMeasureCheck.UseVisualStyleBackColor = false;
         this.AutoMeasureCheck.CheckedChanged += this.OnAutoMeasureChanged;
 
-        this.altButton.Enabled = false;
-        this.altButton.Location = new Point(405, 142);
-        this.altButton.Name = ResourceStrings.GetString(-782367205);
-        this.altButton.Size = new Size(113, 25);
-        this.altButton.TabIndex = 4;
-        this.altButton.Text = ResourceStrings.GetString(-782367188);
-        this.HelpToolTip.SetToolTip(this.altButton, ResourceStrings.GetString(-782367182));
-        this.altButton.UseVisualStyleBackColor = true;
-        this.altButton.Click += this.OnResetMeasurement;
+        this.resetRecorderButton.Enabled = false;
+        this.resetRecorderButton.Location = new Point(405, 142);
+        this.resetRecorderButton.Name = ResourceStrings.GetString(-782367205);
+        this.resetRecorderButton.Size = new Size(113, 25);
+        this.resetRecorderButton.TabIndex = 4;
+        this.resetRecorderButton.Text = ResourceStrings.GetString(-782367188);
+        this.HelpToolTip.SetToolTip(this.resetRecorderButton, ResourceStrings.GetString(-782367182));
+        this.resetRecorderButton.UseVisualStyleBackColor = true;
+        this.resetRecorderButton.Click += this.OnResetMeasurement;
 
         this.aetherCheck.Appearance = Appearance.Button;
         this.aetherCheck.Location = new Point(405, 49);
@@ -864,7 +864,7 @@ internal sealed partial class MainForm2 : Form
         this.aetherCheck.TextAlign = ContentAlignment.MiddleCenter;
         this.HelpToolTip.SetToolTip(this.aetherCheck, ResourceStrings.GetString(-782367110));
         this.aetherCheck.UseVisualStyleBackColor = true;
-        this.aetherCheck.CheckedChanged += this.OnHighlightToggled;
+        this.aetherCheck.CheckedChanged += this.OnRecorderModeToggled;
 
         this.SaveAsButton.BackColor = SystemColors.Control;
         this.SaveAsButton.Cursor = Cursors.Default;
@@ -1457,7 +1457,7 @@ internal sealed partial class MainForm2 : Form
         this.SaveTab.Controls.Add(this.CancelMeasureButton);
         this.SaveTab.Controls.Add(this.actionButton);
         this.SaveTab.Controls.Add(this.aetherCheck);
-        this.SaveTab.Controls.Add(this.altButton);
+        this.SaveTab.Controls.Add(this.resetRecorderButton);
         this.SaveTab.Controls.Add(this.SaveButtonPanel);
         this.SaveTab.Location = new Point(4, 22);
         this.SaveTab.Name = ResourceStrings.GetString(-782360677);

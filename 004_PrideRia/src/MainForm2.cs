@@ -121,7 +121,7 @@ internal sealed partial class MainForm2 : Form
     internal Label AutoMeasureLabel2;
     private ComboBox loopbackCombo;
     internal TabPage SaveTab;
-    private Button altButton;
+    private Button resetRecorderButton;
     internal FlowLayoutPanel SaveButtonPanel;
     private CheckBox aetherCheck;
     private RadioButton bypassRadio;
@@ -321,9 +321,9 @@ internal sealed partial class MainForm2 : Form
     {
         switch (e.KeyCode)
         {
-            // The Alt key enables altButton only while it is held down. OnSetupKeyUp disables it
+            // The Alt key enables resetRecorderButton only while it is held down. OnSetupKeyUp disables it
             // again on release.
-            case Keys.Menu: altButton.Enabled = true; break;
+            case Keys.Menu: resetRecorderButton.Enabled = true; break;
             // Delete and Return act on the microphone grid only when it has focus, so typing
             // elsewhere is not taken over.
             case Keys.Delete: if (ChannelGrid.Focused) { ClearMicrophoneResponse(); } break;
@@ -339,7 +339,7 @@ internal sealed partial class MainForm2 : Form
     {
         switch (e.KeyCode)
         {
-            case Keys.Menu: altButton.Enabled = false; break;
+            case Keys.Menu: resetRecorderButton.Enabled = false; break;
             default:
                 break;
 
@@ -620,7 +620,7 @@ internal sealed partial class MainForm2 : Form
         }
     }
 
-    private void OnHighlightToggled(object sender, EventArgs e)
+    private void OnRecorderModeToggled(object sender, EventArgs e)
     {
         // Unlike most handlers this one has no suppressUpdates check, so setting the box during
         // loading also changes the recorder mode.
