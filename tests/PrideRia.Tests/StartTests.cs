@@ -72,7 +72,7 @@ public class StartTests : IDisposable
         string configuration = Path.GetFileName(folder);
         while (!File.Exists(Path.Combine(folder, "Suite.sln")))
             folder = Path.GetDirectoryName(folder);
-        return Path.Combine(folder, "004_PrideRia", "bin", configuration, "PrideRia.exe");
+        return Path.Combine(folder, "PrideRia", "bin", configuration, "PrideRia.exe");
     }
 
     /// <summary>16-bit mono PCM: a 1 kHz sine at half scale.</summary>
