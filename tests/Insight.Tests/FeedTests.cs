@@ -107,6 +107,26 @@ namespace Insight.Tests
         }
 
         [Fact]
+        public void NewsFeedKeepsEachNewsItemWithItsOwnMinimumSize()
+        {
+            _server.Put("pulselabshop/News/news.xml",
+                "<News>\n<NewsItem ShowIn=\"LabShop\">\n<ID>news-8</ID>\n<DialogWidth>800</DialogWidth>\n<DialogMinHeight>300</DialogMinHeight>\n" +
+                "<DialogMinWidth>400</DialogMinWidth>\n</NewsItem>\n<NewsItem ShowIn=\"Old\">\n<ID>news-7</ID>\n<DialogWidth>600</DialogWidth>\n" +
+                "<DialogMinWidth>none</DialogMinWidth>\n</NewsItem>\n</News>");
+
+            var items = _feeds.GetLatestNews(ApplicationName.PulseLabShop);
+            Assert.Equal(2, items.Count);
+            Assert.Equal("LabShop", items[0].ShowIn);
+            Assert.Equal("news-8", items[0].Identification);
+            Assert.Equal(300, items[0].WindowMinHeight);
+            Assert.Equal(400, items[0].WindowMinWidth);
+            Assert.Equal(800, items[0].WindowWidth);
+            Assert.Equal("Old", items[1].ShowIn);
+            Assert.Equal("news-7", items[1].Identification);
+            Assert.Equal(600, items[1].WindowWidth);
+        }
+
+        [Fact]
         public void NewsDateThatDoesNotParseClearsBothDates()
         {
             _server.Put("pulselabshop/News/news.xml",

@@ -117,6 +117,9 @@ namespace BELROFEN.Insight.Core.Services
                         {
                             case "NewsItem":
                             {
+                                // Each news item gets its own model, listed in feed order.
+                                newsUpdateItem = new NewsItemModel();
+                                newsItems.Add(newsUpdateItem);
                                 newsUpdateItem.ShowIn = reader.GetAttribute("ShowIn");
                                 break;
                             }
@@ -207,11 +210,11 @@ namespace BELROFEN.Insight.Core.Services
 
                                 try
                                 {
-                                    newsUpdateItem.WindowMinWidth = Convert.ToInt32(reader.ReadElementContentAsString());
+                                    newsUpdateItem.WindowMinHeight = Convert.ToInt32(reader.ReadElementContentAsString());
                                 }
                                 catch (FormatException)
                                 {
-                                    newsUpdateItem.WindowWidth = 500;
+                                    newsUpdateItem.WindowMinHeight = 700;
                                 }
 
                                 break;
@@ -222,11 +225,11 @@ namespace BELROFEN.Insight.Core.Services
 
                                 try
                                 {
-                                    newsUpdateItem.WindowMinHeight = Convert.ToInt32(reader.ReadElementContentAsString());
+                                    newsUpdateItem.WindowMinWidth = Convert.ToInt32(reader.ReadElementContentAsString());
                                 }
                                 catch (FormatException)
                                 {
-                                    newsUpdateItem.WindowWidth = 700;
+                                    newsUpdateItem.WindowMinWidth = 500;
                                 }
 
                                 break;
@@ -248,7 +251,11 @@ namespace BELROFEN.Insight.Core.Services
                     }
                 }
 
-                newsItems.Add(newsUpdateItem);
+                // A feed without a news item still gives one (empty) model.
+                if (!newsItems.Contains(newsUpdateItem))
+                {
+                    newsItems.Add(newsUpdateItem);
+                }
             }
         }
 
