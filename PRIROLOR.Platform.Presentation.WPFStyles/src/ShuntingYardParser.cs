@@ -74,7 +74,8 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
         }
 
         /// <summary>
-        /// Returns every source item when the expression is null, empty or a single "*". Throws
+        /// Returns every source item when the expression is null, empty, a single "*" or has no word
+        /// or parenthesis (only spaces or punctuation). Throws
         /// with a localized message on unbalanced parentheses, too many operators or a missing
         /// operator.
         /// </summary>
@@ -86,6 +87,10 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
             }
 
             List<string> input   = GetInputList(expression);
+            if (input.Count == 0)
+            {
+                return m_SourceList.ToList();
+            }
             Stack<object> output = new Stack<object>();
             Stack<Operators> ops = new Stack<Operators>();
 
