@@ -78,9 +78,12 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                     // Hovering over the window buttons counts as being over the title bar. This
                     // keeps IsMouseOverTitleBar true while moving from the hit area onto the
                     // buttons.
-                    part_Buttons.MouseEnter -= Part_TitleBar_MouseEnter;
-                    part_Buttons.MouseLeave -= Part_TitleBar_MouseLeave;
-                    part_Buttons.MouseMove -= Part_TitleBar_MouseMove;
+                    if (part_Buttons != null)
+                    {
+                        part_Buttons.MouseEnter -= Part_TitleBar_MouseEnter;
+                        part_Buttons.MouseLeave -= Part_TitleBar_MouseLeave;
+                        part_Buttons.MouseMove -= Part_TitleBar_MouseMove;
+                    }
                     mouseEventsRegistered = false;
                 }
                 
@@ -88,9 +91,13 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 part_TitleBar.MouseLeave += Part_TitleBar_MouseLeave;
                 part_TitleBar.MouseMove += Part_TitleBar_MouseMove;
 
-                part_Buttons.MouseEnter += Part_TitleBar_MouseEnter;
-                part_Buttons.MouseLeave += Part_TitleBar_MouseLeave;
-                part_Buttons.MouseMove += Part_TitleBar_MouseMove;
+                // A template may leave out the buttons panel; the hit area alone is then wired.
+                if (part_Buttons != null)
+                {
+                    part_Buttons.MouseEnter += Part_TitleBar_MouseEnter;
+                    part_Buttons.MouseLeave += Part_TitleBar_MouseLeave;
+                    part_Buttons.MouseMove += Part_TitleBar_MouseMove;
+                }
                 // The flag records that handlers are attached, for the next template application
                 // and for the finalizer.
                 mouseEventsRegistered = true;
@@ -108,9 +115,12 @@ namespace PRIROLOR.Platform.Presentation.WPFStyles
                 part_TitleBar.MouseLeave -= Part_TitleBar_MouseLeave;
                 part_TitleBar.MouseMove -= Part_TitleBar_MouseMove;
 
-                part_Buttons.MouseEnter -= Part_TitleBar_MouseEnter;
-                part_Buttons.MouseLeave -= Part_TitleBar_MouseLeave;
-                part_Buttons.MouseMove -= Part_TitleBar_MouseMove;
+                if (part_Buttons != null)
+                {
+                    part_Buttons.MouseEnter -= Part_TitleBar_MouseEnter;
+                    part_Buttons.MouseLeave -= Part_TitleBar_MouseLeave;
+                    part_Buttons.MouseMove -= Part_TitleBar_MouseMove;
+                }
                 mouseEventsRegistered = false;
             }
         }
