@@ -51,21 +51,18 @@ namespace BELROFEN.Insight.ViewModel
                 CancelCommandAction();
             });
             
-            // Texts and choices are filled only for the en-US culture; under any other culture
-            // ComboboxNotifyItems stays null.
-            if (Core.Environment.Environment.GetSystemCulture() == EnvironmentCulture.en_US)
-            {
-                NotifyMeAgainButtonContent = Resources.en_US.NotifyMeAgainButtonContent;
-                HeadingContent = Resources.en_US.HeadingContentSettingsDialog;
-                DescriptionContent = Resources.en_US.DescriptionContentSettingsDialog;
-                ComboboxDescriptionContent = Resources.en_US.ComboboxDescriptionContentSettingsDialog;
-                CancelButtonContent = Resources.en_US.CancelButtonContent;
+            // The en-US texts are the only ones there are, so they are used under every culture,
+            // as the other view models do.
+            NotifyMeAgainButtonContent = Resources.en_US.NotifyMeAgainButtonContent;
+            HeadingContent = Resources.en_US.HeadingContentSettingsDialog;
+            DescriptionContent = Resources.en_US.DescriptionContentSettingsDialog;
+            ComboboxDescriptionContent = Resources.en_US.ComboboxDescriptionContentSettingsDialog;
+            CancelButtonContent = Resources.en_US.CancelButtonContent;
 
-                ComboboxNotifyItems = new List<string>();
-                // Only two choices are listed, one week and never; the handler maps list position 1
-                // to the never index 3.
-                ComboboxNotifyItems.AddRange(new List<string> { Resources.en_US.ComboboxNotifyItemsSettingsDialogOneWeek, Resources.en_US.ComboboxNotifyItemsSettingsDialogNever }); 
-            }
+            ComboboxNotifyItems = new List<string>();
+            // Only two choices are listed, one week and never; the handler maps list position 1
+            // to the never index 3.
+            ComboboxNotifyItems.AddRange(new List<string> { Resources.en_US.ComboboxNotifyItemsSettingsDialogOneWeek, Resources.en_US.ComboboxNotifyItemsSettingsDialogNever }); 
         }
 
         private void CancelCommandAction()
