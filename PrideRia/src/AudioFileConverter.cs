@@ -13,8 +13,8 @@ internal sealed class AudioFileConverter
   internal AudioFileConverter(string filePath) => this.filePath = filePath;
 
   /// <summary>
-  /// Returns the path of the new sequence. If anything after extraction fails, the returned path is
-  /// empty.
+  /// Returns the path of the new sequence. If extraction yields no file, or anything after it fails,
+  /// the returned path is empty.
   /// </summary>
   internal async System.Threading.Tasks.Task<string> ConvertAsync(int targetRate, int length, bool is24Bit)
   {
@@ -22,6 +22,9 @@ internal sealed class AudioFileConverter
     string tempPath = extracted.Item1;
     double calibration = extracted.Item2;
     System.Diagnostics.Trace.TraceInformation(ResourceStrings.GetString(-782291088) + this.filePath + ResourceStrings.GetString(-782291300) + tempPath);
+    // Extraction has reported its own error, if any; there is nothing to decode.
+    if (string.IsNullOrEmpty(tempPath))
+      return string.Empty;
     string decodedPath;
     if (is24Bit)
       decodedPath = await this.ConvertFlacAsync(tempPath);
@@ -121,8 +124,8 @@ internal sealed class AudioFileConverter
     {
       PrideRia.Services.ExceptionHandler.HandleException(ex);
     }
-    // On failure this returns an empty name and 0 calibration. A 0 calibration makes all output
-    // samples zero.
+    // On failure this returns an empty name and 0 calibration; ConvertAsync stops at the empty
+    // name, so the 0 calibration never scales any output.
     return (filename, calibration);
   }
 

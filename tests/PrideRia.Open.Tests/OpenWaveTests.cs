@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using PrideRia.Domain;
 using PrideRia.Services;
@@ -77,6 +79,31 @@ namespace PrideRia.Open.Tests
             clsWave opened = OpenWaves().Single();
             Assert.NotSame(empty, opened);
             AssertSamples(samples, opened);
+        }
+
+        /// <summary>
+        /// A file the converter cannot extract a recording from gives it nothing to decode: it
+        /// returns no sequence, and only an unreadable file is reported (one error dialog); a plain
+        /// wave file (no file table) holds no recording and opens none.
+        /// </summary>
+        [Fact]
+        public void AFileWithNoEmbeddedRecordingConvertsToNoSequence()
+        {
+            string plain = Path.Combine(dir, "plain.wav");
+            WriteStereo16(plain);
+            Func<string, int> convert = path =>
+            {
+                var dialogs = new HashSet<Form>();
+                Task<string> run = Task.Run(() => new AudioFileConverter(path).ConvertAsync(Rate, Frames, false));
+                while (!run.Wait(200))
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                        if (dialogs.Add(box))
+                            box.BeginInvoke((Action)box.Close);
+                Assert.Equal(string.Empty, run.Result);
+                return dialogs.Count;
+            };
+            Assert.Equal(0, convert(plain));
+            Assert.Equal(1, convert(Path.Combine(dir, "missing.dat")));
         }
 
         private static clsWave[] OpenWaves()
