@@ -95,10 +95,13 @@ namespace PrideRia.Open.Tests
             {
                 var dialogs = new HashSet<Form>();
                 Task<string> run = Task.Run(() => new AudioFileConverter(path).ConvertAsync(Rate, Frames, false));
-                while (!run.Wait(200))
+                for (int tick = 0; !run.Wait(200); tick++)
+                {
+                    Assert.True(tick < 600, "the conversion did not end");
                     foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
                         if (dialogs.Add(box))
                             box.BeginInvoke((Action)box.Close);
+                }
                 Assert.Equal(string.Empty, run.Result);
                 return dialogs.Count;
             };
