@@ -11,9 +11,9 @@ internal sealed class GroupParameter : GroupRegressionParameter
     public GroupParameter(clsGroup group) : base(group)
     {
         this.Type = ParamType.PAR_RP;
-        this.ShortName = "$\\overline{R_P}$";
-        this.LongName = "Average ripple";
-        this.Unit = "dB";
+        this.ShortName = "$r_P$";
+        this.LongName = "Privacy distance";
+        this.Unit = "m";
         evaluationPoint = 0.2f;
     }
 

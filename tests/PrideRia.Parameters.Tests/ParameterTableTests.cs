@@ -257,6 +257,19 @@ namespace PrideRia.Parameters.Tests
         }
 
         /// <summary>
+        /// The open-plan office rows of a group: r_P is the distance at which the group's fitted
+        /// speech transmission index falls to 0.2, so the table and the export name it a privacy
+        /// distance in metres, as its neighbour r_D (the distance at 0.5) is in metres.
+        /// </summary>
+        [Fact]
+        public void ThePrivacyDistanceIsNamedAndShownAsADistanceInMetres()
+        {
+            StartAsTheProgram();
+            Assert.Equal(ParamSupport.GetParamUnits(ParamType.PAR_RD), ParamSupport.GetParamUnits(ParamType.PAR_RP));
+            Assert.Equal("Privacy distance", ParamSupport.GetParamTextLong(ParamType.PAR_RP));
+        }
+
+        /// <summary>
         /// Runs a calculation as the program does, on a worker, with the program's settings pushed
         /// to the core first; the modal dialogs it opens are closed and counted.
         /// </summary>
