@@ -147,7 +147,7 @@ internal sealed class ParameterEditDialog : Form
 		this.cancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 		this.cancelButton.BackColor = System.Drawing.SystemColors.Control;
 		this.cancelButton.Cursor = System.Windows.Forms.Cursors.Default;
-		this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+		this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.None;
 		this.cancelButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
 		this.cancelButton.Font = new System.Drawing.Font(ResourceStrings.GetString(-782348532), 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		this.cancelButton.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -158,6 +158,7 @@ internal sealed class ParameterEditDialog : Form
 		this.cancelButton.TabIndex = 10;
 		this.cancelButton.Text = "Help";
 		this.cancelButton.UseVisualStyleBackColor = false;
+		this.cancelButton.Click += (sender, e) => Help.ShowHelp(this, WinFormSupport.HelpUrl);
 		this.okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 		this.okButton.BackColor = System.Drawing.SystemColors.Control;
 		this.okButton.Cursor = System.Windows.Forms.Cursors.Default;

@@ -118,6 +118,33 @@ namespace PrideRia.Analysis.Tests
             }
         }
 
+        /// <summary>
+        /// The peak band dialog the wave editor opens over the wave: its Help button gives the
+        /// dialog no result, so the dialog stays open (here, OK clicked after Help closes it).
+        /// </summary>
+        [Fact]
+        public void ThePeakBandDialogStaysOpenWhenHelpIsClicked()
+        {
+            Form ui = TestUi.Form;
+            // Mono opens help in this viewer; one that is there and ends at once.
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", "true");
+            clsWave wave = Waves.Instance().LoadWave(WriteDecay("peak.wav", 0.5));
+            DialogResult afterHelp = DialogResult.Abort, result = DialogResult.None;
+            ui.Invoke((Action)(() =>
+            {
+                var dialog = new ParameterEditDialog(wave.AudioFile);
+                dialog.Shown += (sender, e) => dialog.BeginInvoke((Action)(() =>
+                {
+                    dialog.cancelButton.PerformClick();
+                    afterHelp = dialog.DialogResult;
+                    dialog.applyButton.PerformClick();
+                }));
+                result = dialog.ShowDialog();
+            }));
+            Assert.Equal(DialogResult.None, afterHelp);
+            Assert.Equal(DialogResult.OK, result);
+        }
+
         /// <summary>Paints channel 0 of the wave's view over its whole range, as the wave window does.</summary>
         private static Bitmap Paint(clsWave wave)
         {
