@@ -176,6 +176,7 @@ namespace IxvoRix
             if (disposing) {
                 if (_pInfo != null)
                     Module1.delete(_pInfo);
+                _pInfo = null;
             }
         }
         private void UpdateChannelInfo() { throw new NotImplementedException(); }

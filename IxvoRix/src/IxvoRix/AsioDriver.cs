@@ -575,6 +575,7 @@ namespace IxvoRix
 
                 if (_pCallbacks != null)
                     Module1.delete(_pCallbacks);
+                _pCallbacks = null;
 
                 // Queues are emptied and then dropped; later calls that touch them would see null.
                 EmptyQueue(_renderQueue);
