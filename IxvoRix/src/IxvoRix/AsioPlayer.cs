@@ -401,10 +401,10 @@ namespace IxvoRix
         {
             if (disposing)
             {
-                // The driver field is cleared before the thread is signalled, so public members
-                // report no device from here on.
-                _driver = null;
+                // The thread is stopped before the driver field is cleared, since the worker uses
+                // the driver until it exits; public members report no device from then on.
                 DeleteThread();
+                _driver = null;
             }
         }
 
