@@ -302,9 +302,8 @@ public virtual event CompleteHandler RecordingCompleteEvent;
         {
             AsioDriver _driverInstance = _driver;
             List<AsioChannel> ret = null;
-            // This returns the output channel list, not the input channels.
             if (_driverInstance != null)
-                ret = (_driverInstance.GetOutputChannels());
+                ret = (_driverInstance.GetInputChannels());
             GC.KeepAlive(this);
             return ret;
         }
@@ -542,8 +541,8 @@ public virtual event CompleteHandler RecordingCompleteEvent;
         {
             if (disposing)
             {
-                _driver = null;
                 DeleteThread();
+                _driver = null;
             }
         }
 
