@@ -168,17 +168,19 @@ namespace IxvoRix.Analysis.Tests
             }
         }
 
-        [Fact]
-        public void PhaseView_OfADelayedDelta_FallsLinearlyWhenUnwrapped()
+        [Theory]
+        [InlineData(5)]
+        [InlineData(100)]
+        public void PhaseView_OfADelayedDelta_FallsLinearlyWhenUnwrapped(int delay)
         {
-            const int n = 256, delay = 5;
+            const int n = 256;
             using (var af = Wave(i => i == delay ? 1.0 : 0.0, n))
             using (var view = new Phase(af.AudioHandle))
             {
                 view.Phase = ViewHandler.PhaseType.Full;
                 view.UnwrapPhase = true;
                 Assert.Equal(0, view.Process());
-                for (int bin = 1; bin < n / 2; bin++)
+                for (int bin = 0; bin < n / 2; bin++)
                     Assert.Equal(-360.0 * bin * delay / n, view[bin], 6);
             }
         }

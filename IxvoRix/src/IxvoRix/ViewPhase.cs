@@ -293,11 +293,12 @@ namespace IxvoRix
         }
 
         /// <summary>
-        /// Removes 2 pi jumps so neighbouring samples differ by less than pi.
+        /// Removes 2 pi jumps so neighbouring samples differ by less than pi; the first sample is
+        /// brought within plus and minus pi.
         /// </summary>
         protected virtual unsafe void Unwrap(double* signal, int sampleCount)
         {
-            *signal = Math.Round(*(signal + 1) / Math.PI) * Math.PI;
+            *signal -= Math.Round(*signal / (2.0 * Math.PI)) * (2.0 * Math.PI);
             int i = 1;
             if (1 < sampleCount)
             {
