@@ -80,5 +80,39 @@ namespace IxvoRix.Tests
                 Assert.Equal(new string('a', 259), af.FileName);
             }
         }
+
+        [Theory]
+        [InlineData(56000, 48000)]
+        [InlineData(60000, 65536)]
+        [InlineData(65536, 65536)]
+        [InlineData(80000, 65536)]
+        [InlineData(90000, 96000)]
+        public void FrequencyToRateTypeGivesTheNearestRate(int frequency, int rate)
+        {
+            Assert.Equal((AudioFile.RateType)rate, AudioFile.FrequencyToRateType(frequency));
+        }
+
+        [Fact]
+        public void ACollectedFileRaisesNoExitOnTheFinalizerThread()
+        {
+            bool raised = false;
+            WeakReference collected = null;
+            var t = new System.Threading.Thread(() =>
+            {
+                var af = new AudioFile();
+                af.Exit += (s, e) => raised = true;
+                collected = new WeakReference(af, true);
+            });
+            t.Start();
+            t.Join();
+            for (int i = 0; i < 3; i++)
+            {
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+            }
+
+            Assert.False(collected.IsAlive);
+            Assert.False(raised);
+        }
     }
 }

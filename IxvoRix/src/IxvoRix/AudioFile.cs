@@ -122,11 +122,13 @@ namespace IxvoRix
             if(disposing)
             {
                 // Destroy and ReleaseWave do the same release, so explicit disposal and
-                // finalization free the data identically; the finalizer path also raises Exit.
+                // finalization free the data identically; only explicit disposal raises Exit, as
+                // the finalizer thread is not the Rack thread.
                 Destroy();
             }
             else
             {
+                Exit = null;
                 ReleaseWave();
             }
         }
@@ -442,7 +444,7 @@ namespace IxvoRix
                 retVal = RateType.FREQ32;
             else if (sampleRate <= (44100 + 48000) / 2)
                 retVal = RateType.FREQ44;
-            else if (sampleRate <= (48000 + 96000) / 2)
+            else if (sampleRate <= (48000 + 65536) / 2)
                 retVal = RateType.FREQ48;
             else if (sampleRate <= (65536 + 96000) / 2)
                 retVal = RateType.FREQ65;
