@@ -291,7 +291,7 @@ internal sealed class ConvolverDialog : Form
     FilterPathBox.TabIndex = 3;
     HintTips.SetToolTip(FilterPathBox, ResourceStrings.GetString(-782363160));
     FilterPathBox.Enter += FilterPathBox_Enter;
-    FilterPathBox.Leave += (object sender, EventArgs e) =>
+    FilterPathBox.TextChanged += (object sender, EventArgs e) =>
     {
       filterPath = FilterPathBox.Text;
     };

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using IxvoRix;
 using PrideRia.Domain;
 using PrideRia.Domain.DSP;
@@ -148,6 +150,44 @@ namespace PrideRia.Edit.Tests
             for (int ch = 0; ch < 2; ch++)
                 for (int n = 0; n < 4096; n++)
                     Assert.Equal(input[ch][n], convolved[ch][n], 1e-6);
+        }
+
+        /// <summary>
+        /// The convolver dialog over the open wave, Start pressed with Return while the focus is
+        /// still in the filter box: the filter file typed there is the one checked, so a missing
+        /// one is reported (one error box) and no convolution runs (no new wave).
+        /// </summary>
+        [Fact]
+        public void TheConvolverChecksTheFilterFileTypedIntoItsBox()
+        {
+            clsWave wave = Open("source.wav", 1, 4096, (ch, n) => n == 0 ? 1.0 : 0.0);
+            string input = Write("response.wav", 1, 4096, (ch, n) => n == 0 ? 1.0 : 0.0);
+            int waves = Waves.Instance().KeyList().Count();
+            var errors = new HashSet<Form>();
+            RunSta(() =>
+            {
+                using (var dialog = new ConvolverDialog(wave))
+                using (var closer = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    closer.Tick += (sender, e) =>
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != dialog && f.Modal && f.Visible).ToList())
+                            if (errors.Add(box))
+                                box.Close();
+                    };
+                    dialog.Shown += (sender, e) =>
+                    {
+                        dialog.InputPathBox.Text = input;
+                        dialog.FilterPathBox.Text = Path.Combine(dir, "missing.wav");
+                        closer.Start();
+                        dialog.AcceptButton.PerformClick();
+                        dialog.Close();
+                    };
+                    dialog.ShowDialog();
+                }
+            });
+            Assert.Single(errors);
+            Assert.Equal(waves, Waves.Instance().KeyList().Count());
         }
 
         /// <summary>FFT and inverse FFT open as new waves; the inverse of the transform is the input.</summary>
