@@ -245,6 +245,19 @@ namespace PrideRia.Edit.Tests
             Assert.Equal(-1 / 1000.0, joined[1001], 3);
         }
 
+        /// <summary>The filter edit runs each channel from rest: two equal channels stay equal after a lowpass or a notch.</summary>
+        [Theory]
+        [InlineData(PrideRia.App.EditFilter.EditFilter.EditFilterType.LPF)]
+        [InlineData(PrideRia.App.EditFilter.EditFilter.EditFilterType.Notch)]
+        public void FilteringAStereoWaveFiltersEachChannelAlike(PrideRia.App.EditFilter.EditFilter.EditFilterType type)
+        {
+            clsWave wave = Open("filter.wav", 2, 4096, Tone(440));
+            new PrideRia.App.EditFilter.EditFilter(wave.AudioFile, 0, 4096) { FilterType = type, Frequency = 440, Bandwidth = 1 }.Filter();
+            double[][] after = Samples(wave);
+            for (int n = 0; n < 4096; n++)
+                Assert.Equal(after[0][n], after[1][n], 1e-9);
+        }
+
         private static Func<int, int, double> Tone(double frequency)
         {
             return (ch, n) => 0.5 * Math.Sin(2 * Math.PI * frequency * n / Rate);

@@ -232,10 +232,12 @@ namespace PrideRia.App.EditFilter
                 // _filter stays null for an unmatched type, and the call then changes no data.
                 if( _filter != null )
                 {
-                    // One filter instance runs over every channel in turn. Any internal state left
-                    // after one channel is carried into the next.
+                    // One filter instance runs over every channel in turn. Its state is cleared
+                    // before each channel, so every channel starts from rest.
                     for( short channel = 0; channel < m_af.Channels; channel++ )
                     {
+                        _filter.Clear();
+
                         // The channel data is fetched, changed in place over the range, and
                         // written back with set_Data.
                         var data = m_af.get_Data( channel );
