@@ -258,6 +258,25 @@ namespace PrideRia.Edit.Tests
                 Assert.Equal(after[0][n], after[1][n], 1e-9);
         }
 
+        /// <summary>Stopping playback tells the open waves that the player is free, and not a wave closed before.</summary>
+        [Fact]
+        public void AClosedWaveHearsThePlayerNoMore()
+        {
+            clsWave closed = Open("closed.wav", 1, 4800, Tone(440));
+            clsWave open = Open("open.wav", 1, 4800, Tone(440));
+            int closedEvents = 0, openEvents = 0;
+            closed.PlayerBusy += (s, e) => closedEvents++;
+            open.PlayerBusy += (s, e) => openEvents++;
+            closed.Close();
+            using (var player = new SoundPlayer())
+            {
+                Assert.Equal(0, player.PlayWave(open.AudioFile.AudioHandle, FilterId.AllPass, 0, 4800));
+                player.StopWave();
+            }
+            Assert.NotEqual(0, openEvents);
+            Assert.Equal(0, closedEvents);
+        }
+
         private static Func<int, int, double> Tone(double frequency)
         {
             return (ch, n) => 0.5 * Math.Sin(2 * Math.PI * frequency * n / Rate);

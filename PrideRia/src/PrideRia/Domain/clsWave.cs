@@ -66,6 +66,9 @@ namespace PrideRia.Domain
         /// <summary>Sound player.</summary>
         private SoundPlayer waveplayer;
 
+        /// <summary>Handler on SoundPlayer's static PlayerBusy event.</summary>
+        private EventHandler playerBusyHandler;
+
         /// <summary>True when wave file is loaded and valid.</summary>
         private bool bFileValid;
 
@@ -115,12 +118,12 @@ namespace PrideRia.Domain
                 m_Stack = new Services.UndoStack();
                 waveplayer = new SoundPlayer();
                 // Subscribes to a static event of SoundPlayer. The handler keeps this wave
-                // reachable, and the shown code never unsubscribes it, so PlayerBusy fires for
-                // every wave still alive.
-                SoundPlayer.PlayerBusy += delegate
+                // reachable until Remove unsubscribes it when the wave is closed or disposed.
+                playerBusyHandler = delegate
                 {
                     RaisePlayerEvent();
                 };
+                SoundPlayer.PlayerBusy += playerBusyHandler;
                 View = new clsView(this, m_AudioFile);
                 View.FilterChange += OnViewFilterChange;
                 Editor = new clsWaveEditor(this, m_AudioFile);
@@ -227,6 +230,7 @@ namespace PrideRia.Domain
                 waveplayer.Dispose();
                 waveplayer = null;
             }
+            SoundPlayer.PlayerBusy -= playerBusyHandler;
         }
 
         /// <summary>
