@@ -102,6 +102,31 @@ namespace PrideRia.Remaining.Tests
             File.Delete(wav);
         }
 
+        /// <summary>A turn recorded on two channels gives each channel's curve its own levels: here the second is 20 dB quieter.</summary>
+        [Fact]
+        public void EachChannelsPolarCurveIsComputedFromThatChannel()
+        {
+            SettingsStore.Ensure();
+            string wav = Path.ChangeExtension(file, ".wav");
+            const int rate = 48000;
+            TestWave.WritePcm16(wav, rate, 2, rate, (i, channel) => (short)((channel == 0 ? 20000 : 2000) * Math.Sin(2 * Math.PI * 1000 * i / rate)));
+            var wave = PrideRia.Domain.Waves.Instance().NewWave();
+            wave.LoadFile(wav);
+            using (var plot = new DirectivityPlotForm(wave.AudioFile))
+            {
+                var controller = (Controller)SettingsTests.Field(plot, "controller");
+                controller.AddFilter(IxvoRix.FilterId.Octave1k);
+                Curve[] curves = controller.Curves.ToArray();
+                var clock = System.Diagnostics.Stopwatch.StartNew();
+                while (curves.Any(c => c.IsBusy() || c.GetProgress() < 100) && clock.Elapsed.TotalSeconds < 20)
+                    Application.DoEvents();
+                Assert.Equal(2, curves.Length);
+                Assert.InRange(Math.Abs(curves[0][0] - curves[1][0]), 19f, 21f);
+            }
+            wave.Close();
+            File.Delete(wav);
+        }
+
         /// <summary>
         /// The CSV export of curves added out of band order (2 kHz, then 1 kHz): each band's title
         /// stands over its own levels.

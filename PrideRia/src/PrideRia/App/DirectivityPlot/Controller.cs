@@ -768,9 +768,9 @@ namespace PrideRia.App.DirectivityPlot
                 curve.SetProgress(5);
                 curve.SetBusy(true);
 
-                // The work always reads channel 0 and its gain, whatever the curve's channel.
-                double gain = fileAdapter.Gain[0];
-                double[] data = fileAdapter.GetData(0);
+                // The work reads the curve's own channel and its gain.
+                double gain = fileAdapter.Gain[curve.GetChannel()];
+                double[] data = fileAdapter.GetData(curve.GetChannel());
                 IEC1260Filter eq = new IEC1260Filter(curve.GetFilter(), (uint)fileAdapter.SampleRate);
                 eq.FilterBuffer(data, 0, (uint)fileAdapter.SampleCount);
 

@@ -18,6 +18,7 @@ namespace PrideRia.App.DirectivityPlot
         {
             count = pointCount;
             filterId = filter;
+            this.channel = channel;
 
             SetEnabled(true);
             SetColor(Color.Red);
@@ -35,6 +36,7 @@ namespace PrideRia.App.DirectivityPlot
         private Color color;
         private readonly int count;
         private readonly FilterId filterId;
+        private readonly short channel;
         private float mean;
         private float maxLevel;
         private Int32 maxIndex;
@@ -68,6 +70,11 @@ namespace PrideRia.App.DirectivityPlot
         internal FilterId GetFilter()
         {
             return filterId;
+        }
+
+        internal short GetChannel()
+        {
+            return channel;
         }
 
         internal float GetMean()
