@@ -1449,9 +1449,8 @@ namespace PrideRia.Domain.Audio.Aether
                         {
                             connectionTestRunning = true;
                             string api = "/internal";
-                            // The last wifi_client value reported by the unit is sent back in this
-                            // request.
-                            string json = "country_code=00&is_calibrating=true&test_tone_level_dbfs=" + wifiClient.ToString(culture);
+                            // The poll only asks for the unit's state; it sets nothing on the unit.
+                            string json = "country_code=00";
                             HttpWebResponse response = await PostMessageResponseAsync(api, json);
                             if (response != null)
                             {
@@ -1470,7 +1469,7 @@ namespace PrideRia.Domain.Audio.Aether
                                             SetCharging((bool)jObj.SelectToken("battery_charging"));
                                         }
 
-                                        // This value is remembered and sent with the next poll.
+                                        // The unit's link state, as it reports it.
                                         wifiClient = (int)jObj.SelectToken("wifi_client");
                                         // A non-zero wifi_client marks the unit connected, which
                                         // opens the status socket and stops this timer. Zero keeps
