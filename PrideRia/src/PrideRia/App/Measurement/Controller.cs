@@ -1029,7 +1029,7 @@ namespace PrideRia.App.Measurement
         {
           if (Extensions.IsNumeric(input.Input))
           {
-            InputParser.UIParseFloat(input.Input, 0f);
+            float distance = InputParser.UIParseFloat(input.Input, 0f);
             MeasurementSetup temp_setup = CreateDelayCalibrationSetup(this.Setup);
             MeasurementSetup old_setup = this.Setup;
             this.Setup = temp_setup;
@@ -1044,6 +1044,7 @@ namespace PrideRia.App.Measurement
             this.SetState(MeasurementState.Ready);
 
             bool found = false;
+            float irStart = 0f;
             // A cancelled recording gives null here and throws; the old setup is then not
             // restored.
             foreach (string fileName in recordings)
@@ -1057,7 +1058,7 @@ namespace PrideRia.App.Measurement
                 // found; otherwise an error is reported after the loop.
                 if (inr > 20f)
                 {
-                  parameters.Value(ParamType.PAR_IRSTART, 0, IxvoRix.FilterId.Linear);
+                  irStart = parameters.Value(ParamType.PAR_IRSTART, 0, IxvoRix.FilterId.Linear);
                   found = true;
                 }
               }
@@ -1066,6 +1067,10 @@ namespace PrideRia.App.Measurement
 
             if (!found)
               ErrorHandler.HandleError(Error.E_NOK);
+            else
+              // The recording was already moved by the stored delay: the impulse start (samples),
+              // less the travel time over the entered distance (m), is added to it.
+              Sys.DeviceSetup.Delay += (int)Math.Round(irStart) - (int)((int)Sys.Recorder.SampleRate * distance / Settings.Settings.Instance().Vsound);
 
             // The temporary recordings are deleted before the setup is restored.
             PathUtil.SafeKill(recordings);
@@ -1084,7 +1089,7 @@ namespace PrideRia.App.Measurement
 
     private MeasurementSetup CreateDelayCalibrationSetup(MeasurementSetup source)
     {
-      return new MeasurementSetup()
+      MeasurementSetup result = new MeasurementSetup()
       {
         Receiver = source.Receiver,
         Stimulus = IxvoRix.AudioFile.StimulusType.Sweep,
@@ -1094,6 +1099,11 @@ namespace PrideRia.App.Measurement
         SkipDeconvolution = false,
         LoopbackChannel = -1
       };
+      // The source's selected channels are recorded, as in the level calibration; with none
+      // selected no recording is processed.
+      foreach (short i in source.SelectedChannels)
+        result.Microphone(i).Selected = true;
+      return result;
     }
 
     /// <summary>
