@@ -136,7 +136,8 @@ namespace PrideRia.Domain.Audio.BkSlm
 
         /// <summary>
         /// Only single-capture recordings are supported; each connected meter starts its own
-        /// capture in parallel at the player's sample rate.
+        /// capture in parallel at the player's sample rate. Returns -1 when a meter's start
+        /// throws, after the exception has been handled.
         /// </summary>
         protected override short StartRecording(int samples, short avgCount, float triggerLevel, int preTrigger)
         {
@@ -156,6 +157,7 @@ namespace PrideRia.Domain.Audio.BkSlm
             catch (Exception err)
             {
                 ExceptionHandler.HandleException(err);
+                return -1;
             }
             return 0;
         }
